@@ -1,0 +1,31 @@
+using Renridor.ServiceDesk.BusinessEntities;
+
+namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
+{
+	/// <summary>
+	/// Summary description for BlockedDateEntityManager.
+	/// </summary>
+	public class BlockedDateEntityManager : BusinessEntityManager
+	{
+		/// <summary>
+		/// Constructor.
+		/// </summary>
+		public BlockedDateEntityManager()
+		{
+		}
+
+		#region IEntityManager Members
+
+		/// <summary>
+		/// Enumerates the corresponding entity manager.
+		/// </summary>
+		public override EntityManagerEnum EnumEntityManager
+		{
+			// This manager adds no rules of its own; all behaviour is inherited from the base
+			// manager.
+			get { return EntityManagerEnum.BlockedDate; }
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,31 @@
+using Renridor.ServiceDesk.BusinessEntities;
+
+namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
+{
+	/// <summary>
+	/// Summary description for ExportFormatEntityManager.
+	/// </summary>
+	public class ExportFormatEntityManager : BusinessEntityManager
+	{
+		/// <summary>
+		/// Constructor.
+		/// </summary>
+		public ExportFormatEntityManager()
+		{
+		}
+
+		#region IEntityManager Members
+
+		/// <summary>
+		/// Enumerates the corresponding entity manager.
+		/// </summary>
+		public override EntityManagerEnum EnumEntityManager
+		{
+			// This manager adds no rules of its own; all behaviour is inherited from the base
+			// manager.
+			get { return EntityManagerEnum.ExportFormat; }
+		}
+
+		#endregion
+	}
+}

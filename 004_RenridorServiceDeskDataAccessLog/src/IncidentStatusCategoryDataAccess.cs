@@ -1,0 +1,155 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using Renridor.ServiceDesk.DataAccessHelper;
+using Renridor.ServiceDesk.BusinessEntities;
+//implement IEntityManagerImplementation 
+namespace Renridor.ServiceDesk.DataAccessLogic
+{
+	public class IncidentStatusCategoryDataAccess:IEntityManagerImplementation  
+	{
+		#region Const Variables
+			private const string _SqlInsert = "Declare @ID bigint; Declare @ERR int; INSERT INTO IncidentStatusCategory(IncidentStatusCategoryName) VALUES(@IncidentStatusCategoryName); SELECT @ID=@@IDENTITY;SELECT @ERR=@@ERROR;";
+			private const string _SqlSelect = "SELECT IncidentStatusCategoryID, IncidentStatusCategoryName FROM IncidentStatusCategory WHERE Active=1";
+			private const string _SqlUpdate = "UPDATE IncidentStatusCategory SET IncidentStatusCategoryName=@IncidentStatusCategoryName WHERE IncidentStatusCategoryID=@IncidentStatusCategoryID;";
+			private const string _SqlDelete = "UPDATE IncidentStatusCategory SET Active=0 WHERE Active=1";
+			private const string _parameterIncidentStatusCategoryID = "@IncidentStatusCategoryID";
+			private const string _parameterIncidentStatusCategoryName = "@IncidentStatusCategoryName";
+		#endregion
+
+		#region Private Members
+		private IEntity  EntityDataMapping(DataSet objDataSet)
+		{
+			IncidentStatusCategoryEntity childobjIncidentStatusCategoryEntity = new IncidentStatusCategoryEntity();
+			try
+			{
+				DataRow[] objDataRowCollection = objDataSet.Tables[0].Select(); //get all row from the table 
+				foreach(DataRow objDataRow in objDataRowCollection) //generate entity from the rows from the table 
+					childobjIncidentStatusCategoryEntity.IncidentStatusCategory.AddIncidentStatusCategoryRow(Convert.ToInt64(objDataRow[0]),
+						objDataRow[1].ToString());
+			}
+			catch(Exception ex)
+			{
+				throw ex;
+			}
+			return childobjIncidentStatusCategoryEntity;
+		}
+
+		private static SqlParameter[] GetParameters(DataRow objDataRow,string sqlCommand)
+		{
+			//if parameters exist in the cache return them,otherwise intialize parameters and save them in the cache
+			SqlParameter[] storedParameters=SqlHelperParameterCache.GetCachedParameters(sqlCommand);
+			try
+			{
+				if(storedParameters==null)
+				{
+					SqlParameter[] arrayOfCashedParameters ={new SqlParameter(_parameterIncidentStatusCategoryID,SqlDbType.BigInt),
+															   new SqlParameter(_parameterIncidentStatusCategoryName,SqlDbType.NVarChar,200)};
+					storedParameters=arrayOfCashedParameters;
+					SqlHelperParameterCache.CacheParameters(_SqlUpdate,storedParameters);
+				}
+				storedParameters[0].Value=objDataRow[0];
+				storedParameters[1].Value=objDataRow[1];
+				
+			}
+			catch(Exception ex)
+			{
+				throw ex;
+			}
+			return storedParameters;
+		}
+		#endregion
+
+		#region IEntityManagerImplementation
+		#region Find,Create,Delete and Update from the DataBase 
+		public override IEntity FindEntity(ArrayList entityIDs)
+		{
+			try
+			{
+				if(entityIDs.Count>0)
+				{
+					string strSql=_SqlSelect+ DataAccessUtility.GenerateWhereClause("IncidentStatusCategoryID",enumWhereClauseConnectionKeyword.AND,entityIDs);
+					DataSet objDataSet=SqlHelper.ExecuteDataset(strSql);
+					return EntityDataMapping(objDataSet);
+				}
+			
+				else
+					return CreateEmptyEntity();
+			}
+			catch(Exception exception)
+			{
+				throw exception;
+			}
+		}
+
+		public override IEntity FindEntity(FindEntityData objFindEntityData)
+		{
+			string strWhereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.AND, 
+				new String[] {"IncidentStatusCategoryID","IncidentStatusCategoryName"}, 
+				new SqlDbType[] {SqlDbType.BigInt, SqlDbType.NVarChar}, 
+				objFindEntityData);
+				
+			try
+			{
+				string strSqlCommand = _SqlSelect+strWhereClause;
+				DataSet objDataSet=SqlHelper.ExecuteDataset(strSqlCommand);
+				return EntityDataMapping(objDataSet);
+			}
+			catch(Exception ex)
+			{
+				throw ex;
+			}
+		}
+
+		public override IEntity CreateEmptyEntity()
+		{
+			return new IncidentStatusCategoryEntity();
+		}
+
+		public override ArrayList CreateEntity(IEntity objEntity)
+		{
+			DataRow[] objDataRows=((IncidentStatusCategoryEntity)objEntity).Tables[0].Select(); //get all rows in the table
+			ArrayList newId =new ArrayList();
+			try
+			{
+				foreach(DataRow  objDataRow in objDataRows)
+					newId.Add(DataAccessUtility.ExecuteSqlCommandOnEntity(GetParameters(objDataRow,_SqlInsert),_SqlInsert));
+				return newId;
+			}
+			catch(Exception exception)
+			{
+				throw exception;
+			}
+		}
+
+		public override void  DeleteEntity(ArrayList entityIDs)
+		{
+			string sqlCommand=_SqlDelete +DataAccessUtility.GenerateWhereClause("IncidentStatusCategoryID",enumWhereClauseConnectionKeyword.AND,entityIDs);
+			try
+			{
+				DataAccessUtility.ExecuteSqlUpdateCommnad(sqlCommand);
+			}
+			catch(Exception exception)
+			{
+				throw exception;
+			}
+		}
+
+		public override void  UpdateEntity(IEntity objEntity)
+		{
+			DataRow[] objDataRows=((IncidentStatusCategoryEntity)objEntity).Tables[0].Select(); //get all rows in the table
+			try
+			{
+				foreach(DataRow objDataRow in objDataRows)
+					DataAccessUtility.ExecuteSqlUpdateCommand(_SqlUpdate,GetParameters(objDataRow,_SqlUpdate)); //execute update for each row in the table
+			}
+			catch(Exception exception)
+			{
+				throw exception;
+			}
+		}
+		#endregion
+		#endregion
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace nsoftware.BribeNex
+{
+	/// <summary>
+	/// Status code and text reported when the connection closes.
+	/// </summary>
+	public class IpportDisconnectedEventArgs : System.EventArgs
+	{
+		internal int _StatusCode;
+		public int StatusCode { get {return _StatusCode;}}
+	
+		internal String _Description;
+		public String Description { get {return _Description;}}
+	
+	}
+}

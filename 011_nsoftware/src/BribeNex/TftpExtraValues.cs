@@ -1,0 +1,65 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using nsoftware.core;
+using nsoftware.core.j2cs;
+
+namespace nsoftware.BribeNex
+{
+  /// <summary>
+  /// Licence provider for Tftp, using product code 46; the steps match TelnetExtraValues.
+  /// </summary>
+  internal class TftpExtraValues : LicenseProvider
+  {
+    public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+    {
+      int resultCode = 0;
+      ipw61et embeddedLicense = null;
+
+      // When there is no context, nothing below runs and the method returns null.
+      if (context != null)
+      {
+        if (context.UsageMode == LicenseUsageMode.Runtime)
+        {
+          string key = context.GetSavedLicenseKey(type, null);
+          // The key is read directly only when no saved key exists and there is no entry assembly,
+          // as in a web host.
+          if ((key == null) && (System.Reflection.Assembly.GetEntryAssembly() == null))
+          {
+            key = ipw61e5.a(46, type, ref resultCode);
+          }
+          if (key != null)
+          {
+            embeddedLicense = new ipw61et(ipw61em.c(ipw61aa.a(key + "\0")));
+          }
+          // This call runs even when embeddedLicense is null, so it always receives the result of
+          // the lookup.
+          ipw61e5.a(46, type, embeddedLicense);
+          if (embeddedLicense != null) 
+            return embeddedLicense;
+        }
+        if (embeddedLicense == null)
+        {
+          string savedKey = null;
+          try
+          {
+            savedKey = ipw61e5.a(46, type, ref resultCode);
+          }
+          catch (Exception)
+          {
+          }
+          // A key that is found is saved in the context so that the next runtime check can read
+          // it.
+          if (savedKey != null)
+          {
+            context.SetSavedLicenseKey(type, savedKey);
+          }
+        }
+        // When a context is present and no runtime licence was returned, the result is an empty
+        // licence, not null.
+        return new ipw61et(null);
+      }
+      return embeddedLicense;
+    }
+  }
+}

@@ -1,0 +1,96 @@
+using nsoftware.core.j2cs;
+
+namespace nsoftware.core {
+	/// <summary>
+	/// Certificate store and chain errors. Each known code maps to a fixed message, and codes
+	/// without a case go to the base class.
+	/// </summary>
+	class ipw61bi : ipw61cs {
+
+		// Constants.
+		public const int WBSX_BASE						= 10000;
+		public const int WBSX_CERTSTORE_ERROR			= 10270;
+		public const int WBSX_CERTSTORE_NOT_OPENED 		= 10271;
+		public const int WBSX_CERTIFICATE_NOT_FOUND		= 10272;
+		public const int WBSX_CERTIFICATE_NOT_CACHED	= 10273;
+		public const int WBSX_CANT_GET_CETIFICATE_CHAIN	= 10274;
+		public const int WBSX_NO_CERTS_RETURNED		  	= 10275;
+		public const int WBSX_NO_CLIENT_CERT_FOUND		= 10276;
+		public const int WBSX_CANT_FIND_SERVER_NAME		= 10283;
+		public const int WBSX_CANT_USE_CERT_CONTEXT		= 10284;
+		public const int WBSX_COULD_NOT_BUILD_CHAIN		= 10279;
+		public const int WBSX_CERT_CANT_BE_DECODED 		= 10280;
+		public const int WBSX_CANT_FIND_SECURITY_PROVIDER = 10281;
+		/// <summary>
+		/// Shares 10280 with WBSX_CERT_CANT_BE_DECODED, as the next three share 10281 and 10282. C#
+		/// rejects a second switch case with an equal value.
+		/// </summary>
+		public const int WBSX_ISSUER_REVOKED			= 10280;
+		public const int WBSX_ISSUER_EXPIRED			= 10281;
+		public const int WBSX_NOT_TRUSTED			   	= 10282;
+		public const int WBSX_CANT_EVAL_REVOCATION		= 10282;
+		public const int WBSX_MAX_CERT			   		= 10285;
+		public const int WBSX_CERT_EXPIRED				= 10286;
+		public const int WBSX_CERT_NOT_YET_VALID		= 10287;
+		public const int WBSX_CERT_REVOKED				= 10288;
+
+		/// <summary>
+		/// These two sit below the 10270 range, at 10221 and 10222, and have no message case here.
+		/// </summary>
+		public const int WBSX_NO_CLIENT_CERT_SELECTED	= 10221;
+		public const int WBSX_NO_KEY_SELECTED		  	= 10222;
+
+		internal ipw61bi(int code, ipw61aa msg) : base(code, msg) {}
+		internal ipw61bi(int code) : base(code, null) {}
+
+		/// <summary>
+		/// The message is created on the first call and then kept in sInfo.
+		/// </summary>
+		public override ipw61aa getErrorText() {
+			if (sInfo == null) {
+				switch (code) {
+				case WBSX_CERTSTORE_ERROR:
+					sInfo = ipw61aa.a("to implement");
+					break;
+				case WBSX_CERTSTORE_NOT_OPENED:
+					sInfo = ipw61aa.a("The certificate store could not be opened.");
+					break;
+				case WBSX_CERTIFICATE_NOT_FOUND:
+					sInfo = ipw61aa.a("The certificate could not be found.");
+					break;
+				case WBSX_CERTIFICATE_NOT_CACHED:
+					sInfo = ipw61aa.a("to implement");
+					break;
+				case WBSX_CANT_GET_CETIFICATE_CHAIN:
+					sInfo = ipw61aa.a("Can't get certificate chain");
+					break;
+				case WBSX_NO_CERTS_RETURNED:
+					sInfo = ipw61aa.a("to implement");
+					break;
+				case WBSX_NO_CLIENT_CERT_FOUND:
+					sInfo = ipw61aa.a("to implement");
+					break;
+				case WBSX_CANT_FIND_SERVER_NAME:
+					sInfo = ipw61aa.a("to implement");
+					break;
+				case WBSX_CANT_USE_CERT_CONTEXT:
+					sInfo = ipw61aa.a("to implement");
+					break;
+				case WBSX_COULD_NOT_BUILD_CHAIN:
+					sInfo = ipw61aa.a("to implement");
+					break;
+				case WBSX_CERT_CANT_BE_DECODED:
+					sInfo = ipw61aa.a("The certificate could not be decoded");
+					break;
+				case WBSX_CANT_FIND_SECURITY_PROVIDER:
+					sInfo = ipw61aa.a("Cannot find the security provider.");
+					break;
+				default:
+					base.getInfo();
+					break;					
+				}
+			}
+			return sInfo;
+		}
+	}
+}

@@ -1,0 +1,172 @@
+using System.Net.Sockets;
+
+using nsoftware.core;
+using nsoftware.core.j2cs;
+
+
+namespace nsoftware.core {
+	internal class ipw61ea {
+		internal static ipw61aa a(ipw61aa text, int start)
+		{
+			ipw61aa unfolded = ipw61aa.a("");
+			while(start < text.d())
+			{
+				int lineEnd = text.b("\r\n", start);
+				if(lineEnd == -1)
+				{
+					unfolded = (ipw61aa.a(unfolded, (ipw61aa.a(text.a(start)))));
+					break;
+				}
+				else
+				{
+					unfolded = (ipw61aa.a(unfolded, (ipw61aa.a(text.a(start, lineEnd)))));
+				}
+				start = lineEnd + 2;
+				if(start == text.d() || !ipw61ea.a(text.b(start)))
+				{
+					ipw61aa result = unfolded;
+					return result;
+				}
+			}
+			ipw61aa remaining = unfolded;
+			return remaining;
+		}
+
+		internal static ipw61aa b(ipw61aa line)
+		{
+			ipw61aa result;
+			if(line.d() == 0 || line.g(" ") || line.g("\t"))
+			{
+				result = (ipw61aa.a(""));
+			}
+			else
+			{
+				int colon = line.b(':');
+				if(colon == -1)
+				{
+					colon = line.d();
+				}
+				result = (ipw61aa.a(line.a(0, colon)));
+			}
+			return result;
+		}
+
+		internal static ipw61aa a(ipw61aa line)
+		{
+			ipw61aa result;
+			if(line.g(" ") || line.g("\t"))
+			{
+				result = (ipw61aa.a(line.a(1)));
+			}
+			else
+			{
+				int separator = line.f(": ");
+				if(separator != -1)
+				{
+					result = (ipw61aa.a(line.a(separator + 2)));
+				}
+				else
+				{
+					separator = line.b(':');
+					result = (ipw61aa.a(separator == -1?"":line.a(separator + 1)));
+				}
+			}
+			return result;
+		}
+
+		static bool a(char ch)
+		{
+			bool result = ch == ' ' || ch == '\t';
+			return result;
+		}
+
+		private static int MaxHeaders = 500;
+
+		private ipw61aa headerText = ipw61aa.a("");
+
+		private int position = 0;
+
+		private ipw61aa[] names = new ipw61aa[MaxHeaders];
+
+		private ipw61aa[] values = new ipw61aa[MaxHeaders];
+
+		private int count = 0;
+
+		public void c(ipw61aa text)
+		{
+			headerText = text;
+			return;
+		}
+
+		public int c()
+		{
+			int result = count;
+			return result;
+		}
+
+		public ipw61aa a(int index)
+		{
+			ipw61aa result = names[index];
+			return result;
+		}
+
+		public ipw61aa b(int index)
+		{
+			ipw61aa result = values[index];
+			return result;
+		}
+
+		private ipw61aa a()
+		{
+			ipw61aa line = ipw61aa.a("");
+			while(position < headerText.d())
+			{
+				int lineEnd = headerText.b("\r\n", position);
+				if(lineEnd == -1)
+				{
+					int lineStart = position;
+					position = headerText.d();
+					ipw61aa lastLine = ipw61aa.a(headerText.a(lineStart));
+					return lastLine;
+				}
+				line = (ipw61aa.a(line, (ipw61aa.a(headerText.a(position, lineEnd)))));
+				position = lineEnd + 2;
+				if(position == headerText.d() || !ipw61ea.a(headerText.b(position)))
+				{
+					ipw61aa unfolded = line;
+					return unfolded;
+				}
+			}
+			ipw61aa result = line;
+			return result;
+		}
+
+		public void b()
+		{
+			count = 0;
+			position = 0;
+			while(position < headerText.d())
+			{
+				ipw61aa line = a();
+				if(count == names.Length)
+				{
+					System.Array.Resize(ref names, names.Length * 2);
+					System.Array.Resize(ref values, values.Length * 2);
+				}
+				int colon = line.b(':');
+				if(colon == -1)
+				{
+					names[count] = (ipw61aa.a(line.a(0)));
+					values[count] = (ipw61aa.a(""));
+				}
+				else
+				{
+					names[count] = (ipw61aa.a(line.a(0, colon)));
+					values[count] = (ipw61aa.a(colon + 2 <= line.d() ? line.a((colon + 2)) : ""));
+				}
+				count++;
+			}
+		}
+	}
+
+}

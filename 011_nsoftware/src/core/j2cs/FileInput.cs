@@ -1,0 +1,51 @@
+namespace nsoftware.core.j2cs {
+
+using System;
+using System.IO;
+
+/// <summary> A file input stream.  Access errors are reported as
+/// IOExceptions.
+/// </summary>
+internal class FileInput:StreamAdapter {
+	
+	internal FileInput(ipw61x file):base()
+	{
+		try
+		{
+			// Opened read-write by default, so a read-only file raises the access error above.
+			stream = new System.IO.FileStream(ipw61aa.a(file.i()), FileMode.Open);
+		}
+		catch (UnauthorizedAccessException fnfe)
+		{
+			throw new System.IO.IOException(fnfe.Message);
+		}
+	}
+	
+	internal FileInput(string name):base()
+	{
+		try
+		{
+			stream = new System.IO.FileStream(name, FileMode.Open);
+		}
+		catch (UnauthorizedAccessException fnfe)
+		{
+			throw new System.IO.IOException(fnfe.Message);
+		}
+	}
+	
+	internal FileInput(string path, bool append):base()
+	{
+		try
+		{
+			// Append mode needs write-only access, which FileStream's default read-write access
+			// does not give.
+			stream = new System.IO.FileStream(path, append ? FileMode.Append : FileMode.Open);
+		}
+		catch (UnauthorizedAccessException fnfe)
+		{
+			throw new System.IO.IOException(fnfe.Message);
+		}
+	}
+}
+
+}

@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+using JaltaZo;
+using Renridor.ServiceDesk.BusinessProcesses;
+using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
+
+
+namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
+{
+	/// <summary>
+	/// Summary description for HomeFrame.
+	/// </summary>
+	public class HomeFrame : PageBase
+	{
+		protected ContentsFrameStructure CFS;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			this.InitializeComponent();
+			base.OnInit( e );
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Init += new EventHandler(HomeFrame_Init);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+
+		private void HomeFrame_Init(object sender, EventArgs e)
+		{
+			PermissionsEntry PE = Permissions.Get(ItemsEnum.ApplicationContainer);
+			
+			if(!PE.Read)
+			{
+				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
+			}
+
+			this.CFS.SetContentsControl( LoadControl("../IncidentManagementDesktop/CommonControls/Home.ascx") );
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace Renridor.ServiceDesk.SimpleWebInterface.ServiceDeskDesktop
+{
+	/// <summary>
+	/// Summary description for KnowledgeBaseFrame.
+	/// </summary>
+	public class KnowledgeBaseFrame : PageBase
+	{
+		protected ServiceDesk.SimpleWebInterface.CommonControls.ContentsFrameStructure CFS;
+
+		/// <summary>
+		/// The frame has no per-load work. The permission check and panel loading happen at Init.
+		/// </summary>
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			// base.OnInit raises Init, so the handler attached just above runs here.
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Init += new System.EventHandler(this.KnowledgeBaseFrame_Init);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+
+		private void KnowledgeBaseFrame_Init(object sender, System.EventArgs e)
+		{
+			// The redirect ends the response without read permission, so the panel below loads
+			// only for users with read access.
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.AdministrationDesktop);
+			if (! PE.Read) Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
+
+			CFS.SetContentsControl(LoadControl("../AdministrationDesktop/CommonControls/KnowledgeBasePanel.ascx"));
+
+		}
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Renridor.ServiceDesk.BusinessEntities;
+using Renridor.ServiceDesk.BusinessProcesses;
+using JaltaZo;
+using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
+using Microsoft.Web.UI.WebControls;
+
+namespace Renridor.ServiceDesk.SimpleWebInterface.ServiceDeskDesktop {
+	/// <summary>
+	/// Summary description for ReportFrame.
+	/// </summary>
+	public class ReportFrame : PageBase
+	{
+		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ContentsFrameStructure CFS;
+
+
+		private void Page_Load(object sender, System.EventArgs e) {
+		}
+
+		#region Web Form Designer generated code
+		protected override void OnInit(EventArgs e)  {
+			this.InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent() {    
+			this.Init += new System.EventHandler(this.ReportFrame_Init);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+
+		/// <summary>
+		/// Checks permission before the panel control is loaded, so unauthorised users never build
+		/// it.
+		/// </summary>
+		private void ReportFrame_Init(object sender, System.EventArgs e)
+		{
+			// reports
+			// ------
+			// Operator
+			PermissionsEntry perms;
+			// Uses the report administration read permission.
+			perms = Permissions.Get(ItemsEnum.AdministrationReport);
+			if( ! perms.Read)
+			{
+				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
+			}
+
+			// setup the control
+
+			CFS.SetContentsControl( this.LoadControl("../AdministrationDesktop/CommonControls/ReportsPanel.ascx") );
+			
+		}
+	}
+}
