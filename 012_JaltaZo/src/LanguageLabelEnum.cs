@@ -14,9 +14,10 @@ public enum LanguageLabelEnum : long
 {
 
 	            /// <summary>
-	            /// This block has no explicit start, so it begins at 0 and runs to 825
-	            /// (EmailNotifier_Incident_Body_Attachments). That leaves 826 through 9999 free
-	            /// before the next block starts at 10000.
+	            /// This block has no explicit start, so it begins at 0 and runs to 2125
+	            /// (var761). Members after EmailNotifier_Incident_Body_Attachments (825) were
+	            /// appended from 826 on. That leaves 2126 through 9999 free before the next block
+	            /// starts at 10000.
 	            /// </summary>
 	            ApplicationName, 
            
@@ -2507,6 +2508,3906 @@ public enum LanguageLabelEnum : long
            
 
 	            EmailNotifier_Incident_Body_Attachments, 
+           
+
+	            ACTIVE_LABEL, 
+           
+
+	            ADMINISTRATION_2_REPORT, 
+           
+
+	            ADMINISTRATION_2_REPORT_EXISTING, 
+           
+
+	            ADMINISTRATION_2_REPORT_NEW, 
+           
+
+	            ADMINISTRATION_2_ROLE, 
+           
+
+	            ADMINISTRATION_2_ROLE_EXISTING, 
+           
+
+	            ADMINISTRATION_2_ROLE_NEW, 
+           
+
+	            ADMINISTRATION_2_SERVICE, 
+           
+
+	            ADMINISTRATION_2_SERVICE_EXISTING, 
+           
+
+	            ADMINISTRATION_2_SERVICE_LEVEL_AGREEMENT, 
+           
+
+	            ADMINISTRATION_2_SERVICE_LEVEL_AGREEMENT_EXISTING, 
+           
+
+	            ADMINISTRATION_2_SERVICE_LEVEL_AGREEMENT_NEW, 
+           
+
+	            ADMINISTRATION_2_SERVICE_NEW, 
+           
+
+	            ADMINISTRATION_DESKTOP_TAB, 
+           
+
+	            ADSLDAP, 
+           
+
+	            AD_TopMenu_Welcome, 
+           
+
+	            AN_0033, 
+           
+
+	            AN_0110, 
+           
+
+	            AN_0118, 
+           
+
+	            AN_0119, 
+           
+
+	            AN_0121, 
+           
+
+	            AN_0122, 
+           
+
+	            AN_0123, 
+           
+
+	            AN_0127, 
+           
+
+	            AN_0128, 
+           
+
+	            AN_0129, 
+           
+
+	            AN_0130, 
+           
+
+	            AN_0131, 
+           
+
+	            AN_0132, 
+           
+
+	            AN_0134, 
+           
+
+	            AN_0135, 
+           
+
+	            AN_0136, 
+           
+
+	            AN_0137, 
+           
+
+	            AN_0138, 
+           
+
+	            AN_0139, 
+           
+
+	            AN_0140, 
+           
+
+	            AN_0141, 
+           
+
+	            AN_0142, 
+           
+
+	            AN_0143, 
+           
+
+	            AN_0144, 
+           
+
+	            AN_0145, 
+           
+
+	            AN_0146, 
+           
+
+	            AN_0147, 
+           
+
+	            AN_0148, 
+           
+
+	            AN_0149, 
+           
+
+	            AN_0150, 
+           
+
+	            AN_0151, 
+           
+
+	            AN_0152, 
+           
+
+	            ARA_LE_MESSAGEBOX_DEFAULT_TITLE, 
+           
+
+	            ARA_ME_TITLE_DEPENDENCIES, 
+           
+
+	            AccessToThisFileIsNotAllowed_Csharp, 
+           
+
+	            ActivateLabel, 
+           
+
+	            Active, 
+           
+
+	            Active0025, 
+           
+
+	            ActiveDirectory, 
+           
+
+	            ActiveDirectoryAccountsButton, 
+           
+
+	            ActiveDirectoryAccountsPropertiesLabel, 
+           
+
+	            ActiveDomainsLabel, 
+           
+
+	            ActiveIncidents, 
+           
+
+	            ActiveLabel, 
+           
+
+	            AddButton, 
+           
+
+	            AddDomainButton, 
+           
+
+	            AddDomainTitleLabel, 
+           
+
+	            AddFolderButtonLanguageLabel, 
+           
+
+	            AddFolderSectionLabelLanguageLabel, 
+           
+
+	            AddNewButtonText, 
+           
+
+	            Address, 
+           
+
+	            AddressLengthLabel, 
+           
+
+	            AdminActionPopupSave, 
+           
+
+	            AdminActionPopupSaveClose, 
+           
+
+	            AdminGroupGeneralTabCaption, 
+           
+
+	            AdminGroupStatusBarContentAdd, 
+           
+
+	            AdminGroupStatusBarContentExisting, 
+           
+
+	            AdminSLABusinessUnitTabCaption, 
+           
+
+	            AdminSLAGeneralTabCaption, 
+           
+
+	            AdminUserGroupTabCaption, 
+           
+
+	            AdminUserImportActiveDirectoryTabCaption, 
+           
+
+	            AdminUserImportFileTabCaption, 
+           
+
+	            AdminUserImportStatusBarContentAdd, 
+           
+
+	            AdminUserImportTitleCaption, 
+           
+
+	            AdminUserIncidentsRequestedCaption, 
+           
+
+	            AdminUserIncidentsTabCaption, 
+           
+
+	            AdminUserRoleTabCaption, 
+           
+
+	            AdminUserStatusBarContentAdd, 
+           
+
+	            AdminUserStatusBarContentExisting, 
+           
+
+	            AdminUsersGeneralTabCaption, 
+           
+
+	            AdministrationDesktop_RoleFindMembers_Description, 
+           
+
+	            AdministrationDesktop_RoleFindMembers_FindTitle, 
+           
+
+	            AdministrationDesktop_RoleFindMembers_Title, 
+           
+
+	            AdministratonDesktopGeneralViewDesktopGridLabel, 
+           
+
+	            AdministratorDesktopGeneralViewWelcomeMessageLabel, 
+           
+
+	            AdministratorReports, 
+           
+
+	            AdvancedSearchLinkButton, 
+           
+
+	            All, 
+           
+
+	            AllAdministrators_360, 
+           
+
+	            AllIncidentsInReportsLabel, 
+           
+
+	            AllSystemUsers_361, 
+           
+
+	            AllTicketsLabel, 
+           
+
+	            AllUsers_359, 
+           
+
+	            Article_EntityMenu, 
+           
+
+	            AssigendTo, 
+           
+
+	            AssignMultipleOrdinaryObjectsString, 
+           
+
+	            AssignOrTieString, 
+           
+
+	            AssignedByMeLabel, 
+           
+
+	            AssignedTabCaption, 
+           
+
+	            AssignedTo, 
+           
+
+	            AssignedToMeLabel, 
+           
+
+	            AssignedViewFilter_Assigned, 
+           
+
+	            AssignedViewFilter_Unassigned, 
+           
+
+	            Assigned_4_9_0, 
+           
+
+	            Assignee, 
+           
+
+	            AssigneeLabel, 
+           
+
+	            AssigneeName, 
+           
+
+	            Assignment, 
+           
+
+	            AssignmentSectionLabel, 
+           
+
+	            AttachmentNameCaptionLanguageLabelEnum, 
+           
+
+	            AttachmentsAttachFilesButtonText, 
+           
+
+	            AttachmentsText, 
+           
+
+	            AuditTrailReport, 
+           
+
+	            Available, 
+           
+
+	            AvailableBusinessUnitsLabel, 
+           
+
+	            AvailableLabel, 
+           
+
+	            AvailableString, 
+           
+
+	            AvailableUsers, 
+           
+
+	            BAHIsPasswordLengthLabel, 
+           
+
+	            BT_BUSINESSUNITS, 
+           
+
+	            BT_BusinessUnit, 
+           
+
+	            BT_BusinessUnitFindMembersPopupTitle, 
+           
+
+	            BT_CHANGEPROBABILITY, 
+           
+
+	            BT_CLOSE, 
+           
+
+	            BT_COMPANIES, 
+           
+
+	            BT_EMAILACCOUNTS, 
+           
+
+	            BT_EMAILTEMPLATE, 
+           
+
+	            BT_Edit, 
+           
+
+	            BT_ExistingBU, 
+           
+
+	            BT_FILE_IMPORT, 
+           
+
+	            BT_FindSLA, 
+           
+
+	            BT_GROUPS, 
+           
+
+	            BT_GeneralCaption, 
+           
+
+	            BT_GroupEntity, 
+           
+
+	            BT_GroupsNew, 
+           
+
+	            BT_IMAPServer, 
+           
+
+	            BT_LANGUAGE, 
+           
+
+	            BT_LANGUAGE_DESCRIPTION, 
+           
+
+	            BT_LANGUAGE_DESCRIPTIONS, 
+           
+
+	            BT_LANGUAGE_TITLE, 
+           
+
+	            BT_MembersCaption, 
+           
+
+	            BT_MembersChild, 
+           
+
+	            BT_NewBU, 
+           
+
+	            BT_POP3Server, 
+           
+
+	            BT_SETTINGS, 
+           
+
+	            BT_SLAsCaption, 
+           
+
+	            BT_SMTPServer, 
+           
+
+	            BT_SUPPORTEDLANG, 
+           
+
+	            BT_USERS, 
+           
+
+	            BUMembershipAvailableLabel, 
+           
+
+	            BUMembershipDescriptionLabel, 
+           
+
+	            BUMembershipFilterLabel, 
+           
+
+	            BUMembershipFindLabel, 
+           
+
+	            BUMembershipFindTitleLabel, 
+           
+
+	            BUMembershipSelectedLabel, 
+           
+
+	            BUMembershipTitleLabel, 
+           
+
+	            BUSINESS_UNIT_LABEL, 
+           
+
+	            BasicDescriptionLabel, 
+           
+
+	            BlockDialogDescription, 
+           
+
+	            BlockDialogEmailAddressSender, 
+           
+
+	            BlockDialogTitle, 
+           
+
+	            Body_LabelEntity, 
+           
+
+	            BooleanSearch, 
+           
+
+	            Browse, 
+           
+
+	            BusinessRulesTabText, 
+           
+
+	            BusinessUnit, 
+           
+
+	            BusinessUnitCaption, 
+           
+
+	            BusinessUnitLabel, 
+           
+
+	            BusinessUnitName, 
+           
+
+	            BusinessUnitNameLabel, 
+           
+
+	            BusinessUnitTitle, 
+           
+
+	            BusinessUnitsDesktopParentHeader, 
+           
+
+	            CITY_LABEL, 
+           
+
+	            COUNTRY_LABEL, 
+           
+
+	            CalendarDate, 
+           
+
+	            Cancel, 
+           
+
+	            CancelButton, 
+           
+
+	            CancelLabel, 
+           
+
+	            CancelLanguageLabelEnum, 
+           
+
+	            CancelString, 
+           
+
+	            Cancel_Button, 
+           
+
+	            CategoryPopUpContentTextEntity, 
+           
+
+	            ChangesReport, 
+           
+
+	            ChooseDateValue, 
+           
+
+	            ChoosingCategoryLabel, 
+           
+
+	            ChoosingGroupLabel, 
+           
+
+	            ChoosingIncidentPriority, 
+           
+
+	            ChoosingServicePriority, 
+           
+
+	            City, 
+           
+
+	            CityLengthLabel, 
+           
+
+	            Close, 
+           
+
+	            CloseButtonLabel, 
+           
+
+	            CloseButtonText, 
+           
+
+	            CloseButtonTextNoChanges, 
+           
+
+	            CloseWindowToolTip, 
+           
+
+	            ClosedIncidents, 
+           
+
+	            Closed_4_9_0, 
+           
+
+	            ClosureClassification, 
+           
+
+	            ClosureClassificationNotSpecifiedMsg, 
+           
+
+	            ClosureClassificationPerGroup, 
+           
+
+	            ClosureClassification_4_9_0, 
+           
+
+	            ClousureClasificationTypeLabel, 
+           
+
+	            CommonAdd, 
+           
+
+	            CommonAddExistingToolTip, 
+           
+
+	            CommonAddExistingUserToolTip, 
+           
+
+	            CommonBlockedSendersTitle, 
+           
+
+	            CommonBusinessUnit, 
+           
+
+	            CommonChildBusinessUnit, 
+           
+
+	            CommonControls_RoleEdit_DescriptionLabelText, 
+           
+
+	            CommonControls_RoleEdit_NameLabelText, 
+           
+
+	            CommonControls_RoleFindWorkOrderTemplate_AvailableTemplatesLabelText, 
+           
+
+	            CommonControls_RoleFindWorkOrderTemplate_DescriptionLabelText, 
+           
+
+	            CommonControls_RoleFindWorkOrderTemplate_FindLabelText, 
+           
+
+	            CommonControls_RoleFindWorkOrderTemplate_FindTitleLabelText, 
+           
+
+	            CommonControls_RoleFindWorkOrderTemplate_GoButtonText, 
+           
+
+	            CommonControls_RoleFindWorkOrderTemplate_SelectedTemplatesLabelText, 
+           
+
+	            CommonControls_RoleFindWorkOrderTemplate_TitleLabelText, 
+           
+
+	            CommonCreate, 
+           
+
+	            CommonCreateCategory, 
+           
+
+	            CommonCreateIncidentClosureClassification, 
+           
+
+	            CommonCreateIncidentOrigin, 
+           
+
+	            CommonCreateIncidentTemplate, 
+           
+
+	            CommonCreateNewCustomTable, 
+           
+
+	            CommonCreateNewGroup, 
+           
+
+	            CommonCreateNewGroupToolTip, 
+           
+
+	            CommonCreateNewIncident, 
+           
+
+	            CommonCreateNewReport, 
+           
+
+	            CommonCreateNewRole, 
+           
+
+	            CommonCreateNewRoleToolTip, 
+           
+
+	            CommonCreateNewSLA, 
+           
+
+	            CommonCreateNewUser, 
+           
+
+	            CommonCreateNewUserToolTip, 
+           
+
+	            CommonCreateNewWorkOrder, 
+           
+
+	            CommonCreateNewWorkOrderTemplate, 
+           
+
+	            CommonCreateTemplateCategory, 
+           
+
+	            CommonCreateWorkOrder, 
+           
+
+	            CommonDelete, 
+           
+
+	            CommonDisable, 
+           
+
+	            CommonEnable, 
+           
+
+	            CommonExcelExportError, 
+           
+
+	            CommonExcelExportErrorMessage, 
+           
+
+	            CommonExisting, 
+           
+
+	            CommonExport, 
+           
+
+	            CommonImport, 
+           
+
+	            CommonNewCustomTable, 
+           
+
+	            CommonPrint, 
+           
+
+	            CommonPrintErrorMessage, 
+           
+
+	            CommonRefresh, 
+           
+
+	            CommonRefreshGrid, 
+           
+
+	            CommonRefreshToolTip, 
+           
+
+	            CommonRemove, 
+           
+
+	            CommonRemoveSelected, 
+           
+
+	            CommonRemoveToolTip, 
+           
+
+	            CommonService, 
+           
+
+	            CommonServiceLevel, 
+           
+
+	            CommonToolbarAddIncidentTemplate, 
+           
+
+	            CommonToolbarAddLicense, 
+           
+
+	            CommonToolbarAddRole, 
+           
+
+	            CommonToolbarAddUserGroup, 
+           
+
+	            CommonToolbarAddWorkOrderTemplate, 
+           
+
+	            CommonToolbarAssignIncidentTemplateToUserGroupAddExisting, 
+           
+
+	            CommonToolbarAssignLicenceToUserGroupAddExisting, 
+           
+
+	            CommonToolbarAssignSLAToolTip, 
+           
+
+	            CommonToolbarAssignUserGroupToUserAddExisting, 
+           
+
+	            CommonToolbarAssignUserRoleAddExisting, 
+           
+
+	            CommonToolbarAssignUserToBusinessUnitAddExistingToolTip, 
+           
+
+	            CommonToolbarAssignUserToLicenseToolTip, 
+           
+
+	            CommonToolbarAssignWorkOrderTemplateToUserGroupAddExisting, 
+           
+
+	            CommonToolbarBlock, 
+           
+
+	            CommonToolbarBlockToolTip, 
+           
+
+	            CommonToolbarConfirmLanguageRemovePopupMessage, 
+           
+
+	            CommonToolbarConfirmPopupMessage, 
+           
+
+	            CommonToolbarConfirmPopupTitle, 
+           
+
+	            CommonToolbarCreateCategory, 
+           
+
+	            CommonToolbarCreateIncident, 
+           
+
+	            CommonToolbarCreateIncidentClosureClassification, 
+           
+
+	            CommonToolbarCreateIncidentOrigin, 
+           
+
+	            CommonToolbarCreateNewIncidentTemplate, 
+           
+
+	            CommonToolbarCreateNewReport, 
+           
+
+	            CommonToolbarCreateNewSLA, 
+           
+
+	            CommonToolbarCreateNewTemplateCategory, 
+           
+
+	            CommonToolbarCreateNewWorkOrder, 
+           
+
+	            CommonToolbarCreateSLA, 
+           
+
+	            CommonToolbarCreateSLAToolTip, 
+           
+
+	            CommonToolbarCreateService, 
+           
+
+	            CommonToolbarCreateServiceLevel, 
+           
+
+	            CommonToolbarDeleteCustomTable, 
+           
+
+	            CommonToolbarDeleteGroups, 
+           
+
+	            CommonToolbarDeleteIncidentPermission, 
+           
+
+	            CommonToolbarDeleteReport, 
+           
+
+	            CommonToolbarDeleteRole, 
+           
+
+	            CommonToolbarDeleteSLA, 
+           
+
+	            CommonToolbarDeleteTemplateCategory, 
+           
+
+	            CommonToolbarDeleteToolTip, 
+           
+
+	            CommonToolbarDeleteUser, 
+           
+
+	            CommonToolbarDisableLanguages, 
+           
+
+	            CommonToolbarEnableLanguages, 
+           
+
+	            CommonToolbarExportLanguages, 
+           
+
+	            CommonToolbarImportLanguages, 
+           
+
+	            CommonToolbarManageBlockedToolTip, 
+           
+
+	            CommonToolbarPrintIncidentList, 
+           
+
+	            CommonToolbarRefresh, 
+           
+
+	            CommonToolbarRefreshLanguages, 
+           
+
+	            CommonToolbarRemoveCategory, 
+           
+
+	            CommonToolbarRemoveEntryFromBlockedSendersToolTip, 
+           
+
+	            CommonToolbarRemoveIncidentClosureClassification, 
+           
+
+	            CommonToolbarRemoveIncidentOrigin, 
+           
+
+	            CommonToolbarRemoveLanguages, 
+           
+
+	            CommonToolbarTooltipPrefix, 
+           
+
+	            CommonToolbarUnassignIncidentTemplate, 
+           
+
+	            Common_Active, 
+           
+
+	            Common_NameLabel, 
+           
+
+	            Contact, 
+           
+
+	            ControlMandatoryFields, 
+           
+
+	            ConversatioHistoryOnText, 
+           
+
+	            ConversatioHistoryPromptText, 
+           
+
+	            ConversatioHistoryResolutionText, 
+           
+
+	            ConversationHistoryExplanation, 
+           
+
+	            ConversationHistoryExplanationTitle, 
+           
+
+	            ConversationHistoryTitle, 
+           
+
+	            Country, 
+           
+
+	            CreateDate, 
+           
+
+	            CreatedOnColon, 
+           
+
+	            CreationDate, 
+           
+
+	            Critical, 
+           
+
+	            DESCRIPTION_LABEL, 
+           
+
+	            DeadlineLabel, 
+           
+
+	            DeadlineOnLabel, 
+           
+
+	            DefaultGroupLabelLanguageLabel, 
+           
+
+	            DefaultLanguage, 
+           
+
+	            DefaultRoleLabelLanguageLabel, 
+           
+
+	            DelButtonText, 
+           
+
+	            DeleteButton, 
+           
+
+	            DeleteButtonLabel, 
+           
+
+	            DeleteDialogTitle, 
+           
+
+	            DeleteDomainButton, 
+           
+
+	            DeleteFileButtonLanguageLabelEnum, 
+           
+
+	            DeleteFolderButtonLanguageLabel, 
+           
+
+	            DeleteKBArticleMessage, 
+           
+
+	            DeleteKBArticleOps, 
+           
+
+	            DeleteKBFolderMessage, 
+           
+
+	            DeleteKBFolderOps, 
+           
+
+	            DepartmentLengthLabel, 
+           
+
+	            Description, 
+           
+
+	            Description0271, 
+           
+
+	            Description0323, 
+           
+
+	            Description2, 
+           
+
+	            DescriptionColumnLabelText, 
+           
+
+	            DescriptionLabel, 
+           
+
+	            DescriptionLengthLabel, 
+           
+
+	            Description_4_9_0, 
+           
+
+	            DestinationGroup, 
+           
+
+	            DestinationGroupLabel, 
+           
+
+	            DestinationRole, 
+           
+
+	            DetailsLabel, 
+           
+
+	            DetailsText, 
+           
+
+	            Documents, 
+           
+
+	            Domain_Csharp, 
+           
+
+	            EMAILADDRESS, 
+           
+
+	            EMAIL_LABEL, 
+           
+
+	            ERROR_DATE, 
+           
+
+	            ERR_ALL_VAR_MUST_BE_FILLED, 
+           
+
+	            ERR_FIELD_MUST_BE_SHORTER, 
+           
+
+	            Edit, 
+           
+
+	            EditButton, 
+           
+
+	            EditCommonPage_ErrorTitle, 
+           
+
+	            EditUserExistingText, 
+           
+
+	            EditUserNewText, 
+           
+
+	            Email, 
+           
+
+	            EmailAutomationLabelLanguageLabel, 
+           
+
+	            EmailAutomationMode_AutoCreateLanguageLabel, 
+           
+
+	            EmailAutomationMode_AutoSendLanguageLabel, 
+           
+
+	            EmailAutomationMode_DisabledLanguageLabel, 
+           
+
+	            EmailAutomationMode_MonitorLanguageLabel, 
+           
+
+	            EmailLabel, 
+           
+
+	            EmailLengthLabel, 
+           
+
+	            EmailResManager_Label_DefaultFrom, 
+           
+
+	            EmailResManager_Label_DefaultSubject, 
+           
+
+	            EmailSettingsButton, 
+           
+
+	            Email_354, 
+           
+
+	            Email_Csharp, 
+           
+
+	            EmailsGridBodyCaptionLanguageLabelEnum, 
+           
+
+	            EmailsGridReceivedByCaptionLanguageLabelEnum, 
+           
+
+	            EmailsGridSubjectCaptionLanguageLabelEnum, 
+           
+
+	            EnableDomainAuthenticationLabel, 
+           
+
+	            EnablePOP3, 
+           
+
+	            EnableScheduler, 
+           
+
+	            EnableSendingEmails, 
+           
+
+	            EntityOrganizationBusinessUnitLabel, 
+           
+
+	            EntityServiceLabel, 
+           
+
+	            EnumAGroupWithTheIncidentLabelExists, 
+           
+
+	            EnumAnUserWithTheNameAlreadyExists, 
+           
+
+	            EnumDelegatedAdministratorIsNotEnoughPermittedToTypeInformation, 
+           
+
+	            EnumEMailMustBeSetInUserEntity, 
+           
+
+	            EnumFirstNameMustBeSetInUserEntity, 
+           
+
+	            EnumLastNameMustBeSetInUserEntity, 
+           
+
+	            EnumLongitudeMustBeLongerThanForPassword, 
+           
+
+	            EnumPleaseSelectUserLevel, 
+           
+
+	            EnumUserCanNotBeAdministratorBecuaseAdministratorDesktopViewPermissionsAreMissing, 
+           
+
+	            EnumUserNameMustBeSetInUserEntity, 
+           
+
+	            EnumUserWithLockedLoginAlreadyExists, 
+           
+
+	            EnumWorkOrderAssigneeGroupMustBeSetInWorkOrderEntity, 
+           
+
+	            EnumWorkOrderPriorityMustBeSetInWorkOrderEntity, 
+           
+
+	            EnumWorkOrderStatusMustBeSetInWorkOrderEntity, 
+           
+
+	            EnumWorkOrderTitleMustBeSetInWorkOrderEntity, 
+           
+
+	            EnumYouCantDeleteYourOwnUser, 
+           
+
+	            ErrInvalidUserNameOrPassword, 
+           
+
+	            Err_ValidationErrors, 
+           
+
+	            Error, 
+           
+
+	            ErrorDetailLabel, 
+           
+
+	            ErrorHead, 
+           
+
+	            ErrorTitle, 
+           
+
+	            Escalated_4_9_0, 
+           
+
+	            Existing, 
+           
+
+	            ExportLanguagesDescription, 
+           
+
+	            ExportLanguagesTitle, 
+           
+
+	            FAX_LABEL, 
+           
+
+	            FIRST_NAME_LABEL, 
+           
+
+	            FRAME_CALENDAR_LABEL, 
+           
+
+	            Fax, 
+           
+
+	            FileAutomation, 
+           
+
+	            FileAutomationPropertiesButton, 
+           
+
+	            FileAutomationPropertiesLabel, 
+           
+
+	            Filter, 
+           
+
+	            FilterBeginningMonthLabel, 
+           
+
+	            FilterBeginningWeekLabel, 
+           
+
+	            FilterDayBeforeYesterdayLabel, 
+           
+
+	            FilterLast30DaysLabel, 
+           
+
+	            FilterLast7DaysLabel, 
+           
+
+	            FilterListUserActiveLabel, 
+           
+
+	            FilterListUserAllLabel, 
+           
+
+	            FilterListUserInactiveLabel, 
+           
+
+	            FilterSinceLast24HoursLabel, 
+           
+
+	            FilterSinceLast30DaysLabel, 
+           
+
+	            FilterSinceLast48HoursLabel, 
+           
+
+	            FilterSinceLast7DaysLabel, 
+           
+
+	            FilterSinceNever, 
+           
+
+	            FilterSinceThisMonthLabel, 
+           
+
+	            FilterSinceThisWeekLabel, 
+           
+
+	            FilterTextBoxLabel, 
+           
+
+	            FilterYesterdayLabel, 
+           
+
+	            Find, 
+           
+
+	            FindBusinessUnit, 
+           
+
+	            FindBusinessUnitLabel, 
+           
+
+	            FindBusinessUnitTitle, 
+           
+
+	            FindBusinessUnitsDescriptionLabel, 
+           
+
+	            FindCriteriaLabel, 
+           
+
+	            FindGroupMembers, 
+           
+
+	            FindLabel, 
+           
+
+	            FindRolesTitleLabel, 
+           
+
+	            FindString, 
+           
+
+	            FindTextBoxLabel, 
+           
+
+	            FindTitleLabel, 
+           
+
+	            FirstName, 
+           
+
+	            FirstName0341, 
+           
+
+	            FirstNameLabel, 
+           
+
+	            FirstNameLengthLabel, 
+           
+
+	            FirstNameUserGL, 
+           
+
+	            FirstName_356, 
+           
+
+	            FolderAddTitle, 
+           
+
+	            FolderListLabelLanguageLabel, 
+           
+
+	            Folder_LabelEntity, 
+           
+
+	            ForceScheduler, 
+           
+
+	            ForgottenPassword_Csharp, 
+           
+
+	            FormCloseText, 
+           
+
+	            FormIncidentDetailsPriorityActionCritical, 
+           
+
+	            FormIncidentDetailsPriorityActionHigh, 
+           
+
+	            FormIncidentDetailsPriorityActionLow, 
+           
+
+	            FormIncidentDetailsPriorityActionMedium, 
+           
+
+	            FormIncidentDetailsPriorityActionNegligible, 
+           
+
+	            FormIncidentDetailsStatusActionClosed, 
+           
+
+	            FormIncidentDetailsStatusActionInProcess, 
+           
+
+	            FormIncidentDetailsStatusActionNew, 
+           
+
+	            FormIncidentDetailsStatusActionOnHold, 
+           
+
+	            FormIncidentDetailsStatusActionReopened, 
+           
+
+	            FormIncidentDetailsStatusActionResolved, 
+           
+
+	            FridayLabel, 
+           
+
+	            FromLabel, 
+           
+
+	            FullIncidentIDLabel, 
+           
+
+	            GLOBAL_BUTTON_CANCEL, 
+           
+
+	            GLOBAL_BUTTON_OK, 
+           
+
+	            GPE_EntityExisting_WorkOrder, 
+           
+
+	            GPE_EntityName_WorkOrder, 
+           
+
+	            GPE_EntityNew_WorkOrder, 
+           
+
+	            GPE_General, 
+           
+
+	            GPE_History, 
+           
+
+	            GPE_Note, 
+           
+
+	            GPE_WorkOrderDescription, 
+           
+
+	            GPE_WorkOrderHistoryGeneral, 
+           
+
+	            GPE_WorkOrderTitle, 
+           
+
+	            GPE_WorkOrder_OpenWorkOrderPageInANewWindow, 
+           
+
+	            General, 
+           
+
+	            GeneralConfiguration, 
+           
+
+	            GeneralConfigurationSaveStatus, 
+           
+
+	            GeneralGroup, 
+           
+
+	            GeneralHistoryLabel, 
+           
+
+	            GeneralListNameLabel, 
+           
+
+	            GeneralNoteTabLabel, 
+           
+
+	            GeneralOverviewTabLabel, 
+           
+
+	            GeneralPanel_Label1, 
+           
+
+	            GeneralPopupEditNewIncidentSatusBarMessagePopup, 
+           
+
+	            GeneralPopupEditSaveSatusBarMessagePopup, 
+           
+
+	            GeneralPropertiesButton, 
+           
+
+	            GeneralPropertiesLabel, 
+           
+
+	            GeneralTitleTopMenu, 
+           
+
+	            GeneralToolbarTipClose, 
+           
+
+	            GeneralToolbarTipImport, 
+           
+
+	            GeneralToolbarTipPrint, 
+           
+
+	            GeneralToolbarTipSavNClose, 
+           
+
+	            GeneralToolbarTipSave, 
+           
+
+	            GeneralToolbarTipSendToKB, 
+           
+
+	            GeneralViewDesktopFindLabel, 
+           
+
+	            GeneralViewHeightLabel, 
+           
+
+	            GeneralViewNumberOfRowLabel, 
+           
+
+	            GeneralViewTablesHeightLabel, 
+           
+
+	            GeneralViewWidthLabel, 
+           
+
+	            GeneralWorkOrdersTabLabel, 
+           
+
+	            General_Create_a_New, 
+           
+
+	            General_CreatedOn, 
+           
+
+	            General_DeadlineOn, 
+           
+
+	            General_ModifiedOn, 
+           
+
+	            General_Priority, 
+           
+
+	            General_Resolution, 
+           
+
+	            General_Status, 
+           
+
+	            General_Text, 
+           
+
+	            General_Title, 
+           
+
+	            GenericPage_Error, 
+           
+
+	            Go, 
+           
+
+	            GoButton, 
+           
+
+	            GoLabel, 
+           
+
+	            GoString, 
+           
+
+	            Go_Button, 
+           
+
+	            Group, 
+           
+
+	            GroupAddTitleLabel, 
+           
+
+	            GroupCaption, 
+           
+
+	            GroupDependencyHasAnErrorMsg, 
+           
+
+	            GroupDescriptionLabel, 
+           
+
+	            GroupEditTitleExisting, 
+           
+
+	            GroupEditTitleNew, 
+           
+
+	            GroupEntity_Validate_BigLenght_GroupDescription, 
+           
+
+	            GroupEntity_Validate_BigLenght_GroupName, 
+           
+
+	            GroupEntity_Validate_Blank_GroupName, 
+           
+
+	            GroupFilter, 
+           
+
+	            GroupFindMembersAvailablUsers, 
+           
+
+	            GroupFindMembersAvailableDataGridOperatorColumnHeaderText, 
+           
+
+	            GroupFindMembersAvailableDataGridOperatorNameColumnHeaderText, 
+           
+
+	            GroupFindMembersDescription, 
+           
+
+	            GroupFindMembersFindLabel, 
+           
+
+	            GroupFindMembersFindTitle, 
+           
+
+	            GroupFindMembersGoButton, 
+           
+
+	            GroupFindMembersGroupFindLabel, 
+           
+
+	            GroupFindMembersPopupFindCancelButton, 
+           
+
+	            GroupFindMembersPopupFindOkButton, 
+           
+
+	            GroupFindMembersSelectedUsersLabel, 
+           
+
+	            GroupFindMembersTitle, 
+           
+
+	            GroupLabel, 
+           
+
+	            GroupName0270, 
+           
+
+	            GroupNamePrefix, 
+           
+
+	            GroupNameTitle, 
+           
+
+	            GroupSaveStatus, 
+           
+
+	            GroupTitleTopMenu, 
+           
+
+	            HELP_DESK_DESKTOP_TAB, 
+           
+
+	            HIDDEN_PROFILE_CANT_BE_DELETED, 
+           
+
+	            HOME_LABEL, 
+           
+
+	            HOME_PHONE_LABEL, 
+           
+
+	            High, 
+           
+
+	            High_4_9_0, 
+           
+
+	            History, 
+           
+
+	            History_ModifiedBy, 
+           
+
+	            HourParts, 
+           
+
+	            HundredPercentLabel, 
+           
+
+	            ID, 
+           
+
+	            IDLabel, 
+           
+
+	            IMAPEnableCheckBoxLanguageLabel, 
+           
+
+	            IMAPPasswordLabelLanguageLabel, 
+           
+
+	            IMAPPeekCheckBoxLanguageLabel, 
+           
+
+	            IMAPPortLabelLanguageLabel, 
+           
+
+	            IMAPSectionLabelLanguageLabel, 
+           
+
+	            IMAPServerLabelLanguageLabel, 
+           
+
+	            IMAPUsernameLabelLanguageLabel, 
+           
+
+	            INCIDENT_001_ASSIGNMENT_INFO, 
+           
+
+	            INCIDENT_001_SERVICE_USER, 
+           
+
+	            INCIDENT_001_TITLE_LONG, 
+           
+
+	            INCIDENT_001_TITLE_NON_EMPTY, 
+           
+
+	            INCIDENT_PERMISSION_WITH_READ_PERMISSION_IS_REQUIRED, 
+           
+
+	            INSERT_UNIQ_SERVICE_SLA_BUSINESSUNIT, 
+           
+
+	            ImportButtonText, 
+           
+
+	            ImportFileDelimiterLabel, 
+           
+
+	            ImportFileRoleLabel, 
+           
+
+	            ImportFromFile, 
+           
+
+	            ImportLanguagePopup_Label10, 
+           
+
+	            ImportLanguagePopup_Label3, 
+           
+
+	            ImportLanguagePopup_Label6, 
+           
+
+	            ImportLanguages, 
+           
+
+	            ImportLanguagesBrowse, 
+           
+
+	            ImportLanguagesDescription, 
+           
+
+	            ImportOpenFileError, 
+           
+
+	            ImportReportDefinitionButton, 
+           
+
+	            ImportReportDefinitionButton_ToolTip, 
+           
+
+	            ImportSuccessful, 
+           
+
+	            ImportUsers, 
+           
+
+	            Incident, 
+           
+
+	            IncidentActive, 
+           
+
+	            IncidentAnalyst, 
+           
+
+	            IncidentByMonth, 
+           
+
+	            IncidentByWeekDay, 
+           
+
+	            IncidentCancelLabel, 
+           
+
+	            IncidentCategory, 
+           
+
+	            IncidentCategoryDependencyHasAnErrorMsg, 
+           
+
+	            IncidentCategoryEditTitleExisting, 
+           
+
+	            IncidentCategoryEditTitleNew, 
+           
+
+	            IncidentCategoryName, 
+           
+
+	            IncidentCategoryNotSpecifiedMsg, 
+           
+
+	            IncidentCategory_4_9_0, 
+           
+
+	            IncidentCloseLabel, 
+           
+
+	            IncidentClosureClasificationName, 
+           
+
+	            IncidentClosureClassification, 
+           
+
+	            IncidentClosureClassificationEditTitleExisting, 
+           
+
+	            IncidentClosureClassificationEditTitleNew, 
+           
+
+	            IncidentClosureClassificationName, 
+           
+
+	            IncidentDateCreatedLabel, 
+           
+
+	            IncidentDescriptionLabel, 
+           
+
+	            IncidentEntityLabelLower, 
+           
+
+	            IncidentEscalatedLabel, 
+           
+
+	            IncidentGroupOwner, 
+           
+
+	            IncidentHeader, 
+           
+
+	            IncidentHistoryGeneralLabel, 
+           
+
+	            IncidentHistoryLabel, 
+           
+
+	            IncidentHistoryRequiredForUpdate, 
+           
+
+	            IncidentID, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_Assignment, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_CreatedOn, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_DeadlineOn, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_ModifiedOn, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_Priority, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_RelatedToIncident, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_RelatedToIncidentID, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_RelatedToIncidentTitle, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_Resolution, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_Status, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_Title, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_ToGroup, 
+           
+
+	            IncidentManagementDesktop_WorkOrderGeneral_ToPerson, 
+           
+
+	            IncidentManagement_Assignee_Label, 
+           
+
+	            IncidentManagement_IncidentID_Label, 
+           
+
+	            IncidentManagement_ModifiedOn_Label, 
+           
+
+	            IncidentManagement_Priority_Label, 
+           
+
+	            IncidentManagement_ServiceUser_Label, 
+           
+
+	            IncidentManagement_Title_Label, 
+           
+
+	            IncidentModifedBy_4_9_0, 
+           
+
+	            IncidentNameLabel, 
+           
+
+	            IncidentOpenInNewWindow, 
+           
+
+	            IncidentOpenLabel, 
+           
+
+	            IncidentOrigin, 
+           
+
+	            IncidentOriginDependencyHasAnErrorMsg, 
+           
+
+	            IncidentOriginEditTitleExisting, 
+           
+
+	            IncidentOriginEditTitleNew, 
+           
+
+	            IncidentOriginName, 
+           
+
+	            IncidentOriginNotSpecifiedMsg, 
+           
+
+	            IncidentPendingLabel, 
+           
+
+	            IncidentPreviewFrameTitleLabel, 
+           
+
+	            IncidentPriorityLabel, 
+           
+
+	            IncidentResolutionLabel, 
+           
+
+	            IncidentResolveLabel, 
+           
+
+	            IncidentStatusLabel, 
+           
+
+	            IncidentTemplateEntity_Text, 
+           
+
+	            IncidentTemplateNameCL, 
+           
+
+	            IncidentTemplates, 
+           
+
+	            IncidentTypeLabel, 
+           
+
+	            IncidentUser, 
+           
+
+	            Incident_CategoryLabel, 
+           
+
+	            Incident_ClosureClassificationLabel, 
+           
+
+	            Incident_OriginLabel, 
+           
+
+	            Incident_PagesTitle_Incident, 
+           
+
+	            Incident_Priority1, 
+           
+
+	            Incident_Priority2, 
+           
+
+	            Incident_Priority3, 
+           
+
+	            Incident_Priority4, 
+           
+
+	            Incident_Priority5, 
+           
+
+	            Incident_Status1, 
+           
+
+	            Incident_Status2, 
+           
+
+	            Incident_Status3, 
+           
+
+	            Incident_Status4, 
+           
+
+	            Incident_Status5, 
+           
+
+	            Incident_Status6, 
+           
+
+	            Incident_list, 
+           
+
+	            IncidentsHome, 
+           
+
+	            IncidntTemplateEditTitle_Existing_Text, 
+           
+
+	            IncidntTemplateEditTitle_New_Text, 
+           
+
+	            InfoLabel, 
+           
+
+	            InitialFromHourValue, 
+           
+
+	            InitialFromMinuteValue, 
+           
+
+	            InitialToHourValue, 
+           
+
+	            InitialToMinuteValue, 
+           
+
+	            InvalidEmailAddressLabel, 
+           
+
+	            InvalidTelephoneCharactersLabel, 
+           
+
+	            Items, 
+           
+
+	            KBContentEditToolbarArticleButtonText, 
+           
+
+	            KBContentEditToolbarDeleteArticleToolTip, 
+           
+
+	            KBContentEditToolbarEditButtonText, 
+           
+
+	            KBContentEditToolbarEditToolTip, 
+           
+
+	            KBContentEditToolbarFolderButtonText, 
+           
+
+	            KBContentEditToolbarNewArticleToolTip, 
+           
+
+	            KBContentEditToolbarNewFolderToolTip, 
+           
+
+	            KNOWLEDGE_BASE_DESKTOP_TAB, 
+           
+
+	            Keywords_LabelEntity, 
+           
+
+	            KnowledgeBase, 
+           
+
+	            KnowledgeBaseArticle, 
+           
+
+	            KnowledgeBaseViewEdit, 
+           
+
+	            KnowledgeBaseViewEntity, 
+           
+
+	            L0451, 
+           
+
+	            L0452, 
+           
+
+	            L0453, 
+           
+
+	            L0454, 
+           
+
+	            L0455, 
+           
+
+	            L0456, 
+           
+
+	            L0457, 
+           
+
+	            L0458, 
+           
+
+	            L0459, 
+           
+
+	            L0460, 
+           
+
+	            L0461, 
+           
+
+	            L0462, 
+           
+
+	            L0463, 
+           
+
+	            L0464, 
+           
+
+	            L0465, 
+           
+
+	            L0466, 
+           
+
+	            L0467, 
+           
+
+	            L0468, 
+           
+
+	            L0469, 
+           
+
+	            L0470, 
+           
+
+	            L0471, 
+           
+
+	            L0473, 
+           
+
+	            L0474, 
+           
+
+	            L0476, 
+           
+
+	            L0477, 
+           
+
+	            L0478, 
+           
+
+	            L0479, 
+           
+
+	            L0480, 
+           
+
+	            L0481, 
+           
+
+	            L0482, 
+           
+
+	            L0483, 
+           
+
+	            L0484, 
+           
+
+	            L0498, 
+           
+
+	            L0500, 
+           
+
+	            L0501, 
+           
+
+	            L0504, 
+           
+
+	            L0505, 
+           
+
+	            L0506, 
+           
+
+	            L0507, 
+           
+
+	            L0508, 
+           
+
+	            L0593, 
+           
+
+	            L0594, 
+           
+
+	            L0633, 
+           
+
+	            L0634, 
+           
+
+	            LAST_NAME_LABEL, 
+           
+
+	            LOGIN_FORGOT_YOUR_PASSWORD, 
+           
+
+	            LOGIN_FORGOT_YOUR_PASSWORD_DESCRIPTION, 
+           
+
+	            LabelHour, 
+           
+
+	            LabelOrigin, 
+           
+
+	            LanguageManagementButton, 
+           
+
+	            LanguageManagementLabel, 
+           
+
+	            LanguageName, 
+           
+
+	            LanguagePopup_DefaultLanguageSection, 
+           
+
+	            LanguagePopup_FilterLanguage, 
+           
+
+	            LanguagePopup_GridColumn1, 
+           
+
+	            LanguagePopup_LManageLanguage, 
+           
+
+	            LanguagePopup_ShowAllLanguage, 
+           
+
+	            LanguagePopup_ShowDisabledLanguage, 
+           
+
+	            LanguagePopup_ShowEnabledLanguage, 
+           
+
+	            LastLoginsLabel, 
+           
+
+	            LastModifiedLabel, 
+           
+
+	            LastName, 
+           
+
+	            LastName0342, 
+           
+
+	            LastNameLabel, 
+           
+
+	            LastNameLengthLabel, 
+           
+
+	            LastNameUserGL, 
+           
+
+	            LastName_355, 
+           
+
+	            LicenceManagementPopup_Label1, 
+           
+
+	            LicenceManagementPopup_Label2, 
+           
+
+	            LicenceManagementPopup_Label3, 
+           
+
+	            LicenceManagementPopup_Label4, 
+           
+
+	            LicenseErrorTitleCL, 
+           
+
+	            LicenseErrorUserNumberMsgCL, 
+           
+
+	            LicenseKeyError, 
+           
+
+	            LicensesLabel, 
+           
+
+	            LicensingButton, 
+           
+
+	            LicensingEditTitleExisting, 
+           
+
+	            LicensingEditTitleNew, 
+           
+
+	            LicensingEntity, 
+           
+
+	            LicensingLabel, 
+           
+
+	            ListGroupTitle, 
+           
+
+	            ListSelectedGroupTitle, 
+           
+
+	            Loading_Csharp, 
+           
+
+	            LocalListForm_Message2, 
+           
+
+	            LocalizationAndLanguageManagement, 
+           
+
+	            LogIn_Csharp, 
+           
+
+	            LoginAs, 
+           
+
+	            LoginDateLabel, 
+           
+
+	            Low, 
+           
+
+	            Low_4_9_0, 
+           
+
+	            MAIN_PHONE_LABEL, 
+           
+
+	            MOBILE_PHONE_LABEL, 
+           
+
+	            MSG_Error, 
+           
+
+	            MainGeneralToolbarOpenButtonText, 
+           
+
+	            MainPhone, 
+           
+
+	            ManageEntityTitle, 
+           
+
+	            Medium, 
+           
+
+	            Medium_4_9_0, 
+           
+
+	            Members, 
+           
+
+	            MembersGroup, 
+           
+
+	            MessageExceptionCreateUpdateLabelValues, 
+           
+
+	            MessageExceptionImportFileNotRecognized, 
+           
+
+	            MessageExceptionImportMissingID, 
+           
+
+	            MessageExceptionImportMissingName, 
+           
+
+	            MessageExceptionImportMissingNameRoot, 
+           
+
+	            MessageExceptionImportMultipleIDs, 
+           
+
+	            MessageExceptionInternalFileReadError, 
+           
+
+	            MessageExceptionUpdateUpdateLanguage, 
+           
+
+	            MessageExceptionUpdateUpdatingNewLabelValues, 
+           
+
+	            MessageWarningLabel, 
+           
+
+	            ModalPopup_CancelButtonText, 
+           
+
+	            ModalPopup_OkButtonText, 
+           
+
+	            ModifiedDate, 
+           
+
+	            ModifiedOnColon, 
+           
+
+	            MondayLabel, 
+           
+
+	            MsgNewUserMustBeAddedToSomeUserGroup, 
+           
+
+	            MsgNewUserRegistered, 
+           
+
+	            NOTIFICATIONS, 
+           
+
+	            Name, 
+           
+
+	            Name0024, 
+           
+
+	            Name0322, 
+           
+
+	            NameColumnLabelText, 
+           
+
+	            NameContains_362, 
+           
+
+	            NameLabel, 
+           
+
+	            Name_40001, 
+           
+
+	            NavigationAdminLabel, 
+           
+
+	            NavigationAssetsLabel, 
+           
+
+	            NavigationCategoriesLabel, 
+           
+
+	            NavigationDepartmentsLabel, 
+           
+
+	            NavigationHomeLabel, 
+           
+
+	            NavigationKnowledgeBaseLabel, 
+           
+
+	            NavigationLastUsedLabel, 
+           
+
+	            NavigationLocationsLabel, 
+           
+
+	            NavigationProfilesLabel, 
+           
+
+	            NavigationReportsLabel, 
+           
+
+	            NavigationSearchLabel, 
+           
+
+	            NavigationServicesLabel, 
+           
+
+	            NavigationSurveysLabel, 
+           
+
+	            NavigationWelcomeLabel, 
+           
+
+	            Neither, 
+           
+
+	            New, 
+           
+
+	            NewDomainLabel, 
+           
+
+	            NewEntityStatusMessage, 
+           
+
+	            NewFolderLabelLanguageLabel, 
+           
+
+	            NewLanguageNameDescription, 
+           
+
+	            NewWindow, 
+           
+
+	            NoRecordsFountMessageLabel, 
+           
+
+	            Note, 
+           
+
+	            NoteHistory, 
+           
+
+	            Notes, 
+           
+
+	            NotesLengthLabel, 
+           
+
+	            NotificationSettings, 
+           
+
+	            NotifyWhenADCreated, 
+           
+
+	            NotifyWhenADGroupAssigned, 
+           
+
+	            NotifyWhenADPersonAssigned, 
+           
+
+	            OK, 
+           
+
+	            OPERATION_TIME, 
+           
+
+	            OfficeLengthLabel, 
+           
+
+	            OkButton, 
+           
+
+	            OkLabel, 
+           
+
+	            OkLanguageLabelEnum, 
+           
+
+	            OkString, 
+           
+
+	            Open, 
+           
+
+	            OpenArticleToolTip, 
+           
+
+	            OpenIncident, 
+           
+
+	            Open_4_9_0, 
+           
+
+	            OptionAllLabel, 
+           
+
+	            Origin, 
+           
+
+	            OriginPerGroup, 
+           
+
+	            Origin_4_9_0, 
+           
+
+	            OtherPhone, 
+           
+
+	            POBoxLengthLabel, 
+           
+
+	            POP3Password, 
+           
+
+	            POP3PortLabel, 
+           
+
+	            POP3Server, 
+           
+
+	            POP3ServerLabel, 
+           
+
+	            POP3Username, 
+           
+
+	            POPTestFailed, 
+           
+
+	            POPTestSuccessful, 
+           
+
+	            PRIORITY_ESCALATION, 
+           
+
+	            PageADBusinessUnitDetailsTabLabel, 
+           
+
+	            PageADBusinessUnitSLAsNameHeader, 
+           
+
+	            PageADBusinessUnitsChildMembersNameHeader, 
+           
+
+	            ParentBusinessUnit, 
+           
+
+	            PartialImportSuccessful, 
+           
+
+	            Password, 
+           
+
+	            PasswordLabel, 
+           
+
+	            PasswordNotAllowedLabel, 
+           
+
+	            Password_Csharp, 
+           
+
+	            Path, 
+           
+
+	            PendingIncidents, 
+           
+
+	            PendingUsers, 
+           
+
+	            Percentage, 
+           
+
+	            PermissionDeniedTitle, 
+           
+
+	            PersonNotSpecifiedMsg, 
+           
+
+	            Phone, 
+           
+
+	            Planning, 
+           
+
+	            PointLabel, 
+           
+
+	            PopupFileErrorMsg, 
+           
+
+	            PopupGeneralErrorTitle, 
+           
+
+	            PopupGeneralPage_Label10, 
+           
+
+	            PopupGeneralPage_Label11, 
+           
+
+	            PopupMemberParticipantBusinessUnitLabel, 
+           
+
+	            PopupMemberParticipantOrganizationLabel, 
+           
+
+	            PopupTitleEmailSettings, 
+           
+
+	            PositionsPopUpContentTextEntity, 
+           
+
+	            PrintButtonText, 
+           
+
+	            PrintButtonToolTip, 
+           
+
+	            PrintPreviewPopupTitle, 
+           
+
+	            Priority, 
+           
+
+	            PriorityColon, 
+           
+
+	            PriorityColumnLabelText, 
+           
+
+	            PriorityEscalatedLabel, 
+           
+
+	            PriorityHighLabel, 
+           
+
+	            PriorityLabel, 
+           
+
+	            PriorityLowLabel, 
+           
+
+	            PriorityMediumLabel, 
+           
+
+	            PriorityNotSpecifiedLabel, 
+           
+
+	            Priority_4_9_0, 
+           
+
+	            Properties, 
+           
+
+	            QuantityLabel, 
+           
+
+	            QueueStatus, 
+           
+
+	            RECEIVE_EMAILS_LABEL, 
+           
+
+	            REPORTS_DESKTOP_TAB, 
+           
+
+	            REPORT_TYPE_ADM, 
+           
+
+	            REPORT_TYPE_ADM_MANAGEMENT_AREA, 
+           
+
+	            REPORT_TYPE_ADM_MANAGEMENT_AREA_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_ADM_SECTORS, 
+           
+
+	            REPORT_TYPE_ADM_SECTORS_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_ADM_SECTORS_MANAGEMENT, 
+           
+
+	            REPORT_TYPE_ADM_SECTORS_MANAGEMENT_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_ADM_SOLVER, 
+           
+
+	            REPORT_TYPE_ADM_SOLVER_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_ADM_SOLVER_GROUP, 
+           
+
+	            REPORT_TYPE_ADM_SOLVER_GROUP_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_INQUIRY, 
+           
+
+	            REPORT_TYPE_INQUIRY_EMPLOYEE_STATUS, 
+           
+
+	            REPORT_TYPE_INQUIRY_EMPLOYEE_STATUS_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_INQUIRY_GROUP_STATUS, 
+           
+
+	            REPORT_TYPE_INQUIRY_GROUP_STATUS_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_INQUIRY_MANAGEMENT_STATUS, 
+           
+
+	            REPORT_TYPE_INQUIRY_MANAGEMENT_STATUS_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_INQUIRY_REQUEST_STATUS, 
+           
+
+	            REPORT_TYPE_INQUIRY_REQUEST_STATUS_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_INQUIRY_SECTION_STATUS, 
+           
+
+	            REPORT_TYPE_INQUIRY_SECTION_STATUS_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_INQUIRY_SECTOR_STATUS, 
+           
+
+	            REPORT_TYPE_INQUIRY_SECTOR_STATUS_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_SLA, 
+           
+
+	            REPORT_TYPE_SLA_DEFINITION, 
+           
+
+	            REPORT_TYPE_SLA_DEFINITION_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_SLA_VALIDATION, 
+           
+
+	            REPORT_TYPE_SLA_VALIDATION_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_VIEW, 
+           
+
+	            REPORT_TYPE_VIEW_REQUEST, 
+           
+
+	            REPORT_TYPE_VIEW_REQUEST_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_VIEW_REQUEST_MANAGEMENT_AREA, 
+           
+
+	            REPORT_TYPE_VIEW_REQUEST_MANAGEMENT_AREA_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_VIEW_REQUEST_SECTOR, 
+           
+
+	            REPORT_TYPE_VIEW_REQUEST_SECTOR_DESCRIPTION, 
+           
+
+	            REPORT_TYPE_VIEW_SERVICE_REQUESTS, 
+           
+
+	            REPORT_TYPE_VIEW_SERVICE_REQUESTS_DESCRIPTION, 
+           
+
+	            ReassignDefaultNamedUserHint, 
+           
+
+	            ReassignNamedUserAnnouncementHint, 
+           
+
+	            ReassignNamedUserHint, 
+           
+
+	            ReassignedByAnalyst, 
+           
+
+	            ReassignedTo, 
+           
+
+	            Recalled_4_9_0, 
+           
+
+	            ReferToGroupLabel, 
+           
+
+	            ReferToPersonLabel, 
+           
+
+	            RegisterUserPopupTitle, 
+           
+
+	            RegisterUser_Csharp, 
+           
+
+	            RelatedIncidentIDColon, 
+           
+
+	            RelatedIncidentTitleColon, 
+           
+
+	            RelatedToIncidentColon, 
+           
+
+	            RemoveLabel, 
+           
+
+	            ReopenedIncidents, 
+           
+
+	            Reopened_4_9_0, 
+           
+
+	            ReportGroupLabel, 
+           
+
+	            ReportGroupName, 
+           
+
+	            ReportGroupNameLabel, 
+           
+
+	            ReportNameLabel, 
+           
+
+	            ReportPathLabel, 
+           
+
+	            ReportsLabel, 
+           
+
+	            RequestBasicInformationPageClosureClassificationLabel, 
+           
+
+	            RequestBasicInformationPageDescriptionLabel, 
+           
+
+	            RequestBasicInformationPageHistoryLabel, 
+           
+
+	            RequestBasicInformationPageIncidentCategoryLabel, 
+           
+
+	            RequestBasicInformationPageOriginLabel, 
+           
+
+	            RequestBasicInformationPagePersonLabel, 
+           
+
+	            RequestBasicInformationPagePriorityLabel, 
+           
+
+	            RequestBasicInformationPageResolutionLabel, 
+           
+
+	            RequestBasicInformationPageStatusLabel, 
+           
+
+	            RequestBasicInformationPageTemplateTitleLabel, 
+           
+
+	            RequestBasicInformationPageToGroupLabel, 
+           
+
+	            RequestBasicInformationPageToPersonLabel, 
+           
+
+	            RequestPriority1Label, 
+           
+
+	            RequestPriority2Label, 
+           
+
+	            RequestPriority3Label, 
+           
+
+	            RequestPriority4Label, 
+           
+
+	            RequestPriority5Label, 
+           
+
+	            RequestStatus1Label, 
+           
+
+	            RequestStatus2Label, 
+           
+
+	            RequestStatus3Label, 
+           
+
+	            RequestStatus4Label, 
+           
+
+	            RequestStatus5Label, 
+           
+
+	            RequestStatus6Label, 
+           
+
+	            RequestTemplatePageTemplateNameLabel, 
+           
+
+	            ResolutionColon, 
+           
+
+	            Resolution_4_9_0, 
+           
+
+	            SERVICEDESK_ACCOUNT_STATUS_LABEL, 
+           
+
+	            SERVICELEVEL_IS_USED_BY_SLA, 
+           
+
+	            SERVICE_DELETION_IS_NOT_ALLOWED, 
+           
+
+	            SLA, 
+           
+
+	            SLABusinessUnitsDescription, 
+           
+
+	            SLAFormatLabel, 
+           
+
+	            SLAFormatName, 
+           
+
+	            SLALabel, 
+           
+
+	            SLALabel_4_9_0, 
+           
+
+	            SLAMissedReport, 
+           
+
+	            SLAName, 
+           
+
+	            SLANotifications, 
+           
+
+	            SLAS, 
+           
+
+	            SLAStatusBarContentAdd, 
+           
+
+	            SLAStatusBarContentExisting, 
+           
+
+	            SLATitle, 
+           
+
+	            SLAs, 
+           
+
+	            SMTPAuthLabel, 
+           
+
+	            SMTPPort, 
+           
+
+	            SMTPServer, 
+           
+
+	            SMTPServerLabel, 
+           
+
+	            SREET_LABEL, 
+           
+
+	            STATE_PROVINCE_LABEL, 
+           
+
+	            SaturdayLabel, 
+           
+
+	            SaveAllEmailsCheckboxLanguageLabel, 
+           
+
+	            SaveButtonText, 
+           
+
+	            SaveButtonTip, 
+           
+
+	            ScheduleButton, 
+           
+
+	            ScheduleLabel, 
+           
+
+	            Scheduler, 
+           
+
+	            SchedulerLabel, 
+           
+
+	            Search, 
+           
+
+	            SearchFor, 
+           
+
+	            SearchResults, 
+           
+
+	            Selected, 
+           
+
+	            SelectedBusinessUnitsLabel, 
+           
+
+	            SelectedLabel, 
+           
+
+	            SelectedString, 
+           
+
+	            SelectedUsers, 
+           
+
+	            Send_Button, 
+           
+
+	            SenderEmailAddress, 
+           
+
+	            SendgenaralToolBarTipToKBButtonText, 
+           
+
+	            Service, 
+           
+
+	            ServiceCaption, 
+           
+
+	            ServiceDeskURLSentWithEmailNotification, 
+           
+
+	            ServiceDeskUsers, 
+           
+
+	            ServiceDeskWebURLSectionLabel, 
+           
+
+	            ServiceLabel, 
+           
+
+	            ServiceLabel_4_9_0, 
+           
+
+	            ServiceLevel, 
+           
+
+	            ServiceLevelDB, 
+           
+
+	            ServiceLevelDescription, 
+           
+
+	            ServiceLevelInformationLabel, 
+           
+
+	            ServiceLevelLabel, 
+           
+
+	            ServiceLevelLabel_4_9_0, 
+           
+
+	            ServiceLevelName, 
+           
+
+	            ServiceLevelTimeWarningMessage, 
+           
+
+	            ServiceLevels, 
+           
+
+	            ServiceName, 
+           
+
+	            ServicePerson, 
+           
+
+	            ServiceRequestHome, 
+           
+
+	            ServiceUser, 
+           
+
+	            Service_User_4_9_0, 
+           
+
+	            Services, 
+           
+
+	            Sla_EditPopup_Sla_lable, 
+           
+
+	            SolvedIncidents, 
+           
+
+	            SourceFileLabel, 
+           
+
+	            SpecifyFilterForSearchingString, 
+           
+
+	            Sreet, 
+           
+
+	            StAdministrationDesktop, 
+           
+
+	            StApplicationTitle, 
+           
+
+	            StDomain, 
+           
+
+	            StEmail, 
+           
+
+	            StError, 
+           
+
+	            StForgotYourPassword, 
+           
+
+	            StHelpDeskProfessionalMaintenance, 
+           
+
+	            StHelpDeskStandardMaintenance, 
+           
+
+	            StLogin, 
+           
+
+	            StNoDomain, 
+           
+
+	            StSingleUser, 
+           
+
+	            StStatus, 
+           
+
+	            StToolbarRegister, 
+           
+
+	            StWindowTitleInformation, 
+           
+
+	            StWindowTitleWarning, 
+           
+
+	            StateProvince, 
+           
+
+	            StateProvinceLengthLabel, 
+           
+
+	            Status, 
+           
+
+	            StatusBarTitleText, 
+           
+
+	            StatusChangedTo, 
+           
+
+	            StatusColon, 
+           
+
+	            StatusLabel, 
+           
+
+	            Status_4_9_0, 
+           
+
+	            Status_LabelEntity, 
+           
+
+	            SubjectLabel, 
+           
+
+	            Success, 
+           
+
+	            SundayLabel, 
+           
+
+	            SupervisorOnlyFailedText, 
+           
+
+	            SuserId, 
+           
+
+	            Susername, 
+           
+
+	            TELEPHONE_PAGE_LABEL, 
+           
+
+	            TITLE_BACKUP_EMAIL, 
+           
+
+	            TITLE_INCIDENT_TEMPLATES_FIND, 
+           
+
+	            TITLE_LABEL, 
+           
+
+	            TITLE_ROLES_FIND_MEMBERS, 
+           
+
+	            TITLE_WORK_ORDER_TEMPLATES_FIND, 
+           
+
+	            TabHeaderGroup0004, 
+           
+
+	            TelephoneLengthLabel, 
+           
+
+	            TestIMAPButtonLanguageLabel, 
+           
+
+	            TestIMAPComplete_TitleLanguageLabel, 
+           
+
+	            TestIMAPSuccessfulLanguageLabel, 
+           
+
+	            TestIMAPUnuccessfulLanguageLabel, 
+           
+
+	            TestPOP, 
+           
+
+	            TestPOPCaption, 
+           
+
+	            ThursdayLabel, 
+           
+
+	            Ticket, 
+           
+
+	            TimeViewFilter_All, 
+           
+
+	            TimeViewFilter_Last2Day, 
+           
+
+	            TimeViewFilter_Last30Day, 
+           
+
+	            TimeViewFilter_Last7Day, 
+           
+
+	            TimeViewFilter_ThisMonth, 
+           
+
+	            TimeViewFilter_ThisWeek, 
+           
+
+	            TimeViewFilter_Today, 
+           
+
+	            Title, 
+           
+
+	            TitleColon, 
+           
+
+	            TitleLabel, 
+           
+
+	            TitleLabelText, 
+           
+
+	            TitleLengthLabel, 
+           
+
+	            TitlePopupError, 
+           
+
+	            Title_4_9_0, 
+           
+
+	            Title_LabelEntity, 
+           
+
+	            To, 
+           
+
+	            ToGroup, 
+           
+
+	            ToGroupColon, 
+           
+
+	            ToGroup_4_9_0, 
+           
+
+	            ToPerson, 
+           
+
+	            ToPersonColon, 
+           
+
+	            ToPerson_4_9_0, 
+           
+
+	            ToolBarToolTipPrintIncident, 
+           
+
+	            ToolBarToolTipPrintWorkOrder, 
+           
+
+	            TotalLabel, 
+           
+
+	            TranslationTable, 
+           
+
+	            TranslationTableLabel, 
+           
+
+	            Trivial_4_9_0, 
+           
+
+	            TuesdayLabel, 
+           
+
+	            Type_LabelEntity, 
+           
+
+	            USER_NAME_LABEL, 
+           
+
+	            Undefined, 
+           
+
+	            UniqueErrorMsg, 
+           
+
+	            Unknown, 
+           
+
+	            UpdateBusinessUnitDefaultTemplateMsg, 
+           
+
+	            UpdatedOnLabel, 
+           
+
+	            UploadFileButtonLanguageLabelEnum, 
+           
+
+	            UploadFileDescriptionLanguageLabelEnum, 
+           
+
+	            UploadFileLabelLanguageLabelEnum, 
+           
+
+	            UploadFileTitleLanguageLabelEnum, 
+           
+
+	            Urgent_4_9_0, 
+           
+
+	            User, 
+           
+
+	            UserActiveDirectoryImportMessage1, 
+           
+
+	            UserActiveDirectoryImportMessage2, 
+           
+
+	            UserActiveDirectoryImportMessage3, 
+           
+
+	            UserActiveDirectoryImportTitle, 
+           
+
+	            UserFindGroupsTitle, 
+           
+
+	            UserFindRoleSelectionInstructionsLabel, 
+           
+
+	            UserFindRolesLabel, 
+           
+
+	            UserFindRolesTitle, 
+           
+
+	            UserGeneral_PasswordMessageVaildation, 
+           
+
+	            UserGeneral_PasswordMessageVaildation1, 
+           
+
+	            UserLabel, 
+           
+
+	            UserName, 
+           
+
+	            UserNameAndorPasswordIsNotCorrect_Csharp, 
+           
+
+	            UserNameLabel, 
+           
+
+	            UserNameLengthLabel, 
+           
+
+	            UserNameTooShortLabel, 
+           
+
+	            UserRoles, 
+           
+
+	            UserTitle, 
+           
+
+	            Username, 
+           
+
+	            UsernameLabel, 
+           
+
+	            Username_200037, 
+           
+
+	            UsersAndRoles_Account_Label, 
+           
+
+	            UsersAndRoles_Address_Label, 
+           
+
+	            UsersAndRoles_BusinessUnits_Label, 
+           
+
+	            UsersAndRoles_City_Label, 
+           
+
+	            UsersAndRoles_Country_Label, 
+           
+
+	            UsersAndRoles_Email_Label, 
+           
+
+	            UsersAndRoles_Fax_Label, 
+           
+
+	            UsersAndRoles_FirstName_Label, 
+           
+
+	            UsersAndRoles_HomePhone_Label, 
+           
+
+	            UsersAndRoles_LastName_Label, 
+           
+
+	            UsersAndRoles_MainPhone_Label, 
+           
+
+	            UsersAndRoles_MobileDomainUserName_Label, 
+           
+
+	            UsersAndRoles_MobilePhone_Label, 
+           
+
+	            UsersAndRoles_PagerPhone_Label, 
+           
+
+	            UsersAndRoles_SendMails_Label, 
+           
+
+	            UsersAndRoles_ServiceDeskAccountStatus_Label, 
+           
+
+	            UsersAndRoles_StateProvince_Label, 
+           
+
+	            UsersAndRoles_Street_Label, 
+           
+
+	            UsersAndRoles_Telephones_Label, 
+           
+
+	            UsersAndRoles_Title_Label, 
+           
+
+	            UsersAndRoles_UserDescription_Label, 
+           
+
+	            UsersAndRoles_WebPage_Label, 
+           
+
+	            UsersAndRoles_Zip_Label, 
+           
+
+	            UsersPopUpContentTextEntity, 
+           
+
+	            ViewFilterUsersLabel, 
+           
+
+	            ViewLabel, 
+           
+
+	            ViewLabelEnum, 
+           
+
+	            ViewUserDetailLabel, 
+           
+
+	            ViewUsersTabHeader, 
+           
+
+	            WEB_PAGE_LABEL, 
+           
+
+	            WORK_LABEL, 
+           
+
+	            Warning, 
+           
+
+	            WarningImportError, 
+           
+
+	            WarningImportSuccess, 
+           
+
+	            WarningLabel, 
+           
+
+	            WebControls_HistoryEdit_Author, 
+           
+
+	            WebControls_HistoryEdit_CreatedOn, 
+           
+
+	            WebControls_HistoryEdit_History, 
+           
+
+	            WebControls_HistoryEdit_ModifiedOn, 
+           
+
+	            WebControls_HistoryEdit_Summary, 
+           
+
+	            WebControls_HistoryEdit_UserID, 
+           
+
+	            WebControls_HistoryEdit_WorkOrder, 
+           
+
+	            WebSiteUrl, 
+           
+
+	            WednesdayLabel, 
+           
+
+	            WelcomeToTheClientPackForWebAccessClientPack_Csharp, 
+           
+
+	            WelcomeToTheResourcePackForWebAccessResourcePack_Csharp, 
+           
+
+	            WiewHistoryActionUserNameDataGridColumn, 
+           
+
+	            WiewHistoryCommentDataGridColumn, 
+           
+
+	            WiewHistoryDateDataGridColumn, 
+           
+
+	            WiewHistoryPriorityDataGridColumn, 
+           
+
+	            WiewHistoryResolutionTimeStampDataGridColumn, 
+           
+
+	            WiewHistoryStatusDataGridColumn, 
+           
+
+	            WiewHistoryToUserNameDataGridColumn, 
+           
+
+	            WorkOrder, 
+           
+
+	            WorkOrderGeneral_RelatedIncident, 
+           
+
+	            WorkOrderGeneral_RelatedIncidentID, 
+           
+
+	            WorkOrderGeneral_RelatedIncidentTitle, 
+           
+
+	            WorkOrderGeneral_ToGroup, 
+           
+
+	            WorkOrderGeneral_Toperson, 
+           
+
+	            WorkOrderLabel, 
+           
+
+	            WorkOrderTemplateText, 
+           
+
+	            WorkOrderTemplateTitle, 
+           
+
+	            WorkOrderTemplates, 
+           
+
+	            WorkOrder_Assignment, 
+           
+
+	            WorkOrder_Note, 
+           
+
+	            WorkOrder_NoteToBeAdded, 
+           
+
+	            WorkingOrderTitle, 
+           
+
+	            WorkloadChart, 
+           
+
+	            ZIPPostalCode, 
+           
+
+	            ZIPZipCodeLengthLabel, 
+           
+
+	            ZIP_POSTAL_CODE_LABEL, 
+           
+
+	            administration_column_name, 
+           
+
+	            availableListLabel, 
+           
+
+	            cancelButton, 
+           
+
+	            chooseFiltersLabel, 
+           
+
+	            clickOkLabel, 
+           
+
+	            ctlUsernameAndPassword_StPassword, 
+           
+
+	            enterNameLabel, 
+           
+
+	            goButton, 
+           
+
+	            group_, 
+           
+
+	            incidentTemplateLabel, 
+           
+
+	            okButton, 
+           
+
+	            role, 
+           
+
+	            role_items_create_column_header, 
+           
+
+	            role_items_delete_column_header, 
+           
+
+	            role_items_name_column_header, 
+           
+
+	            role_items_read_column_header, 
+           
+
+	            role_items_update_column_header, 
+           
+
+	            selectIncidentTemplatesLabel, 
+           
+
+	            selectedListLabel, 
+           
+
+	            var60024, 
+           
+
+	            var60025, 
+           
+
+	            var60026, 
+           
+
+	            var60027, 
+           
+
+	            var732, 
+           
+
+	            var761, 
            
 
 	            /// <summary>
