@@ -30,9 +30,9 @@ namespace Renridor.ServiceDesk.Scheduler
 		
 		private void LoadData()
 		{
-			// The path is built from the executable's folder, because a service's working
-			// directory is not its install folder.
-			string strFile = Application.StartupPath + @"\" + Constants.SchedulerServiceConfigurationFile;
+			// The path is built from the service assembly's folder, because a service's working
+			// directory is not its install folder (and under mono-service the process is the host's).
+			string strFile = Path.GetDirectoryName(typeof(TaskScheduler).Assembly.Location) + @"\" + Constants.SchedulerServiceConfigurationFile;
 			
 			if ( !File.Exists(strFile) )
 			{
