@@ -61,6 +61,8 @@ namespace Microsoft.Web.UI.WebControls
 		}
 	}
 
+	[ParseChildren(false)]
+	[PersistChildren(true)]
 	public class PageView : WebControl
 	{
 		private bool _shown = true;
