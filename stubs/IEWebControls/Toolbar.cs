@@ -36,7 +36,7 @@ namespace Microsoft.Web.UI.WebControls
 
 		internal virtual object SaveState()
 		{
-			return new object[] { GetType().AssemblyQualifiedName, SaveBag(_viewState) };
+			return new object[] { GetType().FullName + ", " + GetType().Assembly.GetName().Name, SaveBag(_viewState) };
 		}
 
 		internal virtual void LoadState(object[] state)
