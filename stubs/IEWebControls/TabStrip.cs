@@ -1,5 +1,5 @@
 // Stand-in for TabStrip, TabItem, Tab and TabItemCollection of the Internet Explorer web controls
-// (Microsoft.Web.UI.WebControls), written from the callers in 013. The tabs render as a plain table of
+// (Microsoft.Web.UI.WebControls), written from the callers in 013. The tabs render as links in a plain table of
 // cells; a click selects the tab on the client, shows the page view at the same position of the target
 // MultiPage and keeps the index in a hidden field that comes back on the next postback.
 using System;
@@ -218,7 +218,14 @@ namespace Microsoft.Web.UI.WebControls
 				writer.AddAttribute("onmouseout", "iewcTabHover" + call + ",0)");
 				writer.AddAttribute(HtmlTextWriterAttribute.Nowrap, "nowrap");
 				writer.RenderBeginTag(HtmlTextWriterTag.Td);
+				// The link's click reaches the cell, which selects the tab.
+				writer.AddAttribute(HtmlTextWriterAttribute.Href, "#");
+				writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "return false;");
+				writer.AddStyleAttribute(HtmlTextWriterStyle.Color, "inherit");
+				writer.AddStyleAttribute(HtmlTextWriterStyle.TextDecoration, "none");
+				writer.RenderBeginTag(HtmlTextWriterTag.A);
 				writer.Write(_items[i].Text);
+				writer.RenderEndTag();
 				writer.RenderEndTag();
 				if (vertical)
 				{
