@@ -275,12 +275,12 @@ namespace nsoftware.BribeNex
     [Description("Filename of the decoded data or the decoded data itself.")]
     public string DecodedData {
       get { 
-        string retVal = ipw61i.a(obj.ak()); 
+        string retVal = nsoftware.core.j2cs.ipw61i.a(obj.ak()); 
         return retVal;
       }
       set {
         try {
-          obj.a(ipw61i.a(value));
+          obj.a(nsoftware.core.j2cs.ipw61i.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexNetcodeException(e);
@@ -328,12 +328,12 @@ namespace nsoftware.BribeNex
     [Description("Filename of the encoded data or the encoded data itself.")]
     public string EncodedData {
       get { 
-        string retVal = ipw61i.a(obj.j()); 
+        string retVal = nsoftware.core.j2cs.ipw61i.a(obj.j()); 
         return retVal;
       }
       set {
         try {
-          obj.b(ipw61i.a(value));
+          obj.b(nsoftware.core.j2cs.ipw61i.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexNetcodeException(e);

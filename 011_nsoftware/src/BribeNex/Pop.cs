@@ -80,7 +80,7 @@ namespace nsoftware.BribeNex {
 					System.Web.HttpContext ctx = (System.Web.HttpContext) context;
 					// Only AddressList[0] is compared, so a request from another address of this
 					// same host counts as remote.
-					String fHostIpAddr = (Dns.Resolve(Dns.GetHostName())).AddressList[0].ToString();
+					String fHostIpAddr = (System.Net.Dns.Resolve(System.Net.Dns.GetHostName())).AddressList[0].ToString();
 					if (ctx.Request.UserHostAddress.Equals(fHostIpAddr)){
 						return true;
 					} else if (ctx.Request.UserHostAddress.StartsWith("127.0.0.")){

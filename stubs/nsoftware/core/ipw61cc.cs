@@ -1,0 +1,254 @@
+// Stand-in for nsoftware.core.ipw61cc (missing): the library's TCP client core. It connects to a
+// remote host and port (optionally from a given local address) with the component's timeout,
+// and reads and writes lines and bytes. The firewall settings are kept; no firewall or proxy is
+// used by this stand-in.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using nsoftware.core.j2cs;
+
+namespace nsoftware.core
+{
+	internal class ipw61cc : ipw61b7
+	{
+		protected object context;
+		private Socket socket;
+		private NetworkStream stream;
+		private readonly byte[] inBuffer = new byte[8192];
+		private int inStart;
+		private int inEnd;
+
+		private string remoteHost = "";
+		private int remotePort;
+		private string localHost = "";
+		private string firewallHost = "";
+		private string firewallUser = "";
+		private string firewallPassword = "";
+		private int firewallPort;
+		private int firewallType;
+
+		internal ipw61cc(object owner, object context) : base(owner)
+		{
+			this.context = context;
+		}
+
+		// Connected: true opens the connection, false closes it.
+		internal virtual void e(bool connect)
+		{
+			if (connect) {
+				if (!bs())
+					OpenConnection(remoteHost, remotePort);
+			} else {
+				CloseConnection();
+			}
+		}
+
+		internal bool bs()
+		{
+			return socket != null && socket.Connected;
+		}
+
+		internal ipw61aa bt()
+		{
+			return ipw61aa.a(remoteHost);
+		}
+
+		internal void be(ipw61aa host)
+		{
+			remoteHost = ipw61aa.a(host);
+		}
+
+		internal int bq()
+		{
+			return remotePort;
+		}
+
+		internal void ap(int port)
+		{
+			remotePort = port;
+		}
+
+		// LocalHost: the local address to connect from ("" for any).
+		internal void ba(ipw61aa host)
+		{
+			if (bs())
+				throw new ipw61cs(1119, ipw61aa.a("Cannot change the LocalHost while connected."));
+			localHost = ipw61aa.a(host);
+		}
+
+		internal ipw61aa cd()
+		{
+			if (localHost.Length == 0 && socket != null && socket.LocalEndPoint != null)
+				return ipw61aa.a(((IPEndPoint)socket.LocalEndPoint).Address.ToString());
+			return ipw61aa.a(localHost);
+		}
+
+		// Firewall settings (kept only).
+		internal void bg(ipw61aa host) { firewallHost = ipw61aa.a(host); }
+		internal ipw61aa cl() { return ipw61aa.a(firewallHost); }
+		internal void bb(ipw61aa password) { firewallPassword = ipw61aa.a(password); }
+		internal ipw61aa cv() { return ipw61aa.a(firewallPassword); }
+		internal void bc(ipw61aa user) { firewallUser = ipw61aa.a(user); }
+		internal ipw61aa cc() { return ipw61aa.a(firewallUser); }
+		internal void ar(int port) { firewallPort = port; }
+		internal int cq() { return firewallPort; }
+		internal void @as(int type) { firewallType = type; }
+		internal int cm() { return firewallType; }
+
+		protected void OpenConnection(string host, int port)
+		{
+			if (host == null || host.Trim().Length == 0)
+				throw new ipw61cs(102, ipw61aa.a("The RemoteHost address is invalid."));
+			if (port <= 0 || port > 65535)
+				throw new ipw61cs(1120, ipw61aa.a("RemotePort cannot be zero. Please specify a valid service port number."));
+			IPAddress address;
+			try {
+				address = ResolveHost(host.Trim());
+			} catch (Exception ex) {
+				throw new ipw61cs(102, ipw61aa.a("The RemoteHost address is invalid: " + ex.Message));
+			}
+			Socket s = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+			try {
+				if (localHost.Length > 0)
+					s.Bind(new IPEndPoint(ResolveHost(localHost), 0));
+				IAsyncResult ar = s.BeginConnect(new IPEndPoint(address, port), null, null);
+				int ms = cy() > 0 ? cy() * 1000 : -1;
+				if (!ar.AsyncWaitHandle.WaitOne(ms, false)) {
+					s.Close();
+					throw new ipw61cs(10060, ipw61aa.a("Timeout while connecting to " + host + ":" + port + "."));
+				}
+				s.EndConnect(ar);
+				s.ReceiveTimeout = cy() > 0 ? cy() * 1000 : 0;
+				s.SendTimeout = s.ReceiveTimeout;
+			} catch (ipw61cs) {
+				throw;
+			} catch (Exception ex) {
+				s.Close();
+				throw new ipw61cs(10061, ipw61aa.a("Cannot connect to " + host + ":" + port + ": " + ex.Message));
+			}
+			socket = s;
+			stream = new NetworkStream(s, false);
+			inStart = inEnd = 0;
+		}
+
+		internal static IPAddress ResolveHost(string host)
+		{
+			IPAddress address;
+			if (IPAddress.TryParse(host, out address))
+				return address;
+			IPAddress[] list = System.Net.Dns.GetHostAddresses(host);
+			foreach (IPAddress a in list)
+				if (a.AddressFamily == AddressFamily.InterNetwork)
+					return a;
+			if (list.Length == 0)
+				throw new ipw61cs(102, ipw61aa.a("Host not found: " + host));
+			return list[0];
+		}
+
+		protected void CloseConnection()
+		{
+			Socket s = socket;
+			socket = null;
+			if (stream != null) {
+				stream.Close();
+				stream = null;
+			}
+			if (s != null) {
+				try {
+					s.Shutdown(SocketShutdown.Both);
+				} catch (Exception) {
+				}
+				s.Close();
+			}
+		}
+
+		private void Fill()
+		{
+			if (stream == null)
+				throw new ipw61cs(1117, ipw61aa.a("Action impossible while not connected."));
+			int n;
+			try {
+				n = stream.Read(inBuffer, 0, inBuffer.Length);
+			} catch (IOException ex) {
+				CloseConnection();
+				throw new ipw61cs(10060, ipw61aa.a("Error reading from the server: " + ex.Message));
+			}
+			if (n <= 0) {
+				CloseConnection();
+				throw new ipw61cs(10054, ipw61aa.a("Connection dropped by remote host."));
+			}
+			inStart = 0;
+			inEnd = n;
+		}
+
+		// Reads one line as bytes, without its line end.
+		protected byte[] ReadLineBytes()
+		{
+			MemoryStream line = new MemoryStream();
+			while (true) {
+				if (inStart >= inEnd)
+					Fill();
+				int i = Array.IndexOf(inBuffer, (byte)10, inStart, inEnd - inStart);
+				if (i < 0) {
+					line.Write(inBuffer, inStart, inEnd - inStart);
+					inStart = inEnd;
+					continue;
+				}
+				line.Write(inBuffer, inStart, i - inStart);
+				inStart = i + 1;
+				byte[] result = line.ToArray();
+				if (result.Length > 0 && result[result.Length - 1] == 13) {
+					byte[] trimmed = new byte[result.Length - 1];
+					Array.Copy(result, trimmed, trimmed.Length);
+					result = trimmed;
+				}
+				return result;
+			}
+		}
+
+		protected string ReadLine()
+		{
+			return ipw61i.a(ReadLineBytes());
+		}
+
+		// Reads exactly count bytes.
+		protected byte[] ReadBytes(int count)
+		{
+			byte[] data = new byte[count];
+			int done = 0;
+			while (done < count) {
+				if (inStart >= inEnd)
+					Fill();
+				int n = Math.Min(count - done, inEnd - inStart);
+				Array.Copy(inBuffer, inStart, data, done, n);
+				inStart += n;
+				done += n;
+			}
+			return data;
+		}
+
+		protected void WriteBytes(byte[] data)
+		{
+			if (stream == null)
+				throw new ipw61cs(1117, ipw61aa.a("Action impossible while not connected."));
+			try {
+				stream.Write(data, 0, data.Length);
+			} catch (IOException ex) {
+				CloseConnection();
+				throw new ipw61cs(10054, ipw61aa.a("Error writing to the server: " + ex.Message));
+			}
+		}
+
+		protected void WriteLine(string line)
+		{
+			WriteBytes(ipw61i.a(line + "\r\n"));
+		}
+
+		internal override void Dispose()
+		{
+			CloseConnection();
+			base.Dispose();
+		}
+	}
+}

@@ -1,0 +1,57 @@
+// Stand-in for nsoftware.core.ipw61cs (missing): the library's root exception, with an error
+// code (g) and a message (h) that the present subclasses fill in.
+using System;
+using nsoftware.core.j2cs;
+
+namespace nsoftware.core
+{
+	internal class ipw61cs : Exception
+	{
+		protected internal int g;
+		protected internal ipw61aa h;
+
+		internal ipw61cs()
+		{
+		}
+
+		internal ipw61cs(int code)
+		{
+			g = code;
+		}
+
+		internal ipw61cs(ipw61aa message)
+		{
+			h = message;
+		}
+
+		internal ipw61cs(int code, ipw61aa message)
+		{
+			g = code;
+			h = message;
+		}
+
+		internal ipw61cs(Exception e) : base(e.Message, e)
+		{
+			h = ipw61aa.a(e.Message);
+		}
+
+		// The message; subclasses fill it in from their code tables.
+		public virtual ipw61aa a()
+		{
+			if (h == null)
+				h = ipw61aa.a(g == 0 ? "Error." : "Error " + g + ".");
+			return h;
+		}
+
+		// The error code.
+		public int c()
+		{
+			return g;
+		}
+
+		public override string Message
+		{
+			get { return ipw61aa.a(a()); }
+		}
+	}
+}

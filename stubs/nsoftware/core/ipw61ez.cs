@@ -1,0 +1,19 @@
+// Stand-in for nsoftware.core.ipw61ez (missing): the root of the library's component classes,
+// holding the lock object of each instance and shared constant values.
+using System;
+using nsoftware.core.j2cs;
+
+namespace nsoftware.core
+{
+	internal class ipw61ez
+	{
+		// The empty string.
+		internal static readonly ipw61aa r = ipw61aa.a("");
+		// Line end as bytes and as text.
+		internal static readonly byte[] y = new byte[] { 13, 10 };
+		internal static readonly ipw61aa u = ipw61aa.a("\r\n");
+
+		// Lock object of this instance.
+		internal readonly object ah = new object();
+	}
+}

@@ -1,0 +1,78 @@
+// Stand-in for nsoftware.core.ipw61y (missing): one configuration setting as passed to Config,
+// "Name" (a query) or "Name=Value" (a change).
+using System;
+using nsoftware.core.j2cs;
+
+namespace nsoftware.core
+{
+	internal class ipw61y
+	{
+		private readonly string name;
+		private readonly string value;
+
+		internal ipw61y(ipw61aa setting)
+		{
+			string text = ipw61aa.a(setting);
+			if (text == null)
+				text = "";
+			int eq = text.IndexOf('=');
+			if (eq < 0) {
+				name = text.Trim();
+			} else {
+				name = text.Substring(0, eq).Trim();
+				value = text.Substring(eq + 1).Trim();
+			}
+		}
+
+		// The setting's name.
+		internal ipw61aa f()
+		{
+			return ipw61aa.a(name);
+		}
+
+		// True when the setting names this property (case-insensitive).
+		internal bool a(ipw61aa property)
+		{
+			return String.Compare(name, ipw61aa.a(property), true) == 0;
+		}
+
+		// True for a query (no value given).
+		internal bool a()
+		{
+			return value == null;
+		}
+
+		// The value as text.
+		internal ipw61aa h()
+		{
+			return ipw61aa.a(value == null ? "" : value);
+		}
+
+		internal object b()
+		{
+			return value;
+		}
+
+		internal string e()
+		{
+			return value;
+		}
+
+		// The value as a number.
+		internal int d()
+		{
+			return Int32.Parse(value);
+		}
+
+		// The value as a boolean ("true"/"false" or a number).
+		internal bool g()
+		{
+			string v = value == null ? "" : value.Trim().ToLower();
+			if (v == "true" || v == "yes" || v == "on")
+				return true;
+			if (v == "false" || v == "no" || v == "off" || v == "")
+				return false;
+			return Int32.Parse(v) != 0;
+		}
+	}
+}
