@@ -173,7 +173,8 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		WorkOrderEntity,
 		WorkOrderHistoryEntity,
 		WorkOrderStatusEntity,
-		WorkOrderTemplateEntity
+		WorkOrderTemplateEntity,
+		SLABusinessUnitEntity
 	}
 
 	/// <summary>
@@ -806,5 +807,45 @@ namespace Renridor.ServiceDesk.BusinessEntities
 	{
 		Article = 1,
 		Folder = 2
+	}
+	/// <summary>
+	/// Child entity kinds an entity hands out through GetChildEntity and GetFullChildEntity,
+	/// named Parent_Child_Relation.
+	/// </summary>
+	public enum ChildEntityEnum
+	{
+		BusinessUnitEntity_BusinessUnitEntity_ParentBusinessUnit,
+		BusinessUnitEntity_SLAEntity_SLABusinessUnit,
+		BusinessUnitEntity_UserEntity_Member,
+		EmailEntity_AttachmentEntity_Attachment,
+		GroupEntity_UserEntity_Member,
+		IncidentEntity_IncidentHistoryEntity_IncidentHistory,
+		IncidentEntity_WorkOrderEntity_WorkOrder,
+		IncidentHistoryEntity_AttachmentEntity_Attachment,
+		IncidentTemplateEntity_AttachmentEntity_Attachment,
+		KnowledgeBaseItemEntity_AttachmentEntity_Attachment,
+		KnowledgeBaseItemEntity_ImageEntity_Image,
+		LicenseEntity_UserEntity_NamedUser,
+		RoleEntity_IncidentTemplateEntity_RoleIncidentTemplate,
+		RoleEntity_PermissionEntity_Permission,
+		RoleEntity_UserEntity_Member,
+		RoleEntity_WorkOrderTemplateEntity_RoleWorkOrderTemplate,
+		ServiceEntity_SLAEntity_SLA,
+		ServiceLevelEntity_BlockedDateEntity_BlockedDate,
+		ServiceLevelEntity_ServiceLevelNotificationRuleUserEntity_NotificationRuleUser,
+		ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime,
+		ServiceLevelEntity_WorkingHourEntity_WorkingHour,
+		SLAEntity_BusinessUnitEntity_SLABusinessUnit,
+		UserEntity_BusinessUnitEntity_Member,
+		UserEntity_GroupEntity_Member,
+		UserEntity_RoleEntity_Member,
+		WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory
+	}
+
+	/// <summary>
+	/// Kind of a DateTimeRange. No caller reads or sets one, so it has no members.
+	/// </summary>
+	public enum DateTimeRangeEnum
+	{
 	}
 }

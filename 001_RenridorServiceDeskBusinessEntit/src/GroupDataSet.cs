@@ -177,6 +177,10 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		[System.Diagnostics.DebuggerStepThrough]
 		public class GroupsDataTable : System.Data.DataTable,System.Collections.IEnumerable
 		{
+			public const string TABLE_NAME="Groups";
+			public const string GROUPID_FIELD="GroupID";
+			public const string NAME_FIELD="GroupName";
+
 			private System.Data.DataColumn columnGroupID;
 			private System.Data.DataColumn columnGroupName;
 			private System.Data.DataColumn columnDescription;

@@ -51,6 +51,6 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		/// Validates the entity
 		/// </summary>
 		/// <returns>ValidationInfo class</returns>
-		Utilities.ValidationInfo Validate();
+		JaltaZo.ValidationInfo Validate();
 	}
 }

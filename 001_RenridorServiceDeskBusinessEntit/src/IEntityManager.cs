@@ -103,6 +103,6 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		/// Validates the entity
 		/// </summary>
 		/// <param name="entity">the entity to validate</param>
-		Utilities.ValidationInfo Validate(IEntity entity);
+		JaltaZo.ValidationInfo Validate(IEntity entity);
 	}
 }
