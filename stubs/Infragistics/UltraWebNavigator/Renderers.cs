@@ -21,6 +21,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected NavRendererBase(RenderProps rp)
 		{
 			this.rp = rp;
+			Indentation = rp.Indentation;
 		}
 
 		public void Render(HtmlTextWriter output)
