@@ -12,7 +12,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 	{
 		public string LanguageName = String.Empty;
 		public long LanguageID = 0;
-		public LanguageType LanguageType = LanguageType.Unknown;
+		public LanguageType LanguageType = LanguageType.CustomLanguage;
 		public bool AllLabelsPresent = false;
 		public long LabelCount = 0;
 		public bool Enabled = false;

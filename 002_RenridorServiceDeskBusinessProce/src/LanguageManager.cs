@@ -47,12 +47,12 @@ namespace Renridor.ServiceDesk.BusinessProcesses
             get
             {
                 // Get the current adefault language
-                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Options);
+                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 
                 // Key and criteria form a query by example: the criteria row marks with 1 which
                 // key column is matched, here the option id.
                 OptionsEntity key = entityManager.CreateEmptyEntity() as OptionsEntity;
-                key.AddOptionsRow(Convert.ToInt64(OptionsEnum.General_DefaultLanguage), "", "");
+                key.AddOptionsRow(Convert.ToInt64(OptionsEntityEnum.DefaultLanguage), "", "");
 
                 OptionsEntity criteria = entityManager.CreateEmptyEntity() as OptionsEntity;
                 criteria.AddOptionsRow(1, "", "");
@@ -74,11 +74,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses
             set
             {
                 // Write the value to the database
-                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Options);
+                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 
                 OptionsEntity options = entityManager.CreateEmptyEntity() as OptionsEntity;
                 // The id is written as its decimal string, the same form the getter parses back.
-                options.AddOptionsRow(Convert.ToInt64(OptionsEnum.General_DefaultLanguage), "", value.ToString());
+                options.AddOptionsRow(Convert.ToInt64(OptionsEntityEnum.DefaultLanguage), "", value.ToString());
 
                 entityManager.UpdateEntity(options);
             }
@@ -96,7 +96,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
         public LanguageInfo GetLanguageInfo(long lLanguageID)
         {
             // Read Language table
-            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Language);
+            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
 
             LanguageEntity key = entityManager.CreateEmptyEntity() as LanguageEntity;
             key.AddLanguageRow(lLanguageID, "", 0, "", "", false);
@@ -133,7 +133,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
         public long GetUserLanguage(string strUsername)
         {
             // Read the user
-            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
             UserEntity key = entityManager.CreateEmptyEntity() as UserEntity;
             key.AddUsersRow(strUsername, "", false);
@@ -155,7 +155,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
         /// <returns>Actual language id</returns>
         public long GetUserLanguage(long lUserID)
         {
-            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
             ArrayList keyArray = new ArrayList();
             keyArray.Add(lUserID);
@@ -173,7 +173,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
         /// <returns>Actual language id</returns>
         public long GetUserDefaultLanguage(long lUserID)
         {
-            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
             ArrayList keyArray = new ArrayList();
             keyArray.Add(lUserID);
@@ -188,9 +188,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses
             long lLanguageID = 0;
 
             // The user's business unit reference serves as the key for the business unit lookup.
-            ArrayList keyArray = userEntity.GetChildEntity(ChildEntityEnum.UsersReferenceUsersBusinessUnitID);
+            ArrayList keyArray = userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 
-            IEntityManager businessEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+            IEntityManager businessEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 
             BusinessUnitEntity businessUnitEntity = businessEntityManager.FindEntity(keyArray) as BusinessUnitEntity;
 
@@ -272,7 +272,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
             if (!_languages.Contains(lLanguageID))
             {
                 // If not already cached... load it
-                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Language);
+                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
 
                 LanguageEntity key = entityManager.CreateEmptyEntity() as LanguageEntity;
                 key.AddLanguageRow(lLanguageID, "", 0, "", "", false);
@@ -284,7 +284,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 
                 if (1 == result1.Language.Rows.Count)
                 {
-                    IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabel);
+                    IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabelEntityManager);
 
                     LanguageLabelEntity labelKey = labelEntityManager.CreateEmptyEntity() as LanguageLabelEntity;
                     labelKey.AddLanguageLabelRow(0, 0, lLanguageID, "", "", "");
@@ -347,8 +347,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses
         {
             _entityErrorMessage.Messages.Clear();
 
-            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Language);
-            IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabel);
+            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
+            IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabelEntityManager);
 
             LanguageEntity key = entityManager.CreateEmptyEntity() as LanguageEntity;
             key.AddLanguageRow(lLanguageID, "", 0, "", "", false);
@@ -468,10 +468,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses
             {   
                 _entityErrorMessage.Messages.Clear();
 
-                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Language);
+                IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
                 LanguageEntity languageEntity = entityManager.CreateEmptyEntity() as LanguageEntity;
 
-                IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabel);
+                IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabelEntityManager);
                 LanguageLabelEntity languageLabelEntity = labelEntityManager.CreateEmptyEntity() as LanguageLabelEntity;
 
                 // Reading starts from the beginning whatever the caller's position was; the stream
@@ -641,7 +641,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
                 LanguageEntity existingLanguageEntity = entityManager.CreateEmptyEntity() as LanguageEntity;
                 // The result is copied and merged into a fresh entity so later row edits do not
                 // touch the manager's own instance.
-                existingLanguageEntity.Merge(entityManager.FindEntity(new FindEntityData(languageKey, languageCriteria)).Copy());
+                existingLanguageEntity.Merge(((System.Data.DataSet)entityManager.FindEntity(new FindEntityData(languageKey, languageCriteria))).Copy());
 
                 // Check if there are any matches
                 if (1 == existingLanguageEntity.Language.Rows.Count)
@@ -687,8 +687,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses
         protected LanguageInfo UpgradeLanguage(LanguageEntity existingLanguageEntity, LanguageEntity languageEntity, 
             LanguageLabelEntity languageLabelEntity)
         {
-            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Language);
-            IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabel);
+            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
+            IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabelEntityManager);
 
             long lLanguageID = existingLanguageEntity.Language[0].LanguageID;
 
@@ -699,7 +699,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
             criteria.AddLanguageLabelRow(0, 0, 1, "", "", "");
 
             LanguageLabelEntity existingLabelEntity = labelEntityManager.CreateEmptyEntity() as LanguageLabelEntity;
-            existingLabelEntity.Merge(labelEntityManager.FindEntity(new FindEntityData(key, criteria)).Copy());
+            existingLabelEntity.Merge(((System.Data.DataSet)labelEntityManager.FindEntity(new FindEntityData(key, criteria))).Copy());
 
             ArrayList updatedLabels = new ArrayList();
             ArrayList newLabels = new ArrayList();
@@ -802,8 +802,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 
         protected LanguageInfo CreateLanguage(LanguageEntity languageEntity, LanguageLabelEntity languageLabelEntity)
         {
-            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.Language);
-            IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabel);
+            IEntityManager entityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
+            IEntityManager labelEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.LanguageLabelEntityManager);
             
             // Set language as custom
             languageEntity.Language[0].LanguageTypeID = 2;

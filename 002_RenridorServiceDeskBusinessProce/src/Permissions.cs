@@ -25,10 +25,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses
             if (userEntity != null)
             {
                 BusinessService objBusinessService = BusinessService.Get();
-                IEntityManager entityManagerPermissions = objBusinessService.CreateEntityManager(EntityManagerEnum.Permission);
-                IEntityManager entityManagerRoles = objBusinessService.CreateEntityManager(EntityManagerEnum.Role);
+                IEntityManager entityManagerPermissions = objBusinessService.CreateEntityManager(EntityManagerEnum.PermissionEntityManager);
+                IEntityManager entityManagerRoles = objBusinessService.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 
-                ArrayList rolesKeys = userEntity.GetChildEntity(ChildEntityEnum.Role);
+                ArrayList rolesKeys = userEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
                 ArrayList permissionKeys = new ArrayList();
                 // Permission keys are gathered from every role the user holds, and duplicates are
                 // skipped, so a permission shared by two roles is requested once.
@@ -40,7 +40,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
                     // reading its children then throws.
                     RoleEntity foundRoleEntity = (RoleEntity)entityManagerRoles.FindEntity(checkRolesKeys);
 
-                    ArrayList childrenKeys = foundRoleEntity.GetChildEntity(ChildEntityEnum.Permission);
+                    ArrayList childrenKeys = foundRoleEntity.GetChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
                     foreach (long childKey in childrenKeys)
                     {
                         if (!permissionKeys.Contains(childKey))
@@ -66,42 +66,42 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 
             permissionsEntry = Get(ItemsEnum.ReportsDesktop);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
             permissionsEntry = Get(ItemsEnum.WorkOrder);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
             permissionsEntry = Get(ItemsEnum.User_GroupsTab);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
             permissionsEntry = Get(ItemsEnum.User_RolesTab);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
             permissionsEntry = Get(ItemsEnum.KnowledgeBaseDesktop_Administration);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
             permissionsEntry = Get(ItemsEnum.KnowledgeBaseDesktop_Editing);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
             permissionsEntry = Get(ItemsEnum.IncidentManagementDesktop_WorkOrders);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
 
             permissionsEntry = Get(ItemsEnum.IncidentManagementDesktop_Users);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
             permissionsEntry = Get(ItemsEnum.Incident_GeneralTab_Resolution);
             if (permissionsEntry.Read)
-                return UserEntityEnum.Assistant;
+                return UserEntityEnum.Support;
 
-            return UserEntityEnum.Unknown;
+            return UserEntityEnum.Service;
         }
 
         public PermissionsEntry Get(ItemsEnum itemsEnum)

@@ -124,8 +124,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 								
 							// Group and role links go on the entity before CreateEntity so the
 							// user is created already attached to both.
-							userEntity.GetChildEntity(ChildEntityEnum.GroupChildEntity).Add(lGroupId);
-							userEntity.GetChildEntity(ChildEntityEnum.RoleChildEntity).Add(lRoleId);
+							userEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add(lGroupId);
+							userEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add(lRoleId);
 							
 							ArrayList	processedEntities = userEntityManager.CreateEntity(userEntity);
 
@@ -179,7 +179,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			GroupEntity				groupEntity = groupEntityManager.FindEntity(groupArrayList) as GroupEntity;
 
 			// The group's user IDs are loaded in one FindEntity call rather than one per user.
-			ArrayList				userArrayList = groupEntity.GetChildEntity(ChildEntityEnum.UserChildEntity);
+			ArrayList				userArrayList = groupEntity.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
 
 			IEntityManager			userEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 

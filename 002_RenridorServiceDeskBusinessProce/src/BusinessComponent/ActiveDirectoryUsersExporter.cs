@@ -94,8 +94,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 								userEntity.Users.Rows.Add(usersRow);
 
-								userEntity.GetChildEntity(ChildEntityEnum.GroupChildEntity).Add(lGroupId);
-								userEntity.GetChildEntity(ChildEntityEnum.RoleChildEntity).Add(lRoleId);
+								userEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add(lGroupId);
+								userEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add(lRoleId);
 
 								ArrayList	processedEntities = userEntityManager.CreateEntity(userEntity);
 

@@ -22,7 +22,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public override EntityManagerEnum EnumEntityManager
 		{
 			// This manager adds no rules of its own; everything else comes from the base manager.
-			get { return EntityManagerEnum.Announcement; }
+			get { return EntityManagerEnum.AnnouncementEntityManager; }
 		}
 
 		#endregion

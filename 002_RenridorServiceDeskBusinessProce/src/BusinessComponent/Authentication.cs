@@ -311,7 +311,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				{
 
 					//Check for the SelfHelpAlllowed option is still set at True or False
-					IEntityManager objEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.OptionEntityManager);
+					IEntityManager objEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 					//Instantiating the findentity object that is required for getting the details of the SelfHelpAllowed 
 					// Option  and the SelfHelpOptionID
 					OptionsEntity objOptionsEntity1 = (OptionsEntity)objEntityManager.CreateEmptyEntity();

@@ -24,7 +24,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		/// </summary>
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.BlockedEmail; }
+			get { return EntityManagerEnum.BlockedEmailEntityManager; }
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
 			FindEntityData objData = new FindEntityData( objFindEntity, objMask );
-			objData.FindFilter.Add( enumFindEntity.Contains, enumLogicalOperator.AND );
+			objData.FindFilter.Add( enumFindEntity.InnerEntityOperator, enumLogicalOperator.And );
 			// This finds stored addresses that match any one of the batch addresses.
 			BlockedEmailEntity objExisting = objEntityManager.FindEntity( objData ) as BlockedEmailEntity;
 

@@ -17,7 +17,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		/// <summary>
 		/// Identifier of the IEntityManager.
 		/// This ID is from EntityManagerEnum object.
-		/// Example: EntityManagerEnum.User
+		/// Example: EntityManagerEnum.UserEntityManager
 		/// </summary>
 
 		private IEntityManager _objDALIEntityManager;
@@ -379,59 +379,59 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			strReportsExportPath = "/" + strReportsExportPath.Trim("/".ToCharArray()) + "/";
 			switch(objenumExportReport)
 			{
-				case ExportReportEnum.Users:
+				case ExportReportEnum.AdministrationDesktop_Users:
 					return strReportsExportPath + "AdministrationDesktop.Users";
-				case ExportReportEnum.UserGroups:
+				case ExportReportEnum.AdministrationDesktop_UserEdit_UserGroups:
 					return strReportsExportPath + "AdministrationDesktop.UserEdit.UserGroups";
-				case ExportReportEnum.UserRoles:
+				case ExportReportEnum.AdministrationDesktop_UserEdit_UserRoles:
 					return strReportsExportPath + "AdministrationDesktop.UserEdit.UserRoles";
-				case ExportReportEnum.UserIncidents:
+				case ExportReportEnum.AdministrationDesktop_UserEdit_UserIncidents:
 					return strReportsExportPath + "AdministrationDesktop.UserEdit.UserIncidents";
-				case ExportReportEnum.Roles:
+				case ExportReportEnum.AdministrationDesktop_Roles:
 					return strReportsExportPath + "AdministrationDesktop.Roles";
-				case ExportReportEnum.RoleUsers:
+				case ExportReportEnum.AdministrationDesktop_RoleEdit_RoleUsers:
 					return strReportsExportPath + "AdministrationDesktop.RoleEdit.RoleUsers";
-				case ExportReportEnum.RoleIncidentTemplates:
+				case ExportReportEnum.AdministrationDesktop_RoleEdit_RoleIncidentTemplates:
 					return strReportsExportPath + "AdministrationDesktop.RoleEdit.IncidentTemplates";
-                case ExportReportEnum.RoleWorkOrderTemplates:
+                case ExportReportEnum.AdministrationDesktop_RoleEdit_RoleWorkOrderTemplates:
                     return strReportsExportPath + "AdministrationDesktop.RoleEdit.WorkOrderTemplates";
-				case ExportReportEnum.Groups:
+				case ExportReportEnum.AdministrationDesktop_Groups:
 					return strReportsExportPath + "AdministrationDesktop.Groups";
-				case ExportReportEnum.GroupMembers:
+				case ExportReportEnum.AdministrationDesktop_GroupEdit_Members:
 					return strReportsExportPath + "AdministrationDesktop.GroupEdit.Members";
-				case ExportReportEnum.IncidentTemplates:
+				case ExportReportEnum.AdministrationDesktop_IncidentTemplates:
 					return strReportsExportPath + "AdministrationDesktop.IncidentTemplates";
-				case ExportReportEnum.IncidentCategories:
+				case ExportReportEnum.AdministrationDesktop_IncidentData_IncidentCategory:
 					return strReportsExportPath + "AdministrationDesktop.IncidentData.IncidentCategory";
-				case ExportReportEnum.IncidentOrigins:
+				case ExportReportEnum.AdministrationDesktop_IncidentData_IncidentOrigin:
 					return strReportsExportPath + "AdministrationDesktop.IncidentData.IncidentOrigin";
-				case ExportReportEnum.IncidentClosureClassifications:
+				case ExportReportEnum.AdministrationDesktop_IncidentData_IncidentClosureClassification:
 					return strReportsExportPath + "AdministrationDesktop.IncidentData.IncidentClosureClassification";
-				case ExportReportEnum.Reports:
+				case ExportReportEnum.AdministrationDesktop_Reports:
 					return strReportsExportPath + "AdministrationDesktop.Reports";
-                case ExportReportEnum.BusinessUnits:
+                case ExportReportEnum.AdministrationDesktop_BusinessUnits:
                     return strReportsExportPath + "AdministrationDesktop.BusinessUnits";
-                case ExportReportEnum.BusinessUnitMembers:
+                case ExportReportEnum.AdministrationDesktop_BUEdit_BUMembers:
                     return strReportsExportPath + "AdministrationDesktop.BUEdit.BUMembers";
-                case ExportReportEnum.WorkOrderTemplates:
+                case ExportReportEnum.AdministrationDesktop_WorkOrderTemplates:
                     return strReportsExportPath + "AdministrationDesktop.WorkOrderTemplates";
-                case ExportReportEnum.Services:
+                case ExportReportEnum.AdministrationDesktop_Services:
 					return strReportsExportPath + "AdministrationDesktop.Services";
-				case ExportReportEnum.ServiceLevels:
+				case ExportReportEnum.AdministrationDesktop_ServiceLevels:
 					return strReportsExportPath + "AdministrationDesktop.ServiceLevels";
-				case ExportReportEnum.SLAs:
+				case ExportReportEnum.AdministrationDesktop_ServiceLevelAgreements:
 					return strReportsExportPath + "AdministrationDesktop.SLAs";
-				case ExportReportEnum.StandardReports:
+				case ExportReportEnum.ReportDesktop_Reports:
 					return strReportsExportPath + "ReportsDesktop.Reports";
-				case ExportReportEnum.IncidentsOther:
+				case ExportReportEnum.IncidentManagementDesktop_Incidents:
 					return strReportsExportPath + "IncidentManagementDesktop.IncidentsOther";
-				case ExportReportEnum.IncidentsByStatus:
+				case ExportReportEnum.IncidentManagementDesktop_IncidentsByStatus:
 					return strReportsExportPath + "IncidentManagementDesktop.IncidentsByStatus";
-				case ExportReportEnum.IncidentHistory:
+				case ExportReportEnum.IncidentManagementDesktop_IncidentDetails_IncidentHistory:
 					return strReportsExportPath + "IncidentManagementDesktop.IncidentDetails.IncidentHistory";
-                case ExportReportEnum.IncidentDetailsWorkorders:
+                case ExportReportEnum.IncidentManagementDesktop_IncidentDetails_WorkOrders:
                     return strReportsExportPath + "IncidentManagementDesktop.IncidentDetails.WorkOrders";
-                case ExportReportEnum.WorkOrders:
+                case ExportReportEnum.IncidentManagementDesktop_WorkOrders:
                     return strReportsExportPath + "IncidentManagementDesktop.WorkOrders";
 				// Unknown report types give an empty string, which the identifier-list export
 				// checks for.

@@ -22,7 +22,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         public LoggedUserInfo()
         {
             // Starts as unauthenticated with a count of zero until a login fills these fields in.
-            this.UserType = UserEntityEnum.EnumUnauthenticatedUser;
+            this.UserType = UserEntityEnum.Service;
             LoggedUserCount = 0;
         }
     }

@@ -28,7 +28,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		{
 			// Creating, updating and deleting go through the rule checks below before the base
 			// manager is called.
-			get { return EntityManagerEnum.BusinessUnit; }
+			get { return EntityManagerEnum.BusinessUnitEntityManager; }
 		}
 
 		/// <summary>
@@ -111,7 +111,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
 			// The available sla's must be on unique services.
-			ArrayList SLAids = entity.GetChildEntity( ChildEntityEnum.SLAToEntityByEntityID );
+			ArrayList SLAids = entity.GetChildEntity( ChildEntityEnum.BusinessUnitEntity_SLAEntity_SLABusinessUnit );
 			// For each SLA, the first one seen on a service is kept. Each later SLA on the same
 			// service adds a message naming both, and checking goes on so that all clashes are
 			// reported.
@@ -129,7 +129,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				foreach( long l_ID in SLAids )
 				{
 					//Find the service id of the service the sla is for.
-					IEntityManager itmp_EntityManager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.SLA );
+					IEntityManager itmp_EntityManager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.SLAEntityManager );
 					ArrayList arr_tmp_IDs = new ArrayList();
 					arr_tmp_IDs.Add( l_ID );
 					// One SLA lookup is made per ID, so the cost grows with the number of linked
@@ -160,17 +160,17 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
 			// Check that the child users do not belong to another business unit.
-			ArrayList childUserIDs = entity.GetChildEntity( ChildEntityEnum.UserToBusinessUnitByUserBusinessUnitID );
+			ArrayList childUserIDs = entity.GetChildEntity( ChildEntityEnum.BusinessUnitEntity_UserEntity_Member );
 			if( 0 < childUserIDs.Count )
 			{
 				bool bEntitiesOk = true;
 				foreach( long id in childUserIDs )
 				{
-					IEntityManager entitymanager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.User );
+					IEntityManager entitymanager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.UserEntityManager );
 					ArrayList idlist = new ArrayList();
 					idlist.Add( id );
 					UserEntity user = (UserEntity)entitymanager.FindEntity( idlist );
-					ArrayList arrchildBU = user.GetChildEntity( ChildEntityEnum.BusinessUnitToUserByUserBusinessUnitID );
+					ArrayList arrchildBU = user.GetChildEntity( ChildEntityEnum.UserEntity_BusinessUnitEntity_Member );
 					// A user passes if linked only to this unit. A user with no unit link also
 					// passes. A user linked anywhere else fails.
 					if( 1 != arrchildBU.Count || entity.BusinessUnit[ 0 ].BusinessUnitID != (long)arrchildBU[ 0 ] )
@@ -210,7 +210,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				// The mask marks only the name column as a search criterion; the other values are
 				// placeholders.
 				objMask.AddBusinessUnitRow(
-					0, "true", "", "", "", "", "", "", "", "", "", "", 0, "", 0, "", "", Convert.ToInt64(LanguageEnum.English), "", DateTime.MinValue, DateTime.MinValue, true );
+					0, "true", "", "", "", "", "", "", "", "", "", "", 0, "", 0, "", "", Convert.ToInt64(LanguageEnum.EnglishUnitedStates), "", DateTime.MinValue, DateTime.MinValue, true );
 
 				// Find all entities.
 				BusinessUnitEntity objCheckEntity = (BusinessUnitEntity)FindEntity( new FindEntityData( entity, objMask ) );

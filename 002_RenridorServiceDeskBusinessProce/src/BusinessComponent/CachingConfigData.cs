@@ -246,7 +246,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		{
 			switch (entityType)
 			{
-				case EntityManagerEnum.UserGroup: return 0;
+				case EntityManagerEnum.GroupEntityManager: return 0;
 				default: return 1;
 			}
 		}

@@ -25,7 +25,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public override EntityManagerEnum EnumEntityManager
 		{
 			// Deleting is always refused for this type; see DeleteEntity.
-			get { return EntityManagerEnum.ClosureClassification; }
+			get { return EntityManagerEnum.ClosureClassificationEntityManager; }
 		}
 
 		/// <summary>

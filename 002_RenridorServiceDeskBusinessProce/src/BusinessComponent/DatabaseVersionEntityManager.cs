@@ -23,7 +23,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		{
 			// This manager adds no rules of its own; all behaviour is inherited from the base
 			// manager.
-			get { return EntityManagerEnum.DatabaseVersion; }
+			get { return EntityManagerEnum.DatabaseVersionEntityManager; }
 		}
 
 		#endregion

@@ -24,7 +24,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		{
 			// Titles are turned into plain text on every create, update and find. Only the title
 			// is changed; other fields are left as they are.
-			get { return EntityManagerEnum.Email; }
+			get { return EntityManagerEnum.EmailEntityManager; }
 		}
 
 		/// <summary>

@@ -278,7 +278,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 							byte[] arrAttachmentData = mimeDecoder.PartDecodedStringB[iPartIndex];
 
-							IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Attachment);
+							IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 							AttachmentEntity oAttachmentEntity = oEntityManager.CreateEmptyEntity() as AttachmentEntity;
 							oAttachmentEntity.AddAttachmentRow(0, strFileName, arrAttachmentData, arrAttachmentData.Length, DateTime.Now);
 
@@ -316,7 +316,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 		private EmailOptions ReadEmailOptions()
 		{
-			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Option);
+			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 			OptionsEntity oQueryEntity = oEntityManager.CreateEmptyEntity() as OptionsEntity;
 			OptionsEntity oConditionEntity = oEntityManager.CreateEmptyEntity() as OptionsEntity;
 
@@ -327,7 +327,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			{
 				switch(oOptionRow.OptionID)
 				{
-					case (long)OptionEnum.POPAutomationMode:
+					case (long)OptionsEntityEnum.EmailAutomationMode:
 						switch(long.Parse(oOptionRow.OptionValue))
 						{
 							case (long)EmailAutomationModeEnum.Off:
@@ -347,7 +347,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 								break;
 						}
 						break;
-					case (long)OptionEnum.POPSaveAllEmails:
+					case (long)OptionsEntityEnum.SaveAllEmails:
 						try
 						{
 							emailOptions.SaveAllEmails = Boolean.Parse(oOptionRow.OptionValue);
@@ -357,7 +357,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							emailOptions.SaveAllEmails = false;
 						}
 						break;
-					case (long)OptionEnum.POPLeaveCopyOfMessageOnServer:
+					case (long)OptionsEntityEnum.LeaveCopyOfMessagesOnServer:
 						try
 						{
 							emailOptions.LeaveCopyOfMessageOnServer = Boolean.Parse(oOptionRow.OptionValue);
@@ -367,7 +367,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							emailOptions.LeaveCopyOfMessageOnServer = false;
 						}
 						break;
-					case (long)OptionEnum.POPRemoveMessagesFromTheServer:
+					case (long)OptionsEntityEnum.EnableRemoveCopyOfMessagesFromServerAfter:
 						try
 						{
 							emailOptions.RemoveMessagesFromServer = Boolean.Parse(oOptionRow.OptionValue);
@@ -377,7 +377,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							emailOptions.RemoveMessagesFromServer = false;
 						}
 						break;
-					case (long)OptionEnum.POPDaysUntilEmailGetsDeleted:
+					case (long)OptionsEntityEnum.RemoveCopyOfMessagesFromServerAfter:
 						try
 						{
 							emailOptions.RemoveMessagesFromServerAfter = Int32.Parse(oOptionRow.OptionValue);
@@ -387,17 +387,17 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							emailOptions.RemoveMessagesFromServerAfter = 0;
 						}
 						break;
-					case (long)OptionEnum.POPDefaultRoleID:
+					case (long)OptionsEntityEnum.EmailDefaultRole:
 						emailOptions.DefaultRole = long.Parse(oOptionRow.OptionValue);
 						break;
-					case (long)OptionEnum.POPDefaultGroupID:
+					case (long)OptionsEntityEnum.EmailDefaultGroup:
 						emailOptions.DefaultGroup = long.Parse(oOptionRow.OptionValue);
 						break;
 
-					case (long)OptionEnum.POPServer:
+					case (long)OptionsEntityEnum.IncomingEmailServer:
 						emailOptions.POPServer = oOptionRow.OptionValue;
 						break;
-					case (long)OptionEnum.POPServerPort:
+					case (long)OptionsEntityEnum.IncomingEmailServerPortNumber:
 						try
 						{
 							emailOptions.POPServerPort = Int32.Parse(oOptionRow.OptionValue);
@@ -407,20 +407,20 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							emailOptions.POPServerPort = 0;
 						}
 						break;
-					case (long)OptionEnum.POPServerUsername:
+					case (long)OptionsEntityEnum.IncomingEmailServerUserName:
 						emailOptions.POPServerUsername = oOptionRow.OptionValue;
 						break;
-					case (long)OptionEnum.POPServerPassword:
+					case (long)OptionsEntityEnum.IncomingEmailServerPassword:
 						emailOptions.POPServerPassword = oOptionRow.OptionValue;
 						break;
-                    case (long)OptionEnum.POPEnabled:
+                    case (long)OptionsEntityEnum.POPEnable:
                         emailOptions.POPEnabled = Boolean.Parse(oOptionRow.OptionValue);
                         break;
 
-					case (long)OptionEnum.IMAPServer:
+					case (long)OptionsEntityEnum.IMAPServerAlias:
 						emailOptions.IMAPServer = oOptionRow.OptionValue;
 						break;
-					case (long)OptionEnum.IMAPServerPort:
+					case (long)OptionsEntityEnum.IMAPServerPort:
 						try
 						{
 							emailOptions.IMAPServerPort = Int32.Parse(oOptionRow.OptionValue);
@@ -430,19 +430,19 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							emailOptions.IMAPServerPort = 0;
 						}
 						break;
-					case (long)OptionEnum.IMAPServerUsername:
+					case (long)OptionsEntityEnum.IMAPServerUsername:
 						emailOptions.IMAPServerUsername = oOptionRow.OptionValue;
 						break;
-					case (long)OptionEnum.IMAPServerPassword:
+					case (long)OptionsEntityEnum.IMAPServerPassword:
 						emailOptions.IMAPServerPassword = oOptionRow.OptionValue;
 						break;
-                    case (long)OptionEnum.IMAPEnabled:
+                    case (long)OptionsEntityEnum.IMAPEnable:
                             emailOptions.IMAPEnabled = Boolean.Parse(oOptionRow.OptionValue);
                         break;
-					case (long)OptionEnum.IMAPPeek:
+					case (long)OptionsEntityEnum.IMAPPeek:
 						emailOptions.IMAPPeek = Boolean.Parse(oOptionRow.OptionValue);
 						break;
-					case (long)OptionEnum.IMAPReadFolders:
+					case (long)OptionsEntityEnum.IMAPReadFolders:
 						emailOptions.IMAPReadFolders = oOptionRow.OptionValue.Split('\\');
 						if(String.Empty == oOptionRow.OptionValue || 
                             null == emailOptions.IMAPReadFolders ||
@@ -460,7 +460,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		private void EmailHasBeenProcessed(EmailData emailData, EmailStatusEnum emailStatus, long lIncidentID, long lServiceUserID)
 		{
 			//See if it is already processed
-			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.POP3);
+			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.ReceivedEmailEntityManager);
 			ReceivedEmailEntity oQueryEntity = oEntityManager.CreateEmptyEntity() as ReceivedEmailEntity;
 			ReceivedEmailEntity oConditionEntity = oEntityManager.CreateEmptyEntity() as ReceivedEmailEntity;
 
@@ -490,7 +490,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		private void CreateEmail(EmailData emailData, EmailStatusEnum emailStatus)
 		{
 			//Save the email to the Emails sub-system
-			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Email);
+			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.EmailEntityManager);
 			EmailEntity oEmailEntity = oEntityManager.CreateEmptyEntity() as EmailEntity;
 
 			String strCleanFrom = CleanEmailAddressString(emailData.From);
@@ -498,7 +498,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 			oEmailEntity.AddEmailRow(0, emailData.UniqueID, strCleanFrom, strCleanFrom, emailData.Subject, emailData.Date, strCleanTo, emailData.Text, false, "", 0, "");
 
-			ArrayList arrAttachementPKs = oEmailEntity.GetChildEntity(ChildEntityEnum.EmailAttachement);
+			ArrayList arrAttachementPKs = oEmailEntity.GetChildEntity(ChildEntityEnum.EmailEntity_AttachmentEntity_Attachment);
 			foreach(long lPK in emailData.AttachementIDs)
 			{
 				arrAttachementPKs.Add(lPK);
@@ -529,7 +529,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             bool blnIncidentCreated = false;
             if (0 != oUserEntity.Users.Rows.Count)
             {
-                IEntityManager oIncidentEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Incident);
+                IEntityManager oIncidentEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
                 IncidentEntity oIncidentEntity = oIncidentEntityManager.CreateEmptyEntity() as IncidentEntity;
 
                 // Check the subject for a reference to an existing incident and
@@ -561,7 +561,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 if (0 != lIncidentID)
                 {
                     IncidentHistoryEntity oIncidentHistoryEntity1 =
-                        oIncidentEntity.GetFullChildEntity(ChildEntityEnum.IncidentHistory)
+                        oIncidentEntity.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory)
                             as IncidentHistoryEntity;
 
                     //Special logic if it is a response to an alerdy saved email
@@ -569,15 +569,15 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
                     //Get the entity manager
                     IEntityManager oEntityManager = BusinessFactory.CreateService().CreateEntityManager(
-                        EntityManagerEnum.Incident_Status);
+                        EntityManagerEnum.IncidentStatusEntityManager);
 
                     //Look up the active status.
                     ArrayList alStatuses = new ArrayList();
-                    alStatuses.Add((long)IncidentStatusEnum.Active);
+                    alStatuses.Add((long)IncidentStatusEnum.InProgress);
                     oEntityManager.FindEntity(alStatuses);
 
                     oIncidentEntity.Incident[0].Description = strDescription;
-                    oIncidentEntity.Incident[0].IncidentStatusID = (long)IncidentStatusEnum.Active;
+                    oIncidentEntity.Incident[0].IncidentStatusID = (long)IncidentStatusEnum.InProgress;
 
                     oIncidentHistoryEntity1.AddIncidentHistoryRow(
                         0,
@@ -600,7 +600,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                             oIncidentEntity.Incident[0].Resolution);
 
                     ArrayList arrIncidentAttachementPKs =
-                        oIncidentHistoryEntity1.GetChildEntity(ChildEntityEnum.IncidentAttachment);
+                        oIncidentHistoryEntity1.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
                     foreach (long lAttachementID in emailData.AttachementIDs)
                     {
                         arrIncidentAttachementPKs.Add(lAttachementID);
@@ -621,7 +621,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 else
                 {
                     IncidentHistoryEntity oIncidentHistoryEntity =
-                        oIncidentEntity.GetFullChildEntity(ChildEntityEnum.IncidentHistory)
+                        oIncidentEntity.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory)
                             as IncidentHistoryEntity;
 
                     oIncidentEntity.AddIncidentRow(
@@ -679,7 +679,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                         "");
 
                     ArrayList arrIncidentAttachementPKs =
-                        oIncidentHistoryEntity.GetChildEntity(ChildEntityEnum.IncidentAttachment);
+                        oIncidentHistoryEntity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
                     foreach (long lAttachementID in emailData.AttachementIDs)
                     {
                         arrIncidentAttachementPKs.Add(lAttachementID);
@@ -786,7 +786,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
         private UserEntity RegisterUserBasedOnEmailData(EmailData emailData)
         {
-            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.UserEntityManager);
             UserEntity oUserEntity = oEntityManager.CreateEmptyEntity() as UserEntity;
 
             //From is in form of "Name" <username@domain>
@@ -892,11 +892,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             }
 
             //Additional requirements
-            oUserEntity.AddUsersRow(0, strFirstName, strLastName, "", "", "", strCleanEmail, "", "", "", "", "", "", 0, "", "", "", "", "", "", "", "", "", strPassword, strUsername, "", (long)UserTypeEnum.Userprofile, "", "", true, true);
+            oUserEntity.AddUsersRow(0, strFirstName, strLastName, "", "", "", strCleanEmail, "", "", "", "", "", "", 0, "", "", "", "", "", "", "", "", "", strPassword, strUsername, "", 0, "", "", true, true);
 
-            ArrayList arrRolePKs = oUserEntity.GetChildEntity(ChildEntityEnum.UserRole);
+            ArrayList arrRolePKs = oUserEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
             arrRolePKs.Add(emailData.ServiceDeskRole);
-            ArrayList arrGroupPKs = oUserEntity.GetChildEntity(ChildEntityEnum.UserGroup);
+            ArrayList arrGroupPKs = oUserEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
             arrGroupPKs.Add(emailData.ServiceDeskGroup);
 
             ValidationInfo oValidationInfo = oEntityManager.Validate(oUserEntity); 
@@ -952,7 +952,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         {
             strEmailAddress = CleanEmailAddressString(strEmailAddress);
 
-            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.UserEntityManager);
             UserEntity oQueryEntity = oEntityManager.CreateEmptyEntity() as UserEntity;
             UserEntity oConditionEntity = oEntityManager.CreateEmptyEntity() as UserEntity;
 
@@ -968,7 +968,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
         private UserEntity FindUserByUsername(string strUsername)
         {
-            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.UserEntityManager);
             UserEntity oQueryEntity = oEntityManager.CreateEmptyEntity() as UserEntity;
             UserEntity oConditionEntity = oEntityManager.CreateEmptyEntity() as UserEntity;
 
@@ -984,7 +984,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
         private IncidentTemplateEntity FindIncidentTemplate()
         {
-            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+            IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
             IncidentTemplateEntity oQueryEntity = oEntityManager.CreateEmptyEntity() as IncidentTemplateEntity;
             IncidentTemplateEntity oConditionEntity = oEntityManager.CreateEmptyEntity() as IncidentTemplateEntity;
 
@@ -1124,7 +1124,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 		private bool FindBlockedEmail(string strEmailAddress)
 		{
-			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.BlockedEmail);
+			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.BlockedEmailEntityManager);
 			BlockedEmailEntity oQueryEntity = oEntityManager.CreateEmptyEntity() as BlockedEmailEntity;
 			BlockedEmailEntity oConditionEntity = oEntityManager.CreateEmptyEntity() as BlockedEmailEntity;
 
@@ -1139,7 +1139,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
 			FindEntityData oFindEntityData = new FindEntityData(oQueryEntity, oConditionEntity);
-            oFindEntityData.FindFilter.Add(enumFindEntity.All, enumLogicalOperator.Or);
+            oFindEntityData.FindFilter.Add(enumFindEntity.BetweenEntitiesOperator, enumLogicalOperator.Or);
 
 			BlockedEmailEntity oBlockedEmailEntity = oEntityManager.FindEntity(oFindEntityData) as BlockedEmailEntity;
 			if(0 != oBlockedEmailEntity.BlockedEmail.Rows.Count)
@@ -1155,7 +1155,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 		private bool FindRecievedEmail(string strUniqueID)
 		{
-			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.POP3);
+			IEntityManager oEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.ReceivedEmailEntityManager);
 			ReceivedEmailEntity oQueryEntity = oEntityManager.CreateEmptyEntity() as ReceivedEmailEntity;
 			ReceivedEmailEntity oConditionEntity = oEntityManager.CreateEmptyEntity() as ReceivedEmailEntity;
 
@@ -1172,7 +1172,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
             //If the email has been downloaded but is in the email queue, don't download it again
-            IEntityManager oEmailEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Email);
+            IEntityManager oEmailEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.EmailEntityManager);
             EmailEntity oEmailQueryEntity = oEmailEntityManager.CreateEmptyEntity() as EmailEntity;
             EmailEntity oEmailConditionEntity = oEmailEntityManager.CreateEmptyEntity() as EmailEntity;
 

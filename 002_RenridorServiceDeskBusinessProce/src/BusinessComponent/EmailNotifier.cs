@@ -40,11 +40,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             }
 
             IEntityManager optionEntityMgr = InternalFactory.CreateEntityManager(
-                EntityManagerEnum.OPTION_ENTITY_MGR);
+                EntityManagerEnum.OptionsEntityManager);
 
             //Constructing the object retrieval conditions for EmailNotificationEnabled
             OptionsEntity request = (OptionsEntity)optionEntityMgr.CreateEmptyEntity();
-            request.AddOptionsRow((long)OptionEntityEnum.EmailNotificationEnabled, "","");
+            request.AddOptionsRow((long)OptionsEntityEnum.EnableSendingEmails, "","");
 
             OptionsEntity requestCond = (OptionsEntity)optionEntityMgr.CreateEmptyEntity();
             requestCond.AddOptionsRow((long) ConfigEntityEnum.DefaultGroup, "","");
@@ -88,7 +88,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
                 msg.ToAddress = strEmail;
 
-                ((OptionDataSet)request).Options[0].OptionID = (long)OptionEntityEnum.AdministratorEmail;             
+                ((OptionDataSet)request).Options[0].OptionID = (long)OptionsEntityEnum.SenderEmailAddress;             
 
                 requestCondToPass = new FindEntityData(request, requestCond);
 
@@ -99,14 +99,14 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 msg.FromAddress = response.Options[num].OptionValue;
 
                 ArrayList searchInfoList = new ArrayList();
-                searchInfoList.Add((long)OptionEntityEnum.SmtpServer);
+                searchInfoList.Add((long)OptionsEntityEnum.OutgoingEmailServer);
                 response = (OptionsEntity)(optionEntityMgr.FindEntity(searchInfoList));
 
                 num = response.Options.Count - 1;
                 string mailServer = response.Options[num].OptionValue;
 
                 searchInfoList = new ArrayList();
-                searchInfoList.Add((long)OptionEntityEnum.SmtpServerPort);
+                searchInfoList.Add((long)OptionsEntityEnum.OutgoingEmailServerPortNumber);
                 response = (OptionsEntity)(optionEntityMgr.FindEntity(searchInfoList));
 
                 num = response.Options.Count - 1;
@@ -144,11 +144,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             }
 
             IEntityManager optionEntityMgr = InternalFactory.CreateEntityManager(
-                EntityManagerEnum.OPTION_ENTITY_MGR);
+                EntityManagerEnum.OptionsEntityManager);
 
             //Constructing the object retrieval conditions for EmailNotificationEnabled
             OptionsEntity request = (OptionsEntity)optionEntityMgr.CreateEmptyEntity();
-            request.AddOptionsRow((long)OptionEntityEnum.EmailNotificationEnabled, "","");
+            request.AddOptionsRow((long)OptionsEntityEnum.EnableSendingEmails, "","");
 
             OptionsEntity requestCond = (OptionsEntity)optionEntityMgr.CreateEmptyEntity();
             requestCond.AddOptionsRow((long) ConfigEntityEnum.DefaultGroup, "","");
@@ -192,7 +192,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
                 msg.ToAddress = strEmail;
 
-                ((OptionDataSet)request).Options[0].OptionID = (long)OptionEntityEnum.AdministratorEmail;
+                ((OptionDataSet)request).Options[0].OptionID = (long)OptionsEntityEnum.SenderEmailAddress;
 
                 requestCondToPass = new FindEntityData(request, requestCond);
 
@@ -203,14 +203,14 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 msg.FromAddress = response.Options[num].OptionValue;
 
                 ArrayList searchInfoList = new ArrayList();
-                searchInfoList.Add((long)OptionEntityEnum.SmtpServer);
+                searchInfoList.Add((long)OptionsEntityEnum.OutgoingEmailServer);
                 response = (OptionsEntity)(optionEntityMgr.FindEntity(searchInfoList));
 
                 num = response.Options.Count - 1;
                 string mailServer = response.Options[num].OptionValue;
 
                 searchInfoList = new ArrayList();
-                searchInfoList.Add((long)OptionEntityEnum.SmtpServerPort);
+                searchInfoList.Add((long)OptionsEntityEnum.OutgoingEmailServerPortNumber);
                 response = (OptionsEntity)(optionEntityMgr.FindEntity(searchInfoList));
 
                 num = response.Options.Count - 1;
@@ -229,7 +229,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             long lSLAID = objIncidentEntityRow.ServiceLevelID;
             long lUserType = (int)notificationRule;
 
-            IEntityManager notifyentityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.SERVICELEVELNOTIFICATIONRULEUSER_ENTITY_MGR);
+            IEntityManager notifyentityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.ServiceLevelNotificationRuleUserEntityManager);
 
             //Constructing the object retrieval conditions for OperationType
             ServiceLevelNotificationRuleUserEntity notifyreq = (ServiceLevelNotificationRuleUserEntity)notifyentityMgr.CreateEmptyEntity();
@@ -238,19 +238,19 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             notifyreq.AddServiceLevel_NotificationRule_UserToNotifyRow(0, lUserType, ""
                 , lSLAID, "", 0, "" );
 
-            notifyreqCond.AddServiceLevel_NotificationRule_UserToNotifyRow(0, (long)NotificationRuleEntityEnum.StatusChange
-                , "false", (long)NotificationRuleEntityEnum.NewIncident, "false", 0, "false" );
+            notifyreqCond.AddServiceLevel_NotificationRule_UserToNotifyRow(0, (long)NotificationRuleEntityEnum.IncidentCreated
+                , "false", (long)NotificationRuleEntityEnum.IncidentCreated, "false", 0, "false" );
 
             FindEntityData notifyreqCondToPass = new FindEntityData(notifyreq, notifyreqCond);
 
             ServiceLevelNotificationRuleUserEntity notifyresponse = (ServiceLevelNotificationRuleUserEntity)(notifyentityMgr.FindEntity(notifyreqCondToPass));
             ArrayList userArray = new ArrayList();
-            IEntityManager userEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.USER_ENTITY_MGR);
+            IEntityManager userEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
             bool bAssignedToNotified = false;
             foreach(ServiceLevelNotificationRuleUserDataSet.ServiceLevel_NotificationRule_UserToNotifyRow objRow in notifyresponse.ServiceLevel_NotificationRule_UserToNotify)
             {
-                if ((long)UserToNotifyEnum.AssignedToUser == objRow.UserToNotifyID)
+                if ((long)UsersToNotifyEnum.CurrentAssignee == objRow.UserToNotifyID)
                 {
                     bAssignedToNotified = true;
                 }
@@ -259,7 +259,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
             foreach(ServiceLevelNotificationRuleUserDataSet.ServiceLevel_NotificationRule_UserToNotifyRow objRow in notifyresponse.ServiceLevel_NotificationRule_UserToNotify)
             {
-                if((long)UserToNotifyEnum.GroupOwner == objRow.UserToNotifyID && false == bAssignedToNotified )
+                if((long)UsersToNotifyEnum.MembersOfCurrentGroup == objRow.UserToNotifyID && false == bAssignedToNotified )
                 {
                     if (0 == objIncidentEntityRow.AssigneeID)
                     {
@@ -273,7 +273,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                     {
                         AddRecipientsBasedOnUserToNotifyID(
                             (int)notificationRule,
-                            (long)UserToNotifyEnum.AssignedToUser,
+                            (long)UsersToNotifyEnum.CurrentAssignee,
                             objIncidentEntityRow,
                             incidentID);
                     }
@@ -294,11 +294,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         {
 
 
-            IEntityManager optionEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.OPTION_ENTITY_MGR);
+            IEntityManager optionEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 
             //Constructing the object retrieval conditions for EmailNotificationEnabled
             OptionsEntity request = (OptionsEntity)optionEntityMgr.CreateEmptyEntity();
-            request.AddOptionsRow((long)OptionEntityEnum.EmailNotificationEnabled,"","");
+            request.AddOptionsRow((long)OptionsEntityEnum.EnableSendingEmails,"","");
 
             OptionsEntity requestCond = (OptionsEntity)optionEntityMgr.CreateEmptyEntity();
             requestCond.AddOptionsRow((long)ConfigEntityEnum.DefaultGroup,"","");
@@ -312,7 +312,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             // Checking if email notification is enabled
             if(response.Options[num].OptionValue.ToLower() == "true")
             {
-                ((OptionDataSet)request).Options[0].OptionID = (long) OptionEntityEnum.AdministratorEmail;
+                ((OptionDataSet)request).Options[0].OptionID = (long) OptionsEntityEnum.SenderEmailAddress;
 
                 requestCondToPass = new FindEntityData(request, requestCond);
 
@@ -322,7 +322,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
                 string strSenderEmail = response.Options[num].OptionValue;   
 
-                ((OptionDataSet)request).Options[0].OptionID = (long) OptionEntityEnum.SmtpServer;
+                ((OptionDataSet)request).Options[0].OptionID = (long) OptionsEntityEnum.OutgoingEmailServer;
 
                 requestCondToPass = new FindEntityData(request, requestCond);
 
@@ -333,7 +333,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
                 string mailServer = response.Options[num].OptionValue;
 
-                ((OptionDataSet)request).Options[0].OptionID = (long) OptionEntityEnum.SmtpServerPort;
+                ((OptionDataSet)request).Options[0].OptionID = (long) OptionsEntityEnum.OutgoingEmailServerPortNumber;
 
                 requestCondToPass = new FindEntityData(request, requestCond);
 
@@ -350,9 +350,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                     ArrayList types = (ArrayList)_objEmails[key];
 
                     long [] notificationRulePriority = {
-                                                           (long)NotificationRuleEntityEnum.NewIncident,
-                                                           (long)NotificationRuleEntityEnum.IncidentAssigned,
-                                                           (long)NotificationRuleEntityEnum.IncidentSLABreached,
+                                                           (long)NotificationRuleEntityEnum.IncidentCreated,
+                                                           (long)NotificationRuleEntityEnum.IncidentPersonReassagnied,
+                                                           (long)NotificationRuleEntityEnum.IncidentGroupReassagnied,
                                                            _propagationRuleValue
                                                        };
 
@@ -362,11 +362,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                     // Check to see if type only contains a single NotificationRule
                     // of UpdateAdded.  If it does, only send one email
                     /////////////////////////////////////////////////////////////////
-                    if (types.Contains((long)NotificationRuleEntityEnum.UpdateAdded) && types.Count == 1)
+                    if (types.Contains((long)NotificationRuleEntityEnum.IncidentUpdated) && types.Count == 1)
                     {
                         EmailMessage objMessage1;
                         objMessage1 = ConstructNotificationMessage(
-                            (long)NotificationRuleEntityEnum.UpdateAdded,
+                            (long)NotificationRuleEntityEnum.IncidentUpdated,
                             objIncidentEntityRow,
                             incidentID, key, strSenderEmail);
                         emailSender.AddMessage(objMessage1);
@@ -417,7 +417,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         // Adds incidents to Array List which requires propagation notification to be sent
         public void AddIncidentPropagationNotification(long newPriority, IncidentDataSet.IncidentRow objIncidentEntityRow, long incidentID)
         {
-            IEntityManager slaEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.SERVICELEVELPRIORITYESCALATIONTIME_ENTITY_MGR);
+            IEntityManager slaEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.ServiceLevelPriorityEscalationTimeEntityManager);
 
             ServiceLevelPriorityEscalationTimeEntity req = (ServiceLevelPriorityEscalationTimeEntity)slaEntityMgr.CreateEmptyEntity();
             ServiceLevelPriorityEscalationTimeEntity reqCond = (ServiceLevelPriorityEscalationTimeEntity)slaEntityMgr.CreateEmptyEntity();
@@ -429,7 +429,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 0, 0);
 
             reqCond.AddServiceLevel_PriorityEscalationTimeRow(0, 1
-                , "false", (long)NotificationRuleEntityEnum.NewIncident, "false", 0, "false",0,0);
+                , "false", (long)NotificationRuleEntityEnum.IncidentCreated, "false", 0, "false",0,0);
 
             FindEntityData req3CondToPass = new FindEntityData(req, reqCond);
 
@@ -440,7 +440,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             bool bAssignedToNotified = false;
             foreach(ServiceLevelPriorityEscalationTimeDataSet.ServiceLevel_PriorityEscalationTimeRow objRow in res.ServiceLevel_PriorityEscalationTime)
             {
-                if ((long)UserToNotifyEnum.AssignedToUser == objRow.UserToNotifyID)
+                if ((long)UsersToNotifyEnum.CurrentAssignee == objRow.UserToNotifyID)
                 {
                     bAssignedToNotified = true;
                 }
@@ -450,7 +450,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
             foreach(ServiceLevelPriorityEscalationTimeDataSet.ServiceLevel_PriorityEscalationTimeRow objRow in res.ServiceLevel_PriorityEscalationTime)
             {
-                if((long)UserToNotifyEnum.GroupOwner == objRow.UserToNotifyID && false == bAssignedToNotified )
+                if((long)UsersToNotifyEnum.MembersOfCurrentGroup == objRow.UserToNotifyID && false == bAssignedToNotified )
                 {
                     if (0 == objIncidentEntityRow.AssigneeID)
                     {
@@ -464,7 +464,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                     {
                         AddRecipientsBasedOnUserToNotifyID(
                             _propagationRuleValue,
-                            (long)UserToNotifyEnum.AssignedToUser,
+                            (long)UsersToNotifyEnum.CurrentAssignee,
                             objIncidentEntityRow,
                             incidentID);
                     }
@@ -522,18 +522,18 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         {
             ArrayList alSearchInfo = new ArrayList();
 
-            IEntityManager userEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.USER_ENTITY_MGR);
+            IEntityManager userEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
             switch (userToNotifyID)
             {
-                case (long)UserToNotifyEnum.IncidentOwnerUser:
+                case (long)UsersToNotifyEnum.IncidentOwner:
                     alSearchInfo.Clear();
                     alSearchInfo.Add(objIncidentEntityRow.ServiceUserID);
                     UserEntity objServiceUserEntity = (UserEntity)(userEntityMgr.FindEntity(alSearchInfo));
                     AddRecipientsToList( notificationRule, objServiceUserEntity );
                     break;
 
-                case (long)UserToNotifyEnum.AssignedToUser:
+                case (long)UsersToNotifyEnum.CurrentAssignee:
                     if (!(objIncidentEntityRow.IsAssigneeNull())
                         && 0 != objIncidentEntityRow.AssigneeID)
                     {
@@ -544,9 +544,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                     }
                     break;
 
-                case (long)UserToNotifyEnum.LastAssignedUser:
+                case (long)UsersToNotifyEnum.OldAssignee:
                     {
-                        IEntityManager incidentHistoryEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.INCIDENTHISTORY_ENTITY_MGR);
+                        IEntityManager incidentHistoryEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
                         // Constructing the object retrieval conditions for ModifiedOn
                         IncidentHistoryEntity incidentHistoryReq = (IncidentHistoryEntity)incidentHistoryEntityMgr.CreateEmptyEntity();
@@ -555,9 +555,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                         incidentHistoryReqCond.AddIncidentHistoryRow((long)HistoryTypeEntityEnum.Logging);
                         FindEntityData objReqToPass = new FindEntityData(incidentHistoryReq, incidentHistoryReqCond);
                         Hashtable data = new Hashtable();
-                        data.Add("ModifiedOn", enumOrderBy.DESC);
-                        objReqToPass.FindFilter.Add(enumFindEntity.ORDER_BY, data);
-                        objReqToPass.FindFilter.Add(enumFindEntity.ROWS_NUMBER, 2);
+                        data.Add("ModifiedOn", enumOrderBy.Desc);
+                        objReqToPass.FindFilter.Add(enumFindEntity.OrderBy, data);
+                        objReqToPass.FindFilter.Add(enumFindEntity.NewestNEntity, 2);
 
                         IncidentHistoryEntity objIncidentHistoryEntity = (IncidentHistoryEntity)(incidentHistoryEntityMgr.FindEntity(objReqToPass));
 
@@ -572,16 +572,16 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                         }
                     }
                     break;
-                case (long)UserToNotifyEnum.GroupOwner:
+                case (long)UsersToNotifyEnum.MembersOfCurrentGroup:
                     IEntityManager grpManager = InternalFactory.CreateEntityManager(
-                            EntityManagerEnum.GROUP_ENTITY_MGR);
+                            EntityManagerEnum.GroupEntityManager);
 
                     ArrayList alManger = new ArrayList();
                     alManger.Add(objIncidentEntityRow.GroupID);
 
                     GroupEntity groupEntity  = (GroupEntity)grpManager.FindEntity(alManger);
 
-                    ArrayList alUsers = groupEntity.GetChildEntity(ChildEntityEnum.UserEntity);
+                    ArrayList alUsers = groupEntity.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
 
                     UserEntity objUsrEntity =(UserEntity) (userEntityMgr.FindEntity(alUsers));
                     AddRecipientsToList( notificationRule, objUsrEntity );
@@ -614,19 +614,19 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
             string strIncidentID = "[ID: " + incidentID + "]";
 
-            if(notificationRule == (long)NotificationRuleEntityEnum.NewIncident)
+            if(notificationRule == (long)NotificationRuleEntityEnum.IncidentCreated)
             {
                 return (langReader.Get(LanguageLabelEnum.AN_0134) + " " + strIncidentID);
             }
-            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentAssigned)
+            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentPersonReassagnied)
             {
                 return (langReader.Get(LanguageLabelEnum.AN_0135) + " " + strIncidentID);
             }
-            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentSLABreached)
+            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentGroupReassagnied)
             {
                 return (langReader.Get(LanguageLabelEnum.AN_0136) + " " + strIncidentID);
             }
-            else if( notificationRule == (long)NotificationRuleEntityEnum.UpdateAdded)
+            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentUpdated)
             {
                 return string.Format(langReader.Get(LanguageLabelEnum.AN_0137), strIncidentID);
             }
@@ -655,7 +655,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             
             string line = "----- " + langReader.Get(LanguageLabelEnum.AN_0140) + " -----\r\n";
 
-            IEntityManager incidentHistoryEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.INCIDENTHISTORY_ENTITY_MGR);
+            IEntityManager incidentHistoryEntityMgr = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
             // Constructing the object retrieval conditions for ModifiedOn
             IncidentHistoryEntity incidentHistoryReq = (IncidentHistoryEntity)incidentHistoryEntityMgr.CreateEmptyEntity();
@@ -664,34 +664,34 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             incidentHistoryReqCond.AddIncidentHistoryRow((long)HistoryTypeEntityEnum.Logging);
             FindEntityData objReqToPass = new FindEntityData(incidentHistoryReq, incidentHistoryReqCond);
             Hashtable data = new Hashtable();
-            data.Add("ModifiedOn", enumOrderBy.DESC);
-            objReqToPass.FindFilter.Add(enumFindEntity.ORDER_BY, data);
+            data.Add("ModifiedOn", enumOrderBy.Desc);
+            objReqToPass.FindFilter.Add(enumFindEntity.OrderBy, data);
 
             IncidentHistoryEntity objIncidentHistoryEntity = (IncidentHistoryEntity)
                 incidentHistoryEntityMgr.FindEntity(objReqToPass);
 
             string  strTitle = HtmlTagConverter.HtmlDecode(objIncidentEntityRow.Title);
 
-            if (notificationRule == (long)NotificationRuleEntityEnum.NewIncident)
+            if (notificationRule == (long)NotificationRuleEntityEnum.IncidentCreated)
             {
                 strMessageBody.Append(
                     string.Format(langReader.Get(LanguageLabelEnum.AN_0141) + "\r\n",
                     appName,
                     appName));
             }
-            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentAssigned)
+            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentPersonReassagnied)
             {
                 strMessageBody.Append(
                     string.Format(langReader.Get(LanguageLabelEnum.AN_0142) + "\r\n",
                     appName));
             }
-            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentSLABreached)
+            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentGroupReassagnied)
             {
                 strMessageBody.Append(
                     string.Format(langReader.Get(LanguageLabelEnum.AN_0143) + "\r\n",
                     appName));
             }
-            else if( notificationRule == (long)NotificationRuleEntityEnum.UpdateAdded)
+            else if( notificationRule == (long)NotificationRuleEntityEnum.IncidentUpdated)
             {
                 strMessageBody.Append(
                     string.Format(langReader.Get(LanguageLabelEnum.AN_0144) + "\r\n",
@@ -800,11 +800,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 ArrayList al = new ArrayList();
                 al.Add(objIncidentHistory.IncidentHistoryID);
 
-                IEntityManager entityManager1 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.INCIDENTHISTORY_ENTITY_MGR);
-                IEntityManager entityManager2 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ATTACHMENT_MGR);
+                IEntityManager entityManager1 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
+                IEntityManager entityManager2 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
                 IncidentHistoryEntity incidentHistoryEntity = (IncidentHistoryEntity)entityManager1.FindEntity(al);
-                ArrayList childEntities = incidentHistoryEntity.GetChildEntity(ChildEntityEnum.AttachmentEntity);
+                ArrayList childEntities = incidentHistoryEntity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
 
                 if (childEntities.Count != 0)
                 {
@@ -845,11 +845,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             get
             {
                 IEntityManager optionEntityMgr = InternalFactory.CreateEntityManager(
-                    EntityManagerEnum.OPTION_ENTITY_MGR);
+                    EntityManagerEnum.OptionsEntityManager);
 
                 //Constructing the object retrieval conditions for ApplicationWebServiceUrl
                 OptionsEntity request = optionEntityMgr.CreateEmptyEntity() as OptionsEntity;
-                request.AddOptionsRow((long)OptionEntityEnum.ApplicationWebServiceUrl,"","");
+                request.AddOptionsRow((long)OptionsEntityEnum.ServiceDeskURLSentWithEmailNotification,"","");
 
                 OptionsEntity requestCond = optionEntityMgr.CreateEmptyEntity() as OptionsEntity;
                 requestCond.AddOptionsRow((long) ConfigEntityEnum.DefaultGroup,"","");

@@ -87,7 +87,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		{
 			// Username, password and the authentication flag are read from the options table once
 			// per batch. The same settings apply to every queued message.
-			IEntityManager objEntityManager = InternalFactory.CreateEntityManager( EntityManagerEnum.Options );
+			IEntityManager objEntityManager = InternalFactory.CreateEntityManager( EntityManagerEnum.OptionsEntityManager );
 			OptionsEntity objFindEntity = objEntityManager.CreateEmptyEntity() as OptionsEntity;
 			OptionsEntity objFindEntityMask = objEntityManager.CreateEmptyEntity() as OptionsEntity;
 			OptionsEntity objResult = objEntityManager.FindEntity( new FindEntityData( objFindEntity, objFindEntityMask ) ) as OptionsEntity;

@@ -61,7 +61,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             bool bFoundHiddenGroupID = false;
             // The child list is changed in place, so the hidden group ID added below is carried to
             // base.CreateEntity inside the same entity.
-            ArrayList arrOriginalChildName = objEntity.GetChildEntity(ChildEntityEnum.GroupPersonChildEntity);
+            ArrayList arrOriginalChildName = objEntity.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
             foreach (long lHiddenid in arrOriginalChildName)
             {
                 if (DefaultItemsID.HiddenGroup == lHiddenid)

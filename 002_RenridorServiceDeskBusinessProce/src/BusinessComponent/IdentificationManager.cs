@@ -11,7 +11,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 	/// <summary>
 	/// Summary description for IdentificationManager.
 	/// </summary>
-	internal class IdentificationManager : BusinessProcesses.IIdentificationManager
+	internal class IdentificationManager : IIdentificationManager
 	{
 		/// <summary>
 		/// verifies username and password from AD (domain\\username form works, too)
@@ -104,7 +104,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		//Authentication is in BDL because of User Entities
 		public LogInResult LogIn(string domain, string username, string password, bool bNTLMAuthenticated)
 		{
-			IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.OptionManager);
+			IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 			OptionsEntity optionsWhere = entityManager.CreateEmptyEntity() as OptionsEntity;
 			optionsWhere.AddOptionsRow(1L,"","");
 			OptionsEntity optionsFirst = entityManager.CreateEmptyEntity() as OptionsEntity;
@@ -183,7 +183,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 					info.LoggedUserCount++;				
 				}
 
-				IEntityManager entityManagerLogLogin = BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserLoginLog);
+				IEntityManager entityManagerLogLogin = BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserLoginLogEntityManager);
 				UserLoginLogEntity userLoginLogEntity = (UserLoginLogEntity) entityManagerLogLogin.CreateEmptyEntity();
 				userLoginLogEntity.AddUserLoginLogRow(user.Users[0].UserID);
 				entityManagerLogLogin.CreateEntity(userLoginLogEntity);

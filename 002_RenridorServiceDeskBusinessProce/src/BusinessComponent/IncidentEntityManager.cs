@@ -25,7 +25,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             ILanguageManager languageManager = BusinessFactory.CreateService().GetLanguageManager();    
             LanguageReader languageReader = languageManager.ReadLanguage(languageManager.GetUserLanguage(((UserDataSet)BusinessFactory.CreateService().GetIdentificationManager().LoggedUser).Users[0].LanguageID));	
             IncidentEntity oIncidentEntity =(IncidentEntity)entity;
-            IncidentHistoryEntity oIncidentHistoryEntity = (IncidentHistoryEntity) oIncidentEntity.GetFullChildEntity(ChildEntityEnum.IncidentHistory);
+            IncidentHistoryEntity oIncidentHistoryEntity = (IncidentHistoryEntity) oIncidentEntity.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory);
             // protect against possibility of null entry
             if (oIncidentHistoryEntity.IncidentHistory.Rows.Count == 0)
             {

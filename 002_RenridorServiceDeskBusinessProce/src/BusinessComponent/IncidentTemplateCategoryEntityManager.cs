@@ -11,6 +11,6 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public IncidentTemplateCategoryEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumIncidentTemplateCategoryManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.IncidentTemplateCategoryEntityManager; } }
 	}
 }

@@ -27,7 +27,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             {
                 oLanguageInfo = mgr.GetLanguageInfo(ID);                
                 //filter out the IDs that may not be deleted
-                if (lDefaultLanguage != ID && (LanguageType) IDsForDefaultLanguageValues.DefaultSystemLanguageType != oLanguageInfo.LanguageType)
+                if (lDefaultLanguage != ID && LanguageType.PredefinedLanguage != oLanguageInfo.LanguageType)
                 {
                     arrIDsThatCanBeDeleted.Add(ID);
                 }

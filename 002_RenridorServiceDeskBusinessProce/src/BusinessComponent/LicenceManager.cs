@@ -53,7 +53,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
 			IEntityManager userEntityManager = 
-				BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserEntityManagement);
+				BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
 			// The first row carries the value to match and the filter row marks which columns take
 			// part, so only the user name is compared here.
@@ -76,7 +76,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			Permissions permissions = new Permissions(userEntity);
 			// Admin-type users are accepted before the saved licence data is checked, so they can
 			// still log in when that data fails to verify.
-			if (permissions.GetUserType() == UserEntityEnum.Admin)
+			if (permissions.GetUserType() == UserEntityEnum.Administrator)
 			{
 				return LicenceVerificationResult.LicenseOK;
 			}
@@ -89,7 +89,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
 			// If the license is trial , allow regular log
-			if(permissions.GetUserType() == UserEntityEnum.RenridorLicense)
+			if(permissions.GetUserType() == UserEntityEnum.System)
 			{
 				return LicenceVerificationResult.LicenseOK;
 			}
@@ -111,7 +111,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 					UserEntityEnum userEnum = BusinessService.Get().GetIdentificationManager().GetLoggedUserType(i);
 					// Named users, RenridorLicense users and user ID 1 do not take a concurrent seat.
 					if (!IsNamedUser(lId)
-						&& userEnum != UserEntityEnum.RenridorLicense 
+						&& userEnum != UserEntityEnum.System 
 						&& lId != 1)
 					{
 						iLoggedNamelessUserCount ++;
@@ -209,7 +209,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 
 			IEntityManager entityManager = 
-				InternalFactory.CreateEntityManager(EntityManagerEnum.LicenseEntityManagement);
+				InternalFactory.CreateEntityManager(EntityManagerEnum.LicenseEntityManager);
 
 			LicenseEntity licenseEntity = GetLicenceEntity();
 
@@ -229,11 +229,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             // stored as an enterprise licence.
             if ("RenridorHelpDeskStandard" == licenceDataSet.Tables[0].Rows[0]["applicationType"] as string)
             {
-                licenseEntity.License[0].ApplicationTypeID = (long)LicenseTypeEnum.StandardLicense;
+                licenseEntity.License[0].ApplicationTypeID = (long)LicenseTypeEnum.Standard;
             }
             else
             {
-                licenseEntity.License[0].ApplicationTypeID = (long)LicenseTypeEnum.EnterpriseLicense;
+                licenseEntity.License[0].ApplicationTypeID = (long)LicenseTypeEnum.Professional;
 
             }
 			licenseEntity.License[0].LicenseKey = licenceKey;
@@ -255,7 +255,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				}
 
 				// No license key was registered, so return the standard license type
-				return LicenseTypeEnum.StandardLicense;
+				return LicenseTypeEnum.Standard;
 			}
 		}
 
@@ -265,7 +265,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public LicenseEntity GetLicenceEntity()
 		{
 			IEntityManager licenseEntityManager = 
-				InternalFactory.CreateEntityManager(EntityManagerEnum.LicenseEntityManagement);
+				InternalFactory.CreateEntityManager(EntityManagerEnum.LicenseEntityManager);
 			LicenseEntity licenseEntity =
 				(LicenseEntity)licenseEntityManager.CreateEmptyEntity();
 			LicenseEntity filterLicenceEntity =
@@ -273,7 +273,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			FindEntityData findEntityData = new FindEntityData(licenseEntity, filterLicenceEntity);
 			// Only the first licence row is fetched; all licence accessors read License[0] of this
 			// result.
-			findEntityData.FindFilter.Add(enumFindEntity.FirstRow, 1);
+			findEntityData.FindFilter.Add(enumFindEntity.EldestNEntity, 1);
 			LicenseEntity licenseEntityResult= (LicenseEntity)licenseEntityManager.FindEntity(findEntityData);
 			return licenseEntityResult;
 		}
@@ -362,7 +362,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			get
 			{
 				// Unlike the other accessors this does not check for a missing licence record.
-				return GetLicenceEntity().GetChildEntity(ChildEntityEnum.UserFromLicense);
+				return GetLicenceEntity().GetChildEntity(ChildEntityEnum.LicenseEntity_UserEntity_NamedUser);
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.REPORT;}
+			get { return EntityManagerEnum.ReportEntityManager;}
 		}
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
         public override EntityManagerEnum EnumEntityManager
         {
-            get { return EntityManagerEnum.ROLE; }
+            get { return EntityManagerEnum.RoleEntityManager; }
         }
 
         /// <summary>
@@ -189,10 +189,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             LanguageReader reader = langManager.ReadLanguage(langManager.GetUserLanguage(((UserDataSet)BusinessFactory.CreateService().GetIdentificationManager().LoggedUser).Users[0].LanguageID));
            
             bool readIncidentExists = false;
-            PermissionEntity permissionEntity = (PermissionEntity)entity.GetFullChildEntity(ChildEntityEnum.PERMISSION);
+            PermissionEntity permissionEntity = (PermissionEntity)entity.GetFullChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
             foreach (PermissionDataSet.PermissionRow permissionRow in permissionEntity.Permission.Rows)
             {
-                if ((int)IncidentIDEnum.INCIDENT == permissionRow.ItemID)
+                if ((int)ItemsEnum.Incident == permissionRow.ItemID)
                 {
                     if (true == permissionRow.PermissionRead)
                     {

@@ -22,7 +22,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.SLA;}
+			get { return EntityManagerEnum.SLAEntityManager;}
 		}
 
         /// <summary>
@@ -57,9 +57,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         /// </summary>
         private bool CheckBusinessRules(SLAEntity entity)
         {
-            IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BUSINESSUNIT);
+            IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 
-            ArrayList arrayBusinessUnitID = entity.GetChildEntity(ChildEntityEnum.BUSINESSUNIT);
+            ArrayList arrayBusinessUnitID = entity.GetChildEntity(ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
             foreach (long businessUnitID in arrayBusinessUnitID)
             {
                 // Service IDs and the agreement names that first used them, in matching positions;
@@ -71,13 +71,13 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 arrayFindEntityID.Add(businessUnitID);
 
                 BusinessUnitEntity businessUnit = (BusinessUnitEntity)manager.FindEntity(arrayFindEntityID);
-                ArrayList arraySLAID = businessUnit.GetChildEntity(ChildEntityEnum.SLA);
+                ArrayList arraySLAID = businessUnit.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_SLAEntity_SLABusinessUnit);
                 if (0 != arraySLAID.Count)
                 {
                     bool bSave = true;
                     foreach (long slaID in arraySLAID)
                     {
-                        IEntityManager serviceManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.SLA);
+                        IEntityManager serviceManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.SLAEntityManager);
                         arrayFindEntityID.Clear();
                         arrayFindEntityID.Add(slaID);
                         SLAEntity service = (SLAEntity)serviceManager.FindEntity(arrayFindEntityID);

@@ -161,10 +161,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				// licence seats.
 				BusinessService.Get().GetIdentificationManager().LogIn("", "system", "system", false);
 			}
-			IEntityManager optionsEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.OptionsManagement);
+			IEntityManager optionsEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 			OptionsEntity[] optionsEntity	= new OptionsEntity[2];
 			optionsEntity[0]		= (OptionsEntity)optionsEntityManager.CreateEmptyEntity();
-			optionsEntity[0].AddOptionsRow((long)OptionsEntity.OptionsEnum.SchedulerHandled, "", "");
+			optionsEntity[0].AddOptionsRow((long)OptionsEntityEnum.SchedulerEnabled, "", "");
 			optionsEntity[1] = (OptionsEntity)optionsEntityManager.CreateEmptyEntity();
 			// Matches the SchedulerHandled option row by its ID only.
 			optionsEntity[1].AddOptionsRow(1, "", "false");
@@ -182,7 +182,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 				// Scheduled commands are run only under an enterprise licence; SchedulerExecuted
 				// is fired for any licence type.
-				if (LicenseTypeEnum.EnterpriseLicense == BusinessService.Get().GetLicenceManager().LicenseType)
+				if (LicenseTypeEnum.Professional == BusinessService.Get().GetLicenceManager().LicenseType)
 				{
 					// Fire a scheduler command
 					ScheduleEntityManager scheduleEntityManager = new ScheduleEntityManager();

@@ -20,7 +20,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.SERVICE;}
+			get { return EntityManagerEnum.ServiceEntityManager;}
 		}
 
         #endregion

@@ -22,7 +22,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.SERVICELEVEL;}
+			get { return EntityManagerEnum.ServiceLevelEntityManager;}
 		}
 
         #endregion
@@ -68,7 +68,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         {
             if (entity.ServiceLevel[0].ServiceLevelDefault)
             {
-                IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.SERVICELEVEL);
+                IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
                 ServiceLevelEntity findEntity = (ServiceLevelEntity)manager.CreateEmptyEntity();
                 // Template with the default flag set, so the find matches on the default column.
                 findEntity.AddServiceLevelRow(0, "", true, 0, "", "");

@@ -19,7 +19,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.SERVICELEVELNOTIFICATIONRULEUSER;}
+			get { return EntityManagerEnum.ServiceLevelNotificationRuleUserEntityManager;}
 		}
 
         #endregion

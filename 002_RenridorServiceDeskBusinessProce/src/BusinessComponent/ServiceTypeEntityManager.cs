@@ -19,7 +19,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.SERVICETYPE;}
+			get { return EntityManagerEnum.ServiceTypeEntityManager;}
 		}
 
         #endregion

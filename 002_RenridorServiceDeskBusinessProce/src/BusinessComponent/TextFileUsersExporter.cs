@@ -131,8 +131,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 									userEntity.Users.Rows.Add(usersRow);
 								
-									userEntity.GetChildEntity(ChildEntityEnum.GroupChildEntity).Add(lGroupId);
-									userEntity.GetChildEntity(ChildEntityEnum.RoleChildEntity).Add(lRoleId);
+									userEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add(lGroupId);
+									userEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add(lRoleId);
 
 									ArrayList processedEntities = userEntityManager.CreateEntity(userEntity);
 
@@ -197,7 +197,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 			GroupEntity				groupEntity = groupEntityManager.FindEntity(groupArrayList) as GroupEntity;
 
-			ArrayList				userArrayList = groupEntity.GetChildEntity(ChildEntityEnum.UserChildEntity);
+			ArrayList				userArrayList = groupEntity.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
 
 			IEntityManager			userEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 

@@ -18,7 +18,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Public Methods
 		public override EntityManagerEnum EnumEntityManager
 		{
-			get { return EntityManagerEnum.TREESERVICEDESKINCIDENT;}
+			get { return EntityManagerEnum.TreeServiceDeskIncidentEntityManager;}
 		}
 
         #endregion

@@ -11,7 +11,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public UserEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumUserManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.UserEntityManager; } }
 
         #region Read
 
@@ -81,7 +81,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
                 // Check whether a user with this UserName exists, and don't create the new user
                 // if there is such user
-               EntityManagerEnum userManagerEnum = EntityManagerEnum.EnumUserManager;
+               EntityManagerEnum userManagerEnum = EntityManagerEnum.UserEntityManager;
                 IEntityManager userManager = BusinessFactory.CreateService().CreateEntityManager(userManagerEnum);
 
                 UserEntity maskUserEntity;
@@ -267,10 +267,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 
             // if the user is going to be administrator so does he need Administrator Desktop view permission
-            ArrayList tempChildrenList = entity.GetChildEntity(ChildEntityEnum.EnumUserRoleChildren);
+            ArrayList tempChildrenList = entity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
             // A delegated-administrator role needs read permission on the administrator desktop,
             // or the save is refused.
-            if (tempChildrenList.Contains((long)UserEntityEnum.EnumDelegatedAdministratorUser))
+            if (tempChildrenList.Contains((long)UserEntityEnum.Support))
             {
                 Permissions tempPermissions = new Permissions(thisUserEntity);
                 PermissionsEntry permissionEntry = tempPermissions.Get(ItemsEnum.AdministratorDesktop);
@@ -283,7 +283,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             }
 
             // Check that the user has level
-            tempChildrenList = entity.GetChildEntity(ChildEntityEnum.EnumUserLevelChildren);
+            tempChildrenList = entity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
             if (0 == tempChildrenList.Count)
             {
                 string message = reader.Get(LanguageLabelEnum.EnumPleaseSelectUserLevel);
@@ -294,14 +294,14 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             if (null != BusinessFactory.CreateService().GetIdentificationManager().LoggedUser)
             {
                 Permissions tempPermissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
-                if (UserEntityEnum.EnumDelegatedAdministratorUser == tempPermissions.GetUserType())
+                if (UserEntityEnum.Support == tempPermissions.GetUserType())
                 {
                     // A delegated administrator may keep delegated rights on their own account but
                     // cannot give them to others, and cannot give full administrator rights to
                     // anyone.
-                    if ((tempChildrenList.Contains((long)UserEntityEnum.EnumDelegatedAdministratorUser) &&
+                    if ((tempChildrenList.Contains((long)UserEntityEnum.Support) &&
                         (thisUserEntity.Users[0].UserID != BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID)) ||
-                        tempChildrenList.Contains((long)UserEntityEnum.EnumAdministratorUser))
+                        tempChildrenList.Contains((long)UserEntityEnum.Administrator))
                     {
                         // A delegated administrator may not grant administrator rights
                         EntityErrorMessage.Messages.Add(LanguageResourceManager.GetStringByID(LanguageLabelEnum.EnumDelegatedAdministratorIsNotEnoughPermittedToTypeInformation));
@@ -325,10 +325,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         {
             bool isItFirstUser = false;
 
-            ArrayList tempChildrenList = entity.GetChildEntity(ChildEntityEnum.EnumUserRoleChildren);
+            ArrayList tempChildrenList = entity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
             foreach (long typeID in tempChildrenList)
             {
-                if ((long)UserEntityEnum.EnumRegularUser == typeID)
+                if ((long)UserEntityEnum.Service == typeID)
                 {
                     isItFirstUser = true;
                     break;
@@ -337,7 +337,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
             if (false == isItFirstUser)
             {
-                tempChildrenList.Add((long)UserEntityEnum.EnumRegularUser);
+                tempChildrenList.Add((long)UserEntityEnum.Service);
             }
         }
 

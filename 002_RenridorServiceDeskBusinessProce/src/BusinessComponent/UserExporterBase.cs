@@ -96,7 +96,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		protected void AssociateUsers(ArrayList usersArrayList, long lGroupId, long lRoleId)
 		{
 			// GroupEntity
-			IEntityManager groupEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.GroupEntityManagement);
+			IEntityManager groupEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 			ArrayList groupID = new ArrayList();
 			groupID.Add(lGroupId);
 
@@ -104,7 +104,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			GroupEntity groupAssociated = (GroupEntity)groupEntityManager.FindEntity(groupID);
 
 			// UPDATE THE ASSOCIATION
-			ArrayList associatedUsers = groupAssociated.GetChildEntity(ChildEntityEnum.UserFromGroup);
+			ArrayList associatedUsers = groupAssociated.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
 			// The list must hold boxed long values; other types throw an InvalidCastException
 			// here.
 			foreach(long intID in usersArrayList)
@@ -121,7 +121,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 			// RoleEntity
 			{
-				IEntityManager roleEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.RoleEntityManagement);
+				IEntityManager roleEntityManager = BusinessService.Get().CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 				ArrayList roleID = new ArrayList();
 				roleID.Add(lRoleId);
 
@@ -129,7 +129,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				RoleEntity roleAssociated = (RoleEntity)roleEntityManager.FindEntity(roleID);
 
 				// UPDATE THE ASSOCIATION
-				associatedUsers = roleAssociated.GetChildEntity(ChildEntityEnum.UserFromRole);
+				associatedUsers = roleAssociated.GetChildEntity(ChildEntityEnum.RoleEntity_UserEntity_Member);
 				foreach(long intID in usersArrayList)
 				{
 					if(!associatedUsers.Contains(intID))

@@ -9,7 +9,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public UserLoginLogEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumUserLoginLogManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.UserLoginLogEntityManager; } }
 
         #region Read
 

@@ -11,6 +11,6 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public UserPreferenceEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumUserPreferenceManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.UserPreferenceEntityManager; } }
 	}
 }

@@ -11,6 +11,6 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public UserToNotifyEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumUserToNotifyManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.UserToNotifyEntityManager; } }
 	}
 }

@@ -11,7 +11,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public WorkOrderEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumWorkOrderManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.WorkOrderEntityManager; } }
 
         #region Validation
 

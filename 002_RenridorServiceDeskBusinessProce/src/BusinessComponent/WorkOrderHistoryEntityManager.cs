@@ -11,6 +11,6 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public WorkOrderHistoryEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumWorkOrderHistoryManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.WorkOrderHistoryEntityManager; } }
 	}
 }

@@ -11,6 +11,6 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public WorkOrderStatusEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumWorkOrderStatusManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.WorkOrderStatusEntityManager; } }
 	}
 }

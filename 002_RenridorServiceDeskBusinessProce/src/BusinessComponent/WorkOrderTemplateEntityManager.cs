@@ -11,7 +11,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public WorkOrderTemplateEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumWorkOrderTemplateManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.WorkOrderTemplateEntityManager; } }
 
         #region Delete
 

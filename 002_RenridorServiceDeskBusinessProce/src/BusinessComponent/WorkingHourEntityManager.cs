@@ -9,7 +9,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		public WorkingHourEntityManager() : base()
 		{}
 
-        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.EnumWorkingHourManager; } }
+        public override EntityManagerEnum EnumEntityManager { get { return EntityManagerEnum.WorkingHourEntityManager; } }
 
         #region Validation
 

@@ -31,7 +31,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     // entity rows.
                     EntityManagerEventArgs objCreateEventArgs = (EntityManagerEventArgs)objBusinessMessage.EventInfo;
 
-                    if ((objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.EndProcess) && (objCreateEventArgs.Entity.GetEntityType() == enumEntity.Incident))
+                    if ((objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.EndProcess) && (objCreateEventArgs.Entity.GetEntityType() == enumEntity.IncidentEntity))
                     {
                         // On create, escalation is scheduled before notifications are sent. On
                         // update, the order is reversed.
@@ -44,13 +44,13 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                 case BusinessEventEnum.UpdateEntity:
                     EntityManagerEventArgs objUpdateEventArgs = (EntityManagerEventArgs)objBusinessMessage.EventInfo;
 
-                    if ((objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.EndProcess) && (objUpdateEventArgs.Entity.GetEntityType() == enumEntity.Incident))
+                    if ((objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.EndProcess) && (objUpdateEventArgs.Entity.GetEntityType() == enumEntity.IncidentEntity))
                     {
                         HandleIncidentNotification((IncidentEntity)objUpdateEventArgs.Entity, objUpdateEventArgs.Entity.GetEntityID(), objBusinessMessage.BusinessEvent, objBusinessMessage.BusinessProcessType);
                         ScheduleIncidentPropagation((IncidentEntity)objUpdateEventArgs.Entity, objUpdateEventArgs.Entity.GetEntityID());
                     }
                     else
-                        if ((objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.EndProcess) && (objUpdateEventArgs.Entity.GetEntityType() == enumEntity.ServiceLevel))
+                        if ((objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.EndProcess) && (objUpdateEventArgs.Entity.GetEntityType() == enumEntity.ServiceLevelEntity))
                         {
                             HandleModifiedServiceLevel((ServiceLevelEntity)objUpdateEventArgs.Entity);
                         }
@@ -72,19 +72,19 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
         public void HandleIncidentNotification(IncidentEntity objIncidentEntity, ArrayList incidentIDs, BusinessEventEnum businessEvent, BusinessProcessTypeEnum processType)
         {
             EmailNotifier objNotifier = BusinessService.Get().GetInternalEmailNotifier();
-            IEntityManager objIncidentStatusManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentStatus);
+            IEntityManager objIncidentStatusManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentStatusEntityManager);
 
             int counter = 0;
             foreach (IncidentDataSet.IncidentRow row in objIncidentEntity.Incident.Rows)
             {
                 if (businessEvent == BusinessEventEnum.CreateEntity)
                 {
-                    objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.Create, row, (long)incidentIDs[counter]);
+                    objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentCreated, row, (long)incidentIDs[counter]);
                     objNotifier.SendNotifications(row, (long)incidentIDs[counter]);
                 }
                 else
                 {
-                    IEntityManager objIncidentHistoryManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentHistory);
+                    IEntityManager objIncidentHistoryManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
                     IncidentHistoryEntity objNewIncidentHistoryEntity = (IncidentHistoryEntity)objIncidentHistoryManager.CreateEmptyEntity();
                     IncidentHistoryEntity objFindIncidentHistoryEntity = (IncidentHistoryEntity)objIncidentHistoryManager.CreateEmptyEntity();
@@ -97,10 +97,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     FindEntityData objFindData = new FindEntityData(objNewIncidentHistoryEntity, objFindIncidentHistoryEntity);
                     Hashtable objOrderBy = new Hashtable();
                     objOrderBy.Add("ModifiedOn", enumOrderBy.Desc);
-                    objFindData.FindFilter.Add(enumFindEntity.ToBeSortedBy, objOrderBy);
+                    objFindData.FindFilter.Add(enumFindEntity.OrderBy, objOrderBy);
                     // Sorted newest first and limited to two rows, so index 1 is the state just
                     // before this update. At least two history rows must exist.
-                    objFindData.FindFilter.Add(enumFindEntity.UpperBound, 2);
+                    objFindData.FindFilter.Add(enumFindEntity.NewestNEntity, 2);
 
                     IncidentHistoryEntity objIncidentHistoryEntity = (IncidentHistoryEntity)objIncidentHistoryManager.FindEntity(objFindData);
 
@@ -118,28 +118,28 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                         objIncidentStatusIDs.Add(row.IncidentStatusID);
                         IncidentStatusEntity objIncidentStatusEntity = (IncidentStatusEntity)objIncidentStatusManager.FindEntity(objIncidentStatusIDs);
 
-                        if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatus.New)
-                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeStatusToNew, row, (long)incidentIDs[counter]);
-                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatus.WaitingApproval)
-                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeStatusToWaitingApproval, row, (long)incidentIDs[counter]);
-                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatus.Assigned)
-                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeStatusToAssigned, row, (long)incidentIDs[counter]);
-                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatus.Accepted)
-                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeStatusToAccepted, row, (long)incidentIDs[counter]);
-                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatus.Closed)
-                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeStatusToClosed, row, (long)incidentIDs[counter]);
-                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatus.Resolved)
-                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeStatusToResolved, row, (long)incidentIDs[counter]);
+                        if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatusEnum.New)
+                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentIncidentStatusChangedToNew, row, (long)incidentIDs[counter]);
+                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatusEnum.Waiting)
+                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentIncidentStatusChangedToWaiting, row, (long)incidentIDs[counter]);
+                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatusEnum.InProgress)
+                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentIncidentStatusChangedToInProgress, row, (long)incidentIDs[counter]);
+                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatusEnum.Completed)
+                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentIncidentStatusChangedToCompleted, row, (long)incidentIDs[counter]);
+                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatusEnum.Closed)
+                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentIncidentStatusChangedToClosed, row, (long)incidentIDs[counter]);
+                        else if (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusID == (long)Renridor.ServiceDesk.BusinessEntities.IncidentStatusEnum.Resolved)
+                            objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentIncidentStatusChangedToResolved, row, (long)incidentIDs[counter]);
                     }
 
                     if (groupID != row.GroupID)
                     {
-                        objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeGroup, row, (long)incidentIDs[counter]);
+                        objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentGroupReassagnied, row, (long)incidentIDs[counter]);
                     }
 
                     if (assigneeID != row.AssigneeID)
                     {
-                        objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.ChangeAssignee, row, (long)incidentIDs[counter]);
+                        objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentPersonReassagnied, row, (long)incidentIDs[counter]);
                     }
 
                     if (priorityID != row.PriorityID)
@@ -151,7 +151,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
 
                     // UpdateAll is queued on every update, whether or not any tracked field
                     // changed.
-                    objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.UpdateAll, row, (long)incidentIDs[counter]);
+                    objNotifier.AddIncidentUpdateNotification(NotificationRuleEntityEnum.IncidentUpdated, row, (long)incidentIDs[counter]);
                     objNotifier.SendNotifications(row, (long)incidentIDs[counter]);
                 }
 
@@ -168,7 +168,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
             ArrayList incidentIDs = new ArrayList();
             incidentIDs.Add(objEventArgs.EntityID);
 
-            IEntityManager objEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Incident);
+            IEntityManager objEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
             IncidentEntity objIncidentEntity = (IncidentEntity)objEntityManager.FindEntity(incidentIDs);
 
@@ -179,8 +179,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
         public void ScheduleIncidentPropagation(IncidentEntity objIncidentEntity, ArrayList incidentIDs)
         {
             int counter = 0;
-            IEntityManager objServiceLevelManager = InternalFactory.CreateEntityManager(EntityManagerEnum.ServiceLevel);
-            IEntityManager objIncidentManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Incident);
+            IEntityManager objServiceLevelManager = InternalFactory.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
+            IEntityManager objIncidentManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
             IncidentEntity objUpdatedEntity = (IncidentEntity)objIncidentManager.CreateEmptyEntity();
 
             foreach (IncidentDataSet.IncidentRow row in objIncidentEntity.Incident.Rows)
@@ -194,7 +194,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     serviceLevelIDs.Add(row.ServiceLevelID);
                     ServiceLevelEntity objServiceLevelEntity = (ServiceLevelEntity)objServiceLevelManager.FindEntity(serviceLevelIDs);
 
-                    IEntityManager objServiceLevelPriorityEscalationTimeKeysManager = InternalFactory.CreateEntityManager(EntityManagerEnum.ServiceLevelPriorityEscalationTimeKeys);
+                    IEntityManager objServiceLevelPriorityEscalationTimeKeysManager = InternalFactory.CreateEntityManager(EntityManagerEnum.ServiceLevelPriorityEscalationTimeEntityManager);
                     ServiceLevelPriorityEscalationTimeEntity objServiceLevelPriorityEscalationTimeNewEntity = (ServiceLevelPriorityEscalationTimeEntity)objServiceLevelPriorityEscalationTimeKeysManager.CreateEmptyEntity();
                     ServiceLevelPriorityEscalationTimeEntity objServiceLevelPriorityEscalationTimeFindEntity = (ServiceLevelPriorityEscalationTimeEntity)objServiceLevelPriorityEscalationTimeKeysManager.CreateEmptyEntity();
                     objServiceLevelPriorityEscalationTimeNewEntity.AddServiceLevel_PriorityEscalationTimeRow(0, row.ServiceLevelID, "", 0, "", 0, "", 0, 0);
@@ -202,7 +202,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     FindEntityData objFindDataSi = new FindEntityData(objServiceLevelPriorityEscalationTimeNewEntity, objServiceLevelPriorityEscalationTimeFindEntity);
                     Hashtable objOrderBySi = new Hashtable();
                     objOrderBySi.Add("PriorityID", enumOrderBy.Asc);
-                    objFindDataSi.FindFilter.Add(enumFindEntity.ToBeSortedBy, objOrderBySi);
+                    objFindDataSi.FindFilter.Add(enumFindEntity.OrderBy, objOrderBySi);
                     ServiceLevelPriorityEscalationTimeEntity objSLPET = (ServiceLevelPriorityEscalationTimeEntity)objServiceLevelPriorityEscalationTimeKeysManager.FindEntity(new FindEntityData(objServiceLevelPriorityEscalationTimeNewEntity, objServiceLevelPriorityEscalationTimeFindEntity));
 
                     bool nonZeroServiceLevelPriorityEscalationTimeExists = false;
@@ -221,7 +221,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     if (!nonZeroServiceLevelPriorityEscalationTimeExists)
                         continue;
 
-                    IEntityManager objWorkingHourManager = InternalFactory.CreateEntityManager(EntityManagerEnum.WorkingHour);
+                    IEntityManager objWorkingHourManager = InternalFactory.CreateEntityManager(EntityManagerEnum.WorkingHourEntityManager);
                     WorkingHourEntity objPrimaryWorkingHourEntity = (WorkingHourEntity)objWorkingHourManager.CreateEmptyEntity();
                     WorkingHourEntity objSecondaryWorkingHourEntity = (WorkingHourEntity)objWorkingHourManager.CreateEmptyEntity();
                     // Working hours are filtered by service level, using the same 1-marks-filter
@@ -251,7 +251,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                         slWeeklyEndTimeHour[wRow.WeekDay - 1] = wRow.EndTime;
                     }
 
-                    IEntityManager objIncidentHistoryManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentHistory);
+                    IEntityManager objIncidentHistoryManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
                     IncidentHistoryEntity objNewIncidentHistoryEntity = (IncidentHistoryEntity)objIncidentHistoryManager.CreateEmptyEntity();
                     IncidentHistoryEntity objFindIncidentHistoryEntity = (IncidentHistoryEntity)objIncidentHistoryManager.CreateEmptyEntity();
@@ -262,7 +262,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     FindEntityData objFindData = new FindEntityData(objNewIncidentHistoryEntity, objFindIncidentHistoryEntity);
                     Hashtable objOrderBy = new Hashtable();
                     objOrderBy.Add("ModifiedOn", enumOrderBy.Desc);
-                    objFindData.FindFilter.Add(enumFindEntity.ToBeSortedBy, objOrderBy);
+                    objFindData.FindFilter.Add(enumFindEntity.OrderBy, objOrderBy);
 
                     IncidentHistoryEntity objIncidentHistoryEntity = (IncidentHistoryEntity)objIncidentHistoryManager.FindEntity(objFindData);
 
@@ -272,7 +272,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     DateTime endTime = DateTime.Now;
                     TimeIntervalSet slTimeIntervalSet = new TimeIntervalSet(startTime, endTime, slWeeklyStartTimeHour, slWeeklyEndTimeHour);
 
-                    IEntityManager objBlockedDateManager = InternalFactory.CreateEntityManager(EntityManagerEnum.BlockedDate);
+                    IEntityManager objBlockedDateManager = InternalFactory.CreateEntityManager(EntityManagerEnum.BlockedDateEntityManager);
                     BlockedDateEntity objPrimaryBlockedDateEntity = (BlockedDateEntity)objBlockedDateManager.CreateEmptyEntity();
                     BlockedDateEntity objSecondaryBlockedDateEntity = (BlockedDateEntity)objBlockedDateManager.CreateEmptyEntity();
                     objPrimaryBlockedDateEntity.AddBlockedDateRow(0, objServiceLevelEntity.ServiceLevel[0].ServiceLevelID, DateTime.MinValue);
@@ -280,7 +280,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     FindEntityData objFindDataBD = new FindEntityData(objPrimaryBlockedDateEntity, objSecondaryBlockedDateEntity);
                     Hashtable objOrderByBD = new Hashtable();
                     objOrderByBD.Add("BlockedDate", enumOrderBy.Asc);
-                    objFindDataBD.FindFilter.Add(enumFindEntity.ToBeSortedBy, objOrderByBD);
+                    objFindDataBD.FindFilter.Add(enumFindEntity.OrderBy, objOrderByBD);
 
                     BlockedDateEntity objBlockedDateEntity = (BlockedDateEntity)objBlockedDateManager.FindEntity(objFindDataBD);
 
@@ -300,7 +300,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     slBlockedDateTimeIntervalSet.Invert();
                     slTimeIntervalSet = TimeIntervalSet.Intersect(slTimeIntervalSet, slBlockedDateTimeIntervalSet);
 
-                    IEntityManager objIncidentStatusManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentStatus);
+                    IEntityManager objIncidentStatusManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentStatusEntityManager);
 
                     ArrayList objIncidentStatusIDs = new ArrayList();
                     ArrayList objIncidentStatusInterval = new ArrayList();
@@ -311,8 +311,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                         objIncidentStatusIDs.Add(objIncidentHistoryEntity.IncidentHistory[i].IncidentStatusID);
                         IncidentStatusEntity objIncidentStatusEntity = (IncidentStatusEntity)objIncidentStatusManager.FindEntity(objIncidentStatusIDs);
 
-                        if ((objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategory.Open) ||
-                            (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategory.OnHold))
+                        if ((objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategoryEnum.Active) ||
+                            (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategoryEnum.Accountable))
                         {
                             // apabila i = 0 artinya status terakhir adalah open dan prioritas harus dipropagate.
                             if (i != 0)
@@ -363,8 +363,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                         priority += 1;
 
                     // The raised priority is capped at Critical.
-                    if (priority > (long)Renridor.ServiceDesk.BusinessEntities.Priority.Critical)
-                        priority = (long)Renridor.ServiceDesk.BusinessEntities.Priority.Critical;
+                    if (priority > (long)Renridor.ServiceDesk.BusinessEntities.PriorityEnum.Critical)
+                        priority = (long)Renridor.ServiceDesk.BusinessEntities.PriorityEnum.Critical;
 
                     // Priority is only ever raised, never lowered. The raise happens only while
                     // the incident is still open or on hold.
@@ -374,37 +374,37 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                         objIncidentStatusIDs.Add(row.IncidentStatusID);
                         IncidentStatusEntity objIncidentStatusEntity = (IncidentStatusEntity)objIncidentStatusManager.FindEntity(objIncidentStatusIDs);
 
-                        if ((objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategory.Open) ||
-                            (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategory.OnHold))
+                        if ((objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategoryEnum.Active) ||
+                            (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategoryEnum.Accountable))
                         {
                             ArrayList objPriorityIDs = new ArrayList();
                             objPriorityIDs.Add(priority);
-                            IEntityManager objPriorityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Priority);
+                            IEntityManager objPriorityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.PriorityEntityManager);
                             PriorityEntity objPriorityEntity = (PriorityEntity)objPriorityManager.FindEntity(objPriorityIDs);
                             // This copies the row unchanged except for the new priority and its
                             // name, with ModifiedOn set to now.
                             objUpdatedEntity.AddIncidentRow((long)incidentIDs[counter], row.CreatedByUserID, row.CreatedByUser, row.Title, row.ServiceUserID, row.ServiceUser, row.IncidentStatusID,
                                 row.IncidentStatusName, priority, objPriorityEntity.Priority[0].PriorityName, row.GroupID, row.GroupName, row.AssigneeID, row.Assignee, row.ClosureClassificationID,
                                 row.ClosureClassificationName, row.ServiceLevelID, row.ServiceLevelName, row.IncidentCategoryID, row.IncidentCategoryName, row.IncidentOriginID,
-                                row.IncidentOriginName, row.BusinessUnitID, row.BusinessUnitName, row.ServiceID, row.ServiceName, row.SLAID, row.Description, row.Resolution, row.Note, row.SLAName, row.CreatedOn, DateTime.Now);
+                                row.IncidentOriginName, row.BusinessUnitID, row.BusinessUnitName, row.ServiceID, row.ServiceName, row.SLAID, row.SLAName, row.Description, row.Resolution, row.Note, row.CreatedOn, DateTime.Now);
 
                             // A child history row is added, so the priority change is recorded in
                             // the incident history.
-                            IncidentHistoryEntity objChildEntity = (IncidentHistoryEntity)objUpdatedEntity.GetFullChildEntity(ChildEntityEnum.IncidentHistoryIncidentID);
+                            IncidentHistoryEntity objChildEntity = (IncidentHistoryEntity)objUpdatedEntity.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory);
                             objChildEntity.AddIncidentHistoryRow(1, "", "", "");
                         }
                     }
 
                     // Below Critical, a later check is scheduled. At Critical, no further
                     // escalation is possible.
-                    if (priority < (long)Renridor.ServiceDesk.BusinessEntities.Priority.Critical)
+                    if (priority < (long)Renridor.ServiceDesk.BusinessEntities.PriorityEnum.Critical)
                     {
                         objIncidentStatusIDs.Clear();
                         objIncidentStatusIDs.Add(row.IncidentStatusID);
                         IncidentStatusEntity objIncidentStatusEntity = (IncidentStatusEntity)objIncidentStatusManager.FindEntity(objIncidentStatusIDs);
 
-                        if ((objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategory.Open) ||
-                            (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategory.OnHold))
+                        if ((objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategoryEnum.Active) ||
+                            (objIncidentStatusEntity.IncidentStatus[0].IncidentStatusCategoryID == (int)IncidentStatusCategoryEnum.Accountable))
                         {
                             // objMinimumSchedule is working time. Laying it over the weekly hours
                             // from now, the end of the last interval gives the wall-clock time for
@@ -450,7 +450,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
         {
             foreach (ServiceLevelDataSet.ServiceLevelRow row in objSLEntity.ServiceLevel)
             {
-                IEntityManager objIncidentManager = InternalFactory.CreateEntityManager(EntityManagerEnum.Incident);
+                IEntityManager objIncidentManager = InternalFactory.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
                 IncidentEntity objNewIncidentEntity = (IncidentEntity)objIncidentManager.CreateEmptyEntity();
                 IncidentEntity objFindIncidentEntity = (IncidentEntity)objIncidentManager.CreateEmptyEntity();
                 // The first entity holds the values to match. In the second entity, 1 marks

@@ -26,7 +26,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                 case BusinessEventEnum.CreateEntity:
                     EntityManagerEventArgs eventArgs = (EntityManagerEventArgs)objBusinessMessage.EventInfo;
                     if (objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.StartProcess &&
-                        eventArgs.Entity.GetEntityType() == enumEntity.User)
+                        eventArgs.Entity.GetEntityType() == enumEntity.UserEntity)
                     {
                         HandleNewUserNotification((UserEntity)eventArgs.Entity);
                         HandleUserPasswordHashing((UserEntity)eventArgs.Entity);
@@ -36,7 +36,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                 case BusinessEventEnum.UpdateEntity:
                     EntityManagerEventArgs eventArgs2 = objBusinessMessage.EventInfo as EntityManagerEventArgs;
                     if (objBusinessMessage.BusinessProcessType == BusinessProcessTypeEnum.StartProcess &&
-                        eventArgs2.Entity.GetEntityType() == enumEntity.User)
+                        eventArgs2.Entity.GetEntityType() == enumEntity.UserEntity)
                     {
                         UserEntity objUserEntity = eventArgs2.Entity as UserEntity;
 
