@@ -10,18 +10,12 @@ namespace Infragistics.WebUI.WebControls.Buttons
 
 	public enum ButtonTextImageAlign
 	{
-		ImageLeft,
-		ImageRight,
-		ImageTop,
-		ImageBottom
+		ImageLeft
 	}
 
 	public enum ButtonContentShiftType
 	{
-		NotSet,
-		None,
-		Right,
-		Down
+		NotSet
 	}
 
 	/// <summary>

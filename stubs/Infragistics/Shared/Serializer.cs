@@ -16,9 +16,7 @@ namespace Infragistics.WebUI.Util.Serialization
 
 	public enum PresetType
 	{
-		All,
-		Appearance,
-		Behavior
+		All
 	}
 
 	public sealed class Serializer

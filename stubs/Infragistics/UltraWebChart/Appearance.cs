@@ -51,7 +51,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 	public class AxisItem : ChartAppearance
 	{
 		AxisLabelAppearance labels;
-		AxisTickStyle tickmarkStyle = AxisTickStyle.DataInterval;
+		AxisTickStyle tickmarkStyle = AxisTickStyle.Percentage;
 		double tickmarkInterval;
 
 		public AxisItem(AxisLabelAppearance labels)

@@ -31,8 +31,7 @@ namespace Infragistics.UltraChart.Shared.Styles
 
 	public enum AxisTickStyle
 	{
-		Percentage,
-		DataInterval
+		Percentage
 	}
 }
 

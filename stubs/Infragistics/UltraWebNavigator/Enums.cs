@@ -93,9 +93,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 	public enum TextAlignment
 	{
-		Left,
-		Center,
-		Right
+		Left
 	}
 
 	public enum ExpandEffects
