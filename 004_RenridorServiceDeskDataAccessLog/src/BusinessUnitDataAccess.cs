@@ -122,7 +122,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 						);
 				}
 
-				ArrayList userIDs=objBusinessUnit.GetChildEntity(ChildEntityEnum.USER_CHILD);
+				ArrayList userIDs=objBusinessUnit.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_UserEntity_Member);
 
 				UserBusinessUnitDataAccess objUserBusinessUnitDataAccess = new UserBusinessUnitDataAccess();
 
@@ -144,7 +144,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					userIDs.Add(objUserBusinessUnit.User_BusinessUnit[i].UserID);
 				}
 
-				ArrayList slaIDs=objBusinessUnit.GetChildEntity(ChildEntityEnum.SLA_CHILD);
+				ArrayList slaIDs=objBusinessUnit.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_SLAEntity_SLABusinessUnit);
 
 				SLABusinessUnitDataAccess objSLABusinessUnitDataAccess = new SLABusinessUnitDataAccess();
 
@@ -166,7 +166,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					slaIDs.Add(objSLABusinessUnit.SLA_BusinessUnit[i].SLAID);
 				}
 
-				ArrayList childBusinessUnitIDs=objBusinessUnit.GetChildEntity(ChildEntityEnum.CHILD_BUSINESSUNITS);
+				ArrayList childBusinessUnitIDs=objBusinessUnit.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_BusinessUnitEntity_ParentBusinessUnit);
 
 				BusinessUnitDataAccess objBusinessUnitDataAccess2 = new BusinessUnitDataAccess();
 
@@ -371,10 +371,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			BusinessUnitEntity objBusinessUnit=(BusinessUnitEntity)objEntity;
 			System.Collections.ArrayList returnIDs=new System.Collections.ArrayList();
 
-			ArrayList userIDs=objEntity.GetChildEntity(ChildEntityEnum.USER_CHILD);
+			ArrayList userIDs=objEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_UserEntity_Member);
 			UserBusinessUnitDataAccess objUserBusinessUnitDataAccess = new UserBusinessUnitDataAccess();
 
-			ArrayList slaIDs=objEntity.GetChildEntity(ChildEntityEnum.SLA_CHILD);
+			ArrayList slaIDs=objEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_SLAEntity_SLABusinessUnit);
 			SLABusinessUnitDataAccess objSLABusinessUnitDataAccess = new SLABusinessUnitDataAccess();
 
 			try
@@ -444,10 +444,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		{
 			BusinessUnitEntity objBusinessUnit=(BusinessUnitEntity)objEntity;
 
-			ArrayList userIDs=objEntity.GetChildEntity(ChildEntityEnum.USER_CHILD);
+			ArrayList userIDs=objEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_UserEntity_Member);
 			UserBusinessUnitDataAccess objUserBusinessUnitDataAccess = new UserBusinessUnitDataAccess();
 
-			ArrayList slaIDs=objEntity.GetChildEntity(ChildEntityEnum.SLA_CHILD);
+			ArrayList slaIDs=objEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_SLAEntity_SLABusinessUnit);
 			SLABusinessUnitDataAccess objSLABusinessUnitDataAccess = new SLABusinessUnitDataAccess();
 
 			try

@@ -13,214 +13,214 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		{
 			switch (objenumEntityManager)
 			{
-				case EntityManagerEnum.AnnouncementEntityManagerEnum:
+				case EntityManagerEnum.AnnouncementEntityManager:
                     return new AnnouncementDataAccess();
 
-				case EntityManagerEnum.AttachmentEntityManagerEnum:
+				case EntityManagerEnum.AttachmentEntityManager:
                     return new AttachmentDataAccess();
 
-				case EntityManagerEnum.AutomationFileEntityManagerEnum:
+				case EntityManagerEnum.AutomationFileEntityManager:
 					return new AutomationFileDataAccess();
 
-				case EntityManagerEnum.BlockedDateEntityManagerEnum:
+				case EntityManagerEnum.BlockedDateEntityManager:
 					return new BlockedDateDataAccess();
 
-				case EntityManagerEnum.BlockedEmailEntityManagerEnum:
+				case EntityManagerEnum.BlockedEmailEntityManager:
 					return new BlockedEmailDataAccess();
 
-				case EntityManagerEnum.BusinessUnitEntityManagerEnum:
+				case EntityManagerEnum.BusinessUnitEntityManager:
 					return new BusinessUnitDataAccess();
 
-				case EntityManagerEnum.ClosureClassificationEntityManagerEnum:
+				case EntityManagerEnum.ClosureClassificationEntityManager:
                     return new ClosureClassificationDataAccess();
 
-				case EntityManagerEnum.CountryRegionEntityManagerEnum:
+				case EntityManagerEnum.CountryRegionEntityManager:
 					return new CountryRegionDataAccess();
 				
-				case EntityManagerEnum.DatabaseVersionEntityManagerEnum:
+				case EntityManagerEnum.DatabaseVersionEntityManager:
 					return new DatabaseVersionDataAccess();
 				
-				case EntityManagerEnum.EmailEntityManagerEnum:
+				case EntityManagerEnum.EmailEntityManager:
 					return new EmailDataAccess();
 
-				case EntityManagerEnum.EmailStatusEntityManagerEnum:
+				case EntityManagerEnum.EmailStatusEntityManager:
 					return new EmailStatusDataAccess();
 
-				case EntityManagerEnum.ExportFormatEntityManagerEnum:
+				case EntityManagerEnum.ExportFormatEntityManager:
 					return new ExportFormatDataAccess();
 
-				case EntityManagerEnum.GroupEntityManagerEnum:
+				case EntityManagerEnum.GroupEntityManager:
                     return new GroupDataAccess();
 
-				case EntityManagerEnum.ImageEntityManagerEnum:
+				case EntityManagerEnum.ImageEntityManager:
                     return new ImageDataAccess();
 
-                case EntityManagerEnum.ImpactEntityManagerEnum:
+                case EntityManagerEnum.ImpactEntityManager:
                     return new ImpactDataAccess();
 
-                case EntityManagerEnum.IncidentCategoryEntityManagerEnum:
+                case EntityManagerEnum.IncidentCategoryEntityManager:
 					return new IncidentCategoryDataAccess();
 
-				case EntityManagerEnum.IncidentEntityManagerEnum:
+				case EntityManagerEnum.IncidentEntityManager:
 					return new IncidentDataAccess();
 
-				case EntityManagerEnum.IncidentHistoryEntityManagerEnum:
+				case EntityManagerEnum.IncidentHistoryEntityManager:
 					return new IncidentHistoryDataAccess();
 
-				case EntityManagerEnum.IncidentOriginEntityManagerEnum:
+				case EntityManagerEnum.IncidentOriginEntityManager:
 					return new IncidentOriginDataAccess();
 
-				case EntityManagerEnum.IncidentStatusCategoryEntityManagerEnum:
+				case EntityManagerEnum.IncidentStatusCategoryEntityManager:
 					return new IncidentStatusCategoryDataAccess();
 
-				case EntityManagerEnum.IncidentStatusEntityManagerEnum:
+				case EntityManagerEnum.IncidentStatusEntityManager:
 					return new IncidentStatusDataAccess();
 
-				case EntityManagerEnum.IncidentTemplateEntityManagerEnum:
+				case EntityManagerEnum.IncidentTemplateEntityManager:
 					return new IncidentTemplateDataAccess();
 
-				case EntityManagerEnum.IncidentTemplateCategoryEntityManagerEnum:
+				case EntityManagerEnum.IncidentTemplateCategoryEntityManager:
 					return new IncidentTemplateCategoryDataAccess();
 					
-				case EntityManagerEnum.ItemEntityManagerEnum:
+				case EntityManagerEnum.ItemEntityManager:
 					return new ItemDataAccess();
 
-				case EntityManagerEnum.KnowledgeBaseItemEntityManagerEnum:
+				case EntityManagerEnum.KnowledgeBaseItemEntityManager:
 					return new KnowledgeBaseItemDataAccess();
 
-				case EntityManagerEnum.KnowledgeBaseItemStatusEntityManagerEnum:
+				case EntityManagerEnum.KnowledgeBaseItemStatusEntityManager:
 					return new KnowledgeBaseItemStatusDataAccess();
 
-				case EntityManagerEnum.KnowledgeBaseItemTypeEntityManagerEnum:
+				case EntityManagerEnum.KnowledgeBaseItemTypeEntityManager:
 					return new KnowledgeBaseItemTypeDataAccess();
 					
-				case EntityManagerEnum.LanguageEntityManagerEnum:
+				case EntityManagerEnum.LanguageEntityManager:
 					return new LanguageDataAccess();
 
-				case EntityManagerEnum.LanguageLabelEntityManagerEnum:
+				case EntityManagerEnum.LanguageLabelEntityManager:
 					return new LanguageLabelDataAccess();
 
-				case EntityManagerEnum.LicenseEntityManagerEnum:
+				case EntityManagerEnum.LicenseEntityManager:
 					return new LicenseDataAccess();
 
-				case EntityManagerEnum.NamedUserEntityManagerEnum:
+				case EntityManagerEnum.NamedUserEntityManager:
 					return new NamedUserDataAccess();
 
-				case EntityManagerEnum.NotificationEntityManagerEnum:
+				case EntityManagerEnum.NotificationEntityManager:
 					return new NotificationDataAccess();
 
-				case EntityManagerEnum.NotificationRuleEntityManagerEnum:
+				case EntityManagerEnum.NotificationRuleEntityManager:
 					return new NotificationRuleDataAccess();
 
-				case EntityManagerEnum.OptionEntityManagerEnum:
+				case EntityManagerEnum.OptionsEntityManager:
 					return new OptionDataAccess();
 
-				case EntityManagerEnum.PermissionEntityManagerEnum:
+				case EntityManagerEnum.PermissionEntityManager:
 					return new PermissionDataAccess();
 
-				case EntityManagerEnum.PriorityEntityManagerEnum:
+				case EntityManagerEnum.PriorityEntityManager:
                     return new PriorityDataAccess();
 
-				case EntityManagerEnum.ReceivedEmailEntityManagerEnum:
+				case EntityManagerEnum.ReceivedEmailEntityManager:
 					return new ReceivedEmailDataAccess();
 
-				case EntityManagerEnum.ReportContainerEntityManagerEnum:
+				case EntityManagerEnum.ReportContainerEntityManager:
 					return new ReportContainerDataAccess();
 
-				case EntityManagerEnum.ReportDefinitionEntityManagerEnum:
+				case EntityManagerEnum.ReportDefinitionEntityManager:
 					return new ReportDefinitionDataAccess();
 
-				case EntityManagerEnum.ReportEntityManagerEnum:
+				case EntityManagerEnum.ReportEntityManager:
 					return new ReportDataAccess();
 
-				case EntityManagerEnum.ReportGroupEntityManagerEnum:
+				case EntityManagerEnum.ReportGroupEntityManager:
 					return new ReportGroupDataAccess();
 
-				case EntityManagerEnum.RoleEntityManagerEnum:
+				case EntityManagerEnum.RoleEntityManager:
 					return new RoleDataAccess();
 
-				case EntityManagerEnum.ScheduleEntityManagerEnum:
+				case EntityManagerEnum.ScheduleEntityManager:
 					return new ScheduleDataAccess();
 
-				case EntityManagerEnum.ServiceEntityManagerEnum:
+				case EntityManagerEnum.ServiceEntityManager:
 					return new ServiceDataAccess();
 
-				case EntityManagerEnum.ServiceLevelEntityManagerEnum:
+				case EntityManagerEnum.ServiceLevelEntityManager:
 					return new ServiceLevelDataAccess();
 
-				case EntityManagerEnum.ServiceLevelNotificationRuleUserEntityManagerEnum:
+				case EntityManagerEnum.ServiceLevelNotificationRuleUserEntityManager:
 					return new ServiceLevelNotificationRuleUserDataAccess();
 
-				case EntityManagerEnum.ServiceLevelPriorityEscalationTimeEntityManagerEnum:
+				case EntityManagerEnum.ServiceLevelPriorityEscalationTimeEntityManager:
 					return new ServiceLevelPriorityEscalationTimeDataAccess();
 
-				case EntityManagerEnum.ServiceLevelTypeOfEscalationEntityManagerEnum:
+				case EntityManagerEnum.ServiceLevelTypeOfEscalationEntityManager:
 					return new ServiceLevelTypeOfEscalationDataAccess();
 
-				case EntityManagerEnum.ServiceTypeEntityManagerEnum:
+				case EntityManagerEnum.ServiceTypeEntityManager:
 					return new ServiceTypeDataAccess();
 
-				case EntityManagerEnum.SlaEntityManagerEnum:
+				case EntityManagerEnum.SLAEntityManager:
 					return new SLADataAccess();
 
-				case EntityManagerEnum.TreeHomeEntityManagerEnum:
+				case EntityManagerEnum.TreeHomeEntityManager:
 					return new TreeHomeDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByAssigneeEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByAssigneeEntityManager:
 					return new TreeIncidentByAssigneeDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByCategoryEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByCategoryEntityManager:
 					return new TreeIncidentByCategoryDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByClosureClassificationEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByClosureClassificationEntityManager:
 					return new TreeIncidentByClosureClassificationDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByGroupEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByGroupEntityManager:
 					return new TreeIncidentByGroupDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByOriginEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByOriginEntityManager:
 					return new TreeIncidentByOriginDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByPriorityEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByPriorityEntityManager:
 					return new TreeIncidentByPriorityDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByServiceLevelEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByServiceLevelEntityManager:
 					return new TreeIncidentByServiceLevelDataAccess();
 
-				case EntityManagerEnum.TreeIncidentByStatusEntityManagerEnum:
+				case EntityManagerEnum.TreeIncidentByStatusEntityManager:
 					return new TreeIncidentByStatusDataAccess();
 
-				case EntityManagerEnum.TreeServiceDeskIncidentEntityManagerEnum:
+				case EntityManagerEnum.TreeServiceDeskIncidentEntityManager:
 					return new TreeServiceDeskIncidentDataAccess();
 
-				case EntityManagerEnum.UrgencyEntityManagerEnum:
+				case EntityManagerEnum.UrgencyEntityManager:
                     return new UrgencyDataAccess();
 
-				case EntityManagerEnum.UserEntityManagerEnum:
+				case EntityManagerEnum.UserEntityManager:
 					return new UserDataAccess();
 
-				case EntityManagerEnum.UserLoginLogEntityManagerEnum:
+				case EntityManagerEnum.UserLoginLogEntityManager:
 					return new UserLoginLogDataAccess();
 
-				case EntityManagerEnum.UserPreferenceEntityManagerEnum:
+				case EntityManagerEnum.UserPreferenceEntityManager:
 					return new UserPreferenceDataAccess();
 
-				case EntityManagerEnum.UserToNotifyEntityManagerEnum:
+				case EntityManagerEnum.UserToNotifyEntityManager:
 					return new UserToNotifyDataAccess();
 
-				case EntityManagerEnum.WorkingHourEntityManagerEnum:
+				case EntityManagerEnum.WorkingHourEntityManager:
                     return new WorkingHourDataAccess();
 
-				case EntityManagerEnum.WorkOrderEntityManagerEnum:
+				case EntityManagerEnum.WorkOrderEntityManager:
 					return new WorkOrderDataAccess();
 
-				case EntityManagerEnum.WorkOrderHistoryEntityManagerEnum:
+				case EntityManagerEnum.WorkOrderHistoryEntityManager:
 					return new WorkOrderHistoryDataAccess();
 
-				case EntityManagerEnum.WorkOrderStatusEntityManagerEnum:
+				case EntityManagerEnum.WorkOrderStatusEntityManager:
 					return new WorkOrderStatusDataAccess();
 
-				case EntityManagerEnum.WorkOrderTemplateEntityManagerEnum:
+				case EntityManagerEnum.WorkOrderTemplateEntityManager:
 					return new WorkOrderTemplateDataAccess();
 
 				default:

@@ -246,10 +246,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			DataTable dataTableMask = findEntityData.EntityMask.GetTable();
 
 			// Get inner entity operator
-			string innerEntityOption = GetLogicalOperator(findFilterHashtable[enumFindEntity.InnerEntityLogicalOperator]);
+			string innerEntityOption = GetLogicalOperator(findFilterHashtable[enumFindEntity.InnerEntityOperator]);
 
 			// Get outer entity operator
-			string outerEntityOption = GetLogicalOperator(findFilterHashtable[enumFindEntity.OuterEntityLogicalOperator]);
+			string outerEntityOption = GetLogicalOperator(findFilterHashtable[enumFindEntity.BetweenEntitiesOperator]);
 
 			int columnsCountToCompare = 0;
 
@@ -281,7 +281,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 			// Add Order By clause here
 			object sortExpressionsObject;
-			sortExpressionsObject = findFilterHashtable[enumFindEntity.SortExpressions];
+			sortExpressionsObject = findFilterHashtable[enumFindEntity.OrderBy];
 
 			if (sortExpressionsObject is Hashtable)
 			{
@@ -573,10 +573,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 			switch (eOrderBy)
 			{
-				case (enumOrderBy.Ascending):
+				case (enumOrderBy.Asc):
 					return "ASC";
 
-				case (enumOrderBy.Descending):
+				case (enumOrderBy.Desc):
 					return "DESC";
 
 				default:

@@ -73,7 +73,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 }
 
                 //Get related email attachments
-                ArrayList mappedChild = objEmailEntity.GetChildEntity((int)ChildEntityEnum.EMAIL_ATTACHMENTS);
+                ArrayList mappedChild = objEmailEntity.GetChildEntity(ChildEntityEnum.EmailEntity_AttachmentEntity_Attachment);
                 AttachmentEmailRelationsManager objEmailDataMapping = new AttachmentEmailRelationsManager();
                 objEmailDataMapping.FillChildEntityArrayList(emailID, mappedChild);
             }
@@ -117,7 +117,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				}
 				cachedParameters[0].Value = emailRow.EmailID;
 				cachedParameters[1].Value = emailRow.MessageID;
-				cachedParameters[2].Value = emailRow.From;
+				cachedParameters[2].Value = emailRow.FromName;
 				cachedParameters[3].Value = emailRow.FromEmail;
 				cachedParameters[4].Value = emailRow.Title;
 				cachedParameters[5].Value = emailRow.ToEmail;
@@ -214,7 +214,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				if(keyColumnNames.Count > 0)
 				{
 					emailID = Convert.ToInt64(keyColumnNames[0]);
-					arrayListMappedIds = objEmailEntity.GetChildEntity((int)ChildEntityEnum.EMAIL_ATTACHMENTS);
+					arrayListMappedIds = objEmailEntity.GetChildEntity(ChildEntityEnum.EmailEntity_AttachmentEntity_Attachment);
                     AttachmentEmailRelationsManager emailDataMapping = new AttachmentEmailRelationsManager();
 					emailDataMapping.InsertRelation(emailID, arrayListMappedIds);
 				}
@@ -267,8 +267,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					EmailEntity objSavedEmail = (EmailEntity) FindEntity(entityIDs);
 
 					ArrayList currentItems, savedItems, newItems, deletedItems;
-					currentItems = objEmailEntity.GetChildEntity((int)ChildEntityEnum.EMAIL_ATTACHMENTS);
-					savedItems = objSavedEmail.GetChildEntity((int)ChildEntityEnum.EMAIL_ATTACHMENTS);
+					currentItems = objEmailEntity.GetChildEntity(ChildEntityEnum.EmailEntity_AttachmentEntity_Attachment);
+					savedItems = objSavedEmail.GetChildEntity(ChildEntityEnum.EmailEntity_AttachmentEntity_Attachment);
 					newItems = new ArrayList();
 					deletedItems  = new ArrayList();
 					DataAccessUtility.CompareArrayLists(currentItems, savedItems, newItems, deletedItems);

@@ -107,7 +107,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		{
 			System.String[] arColumnNames	= new System.String[]{"IncidentCategoryID", "IncidentCategoryName", "Active"};
 			System.Data.SqlDbType[] arType	= new System.Data.SqlDbType[]{System.Data.SqlDbType.BigInt, SqlDbType.NVarChar,SqlDbType.Bit};
-			string whereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.None, arColumnNames, arType, objFindEntityData);
+			string whereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.WHERE, arColumnNames, arType, objFindEntityData);
 			try
 			{
 				string sqlCommand = _SqlSelect + whereClause;

@@ -194,7 +194,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 {
                     #region Get IncidentHistory Child Entities
 
-                    ArrayList IncidentHistoryIDArrayList = dataFilled.GetChildEntity(ChildEntityEnum.IncidentHistory);
+                    ArrayList IncidentHistoryIDArrayList = dataFilled.GetChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory);
                     IncidentHistoryDataAccess IncidentHistoryDA = new IncidentHistoryDataAccess();
                     IncidentHistoryEntity IncidentHistoryEnt = new IncidentHistoryEntity();
                     IncidentHistoryEntity locFindIncidentHistoryEntity = new IncidentHistoryEntity(); //LocFind means is local find entity.
@@ -209,7 +209,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     #endregion
                     #region Get WorkOrder Child Entities
 
-                    ArrayList WorkOrderIDArrayList = dataFilled.GetChildEntity(ChildEntityEnum.WorkOrder);
+                    ArrayList WorkOrderIDArrayList = dataFilled.GetChildEntity(ChildEntityEnum.IncidentEntity_WorkOrderEntity_WorkOrder);
                     WorkOrderDataAccess WorkOrderDA = new WorkOrderDataAccess();
                     WorkOrderEntity WorkOrderEnt = new WorkOrderEntity();
                     WorkOrderEntity locFindWorkOrderEnt = new WorkOrderEntity(); //LocFind means is local find entity.
@@ -253,12 +253,13 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         //Note: to cast this object to string for null values 
                         //      must cast it 1st to the string. no automatic casting.
                         //      http://msdn.microsoft.com/en-us/library/ms228362.aspx
-                        Convert.ToInt64(row[0]),
-                        Convert.ToString(row[1]),
-                        Convert.ToString(row[2]),
-                        Convert.ToString(row[3]),
-                        Convert.ToString(row[4]),
-                        Convert.ToDateTime(row[5]));
+                        //      the rows come from the full incident select, so the columns go by name
+                        Convert.ToInt64(row["IncidentID"]),
+                        Convert.ToString(row["Title"]),
+                        Convert.ToString(row["ServiceUser"]),
+                        Convert.ToString(row["IncidentStatusName"]),
+                        Convert.ToString(row["PriorityName"]),
+                        Convert.ToDateTime(row["ModifiedOn"]));
                     #endregion
                 }
                 ent = dataFilled;
@@ -515,7 +516,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         incidentIDArrayList.Add(auxIncidentID);
                         IncidentEntity incidentEnt = (IncidentEntity)FindEntity(incidentIDArrayList);
                         IncidentHistoryEntity incidentHistoryEnt =
-                            (IncidentHistoryEntity)(objEntity.GetFullChildEntity(ChildEntityEnum.IncidentHistory));
+                            (IncidentHistoryEntity)(objEntity.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory));
                         IncidentHistoryDataAccess incidentHistoryDA = new IncidentHistoryDataAccess();
 
                         //for each incident history in the set, update the incident hiry ID
@@ -529,7 +530,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         incidentHistoryDA.CreateEntity(incidentHistoryEnt);
                         #endregion
                         #region UpdateWorkOrder
-                        ArrayList workOrderIDArrayList = incidentEntity.GetChildEntity(ChildEntityEnum.WorkOrder);
+                        ArrayList workOrderIDArrayList = incidentEntity.GetChildEntity(ChildEntityEnum.IncidentEntity_WorkOrderEntity_WorkOrder);
                         WorkOrderDataAccess workOrderDA = new WorkOrderDataAccess();
                         WorkOrderEntity workOrderEnt = new WorkOrderEntity();
                         workOrderEnt = (WorkOrderEntity)(workOrderDA.FindEntity(workOrderIDArrayList));
@@ -592,7 +593,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     incidentIDArrayList.Add(incidentRow.IncidentID);
                     oldIncidentEntity = (IncidentEntity)(FindEntity(incidentIDArrayList));
                     IncidentHistoryEntity incidentHistoryEnt =
-                        (IncidentHistoryEntity)(objEntity.GetFullChildEntity(ChildEntityEnum.IncidentHistory));
+                        (IncidentHistoryEntity)(objEntity.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory));
                     IncidentHistoryDataAccess incidentHistoryDA = new IncidentHistoryDataAccess();
 
                     //for each incident history in the set, update the incident hiry ID
@@ -606,8 +607,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     incidentHistoryDA.CreateEntity(incidentHistoryEnt);
                     #endregion
                     #region UpdateWorkOrder
-                    ArrayList newWorkOrderIDArrayList = incidentEntity.GetChildEntity(ChildEntityEnum.WorkOrder);
-                    ArrayList oldWorkOrderIDArrayList = oldIncidentEntity.GetChildEntity(ChildEntityEnum.WorkOrder);
+                    ArrayList newWorkOrderIDArrayList = incidentEntity.GetChildEntity(ChildEntityEnum.IncidentEntity_WorkOrderEntity_WorkOrder);
+                    ArrayList oldWorkOrderIDArrayList = oldIncidentEntity.GetChildEntity(ChildEntityEnum.IncidentEntity_WorkOrderEntity_WorkOrder);
                     
                     //using function to Compare the new array list and the old array list
                     ArrayList addEntityIDArrayList = new ArrayList();
@@ -656,7 +657,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
             #region BusinessUnitIDList
 
-            object BusinessUnitIDListObj = findEntityData.FindFilter[enumFindEntity.BusinessUnitIDList];
+            object BusinessUnitIDListObj = findEntityData.FindFilter[enumFindEntity.IncidentsOfMyBusinessUnits];
             //Null value 
             if (BusinessUnitIDListObj is ArrayList)
             {
@@ -686,7 +687,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
             #region the GroupIDList
 
-            object GroupIDListObj = findEntityData.FindFilter[enumFindEntity.GroupIDList];
+            object GroupIDListObj = findEntityData.FindFilter[enumFindEntity.IncidentsOfMyGroups];
             //Null value 
             if (GroupIDListObj is ArrayList)
             {
@@ -717,7 +718,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
             #region Key words for title,description and resolution search
 
-            object searhStringObj = findEntityData.FindFilter[enumFindEntity.SearchString];
+            object searhStringObj = findEntityData.FindFilter[enumFindEntity.IncidentDesktopSearch];
             //Null value 
             if (searhStringObj is String)
             {
@@ -799,8 +800,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 IncidentStatusEntity.IncidentStatusDataTable.TABLE_NAME+"."+IncidentStatusEntity.IncidentStatusDataTable.NAME_FIELD,
                 Renridor.ServiceDesk.BusinessEntities.PriorityEntity.PriorityDataTable.TABLE_NAME+"."+Renridor.ServiceDesk.BusinessEntities.PriorityEntity.PriorityDataTable.PRIORITYID_FIELD,	
                 Renridor.ServiceDesk.BusinessEntities.PriorityEntity.PriorityDataTable.TABLE_NAME+"."+Renridor.ServiceDesk.BusinessEntities.PriorityEntity.PriorityDataTable.NAME_FIELD,	
-                GroupsEntity.GroupsDataTable.TABLE_NAME+"."+GroupsEntity.GroupsDataTable.GROUPID_FIELD,
-                GroupsEntity.GroupsDataTable.TABLE_NAME+"."+GroupsEntity.GroupsDataTable.NAME_FIELD,
+                GroupEntity.GroupsDataTable.TABLE_NAME+"."+GroupEntity.GroupsDataTable.GROUPID_FIELD,
+                GroupEntity.GroupsDataTable.TABLE_NAME+"."+GroupEntity.GroupsDataTable.NAME_FIELD,
                 "AssigneeID", //not table field, hence no need for table prefix.
                 IncidentEntity.IncidentDataTable.ASSIGNEE_FIELD, //not table field, hence no need for table prefix.
                 ClosureClassificationEntity.ClosureClassificationDataTable.TABLE_NAME+"."+ClosureClassificationEntity.ClosureClassificationDataTable.CLOSURECLASSIFICATIONID_FIELD,

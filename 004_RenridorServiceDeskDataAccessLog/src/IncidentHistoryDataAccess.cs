@@ -188,7 +188,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				}
 
 				//attachment filling
-				ArrayList childEntityAttachmentArrayList = objEntity.GetChildEntity(ChildEntityEnum.Attachment);
+				ArrayList childEntityAttachmentArrayList = objEntity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
 				AttachmentIncidentHistoryRelationsManager objAttachmentManager = new AttachmentIncidentHistoryRelationsManager();
 				objAttachmentManager.FillChildEntityArrayList(historyID, childEntityAttachmentArrayList);
 			}
@@ -364,7 +364,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				if(createdEntityIDs.Count > 0)
 				{
 					long explIncidentHistoryID = Convert.ToInt64(createdEntityIDs[createdEntityIDs.Count - 1]);
-					ArrayList childEntityAttachmentArrayList = objEntity.GetChildEntity(ChildEntityEnum.Attachment);
+					ArrayList childEntityAttachmentArrayList = objEntity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
 								
 					if(childEntityAttachmentArrayList.Count > 0)
 					{

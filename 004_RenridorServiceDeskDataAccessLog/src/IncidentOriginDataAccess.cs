@@ -88,7 +88,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 		public override IEntity FindEntity(FindEntityData objFindEntityData)
 		{
-			string strWhereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.Nun, 
+			string strWhereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.WHERE, 
 				new String[] {"IncidentOriginID","IncidentOriginName", "Active"}, 
 				new SqlDbType[] {SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.Bit}, 
 				objFindEntityData);

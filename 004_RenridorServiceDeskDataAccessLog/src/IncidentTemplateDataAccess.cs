@@ -338,7 +338,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 						sLAEntity1.AddSLARow(0,"",0,"",1,"",0,"","");
 						
 						findEntityData = new FindEntityData(sLAEntity,sLAEntity1);
-						findEntityData.FindFilter.Add(enumFindEntity.Issuable,enumLogicalOperator.None);
+						findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator,enumLogicalOperator.And);
 						sLAEntity = (SLAEntity)sLADataAccess.FindEntity(findEntityData);
 						if(sLAEntity.SLA.Rows.Count > 0)
 						{
@@ -380,7 +380,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					
 				}
 				{
-					ArrayList attachmentIDs = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachment);
+					ArrayList attachmentIDs = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
 					{
 						AttachmentIncidentTemplateRelationsManager manager = new AttachmentIncidentTemplateRelationsManager();
 						manager.FillChildEntityArrayList(prevIncidentTemplateID,attachmentIDs);
@@ -524,7 +524,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					if(returnValue.Count > 0)
 					{
 						long incidentTemplateID = Convert.ToInt64(returnValue[0]);
-						attachmentIDs = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachment);
+						attachmentIDs = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
 						AttachmentIncidentTemplateRelationsManager manager = new AttachmentIncidentTemplateRelationsManager();
 						manager.InsertRelation(incidentTemplateID,attachmentIDs);
 
@@ -533,7 +533,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 						DataAccessLogic.Entities.RoleIncidentTemplateEntity 
 							roleIncidentTemplateEntity = new Renridor.ServiceDesk.DataAccessLogic.Entities.RoleIncidentTemplateEntity();
 						roleIncidentTemplateEntity.AddRole_IncidentTemplateRow
-							(Convert.ToInt64(RoleEntityEnum.All),incidentTemplateID);
+							(Convert.ToInt64(RoleEntityEnum.Administrator),incidentTemplateID);
 						roleIncidentTemplateDataAccess.CreateEntity(roleIncidentTemplateEntity);
 					}
 				}
@@ -580,8 +580,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 						objEntityIDs.Add(id);
 						IncidentTemplateEntity incidentTemplateEntity2=(IncidentTemplateEntity)this.FindEntity(objEntityIDs);
 
-						ArrayList currentAttachmentIDs1 = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachment);
-						ArrayList currentAttachmentIDs2 = incidentTemplateEntity2.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachment);
+						ArrayList currentAttachmentIDs1 = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
+						ArrayList currentAttachmentIDs2 = incidentTemplateEntity2.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
 						ArrayList insertArrayList = new ArrayList();
 						ArrayList removeArrayList = new ArrayList();
 						DataAccessUtility.CompareArrayLists(currentAttachmentIDs1,currentAttachmentIDs2,insertArrayList,removeArrayList);
@@ -631,9 +631,9 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			whereClause =DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.WHERE,columnNames,realColumnNames,columnSqlDbType,findEntityData);
 			
 			//To get entities which are accesible to current login user
-			if(findEntityData.FindFilter[enumFindEntity.UserID] is System.Int64)
+			if(findEntityData.FindFilter[enumFindEntity.ViewableIncidentTemplates] is System.Int64)
 			{
-				long userID = (long)findEntityData.FindFilter[enumFindEntity.UserID];
+				long userID = (long)findEntityData.FindFilter[enumFindEntity.ViewableIncidentTemplates];
 				if(whereClause != "" )
 				{
 					whereClause = whereClause + " AND IncidentTemplateID IN (SELECT DISTINCT Role_IncidentTemplate.IncidentTemplateID FROM Users INNER JOIN User_Role ON Users.UserID = User_Role.UserID INNER JOIN Role INNER JOIN Role_IncidentTemplate ON Role.RoleID = Role_IncidentTemplate.RoleID ON User_Role.RoleID = Role.RoleID WHERE (Users.UserID = " + userID + "))";

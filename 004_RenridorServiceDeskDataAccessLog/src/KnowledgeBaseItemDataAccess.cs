@@ -149,13 +149,13 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 }//end of foreach for having filled the knowledgebase row
 
                 //filling the relationship children
-                ArrayList attachmentArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.AttachmentEntity);
+                ArrayList attachmentArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment);
                 AttachmentKnowledgeBaseItemRelationsManager attachmentKnowledgeBaseItemRelationsManager
                     = new AttachmentKnowledgeBaseItemRelationsManager();
                 attachmentKnowledgeBaseItemRelationsManager.FillChildEntityArrayList(knowledgeBaseItemID,
                                                                                      attachmentArrayList);
 
-                ArrayList imageArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.ImageEntity);
+                ArrayList imageArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_ImageEntity_Image);
                 ImageKnowledgeBaseItemRelationsManager imageKnowledgeBaseItemRelationsManager
                     = new ImageKnowledgeBaseItemRelationsManager();
                 imageKnowledgeBaseItemRelationsManager.FillChildEntityArrayList(knowledgeBaseItemID,
@@ -347,12 +347,12 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 if (returnValues.Count>0)
                 {
                     long knowledgeBaseItemID = Convert.ToInt64(returnValues[0]);
-                    attachmentArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.AttachmentEntity);
+                    attachmentArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment);
                     AttachmentKnowledgeBaseItemRelationsManager attachmentKnowledgeBaseItemRelationsManager
                         = new AttachmentKnowledgeBaseItemRelationsManager();
                     attachmentKnowledgeBaseItemRelationsManager.InsertRelation(knowledgeBaseItemID,
                                                                                attachmentArrayList);
-                    imageArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.ImageEntity);
+                    imageArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_ImageEntity_Image);
                     ImageKnowledgeBaseItemRelationsManager imageKnowledgeBaseItemRelationsManager = new
                         ImageKnowledgeBaseItemRelationsManager();
                     imageKnowledgeBaseItemRelationsManager.InsertRelation(knowledgeBaseItemID,
@@ -433,8 +433,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         (KnowledgeBaseItemEntity)FindEntity(knowledgeBaseItemIDArrayList);
 
                     //Attachments
-                    ArrayList newAttachments = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.AttachmentEntity);
-                    ArrayList oldAttachments = currentDatabaseEntity.GetChildEntity(ChildEntityEnum.AttachmentEntity);
+                    ArrayList newAttachments = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment);
+                    ArrayList oldAttachments = currentDatabaseEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment);
 
                     ArrayList newDifferences = new ArrayList();
                     ArrayList removeDifferences = new ArrayList();
@@ -448,8 +448,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         removeDifferences);
 
                     //Images
-                    ArrayList newImages = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.ImageEntity);
-                    ArrayList oldImages = currentDatabaseEntity.GetChildEntity(ChildEntityEnum.ImageEntity);
+                    ArrayList newImages = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_ImageEntity_Image);
+                    ArrayList oldImages = currentDatabaseEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_ImageEntity_Image);
 
                     ArrayList newImageDifferences = new ArrayList();
                     ArrayList removeImageDifferences = new ArrayList();

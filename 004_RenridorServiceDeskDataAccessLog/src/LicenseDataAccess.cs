@@ -102,7 +102,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 // The user IDs are appended to the child-entity list that LicenseEntity returns,
                 // which UpdateEntity later reads back; this relies on GetChildEntity handing back
                 // the list the entity holds.
-                System.Collections.ArrayList _childEntityIds = objLicense.GetChildEntity(ChildEntityEnum.LicenseNamedUser);
+                System.Collections.ArrayList _childEntityIds = objLicense.GetChildEntity(ChildEntityEnum.LicenseEntity_UserEntity_NamedUser);
 
                 // Every named user found is attached to the licence entity, even when several
                 // licences were loaded.
@@ -278,7 +278,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 // The replacement set of named users is taken from the entity's child list, the
                 // same list EntityDataMapping fills.
                 System.Collections.ArrayList _childEntityIds =
-                    objLicense.GetChildEntity(ChildEntityEnum.LicenseNamedUser);
+                    objLicense.GetChildEntity(ChildEntityEnum.LicenseEntity_UserEntity_NamedUser);
 
                 NamedUserEntity _namedUserEntity = new NamedUserEntity();
 

@@ -46,7 +46,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
             return parameters;
         }
 
-        private SqlParameter[] SetSqlParameters(string sqlCommand, string listOfEntityIDs)
+        private SqlParameter[] SetSqlParameters(string sqlCommand, object listOfEntityIDs)
         {
             SqlParameter[] parameters = null;
             try
@@ -99,10 +99,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
         {
             try
             {
-                if (AttachmentEntityIDArrayList.Count > 0)
+                // one id a time: a list of ids in one parameter is a single string, not an IN list
+                foreach (object attachmentID in AttachmentEntityIDArrayList)
                 {
-                    DataAccessUtility.ExecuteSqlUpdateCommand(sqlDelete,
-                        SetSqlParameters(sqlDelete, DataAccessUtility.ConvertArrayListToSqlInStatement(AttachmentEntityIDArrayList)));
+                    DataAccessUtility.ExecuteSqlUpdateCommand(sqlDelete, SetSqlParameters(sqlDelete, attachmentID));
                 }
             }
             catch (Exception e)

@@ -285,7 +285,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
         private const string _startDate = "@StartDate";
         private const string _endDate = "@EndDate";
-        private ReportPeriodsEnum _reportPeriodTypeEnum = ReportPeriodsEnum.ByYear;
+        private ReportPeriodsEnum _reportPeriodTypeEnum = ReportPeriodsEnum.None;
 
         #region Methods
 
@@ -324,20 +324,20 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     // For ByWeek and ByMonth, column 1 must hold a date; the non-time reports are
                     // only reached through the else branch when the period field is still ByYear
                     // or was left by an earlier call on this instance.
-                    if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByWeek)
+                    if (_reportPeriodTypeEnum == ReportPeriodsEnum.Week)
                     {
                         dtValue = Convert.ToDateTime(datarow[1]);
                         objReportContainerEntity.AddReportContainerRow
                         (Convert.ToInt64(datarow[0]), dtValue.DayOfWeek.ToString(), value, 0);
                     }
-                    else if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByMonth)
+                    else if (_reportPeriodTypeEnum == ReportPeriodsEnum.Month)
                     {
                         dtValue = Convert.ToDateTime(datarow[1]);
 
                         objReportContainerEntity.AddReportContainerRow
                         (Convert.ToInt64(datarow[0]), dtValue.Date.ToShortDateString(), value, 0);
                     }
-                    else if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByDay)
+                    else if (_reportPeriodTypeEnum == ReportPeriodsEnum.Day)
                     {
                         dtValue = Convert.ToDateTime(datarow[1]);
 
@@ -426,13 +426,13 @@ namespace Renridor.ServiceDesk.DataAccessLogic
             // longer than a week.
             switch (daysDifference)
             {
-                case 1: { _reportPeriodTypeEnum = ReportPeriodsEnum.ByDay; break; }
-                case 7: { _reportPeriodTypeEnum = ReportPeriodsEnum.ByWeek; break; }
-                case 28: { _reportPeriodTypeEnum = ReportPeriodsEnum.ByMonth; break; }
-                case 29: { _reportPeriodTypeEnum = ReportPeriodsEnum.ByMonth; break; }
-                case 30: { _reportPeriodTypeEnum = ReportPeriodsEnum.ByMonth; break; }
-                case 31: { _reportPeriodTypeEnum = ReportPeriodsEnum.ByMonth; break; }
-                default: { _reportPeriodTypeEnum = ReportPeriodsEnum.ByWeek; break; }
+                case 1: { _reportPeriodTypeEnum = ReportPeriodsEnum.Day; break; }
+                case 7: { _reportPeriodTypeEnum = ReportPeriodsEnum.Week; break; }
+                case 28: { _reportPeriodTypeEnum = ReportPeriodsEnum.Month; break; }
+                case 29: { _reportPeriodTypeEnum = ReportPeriodsEnum.Month; break; }
+                case 30: { _reportPeriodTypeEnum = ReportPeriodsEnum.Month; break; }
+                case 31: { _reportPeriodTypeEnum = ReportPeriodsEnum.Month; break; }
+                default: { _reportPeriodTypeEnum = ReportPeriodsEnum.Week; break; }
             }
         }
 
@@ -452,73 +452,73 @@ namespace Renridor.ServiceDesk.DataAccessLogic
             try
             {
                 ReportContainerEntity objReportContainerEntity = (ReportContainerEntity)objFindEntityData.Entity;
-                DateTime startDate = (DateTime)objFindEntityData.FindFilter[enumFindEntity.StartDate];
-                DateTime endDate = (DateTime)objFindEntityData.FindFilter[enumFindEntity.EndDate];
+                DateTime startDate = (DateTime)objFindEntityData.FindFilter[enumFindEntity.ReportContainerStartDate];
+                DateTime endDate = (DateTime)objFindEntityData.FindFilter[enumFindEntity.ReportContainerEndDate];
                 ReportContainerEnum reportContainerType = (ReportContainerEnum)objFindEntityData.FindFilter[enumFindEntity.ReportContainerType];
                 string sqlCommand = "";
 
                 switch (reportContainerType)
                 {
-                    case ReportContainerEnum.NumberOfRegisteredIncidents:
+                    case ReportContainerEnum.RegisteredIncidentsOverTime:
                         {
                             // The over-time reports pick an hourly query for a one-day range and a
                             // daily query for week and month ranges; ByYear never results from
                             // SetReportPeriod, so those branches always assign a command.
                             SetReportPeriod(startDate, endDate);
 
-                            if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByDay)
+                            if (_reportPeriodTypeEnum == ReportPeriodsEnum.Day)
                             {
                                 sqlCommand = _SqlRegisteredIncidentsOverTimeByHour;
                             }
-                            else if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByMonth || _reportPeriodTypeEnum == ReportPeriodsEnum.ByWeek)
+                            else if (_reportPeriodTypeEnum == ReportPeriodsEnum.Month || _reportPeriodTypeEnum == ReportPeriodsEnum.Week)
                             {
                                 sqlCommand = _SqlRegisteredIncidentsOverTimeByDay;
                             }
                             break;
                         }
-                    case ReportContainerEnum.NumberOfIncidentsByStatus: { sqlCommand = _SqlOpenIncidents; break; }
-                    case ReportContainerEnum.NumberOfOpenIncidents:
+                    case ReportContainerEnum.OpenIncidents: { sqlCommand = _SqlOpenIncidents; break; }
+                    case ReportContainerEnum.NumberOfIncidentsInOpenStateOverTime:
                         {
                             SetReportPeriod(startDate, endDate);
 
-                            if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByDay)
+                            if (_reportPeriodTypeEnum == ReportPeriodsEnum.Day)
                             {
                                 sqlCommand = _SqlNumberOfIncidentsInOpenStateOverTimeByHour;
                             }
-                            else if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByMonth || _reportPeriodTypeEnum == ReportPeriodsEnum.ByWeek)
+                            else if (_reportPeriodTypeEnum == ReportPeriodsEnum.Month || _reportPeriodTypeEnum == ReportPeriodsEnum.Week)
                             {
                                 sqlCommand = _SqlNumberOfIncidentsInOpenStateOverTimeByDay;
                             }
                             break;
                         }
-                    case ReportContainerEnum.Services: { sqlCommand = _SqlServicesByNumberOfRegisteredIncidents; break; }
-                    case ReportContainerEnum.BusinessUnits: { sqlCommand = _SqlBusinessUnitsByNumberOfRegisteredIncidents; break; }
-                    case ReportContainerEnum.ServiceUsers: { sqlCommand = _SqlServiceUsersByNumberOfRegisteredIncidents; break; }
+                    case ReportContainerEnum.ServicesByNumberOfRegisteredIncidents: { sqlCommand = _SqlServicesByNumberOfRegisteredIncidents; break; }
+                    case ReportContainerEnum.BusinessUnitsByNumberOfRegisteredIncidents: { sqlCommand = _SqlBusinessUnitsByNumberOfRegisteredIncidents; break; }
+                    case ReportContainerEnum.ServiceUsersByNumberOfRegisteredIncidents: { sqlCommand = _SqlServiceUsersByNumberOfRegisteredIncidents; break; }
                     case ReportContainerEnum.IncidentsInOpenStateByDurationTime: { sqlCommand = _SqlIncidentsInOpenStateByDurationTime; break; }
 
-                    case ReportContainerEnum.NumberOfClosedIncidents:
+                    case ReportContainerEnum.ClosedIncidentsOverTime:
                         {
                             SetReportPeriod(startDate, endDate);
 
-                            if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByDay)
+                            if (_reportPeriodTypeEnum == ReportPeriodsEnum.Day)
                             {
                                 sqlCommand = _SqlClosedIncidentsOverTimeByHour;
                             }
-                            else if (_reportPeriodTypeEnum == ReportPeriodsEnum.ByMonth || _reportPeriodTypeEnum == ReportPeriodsEnum.ByWeek)
+                            else if (_reportPeriodTypeEnum == ReportPeriodsEnum.Month || _reportPeriodTypeEnum == ReportPeriodsEnum.Week)
                             {
                                 sqlCommand = sqlCommand = _SqlClosedIncidentsOverTimeByDay;
                             }
                             break;
                         }
                     case ReportContainerEnum.GroupsByAverageTimeSpentInProgressStatus: { sqlCommand = _SqlGroupsByAverageTimeSpentInProgressStatus; break; }
-                    case ReportContainerEnum.IncidentCategories: { sqlCommand = _SqlIncidentCategoriesByNumberOfRegisteredIncidents; break; }
-                    case ReportContainerEnum.NumberOfIncidentsByGroup: { sqlCommand = _SqlGroupsByNumberOfIncidents; break; }
+                    case ReportContainerEnum.IncidentCategoriesByNumberOfRegisteredIncidents: { sqlCommand = _SqlIncidentCategoriesByNumberOfRegisteredIncidents; break; }
+                    case ReportContainerEnum.GroupsByNumberOfIncidents: { sqlCommand = _SqlGroupsByNumberOfIncidents; break; }
                     case ReportContainerEnum.GroupsByAverageTimeToStartWorkingOnAnIncident: { sqlCommand = _SqlGroupsByAverageTimeToStartWorkingOnAnIncident; break; }
                     case ReportContainerEnum.GroupsByAverageIncidentCompletionTime: { sqlCommand = _SqlGroupsByAverageIncidentCompletionTime; break; }
                     case ReportContainerEnum.SupportRepresentativesByNumberOfCompletedIncidents: { sqlCommand = _SqlSupportRepresentativesByNumberOfCompletedIncidents; break; }
-                    case ReportContainerEnum.ClosureClassifications: { sqlCommand = _SqlClosureClassificationsByNumberOfClosedIncidents; break; }
-                    case ReportContainerEnum.IncidentOrigins: { sqlCommand = _SqlIncidentOriginsByNumberOfRegisteredIncidents; break; }
-                    case ReportContainerEnum.IncidentsByNumberOfContacts: { sqlCommand = _SqlIncidentByNumberOfContacts; break; }
+                    case ReportContainerEnum.ClosureClassificationsByNumberOfClosedIncidents: { sqlCommand = _SqlClosureClassificationsByNumberOfClosedIncidents; break; }
+                    case ReportContainerEnum.IncidentOriginsByNumberOfRegisteredIncidents: { sqlCommand = _SqlIncidentOriginsByNumberOfRegisteredIncidents; break; }
+                    case ReportContainerEnum.IncidentByNumberOfContacts: { sqlCommand = _SqlIncidentByNumberOfContacts; break; }
                     // An unknown report type leaves the command empty and it is still passed on to
                     // the parameter cache and the executor.
                     default: { sqlCommand = ""; break; }

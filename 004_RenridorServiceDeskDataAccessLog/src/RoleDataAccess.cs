@@ -75,8 +75,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     RoleWorkOrderTemplateDataAccess objRoleWorkOrderTemplateDataAccess = null;
 
 
-                    objPermissioDataAccess = (PermissionDataAccess)DataAccessLogicFactory.CreateEntityManager(EntityManagerEnum.PermissionEntity);
-                    System.Collections.ArrayList arrUsers = objRoleEntity.GetChildEntity(ChildEntityEnum.RoleUserEntity);
+                    objPermissioDataAccess = (PermissionDataAccess)DataAccessLogicFactory.CreateEntityManager(EntityManagerEnum.PermissionEntityManager);
+                    System.Collections.ArrayList arrUsers = objRoleEntity.GetChildEntity(ChildEntityEnum.RoleEntity_UserEntity_Member);
                     objUserRoleDataAccess = new UserRoleDataAccess();
 
                     UserRoleEntity objUserRoleEntity = new UserRoleEntity();
@@ -97,7 +97,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     }
 
 
-                    System.Collections.ArrayList arrPermission = objRoleEntity.GetChildEntity(ChildEntityEnum.PermissionEntity);
+                    System.Collections.ArrayList arrPermission = objRoleEntity.GetChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
 
                     PermissionEntity objfindPermissionEntity = new PermissionEntity();
                     PermissionEntity objfindPermissionEntityMask = new PermissionEntity();
@@ -115,7 +115,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     }
 
                     objRoleIncidentTemplatDataAccess = new RoleIncidentTemplateDataAccess();
-                    System.Collections.ArrayList arrIncidentTemplate = objRoleEntity.GetChildEntity(ChildEntityEnum.IncidentEntity);
+                    System.Collections.ArrayList arrIncidentTemplate = objRoleEntity.GetChildEntity(ChildEntityEnum.RoleEntity_IncidentTemplateEntity_RoleIncidentTemplate);
 
                     RoleIncidentTemplateEntity objRoleIncidentTemplateEntity = new RoleIncidentTemplateEntity();
                     RoleIncidentTemplateEntity objRoleIncidentTemplateEntityMask = new RoleIncidentTemplateEntity();
@@ -136,7 +136,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 
                     objRoleWorkOrderTemplateDataAccess = new RoleWorkOrderTemplateDataAccess();
-                    System.Collections.ArrayList arrWorkOrderTemplate = objRoleEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity);
+                    System.Collections.ArrayList arrWorkOrderTemplate = objRoleEntity.GetChildEntity(ChildEntityEnum.RoleEntity_WorkOrderTemplateEntity_RoleWorkOrderTemplate);
 
                     RoleWorkOrderTemplateEntity objRoleWorkOrderTemplateEntity = new RoleWorkOrderTemplateEntity();
                     RoleWorkOrderTemplateEntity objRoleWorkOrderTemplateEntityMask = new RoleWorkOrderTemplateEntity();
@@ -283,16 +283,16 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		{
 			RoleEntity objRoleEntity = (RoleEntity)objEntity;
             System.Collections.ArrayList arrCreatedID = new System.Collections.ArrayList();
-            System.Collections.ArrayList arrUsers = objEntity.GetChildEntity(ChildEntityEnum.RoleUserEntity);
+            System.Collections.ArrayList arrUsers = objEntity.GetChildEntity(ChildEntityEnum.RoleEntity_UserEntity_Member);
             UserRoleDataAccess objUserRoleDataAccess = new UserRoleDataAccess();
 
-            System.Collections.ArrayList arrIncidentTemplates = objEntity.GetChildEntity(ChildEntityEnum.IncidentEntity);
+            System.Collections.ArrayList arrIncidentTemplates = objEntity.GetChildEntity(ChildEntityEnum.RoleEntity_IncidentTemplateEntity_RoleIncidentTemplate);
             RoleIncidentTemplateDataAccess objRoleIncidentTemplateEntity = new RoleIncidentTemplateDataAccess();
 
-            System.Collections.ArrayList arrWorkOrderTemplates = objEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity);
+            System.Collections.ArrayList arrWorkOrderTemplates = objEntity.GetChildEntity(ChildEntityEnum.RoleEntity_WorkOrderTemplateEntity_RoleWorkOrderTemplate);
             RoleWorkOrderTemplateDataAccess objRoleWorkOrderTemplateEntity = new RoleWorkOrderTemplateDataAccess();
             
-			PermissionEntity objPermissionEntity= (PermissionEntity)objEntity.GetFullChildEntity(ChildEntityEnum.PermissionEntity);
+			PermissionEntity objPermissionEntity= (PermissionEntity)objEntity.GetFullChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
             PermissionDataAccess objPermissionDataAccess = new PermissionDataAccess();
 
 			try
@@ -386,17 +386,17 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		public override void UpdateEntity(IEntity objEntity)
 		{
             RoleEntity objRoleEntity = (RoleEntity)objEntity;
-            System.Collections.ArrayList arrUsers = objEntity.GetChildEntity(ChildEntityEnum.RoleUserEntity);
+            System.Collections.ArrayList arrUsers = objEntity.GetChildEntity(ChildEntityEnum.RoleEntity_UserEntity_Member);
             UserRoleDataAccess objUserRoleDataAccess = new UserRoleDataAccess();
 
 
             // incident template amends 
 
-            System.Collections.ArrayList arrIncidentTemplates = objEntity.GetChildEntity(ChildEntityEnum.IncidentEntity);
+            System.Collections.ArrayList arrIncidentTemplates = objEntity.GetChildEntity(ChildEntityEnum.RoleEntity_IncidentTemplateEntity_RoleIncidentTemplate);
 
             // workorder template amends 
 
-            System.Collections.ArrayList arrWorkOrderTemplates = objEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity);
+            System.Collections.ArrayList arrWorkOrderTemplates = objEntity.GetChildEntity(ChildEntityEnum.RoleEntity_WorkOrderTemplateEntity_RoleWorkOrderTemplate);
 
 
 
@@ -504,7 +504,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         }
 
 
-                        PermissionEntity objPermissionEntity= (PermissionEntity)objEntity.GetFullChildEntity(ChildEntityEnum.PermissionEntity);
+                        PermissionEntity objPermissionEntity= (PermissionEntity)objEntity.GetFullChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
                         PermissionDataAccess objPermissionDataAccess = new PermissionDataAccess();
                         DataAccessUtility.ExecuteSqlUpdateCommand("DELETE FROM Permission WHERE RoleID=@RoleID",
                             new SqlParameter[] {new SqlParameter(_parameterRoleID, objRoleRow.RoleID)});

@@ -115,7 +115,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				if(lngSLAID != 0)
 				{
 					//Find the related BusinessUnitID
-					ArrayList aryListChildEntity = objSLAEntity.GetChildEntity(ChildEntityEnum.SLABusinessUnitID);
+					ArrayList aryListChildEntity = objSLAEntity.GetChildEntity(ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
 					SLABusinessUnitDataAccess objSLABusinessUnitDataAccess = new SLABusinessUnitDataAccess();
 					SLABusinessUnitEntity objSLABusinessUnitEntityCondition = new SLABusinessUnitEntity();
 					SLABusinessUnitEntity objSLABusinessUnitEntityResult = new SLABusinessUnitEntity();
@@ -250,7 +250,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			SLAEntity slaEntity = (SLAEntity)objEntity;
 			ArrayList arySLAID = new ArrayList();
 
-			ArrayList aryChildEntity = objEntity.GetChildEntity(ChildEntityEnum.SLABusinessUnitID);
+			ArrayList aryChildEntity = objEntity.GetChildEntity(ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
 			//Save to database
 
 			try
@@ -318,7 +318,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		{
 			SLAEntity slaEntity = (SLAEntity)objEntity;
 
-			ArrayList aryChildEntity = objEntity.GetChildEntity(ChildEntityEnum.SLABusinessUnitID);
+			ArrayList aryChildEntity = objEntity.GetChildEntity(ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
 			//Update Entity	and detail		
 			SLABusinessUnitDataAccess objSLABusinessUnitDataAccess = new SLABusinessUnitDataAccess();
 

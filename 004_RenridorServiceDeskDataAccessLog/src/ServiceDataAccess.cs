@@ -118,7 +118,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 // Fill SLAIDs
                 if (serviceID != 0)
                 {
-                    ArrayList SlaIDs = returnValue.GetChildEntity(ChildEntityEnum.SlaIDs);
+                    ArrayList SlaIDs = returnValue.GetChildEntity(ChildEntityEnum.ServiceEntity_SLAEntity_SLA);
                     // Fill related SLAIDs
                     SLADataAccess dac = new SLADataAccess();
                     SLAEntity slaEnt = new SLAEntity();

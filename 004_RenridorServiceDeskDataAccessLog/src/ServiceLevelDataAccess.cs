@@ -108,7 +108,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					BlockedDateDataAccess objBlockedDateDataAccess = new BlockedDateDataAccess();
 
 					// arrayList of ID
-					ArrayList objBlockedDateArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.BlockedDate);
+					ArrayList objBlockedDateArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_BlockedDateEntity_BlockedDate);
 
 					BlockedDateEntity objFindBlockedDateEntity = new BlockedDateEntity();
 					BlockedDateEntity objValidatorBlockedDateEntity = new BlockedDateEntity();
@@ -132,7 +132,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 					// * 18 *
 					// WorkingHour child
-					ArrayList objWorkingHourArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.WorkingHour);
+					ArrayList objWorkingHourArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
 					WorkingHourDataAccess objWorkingHourDataAccess = new WorkingHourDataAccess();
 
 					WorkingHourEntity objFindWorkingHourEntity = new WorkingHourEntity();
@@ -154,7 +154,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 					// * 19 *
 					// ServiceLevelNotificationRuleUser child
-					ArrayList objServiceLevelNotificationRuleUserArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelNotificationRuleUser);
+					ArrayList objServiceLevelNotificationRuleUserArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelNotificationRuleUserEntity_NotificationRuleUser);
 					ServiceLevelNotificationRuleUserDataAccess objServiceLevelNotificationRuleUserDataAccess = new ServiceLevelNotificationRuleUserDataAccess();
 
 					ServiceLevelNotificationRuleUserEntity objFindServiceLevelNotificationRuleUserEntity = new ServiceLevelNotificationRuleUserEntity();
@@ -178,7 +178,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 					// * 20 *
 					// ServiceLevelPriorityEscalationTime child
-					ArrayList objServiceLevelPriorityEscalationTimeArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelPriorityEscalationTime);
+					ArrayList objServiceLevelPriorityEscalationTimeArrayListChildEntityID = objServiceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
 					ServiceLevelPriorityEscalationTimeDataAccess objServiceLevelPriorityEscalationTimeDataAccess = new ServiceLevelPriorityEscalationTimeDataAccess();
 
 					ServiceLevelPriorityEscalationTimeEntity objFindServiceLevelPriorityEscalationTimeEntity = new ServiceLevelPriorityEscalationTimeEntity();
@@ -350,19 +350,19 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
             // Full Child Entity
             // * 17 *
-			BlockedDateEntity objBlockedDateEntity = (BlockedDateEntity)objEntity.GetFullChildEntity(ChildEntityEnum.BlockedDate);
+			BlockedDateEntity objBlockedDateEntity = (BlockedDateEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_BlockedDateEntity_BlockedDate);
 			BlockedDateDataAccess objBlockedDateDataAccess = new BlockedDateDataAccess();
 
             // * 18 *
-			WorkingHourEntity objWorkingHourEntity = (WorkingHourEntity)objEntity.GetFullChildEntity(ChildEntityEnum.WorkingHour);
+			WorkingHourEntity objWorkingHourEntity = (WorkingHourEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
 			WorkingHourDataAccess objWorkingHourDataAccess = new WorkingHourDataAccess();
 
             // * 19 *
-			ServiceLevelNotificationRuleUserEntity objServiceLevelNotificationRuleUserEntity = (ServiceLevelNotificationRuleUserEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelNotificationRuleUser);
+			ServiceLevelNotificationRuleUserEntity objServiceLevelNotificationRuleUserEntity = (ServiceLevelNotificationRuleUserEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelNotificationRuleUserEntity_NotificationRuleUser);
 			ServiceLevelNotificationRuleUserDataAccess objServiceLevelNotificationRuleUserDataAccess = new ServiceLevelNotificationRuleUserDataAccess();
 
             // * 20 *
-			ServiceLevelPriorityEscalationTimeEntity objServiceLevelPriorityEscalationTimeEntity = (ServiceLevelPriorityEscalationTimeEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelPriorityEscalationTime);
+			ServiceLevelPriorityEscalationTimeEntity objServiceLevelPriorityEscalationTimeEntity = (ServiceLevelPriorityEscalationTimeEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
 			ServiceLevelPriorityEscalationTimeDataAccess objServiceLevelPriorityEscalationTimeDataAccess = new ServiceLevelPriorityEscalationTimeDataAccess();
 
 			try
@@ -489,13 +489,13 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					// Root Entity ID (as a child id)
 					
 					//////////////////// Create Full Child Entity
-					objWorkingHourEntity = (WorkingHourEntity)objEntity.GetFullChildEntity(ChildEntityEnum.WorkingHour);
+					objWorkingHourEntity = (WorkingHourEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
 					
 
 					// if profile don't have child, it will be quite
 					if (objWorkingHourEntity.WorkingHour.Rows.Count > 0)
 					{
-						objBlockedDateEntity = (BlockedDateEntity)objEntity.GetFullChildEntity(ChildEntityEnum.BlockedDate);
+						objBlockedDateEntity = (BlockedDateEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_BlockedDateEntity_BlockedDate);
 
 						
 						// BlockedDate
@@ -535,7 +535,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         
 
 						// ServiceLevelNotificationRuleUser
-						objServiceLevelNotificationRuleUserEntity = (ServiceLevelNotificationRuleUserEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelNotificationRuleUser);
+						objServiceLevelNotificationRuleUserEntity = (ServiceLevelNotificationRuleUserEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelNotificationRuleUserEntity_NotificationRuleUser);
 						objServiceLevelNotificationRuleUserDataAccess = new ServiceLevelNotificationRuleUserDataAccess();
 
 						// clear old
@@ -554,7 +554,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                         
 
 						// ServiceLevelPriorityEscalationTime
-						objServiceLevelPriorityEscalationTimeEntity = (ServiceLevelPriorityEscalationTimeEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelPriorityEscalationTime);
+						objServiceLevelPriorityEscalationTimeEntity = (ServiceLevelPriorityEscalationTimeEntity)objEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
 						objServiceLevelPriorityEscalationTimeDataAccess = new ServiceLevelPriorityEscalationTimeDataAccess();
 
 						// clear old

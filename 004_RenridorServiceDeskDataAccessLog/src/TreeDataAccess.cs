@@ -109,7 +109,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 			//The find condition to find visible group
 			//Hard code condition
-			object findCondition = findEntityData.FindFilter[enumFindEntity.FindFilter1];
+			object findCondition = findEntityData.FindFilter[enumFindEntity.IncidentsOfMyGroups];
 
 			if(findCondition is ArrayList)
 			{
@@ -133,7 +133,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 			//The find condition to find Incident assigned to the logged in user
 			//Hard code condition
-			findCondition = findEntityData.FindFilter[enumFindEntity.FindFilter4];
+			findCondition = findEntityData.FindFilter[enumFindEntity.MyIncidents];
 
 			if(findCondition is long)
 			{

@@ -68,9 +68,9 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			//Load item loop
 			foreach(TreeDataSet.TreeRow aTreeRow in objTreeEntity.Tree)
 			{
-				if(aTreeRow.EntityID == Convert.ToInt64(IncidentStatusEnum.Open) ||
-					aTreeRow.EntityID == Convert.ToInt64(IncidentStatusEnum.Pending) ||
-					aTreeRow.EntityID == Convert.ToInt64(IncidentStatusEnum.Accepted) )
+				if(aTreeRow.EntityID == Convert.ToInt64(IncidentStatusEnum.New) ||
+					aTreeRow.EntityID == Convert.ToInt64(IncidentStatusEnum.InProgress) ||
+					aTreeRow.EntityID == Convert.ToInt64(IncidentStatusEnum.Waiting) )
 				{
 					//Load Active Incidents
 					objHomeTreeEntity.Tree[0].ItemCount += aTreeRow.ItemCount;

@@ -85,7 +85,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		public override IEntity FindEntity(Renridor.ServiceDesk.BusinessEntities.FindEntityData objFindEntityData)
 		{
 			DataSet objDataSet = new DataSet();
-			string whereClause = DataAccessUtility.GenerateWhereClause(Renridor.ServiceDesk.BusinessEntities.enumWhereClauseConnectionKeyword.WHERE,
+			string whereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.WHERE,
 				new string[]{"UserBusinessUnitID","UserID","BusinessUnitID"},
 				new string[]{"UserBusinessUnitID","User_BusinessUnit.UserID","User_BusinessUnit.BusinessUnitID"},new System.Data.SqlDbType[]{System.Data.SqlDbType.BigInt,
 				System.Data.SqlDbType.BigInt,System.Data.SqlDbType.BigInt},

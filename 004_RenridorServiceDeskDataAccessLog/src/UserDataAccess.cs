@@ -136,9 +136,9 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
                 if (lUserID != 0)
                 {
-                    ArrayList arrayGroup = objUserEntity.GetChildEntity(ChildEntityEnum.Groups);
-                    ArrayList arrayRoles = objUserEntity.GetChildEntity(ChildEntityEnum.Roles);
-                    ArrayList arrayBusinessUnits = objUserEntity.GetChildEntity(ChildEntityEnum.BussinessUnits);
+                    ArrayList arrayGroup = objUserEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                    ArrayList arrayRoles = objUserEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
+                    ArrayList arrayBusinessUnits = objUserEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
                     FindEntityData objFindEntityData = new FindEntityData();
 
                     UserGroupDataAccess objUserGroupDataAccess = new UserGroupDataAccess();
@@ -380,7 +380,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 //filtrar por Group
                 bool bNoqueryResultReturn = false;
                 object objValue;
-                objValue = objFindEntityData.FindFilter[enumFindEntity.FindByGroupID];
+                objValue = objFindEntityData.FindFilter[enumFindEntity.GroupMembers];
                 if (objValue is long)
                 {
                     long iGroupID = Convert.ToInt64(objValue);
@@ -414,7 +414,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     eWhereKeyword = enumWhereClauseConnectionKeyword.AND;
                 }
 
-                objValue = objFindEntityData.FindFilter[enumFindEntity.FindByBusinessUnitID];
+                objValue = objFindEntityData.FindFilter[enumFindEntity.BusinessUnitMembers];
                 if (objValue is long)
                 {
                     long iBusUnitID = Convert.ToInt64(objValue);
@@ -495,9 +495,9 @@ namespace Renridor.ServiceDesk.DataAccessLogic
             UserEntity objUser = (UserEntity) entity;
             ArrayList arrayID = new ArrayList();
 
-            ArrayList objListGroups = entity.GetChildEntity(ChildEntityEnum.Groups);
-            ArrayList objListRoles = entity.GetChildEntity(ChildEntityEnum.Roles);
-            ArrayList objListBusinessUnits = entity.GetChildEntity(ChildEntityEnum.BussinessUnits);
+            ArrayList objListGroups = entity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+            ArrayList objListRoles = entity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
+            ArrayList objListBusinessUnits = entity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 
             try
             {
@@ -575,9 +575,9 @@ namespace Renridor.ServiceDesk.DataAccessLogic
         public override void UpdateEntity(IEntity entity)
         {
             UserEntity objUser = (UserEntity) entity;
-            ArrayList objListGroups = entity.GetChildEntity(ChildEntityEnum.Groups);
-            ArrayList objListRoles = entity.GetChildEntity(ChildEntityEnum.Roles);
-            ArrayList objListBusinessUnits = entity.GetChildEntity(ChildEntityEnum.BussinessUnits);
+            ArrayList objListGroups = entity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+            ArrayList objListRoles = entity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
+            ArrayList objListBusinessUnits = entity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 
             // save groups
             UserGroupDataAccess objUserGroupDataAccess = new UserGroupDataAccess();

@@ -130,7 +130,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 				// fetch work order history for the work order
 				if(workOrderID != 0){
-					ArrayList	childList					= workOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderHistory);
+					ArrayList	childList					= workOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 					WorkOrderHistoryDataAccess	 workOrderHistoryDataAccess = new WorkOrderHistoryDataAccess();
 					WorkOrderHistoryEntity findWorkOrderHistoryDataSet = new WorkOrderHistoryEntity();
 					WorkOrderHistoryEntity workOrderHistoryEntity = new WorkOrderHistoryEntity();
@@ -306,7 +306,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 					WorkOrderEntity findWorkOrderEntity =  (WorkOrderEntity) FindEntity(objArrayList);
 				
-					WorkOrderHistoryEntity	workOrderHistoryEntity	=	(WorkOrderHistoryEntity)	objEntity.GetFullChildEntity(ChildEntityEnum.WorkOrderHistory);
+					WorkOrderHistoryEntity	workOrderHistoryEntity	=	(WorkOrderHistoryEntity)	objEntity.GetFullChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 
 					WorkOrderHistoryDataAccess	workOrderHistoryDataAccess	=	new WorkOrderHistoryDataAccess();
 					
@@ -362,7 +362,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					// Find the work order to get its updated values for the child rows
 					WorkOrderEntity findWorkOrderEntity =  (WorkOrderEntity) FindEntity(objArrayList);
 				
-					WorkOrderHistoryEntity	workOrderHistoryEntity	=	(WorkOrderHistoryEntity)	objEntity.GetFullChildEntity(ChildEntityEnum.WorkOrderHistory);
+					WorkOrderHistoryEntity	workOrderHistoryEntity	=	(WorkOrderHistoryEntity)	objEntity.GetFullChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 
 					WorkOrderHistoryDataAccess	workOrderHistoryDataAccess	=	new WorkOrderHistoryDataAccess();
 					
@@ -406,7 +406,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 		{
 			string sqlQuery = "";
 
-			object filterValue = findEntityData.FindFilter[enumFindEntity.ASSIGNEE_GROUP_IDS];
+			object filterValue = findEntityData.FindFilter[enumFindEntity.WorkOrdersOfMyGroups];
 			if(filterValue is ArrayList)
 			{
 				ArrayList groupIDs = (ArrayList)filterValue;

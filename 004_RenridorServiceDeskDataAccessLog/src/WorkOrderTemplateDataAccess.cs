@@ -393,7 +393,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     objRoleWorkOrderTemplateDataAccess = new RoleWorkOrderTemplateDataAccess();
                     objRoleWorkOrderTemplateEntity = new RoleWorkOrderTemplateEntity();
                     //For Admin Role Only
-                    objRoleWorkOrderTemplateEntity.AddRole_WorkOrderTemplateRow(Convert.ToInt64(RoleEntityEnum.ADMINISTRATOR), newWorkOrderTemplateID);
+                    objRoleWorkOrderTemplateEntity.AddRole_WorkOrderTemplateRow(Convert.ToInt64(RoleEntityEnum.Administrator), newWorkOrderTemplateID);
                     // The role grant runs after the inserts and is not in the same transaction, so
                     // a failure here leaves the templates already inserted.
                     objRoleWorkOrderTemplateDataAccess.CreateEntity(objRoleWorkOrderTemplateEntity);
