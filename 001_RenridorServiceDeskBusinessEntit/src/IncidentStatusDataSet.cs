@@ -166,6 +166,7 @@ namespace Renridor.ServiceDesk.BusinessEntities {
         [System.Serializable()]
         [System.Diagnostics.DebuggerStepThrough()]
         public class IncidentStatusDataTable : System.Data.DataTable, System.Collections.IEnumerable {
+            // Added to the generated code: table and column names as the data layer's SQL and pages use them.
             public const string TABLE_NAME = "IncidentStatus";
             public const string INCIDENTSTATUSID_FIELD = "IncidentStatusID";
             public const string NAME_FIELD = "IncidentStatusName";

@@ -166,6 +166,7 @@ namespace Renridor.ServiceDesk.BusinessEntities {
         [System.Serializable()]
         [System.Diagnostics.DebuggerStepThrough()]
         public class ServiceDataTable : System.Data.DataTable, System.Collections.IEnumerable {
+            // Added to the generated code: table and column names as the data layer's SQL and pages use them.
             public const string TABLE_NAME = "Service";
             public const string SERVICEID_FIELD = "ServiceID";
             public const string NAME_FIELD = "ServiceName";

@@ -166,6 +166,7 @@ namespace Renridor.ServiceDesk.BusinessEntities {
         [System.Serializable()]
         [System.Diagnostics.DebuggerStepThrough()]
         public class ServiceLevelDataTable : System.Data.DataTable, System.Collections.IEnumerable {
+            // Added to the generated code: table and column names as the data layer's SQL and pages use them.
             public const string TABLE_NAME = "ServiceLevel";
             public const string SERVICELEVELID_FIELD = "ServiceLevelID";
             public const string NAME_FIELD = "ServiceLevelName";
