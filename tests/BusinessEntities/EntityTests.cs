@@ -6,12 +6,19 @@ using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.BusinessEntities
 {
+	// LanguageResourceManager holds the label texts of the whole process: these tests run alone.
+	[CollectionDefinition("LanguageLabelTexts", DisableParallelization = true)]
+	public class LanguageLabelTextsCollection
+	{
+	}
+
 	// Validation messages are read through LanguageResourceManager; each label gets its own name as text.
+	[Collection("LanguageLabelTexts")]
 	public class EntityValidationTests
 	{
 		const string RefusedPasswordHash = "DA851686A99384361448499F1C6478826881C54A";
 
-		static EntityValidationTests()
+		public EntityValidationTests()
 		{
 			Hashtable labels = new Hashtable();
 			foreach (LanguageLabelEnum label in new LanguageLabelEnum[] {
