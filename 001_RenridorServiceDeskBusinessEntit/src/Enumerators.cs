@@ -808,6 +808,7 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		Article = 1,
 		Folder = 2
 	}
+
 	/// <summary>
 	/// Child entity kinds an entity hands out through GetChildEntity and GetFullChildEntity,
 	/// named Parent_Child_Relation.
