@@ -620,9 +620,14 @@ namespace SqlServerStandIn
 			for (int i = 0; i < input.Count; i++)
 			{
 				Token token = input[i];
-				if (token.Kind == TokenKind.Word && i + 2 < input.Count && input[i + 1].Is(".") && (input[i + 2].Is(".") || input[i + 2].IsWord("dbo") && i + 3 < input.Count && input[i + 3].Is(".")))
+				if (token.Kind == TokenKind.Word && i + 2 < input.Count && input[i + 1].Is(".") && input[i + 2].Is("."))
 				{
 					i += 2;
+					continue;
+				}
+				if (token.Kind == TokenKind.Word && i + 3 < input.Count && input[i + 1].Is(".") && input[i + 2].IsWord("dbo") && input[i + 3].Is("."))
+				{
+					i += 3;
 					continue;
 				}
 				if (token.IsWord("dbo") && i + 1 < input.Count && input[i + 1].Is(".") && (t.Count == 0 || !t[t.Count - 1].Is(".")))
