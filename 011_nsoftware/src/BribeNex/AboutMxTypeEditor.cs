@@ -16,7 +16,7 @@ namespace nsoftware.BribeNex {
             int zzCode = 0;
             string zzLicenseKey = null;
             try {
-                zzLicenseKey = ipw61e5.a(29, null, out zzCode, ref zzLicenseKey, false);
+                zzLicenseKey = ipw61e5.a(29, null, ref zzCode, ref zzLicenseKey, false);
             }
             catch (Exception niclex) { }
             if (zzCode != 0) zzLicenseKey = ipw61e5.a(zzCode);

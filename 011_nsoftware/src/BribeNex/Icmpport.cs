@@ -338,7 +338,7 @@ public string DataToSend {
 	set {
 		// The string is converted to bytes before sending, so any characters that encoding cannot
 		// hold may change.
-		byte[] bvalue = ipw61i.a(value);
+		byte[] bvalue = nsoftware.core.j2cs.ipw61i.a(value);
 		
 		try {
 			((ipw61w) obj).a(bvalue);

@@ -36,7 +36,7 @@ public class IcmpportDataInEventArgs : EventArgs {
 	public byte[] MessageDataB { get { return _MessageDataB; } }
 
 	/// <summary>The data of the ICMP message. Returns all the actual data from the DataIn buffer.</summary>
-	public string MessageData { get { return ipw61i.a(MessageDataB); } }
+	public string MessageData { get { return nsoftware.core.j2cs.ipw61i.a(MessageDataB); } }
 
 	/// <summary>The checksum of the ICMP message. Returns the checksum in bytes 2 and 3 of the DataIn buffer.</summary>
 	public int Checksum { get { return _Checksum; } }

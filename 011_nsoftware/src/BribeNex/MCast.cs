@@ -33,7 +33,7 @@ namespace nsoftware.BribeNex {
 		/// </summary>
 		public string Datagram {
 			get { 
-				string Datagram_ = ipw61i.a(DatagramB);
+				string Datagram_ = nsoftware.core.j2cs.ipw61i.a(DatagramB);
 				return Datagram_; 
 				}
 		}
@@ -358,7 +358,7 @@ namespace nsoftware.BribeNex {
 		public string DataToSend {
 			set { 
 				try {
-					 ((ipw61dr)obj).a(ipw61i.a(@value));
+					 ((ipw61dr)obj).a(nsoftware.core.j2cs.ipw61i.a(@value));
 				}
 				catch (nsoftware.core.ipw61cs pE) {
 					throw new BribeNexMcastException(pE);

@@ -13,7 +13,7 @@ namespace nsoftware.BribeNex {
   /// Resolves domain names for email addresses and returns the IP of a mail exchanger (server).
   [DefaultEvent("OnResponse"), 
    LicenseProvider(typeof(MxExtraValues))]
-  public class Mx : System.Web.UI.Control, ipw61q {
+  public class Mx : System.Web.UI.Control, nsoftware.core.ipw61q {
     /// <summary>
     /// Token passed to LicenseManager.LockContext, so while validation runs under a substituted
     /// context only this class can change or unlock that context.
@@ -103,7 +103,7 @@ namespace nsoftware.BribeNex {
               // On failure the constructor returns early with lob still null; the finally block
               // still unlocks and restores the context.
               int zzCode = 0;
-              ipw61e5.a(29, typeof(Mx), out zzCode);
+              ipw61e5.a(29, typeof(Mx), ref zzCode);
               return;
             }
             finally {
@@ -171,7 +171,7 @@ namespace nsoftware.BribeNex {
     /// Called by the engine. The event args are built only when a handler is attached, and any
     /// exception a handler throws is discarded so it never returns to the engine.
     /// </summary>
-    void ipw61q.a(int errorCode, ipw61aa description) {
+    void nsoftware.core.ipw61q.a(int errorCode, ipw61aa description) {
       if (OnError != null) 
       {
         MxErrorEventArgs e = new MxErrorEventArgs();
@@ -189,7 +189,7 @@ namespace nsoftware.BribeNex {
     /// Called once for each mail server found; the same rules apply: no args without a handler, and
     /// handler exceptions are discarded.
     /// </summary>
-    void ipw61q.a(int requestId, ipw61aa domain, ipw61aa mailServer, int precedence, int timeToLive, int statusCode, ipw61aa description, bool authoritative) {
+    void nsoftware.core.ipw61q.a(int requestId, ipw61aa domain, ipw61aa mailServer, int precedence, int timeToLive, int statusCode, ipw61aa description, bool authoritative) {
       if (OnResponse != null) 
       {
         MxResponseEventArgs e = new MxResponseEventArgs();

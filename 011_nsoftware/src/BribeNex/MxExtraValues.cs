@@ -19,7 +19,7 @@ namespace nsoftware.BribeNex {
         if (context.UsageMode == LicenseUsageMode.Designtime) {
           string zzLicenseKey = context.GetSavedLicenseKey(type, null);
           if (zzLicenseKey == null && Assembly.GetEntryAssembly() == null)
-            zzLicenseKey = ipw61e5.a(29, type, out zzCode); 
+            zzLicenseKey = ipw61e5.a(29, type, ref zzCode); 
           // A "\x0000" terminator is appended to the key before conversion.
           if (zzLicenseKey != null) zzLicenseImpl = new ipw61et(ipw61em.c(ipw61aa.a(zzLicenseKey + "\x0000")));
           ipw61e5.a(29, type, zzLicenseImpl);
@@ -29,7 +29,7 @@ namespace nsoftware.BribeNex {
         if (zzLicenseImpl == null) {
           String isconleg = null;
           try {
-            isconleg = ipw61e5.a(29, type, out zzCode);
+            isconleg = ipw61e5.a(29, type, ref zzCode);
           } catch (Exception iclex) { }
           if (isconleg != null)
             context.SetSavedLicenseKey(type,isconleg);

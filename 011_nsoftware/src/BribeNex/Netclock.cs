@@ -106,7 +106,7 @@ namespace nsoftware.BribeNex {
               // On failure the constructor returns with lob null; the finally block still unlocks
               // and restores the saved context.
               int zzCode = 0;
-              ipw61e5.a(43, typeof(Netclock), out zzCode);
+              ipw61e5.a(43, typeof(Netclock), ref zzCode);
               return;
             }
             finally {

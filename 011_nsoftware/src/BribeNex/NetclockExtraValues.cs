@@ -18,7 +18,7 @@ namespace nsoftware.BribeNex {
         if (context.UsageMode == LicenseUsageMode.Designtime) {
           string zzLicenseKey = context.GetSavedLicenseKey(type, null);
           if (zzLicenseKey == null && Assembly.GetEntryAssembly() == null)
-            zzLicenseKey = ipw61e5.a(43, type, out zzCode); 
+            zzLicenseKey = ipw61e5.a(43, type, ref zzCode); 
           // The key is converted with "\x0000" appended.
           if (zzLicenseKey != null) zzLicenseImpl = new ipw61et(ipw61em.c(ipw61aa.a(zzLicenseKey + "\x0000")));
           ipw61e5.a(43, type, zzLicenseImpl);
@@ -28,7 +28,7 @@ namespace nsoftware.BribeNex {
         if (zzLicenseImpl == null) {
           String isconleg = null;
           try {
-            isconleg = ipw61e5.a(43, type, out zzCode);
+            isconleg = ipw61e5.a(43, type, ref zzCode);
           } catch (Exception iclex) { }
           if (isconleg != null)
             context.SetSavedLicenseKey(type,isconleg);

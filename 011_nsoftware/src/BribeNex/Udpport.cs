@@ -129,7 +129,7 @@ namespace nsoftware.BribeNex {
           // The local port, remote port and time-to-live start at 0 and the remote host starts
           // empty, matching the DefaultValue attributes on those properties.
           obj.ak(0);
-          obj.f(j2cs.ipw61aa.a(""));
+          obj.f(nsoftware.core.j2cs.ipw61aa.a(""));
           obj.ag(0);
           obj.aj(0);
       }
@@ -259,13 +259,13 @@ namespace nsoftware.BribeNex {
     /// No event args are built when no handler is attached. Exceptions thrown by handlers are
     /// swallowed so they never reach the caller that raised the event.
     /// </summary>
-    void ipw61bk.a(byte[] datagram, j2cs.ipw61aa sourceAddress, int sourcePort) {
+    void ipw61bk.a(byte[] datagram, nsoftware.core.j2cs.ipw61aa sourceAddress, int sourcePort) {
       if (OnDataIn == null)
         return;
       UdpportDataInEventArgs e = new UdpportDataInEventArgs();
       e._DatagramB = datagram;
       // The source address is converted from the internal string type before the handler sees it.
-      e._SourceAddress = j2cs.ipw61aa.a(sourceAddress);
+      e._SourceAddress = nsoftware.core.j2cs.ipw61aa.a(sourceAddress);
       e._SourcePort = sourcePort;
       try
       {
@@ -276,12 +276,12 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// Same pattern as DataIn: skip when nobody listens and swallow handler exceptions.
     /// </summary>
-    void ipw61bk.a(int errorCode, j2cs.ipw61aa description) {
+    void ipw61bk.a(int errorCode, nsoftware.core.j2cs.ipw61aa description) {
       if (OnError == null)
         return;
       UdpportErrorEventArgs e = new UdpportErrorEventArgs();
       e._ErrorCode = errorCode;
-      e._Description = j2cs.ipw61aa.a(description);
+      e._Description = nsoftware.core.j2cs.ipw61aa.a(description);
       try
       {
         OnError(this, e);
@@ -372,7 +372,7 @@ namespace nsoftware.BribeNex {
         try {
           // The string is converted to bytes before it is handed to the same setter as
           // DataToSendB.
-          obj.a(j2cs.ipw61i.a(value));
+          obj.a(nsoftware.core.j2cs.ipw61i.a(value));
         }
         catch (ipw61cs e) {
           throw new BribeNexUdpportException(e);
@@ -465,7 +465,7 @@ namespace nsoftware.BribeNex {
         try {
           // The host string is converted to the internal string type on the way in, and the getter
           // returns a plain string.
-          obj.f(j2cs.ipw61aa.a(value));
+          obj.f(nsoftware.core.j2cs.ipw61aa.a(value));
         }
         catch (ipw61cs e) {
           throw new BribeNexUdpportException(e);
@@ -518,7 +518,7 @@ namespace nsoftware.BribeNex {
     public string Config(string configurationString) {
       try {
         // Both the argument and the result go through the internal string conversion.
-        return j2cs.ipw61aa.a(obj.bi(j2cs.ipw61aa.a(configurationString)));
+        return nsoftware.core.j2cs.ipw61aa.a(obj.bi(nsoftware.core.j2cs.ipw61aa.a(configurationString)));
       }
       catch (ipw61cs e) {
         throw new BribeNexUdpportException(e);
@@ -566,7 +566,7 @@ namespace nsoftware.BribeNex {
           licenseKey = ipw61e5.a( 13, type, ref errorCode);
         }
         if (licenseKey != null)
-        license = new ipw61et(ipw61em.c(j2cs.ipw61aa.a(licenseKey + '\0')));
+        license = new ipw61et(ipw61em.c(nsoftware.core.j2cs.ipw61aa.a(licenseKey + '\0')));
         ipw61e5.a(13, type, license);
         if (license != null) {
           return license; 

@@ -5,7 +5,7 @@ namespace nsoftware.core {
         /// does not change which message that code gets. The constants h and g hide the inherited
         /// fields of the same names, which is why c() reaches those fields through base.
         /// </summary>
-        public const int a = 100;
+        public const int za = 100;
         public const int b = 101;
         public const int zi = 102;
         public const int d = 104;
@@ -33,12 +33,12 @@ namespace nsoftware.core {
         }
 
         /// <summary>
-        /// No message is given, so c() builds one from the code on its first call.
+        /// No message is given, so a() builds one from the code on its first call.
         /// </summary>
         internal ipw61a2(int code) : base(code, null) {
         }
 
-        public override nsoftware.core.j2cs.ipw61aa c() {
+        public override nsoftware.core.j2cs.ipw61aa a() {
             // A message that is already set, including one passed to the constructor, is returned
             // as is and the code is not looked up.
             if (base.h == null) {

@@ -199,7 +199,7 @@ namespace nsoftware.core {
 							}
 							else {
 								data = new byte[count];
-								ipw61c.a(receiveBuffer, 4, data, 0, data.Length);
+								nsoftware.core.j2cs.ipw61c.a(receiveBuffer, 4, data, 0, data.Length);
 							}
 							// This reports the running byte total. For example, at block 3 with
 							// 200 bytes, the total is 2 * 512 + 200 = 1224.
@@ -274,7 +274,7 @@ namespace nsoftware.core {
 								throw new ipw61cn(125);
 							}
 							byte[] sent = new byte[length];
-							ipw61c.a(sendBuffer, 4, sent, 0, sent.Length);
+							nsoftware.core.j2cs.ipw61c.a(sendBuffer, 4, sent, 0, sent.Length);
 							a((blockNumber - 1) * blockSize + length, sent);
 							blockNumber++;
 						}
@@ -329,13 +329,13 @@ namespace nsoftware.core {
 			sendBuffer[sendLength++] = request;
 	
 			byte[] name = ipw61em.c(remoteFile);
-			ipw61c.a(name, 0, sendBuffer, sendLength, name.Length);
+			nsoftware.core.j2cs.ipw61c.a(name, 0, sendBuffer, sendLength, name.Length);
 			sendLength += name.Length;
 	
 			sendBuffer[sendLength++] = 0;
 	
 			byte[] transferModeName = ipw61em.c(nsoftware.core.j2cs.ipw61aa.a( /* "octet" */ "\u006F\u0063\u0074\u0065\u0074"));
-			ipw61c.a(transferModeName, 0, sendBuffer, sendLength, transferModeName.Length);
+			nsoftware.core.j2cs.ipw61c.a(transferModeName, 0, sendBuffer, sendLength, transferModeName.Length);
 			sendLength += transferModeName.Length;
 	
 			sendBuffer[sendLength++] = 0;
@@ -383,7 +383,7 @@ namespace nsoftware.core {
 				if (!wait) {
 					return;
 				}
-				long deadline = ipw61c.a() + timeout * 1000;
+				long deadline = nsoftware.core.j2cs.ipw61c.a() + timeout * 1000;
 				while (!replyReceived && retries > 0) {
 					if ((object)fp != null) {
 						throw fp;
@@ -391,9 +391,9 @@ namespace nsoftware.core {
 					lock (((ipw61ez)this).ah) {
 						am(timeout * 1000 + 1);
 					}
-					if (ipw61c.a() >= deadline) {
+					if (nsoftware.core.j2cs.ipw61c.a() >= deadline) {
 						c(sendBuffer, 0, sendLength);
-						deadline = ipw61c.a() + timeout * 1000;
+						deadline = nsoftware.core.j2cs.ipw61c.a() + timeout * 1000;
 						retries--;
 					}
 				}
@@ -431,7 +431,7 @@ namespace nsoftware.core {
 					catch (ipw61cs ex) {}
 				}
 				receivedLength = packet.Length;
-				ipw61c.a(packet, 0, receiveBuffer, 0, receivedLength);
+				nsoftware.core.j2cs.ipw61c.a(packet, 0, receiveBuffer, 0, receivedLength);
 				opcode = ipw61em.e(receiveBuffer, 0, 2);
 				// Only set replyReceived if we got a response for the current command
 				// We still want to process the data though () i.e. if it is an error then we want to throw an exception
@@ -439,7 +439,7 @@ namespace nsoftware.core {
 				if (replyReceived) {
 					i(false);
 					// We want to wake up
-					ipw61q.a(((ipw61ez)this).ah);
+					nsoftware.core.j2cs.ipw61q.a(((ipw61ez)this).ah);
 				}
 			}
 		}

@@ -24,7 +24,7 @@ namespace nsoftware.core
         {
             // Drops the first 16 bytes of data, so data must be at least 16 bytes long.
             buffer = new byte[((data.Length - 16))];
-            ipw61c.a((System.Array)data, (int)(16), (System.Array)buffer, (int)(0), (int)(buffer.Length));
+            nsoftware.core.j2cs.ipw61c.a((System.Array)data, (int)(16), (System.Array)buffer, (int)(0), (int)(buffer.Length));
             length = buffer.Length;
         }
 
@@ -42,7 +42,7 @@ namespace nsoftware.core
             {
                 byte[] old = buffer;
                 buffer = new byte[(length + count)];
-                ipw61c.a((System.Array)old, (int)(0), (System.Array)buffer, (int)(0), (int)(length));
+                nsoftware.core.j2cs.ipw61c.a((System.Array)old, (int)(0), (System.Array)buffer, (int)(0), (int)(length));
             }
         }
 
@@ -58,7 +58,7 @@ namespace nsoftware.core
         public void Write(byte[] data, int offset, int count)
         {
             EnsureCapacity(count);
-            ipw61c.a((System.Array)data, (int)(offset), (System.Array)buffer, (int)(length), (int)(count));
+            nsoftware.core.j2cs.ipw61c.a((System.Array)data, (int)(offset), (System.Array)buffer, (int)(length), (int)(count));
             length += count;
         }
 

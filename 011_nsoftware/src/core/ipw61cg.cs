@@ -101,7 +101,7 @@ namespace nsoftware.core {
                 // attribute name.
                 end = tag == 0 ? position : position - 1;
                 attribute = new byte[end - start];
-                ipw61c.a(text, start, attribute, 0, end - start);
+                nsoftware.core.j2cs.ipw61c.a(text, start, attribute, 0, end - start);
                 item.c(attribute);
                 position++;
                 buffer = new ipw61m();

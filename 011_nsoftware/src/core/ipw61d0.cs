@@ -65,7 +65,7 @@ namespace nsoftware.core
 		{
 			// here we move the still needed data to the start of the buffer.
 			int remaining = bufferEnd - position;
-			ipw61c.a(buffer, position, buffer, 0, remaining);
+			nsoftware.core.j2cs.ipw61c.a(buffer, position, buffer, 0, remaining);
 			position = 0;
 			try
 			{
@@ -102,7 +102,7 @@ namespace nsoftware.core
 			// create the new buffer, of the size needed.
 			buffer = new byte[bufferSize = newSize];
 			// copy old data in.
-			ipw61c.a(oldBuffer, position, buffer, 0, remaining);
+			nsoftware.core.j2cs.ipw61c.a(oldBuffer, position, buffer, 0, remaining);
 			// set the read point accordingly.
 			position = 0;
 			try
@@ -187,7 +187,7 @@ namespace nsoftware.core
 				}
 				else
 				{
-					ipw61c.a(buffer, position, target, offset, available);
+					nsoftware.core.j2cs.ipw61c.a(buffer, position, target, offset, available);
 					position += available;
 					result = available;
 				}
@@ -205,7 +205,7 @@ namespace nsoftware.core
 				/* if we would read past the boundary, and have found the boundary, read up to
 				* the boundary. */
 				untilBoundary = boundaryIndex - position;
-				ipw61c.a(buffer, position, target, offset, untilBoundary);
+				nsoftware.core.j2cs.ipw61c.a(buffer, position, target, offset, untilBoundary);
 				position = boundaryIndex;
 				result = untilBoundary;
 			}
@@ -226,7 +226,7 @@ namespace nsoftware.core
 			}
 			else
 			{
-				ipw61c.a(buffer, position, target, offset, count);
+				nsoftware.core.j2cs.ipw61c.a(buffer, position, target, offset, count);
 				position += count;
 				result = count;
 			}

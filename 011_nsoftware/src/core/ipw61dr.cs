@@ -207,7 +207,7 @@ internal class ipw61dr : ipw61b7
 
    protected virtual void s()
    {
-      gc = new Socket(AddressFamily.Unspecified, SocketType.Dgram, ProtocolType.Udp);
+      gc = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
    }
 
    protected virtual void r()
@@ -505,7 +505,7 @@ internal class ipw61dr : ipw61b7
          catch (Exception ex) {
             fp = new ipw61cs(ex);
          }
-         ipw61q.a(base.ah);
+         nsoftware.core.j2cs.ipw61q.a(base.ah);
       }
    }
 
@@ -578,7 +578,7 @@ internal class ipw61dr : ipw61b7
          catch (Exception ex) {
             fp = new ipw61cs(ex);
          }
-         ipw61q.a(base.ah);
+         nsoftware.core.j2cs.ipw61q.a(base.ah);
       }
    }
 
@@ -616,7 +616,7 @@ internal class ipw61dr : ipw61b7
       lock(base.ah)
       {
          acceptData = value;
-         ipw61q.a(base.ah);
+         nsoftware.core.j2cs.ipw61q.a(base.ah);
       }
    }
 
@@ -652,7 +652,7 @@ internal class ipw61dr : ipw61b7
                 int i = gc.EndReceiveFrom(result, ref gh);
                 while (!acceptData)
                 {
-                    ipw61q.a(base.ah, 100);
+                    nsoftware.core.j2cs.ipw61q.a(base.ah, 100);
                     if (result.AsyncState != this.gc)
                         return;
                 }
@@ -671,10 +671,10 @@ internal class ipw61dr : ipw61b7
     }
 
     public virtual void a(byte[] data, ipw61aa host, int port)
-   {}
+   { h(data, host, port); }
 
    public virtual void a(int code, ipw61aa description)
-   {}
+   { g(code, description); }
 }
 
 }

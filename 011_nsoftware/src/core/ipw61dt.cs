@@ -109,7 +109,7 @@ namespace nsoftware.core
 			{
 				base.bx();
 				utcTime = localTime = ipw61aa.a("");
-				ipw61q.a(((ipw61ez) this).ah);
+				nsoftware.core.j2cs.ipw61q.a(((ipw61ez) this).ah);
 			}
 		}
 

@@ -139,12 +139,12 @@ namespace nsoftware.core {
 	
 			if (pending != null) {
 				tmp = new byte[pending.Length + dataLength + extra];
-				ipw61c.a(pending, 0, tmp, 0, pending.Length);
-				ipw61c.a(buffer, dataStart, tmp, pending.Length, dataLength);
+				nsoftware.core.j2cs.ipw61c.a(pending, 0, tmp, 0, pending.Length);
+				nsoftware.core.j2cs.ipw61c.a(buffer, dataStart, tmp, pending.Length, dataLength);
 			}
 			else if ((dataLength + extra) > 0) {
 				tmp = new byte[dataLength + extra];
-				ipw61c.a(buffer, dataStart, tmp, 0, dataLength);
+				nsoftware.core.j2cs.ipw61c.a(buffer, dataStart, tmp, 0, dataLength);
 			}
 	
 			pending = tmp;
@@ -178,7 +178,7 @@ namespace nsoftware.core {
 				// delivery.
 				if (passThrough) {
 					byte[] rest = new byte[data.Length - dataStart];
-					ipw61c.a(data, dataStart, rest, 0, rest.Length);
+					nsoftware.core.j2cs.ipw61c.a(data, dataStart, rest, 0, rest.Length);
 					d(rest);
 					return;
 				}

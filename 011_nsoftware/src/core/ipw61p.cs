@@ -80,7 +80,7 @@ internal class ipw61p : ipw61ao
 	public int w()
 	{
 		int result = 0;
-		lock (ah)
+		lock (((ipw61ez)this).ah)
 		{
 			result = qg;
 		}
@@ -89,7 +89,7 @@ internal class ipw61p : ipw61ao
 
 	public void p(int requestId)
 	{
-		lock (ah)
+		lock (((ipw61ez)this).ah)
 		{
 			qg = requestId > 0 ? requestId & 32767 : 1;
 		}
@@ -272,7 +272,7 @@ internal class ipw61p : ipw61ao
 		int position = 0;
 		long startTime = 0;
 		int remaining = 0;
-		lock (ah)
+		lock (((ipw61ez)this).ah)
 		{
 			// A null or empty address resets the state and closes the socket instead of querying.
 			if (address == null || address.d() == 0) {
@@ -347,7 +347,7 @@ internal class ipw61p : ipw61ao
 				c(true);
 			}
 			base.a(query);
-			lock (ah)
+			lock (((ipw61ez)this).ah)
 			{
 				while (z() && pendingRequestId != 0) {
 					// The deadline is measured from before the send, in milliseconds. The loop
@@ -361,7 +361,7 @@ internal class ipw61p : ipw61ao
 			}
 		}
 		finally {
-			lock (ah)
+			lock (((ipw61ez)this).ah)
 			{
 				// Busy state is always cleared, even on timeout or a send failure.
 				pendingRequestId = 0;
@@ -379,7 +379,7 @@ internal class ipw61p : ipw61ao
 		// A reply matching the outstanding id wakes the thread waiting in d.
 		if (requestId == pendingRequestId) {
 			pendingRequestId = 0;
-			nsoftware.core.j2cs.ipw61q.a(ah);
+			nsoftware.core.j2cs.ipw61q.a(((ipw61ez)this).ah);
 		}
 		if (events != null) {
 			events.a(requestId, domain, server, preference, timeToLive, statusCode, description, isLast);

@@ -48,7 +48,7 @@ namespace nsoftware.core
 			if (data != null) {
 				int count = end - start;
 				this.EnsureCapacity(count);
-				ipw61c.a(data, start, this.buffer, this.length, count);
+				nsoftware.core.j2cs.ipw61c.a(data, start, this.buffer, this.length, count);
 				this.length += count;
 			}
 			return this;
@@ -66,7 +66,7 @@ namespace nsoftware.core
 		
 		internal ByteBuffer Remove(int start, int end) {
 			if (0 <= start && start < end && end <= this.length) {
-				ipw61c.a(this.buffer, end, this.buffer, start, this.length - end);
+				nsoftware.core.j2cs.ipw61c.a(this.buffer, end, this.buffer, start, this.length - end);
 				this.length -= end - start;
 			}
 			return this;
@@ -84,8 +84,8 @@ namespace nsoftware.core
 					int newTailStart = index + replacement.Length;
 					int growth = newTailStart - tailStart;
 					this.EnsureCapacity(growth);
-					ipw61c.a(this.buffer, tailStart, this.buffer, newTailStart, this.length - tailStart);
-					ipw61c.a(replacement, 0, this.buffer, index, replacement.Length);
+					nsoftware.core.j2cs.ipw61c.a(this.buffer, tailStart, this.buffer, newTailStart, this.length - tailStart);
+					nsoftware.core.j2cs.ipw61c.a(replacement, 0, this.buffer, index, replacement.Length);
 					start = index + replacement.Length;
 					this.length += growth;
 				}
@@ -101,7 +101,7 @@ namespace nsoftware.core
 			int required = this.length + extra;
 			if (this.buffer.Length < required) {
 				byte[] grown = new byte[(required + required / 4)];
-				ipw61c.a(this.buffer, 0, grown, 0, this.length);
+				nsoftware.core.j2cs.ipw61c.a(this.buffer, 0, grown, 0, this.length);
 				this.buffer = grown;
 				if (this.collectGarbage) {
 					System.GC.Collect();
@@ -183,13 +183,13 @@ namespace nsoftware.core
 		
 		internal byte[] ToArray() {
 			byte[] result = new byte[this.length];
-			ipw61c.a(this.buffer, 0, result, 0, this.length);
+			nsoftware.core.j2cs.ipw61c.a(this.buffer, 0, result, 0, this.length);
 			return result;
 		}
 		
 		internal byte[] ToArray(int start, int end) {
 			byte[] result = new byte[end - start];
-			ipw61c.a(this.buffer, start, result, 0, end - start);
+			nsoftware.core.j2cs.ipw61c.a(this.buffer, start, result, 0, end - start);
 			return result;
 		}
 		

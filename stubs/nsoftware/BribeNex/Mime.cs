@@ -168,16 +168,16 @@ namespace nsoftware.BribeNex
 				Filename = Parameter(disposition, "filename");
 				if (ContentType.ToLower().StartsWith("multipart/")) {
 					Text = body;
-					Data = ipw61i.a(body);
+					Data = nsoftware.core.j2cs.ipw61i.a(body);
 					return;
 				}
 				if (Encoding == "base64")
 					Data = ipw61bh.DecodeBase64(ipw61aa.a(body));
 				else if (Encoding == "quoted-printable")
-					Data = ipw61bh.DecodeQuotedPrintable(ipw61i.a(body));
+					Data = ipw61bh.DecodeQuotedPrintable(nsoftware.core.j2cs.ipw61i.a(body));
 				else
-					Data = ipw61i.a(body);
-				Text = ipw61i.a(Data);
+					Data = nsoftware.core.j2cs.ipw61i.a(body);
+				Text = nsoftware.core.j2cs.ipw61i.a(Data);
 			}
 
 			// "type/subtype; a=b; c=d" into the type and the parameters.

@@ -57,7 +57,7 @@ namespace nsoftware.core
 
 		public override string LicenseKey
 		{
-			get { return key == null ? "" : ipw61i.a(key); }
+			get { return key == null ? "" : nsoftware.core.j2cs.ipw61i.a(key); }
 		}
 
 		public override void Dispose()

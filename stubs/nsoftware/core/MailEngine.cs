@@ -155,7 +155,7 @@ namespace nsoftware.core
 			if (localFile.Length == 0)
 				return;
 			using (FileStream f = new FileStream(localFile, FileMode.Create, FileAccess.Write)) {
-				byte[] data = ipw61i.a(text);
+				byte[] data = nsoftware.core.j2cs.ipw61i.a(text);
 				f.Write(data, 0, data.Length);
 			}
 		}

@@ -1,5 +1,7 @@
 // Stand-in for nsoftware.core.ipw61b7 (missing): the base of the library's engines. It keeps the
-// owner (the component, which is also the event sink), the timeout and the Config settings.
+// owner (the component, also the event sink), the timeout (c, seconds), the start of the current
+// operation (e, milliseconds; 0 when none or interrupted), a pending error (fp), the Config
+// settings, and the hooks through which the socket classes hand on data and errors.
 using System;
 using System.Collections;
 using System.Threading;
@@ -10,7 +12,11 @@ namespace nsoftware.core
 	internal class ipw61b7 : ipw61ez
 	{
 		protected object owner;
-		private int timeout = 60;
+		protected internal int c = 60;
+		protected internal long e;
+		protected internal ipw61cs fp;
+		protected internal bool fr;
+		private bool absoluteTimeout;
 		private readonly Hashtable settings = new Hashtable();
 
 		internal ipw61b7(object owner)
@@ -23,18 +29,103 @@ namespace nsoftware.core
 		{
 			if (seconds < 0)
 				throw new ipw61cs(ipw61aa.a("Timeout cannot be negative."));
-			timeout = seconds;
+			c = seconds;
 		}
 
 		internal int cy()
 		{
-			return timeout;
+			return c;
 		}
 
-		// DoEvents: the engines here work synchronously, so there is nothing to dispatch.
+		// AbsoluteTimeout: when false, activity (au) restarts the timeout.
+		internal void l(bool value)
+		{
+			absoluteTimeout = value;
+		}
+
+		internal bool c2()
+		{
+			return absoluteTimeout;
+		}
+
+		// DoEvents: the engines here work on their own threads, so there is nothing to dispatch.
 		internal void cx()
 		{
 			Thread.Sleep(0);
+		}
+
+		// Starts a timed operation.
+		internal void ap()
+		{
+			lock (ah) {
+				e = ipw61c.a();
+				fr = true;
+				fp = null;
+			}
+		}
+
+		internal void bv()
+		{
+			ap();
+		}
+
+		// Interrupt: ends the current operation and wakes whoever waits for it.
+		internal virtual void bx()
+		{
+			lock (ah) {
+				e = 0;
+				fr = false;
+				Monitor.PulseAll(ah);
+			}
+		}
+
+		// Activity of count bytes.
+		internal void au(int count)
+		{
+			if (!absoluteTimeout && e != 0)
+				e = ipw61c.a();
+		}
+
+		// Waits (holding the lock) at most the given milliseconds for a notification.
+		internal void am(int milliseconds)
+		{
+			Monitor.Wait(ah, Math.Max(milliseconds, 1));
+		}
+
+		// Waits (holding the lock) for a notification within the current operation's timeout.
+		internal void c0()
+		{
+			if (e == 0)
+				throw new ipw61cs(ipw61aa.a("Operation interrupted."));
+			if (c == 0) {
+				Monitor.Wait(ah);
+			} else {
+				long left = e + c * 1000L - ipw61c.a();
+				if (left <= 0)
+					throw new ipw61cs(201, ipw61aa.a("Timeout."));
+				Monitor.Wait(ah, (int)left);
+			}
+		}
+
+		// Reports an error through the component's Error event.
+		internal void g(ipw61cs error)
+		{
+			if (error != null)
+				g(error.c(), error.a());
+		}
+
+		// Hooks: data received, errors (the default hands errors on to j).
+		public virtual void h(byte[] data, ipw61aa host, int port)
+		{
+		}
+
+		public virtual void g(int code, ipw61aa description)
+		{
+			j(code, description);
+		}
+
+		public virtual void j(int code, ipw61aa description)
+		{
 		}
 
 		// Config: "Name=Value" changes a setting, "Name" returns it.
@@ -56,6 +147,7 @@ namespace nsoftware.core
 
 		internal virtual void Dispose()
 		{
+			bx();
 		}
 	}
 }

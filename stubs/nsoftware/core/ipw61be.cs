@@ -156,7 +156,7 @@ namespace nsoftware.core
 				ReportHeaders(ParseHeaders(block));
 				int bodyStart = BodyStart(text);
 				messageText = bodyStart < text.Length ? text.Substring(bodyStart) : "";
-				messageSize = ipw61i.a(text).Length;
+				messageSize = nsoftware.core.j2cs.ipw61i.a(text).Length;
 				SaveToLocalFile(text);
 			} finally {
 				busy = false;
@@ -249,7 +249,7 @@ namespace nsoftware.core
 				count += raw.Length + 2;
 				if (transfer && sink != null)
 					sink.a(count, raw, true);
-				text.Append(ipw61i.a(raw)).Append("\r\n");
+				text.Append(nsoftware.core.j2cs.ipw61i.a(raw)).Append("\r\n");
 			}
 			return text.ToString();
 		}

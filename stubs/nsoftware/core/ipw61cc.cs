@@ -209,7 +209,7 @@ namespace nsoftware.core
 
 		protected string ReadLine()
 		{
-			return ipw61i.a(ReadLineBytes());
+			return nsoftware.core.j2cs.ipw61i.a(ReadLineBytes());
 		}
 
 		// Reads exactly count bytes.
@@ -242,7 +242,7 @@ namespace nsoftware.core
 
 		protected void WriteLine(string line)
 		{
-			WriteBytes(ipw61i.a(line + "\r\n"));
+			WriteBytes(nsoftware.core.j2cs.ipw61i.a(line + "\r\n"));
 		}
 
 		internal override void Dispose()

@@ -267,7 +267,7 @@ namespace nsoftware.core
 		internal void n()
 		{
 			string message = headers.TrimEnd('\r', '\n') + "\r\n\r\n" + messageText;
-			byte[] data = ipw61i.a(message);
+			byte[] data = nsoftware.core.j2cs.ipw61i.a(message);
 			string flags = messageFlags.Length > 0 ? "(" + messageFlags + ") " : "";
 			string id = NextTag();
 			string line = id + " APPEND " + Quote(mailbox) + " " + flags + "{" + data.Length + "}";
@@ -342,11 +342,11 @@ namespace nsoftware.core
 		{
 			StringBuilder response = new StringBuilder();
 			while (true) {
-				string line = ipw61i.a(ReadLineBytes());
+				string line = nsoftware.core.j2cs.ipw61i.a(ReadLineBytes());
 				int open = line.LastIndexOf('{');
 				int length;
 				if (line.EndsWith("}") && open >= 0 && Int32.TryParse(line.Substring(open + 1, line.Length - open - 2), out length)) {
-					string literal = ipw61i.a(ReadBytes(length));
+					string literal = nsoftware.core.j2cs.ipw61i.a(ReadBytes(length));
 					response.Append(line.Substring(0, open)).Append("{" + literal.Length + "}\r\n").Append(literal);
 					continue;
 				}
@@ -462,7 +462,7 @@ namespace nsoftware.core
 				value = "";
 			messageText = value;
 			if (sink != null)
-				sink.a((long)ipw61i.a(value).Length, ipw61aa.a(value));
+				sink.a((long)nsoftware.core.j2cs.ipw61i.a(value).Length, ipw61aa.a(value));
 			SaveToLocalFile(value);
 		}
 

@@ -9,12 +9,36 @@ namespace nsoftware.core
 		// Text to bytes and back.
 		internal static byte[] c(ipw61aa text)
 		{
-			return ipw61i.a(ipw61aa.a(text));
+			return nsoftware.core.j2cs.ipw61i.a(ipw61aa.a(text));
 		}
 
 		internal static ipw61aa c(byte[] data)
 		{
-			return ipw61aa.a(ipw61i.a(data));
+			return ipw61aa.a(nsoftware.core.j2cs.ipw61i.a(data));
+		}
+
+		internal static byte[] b(ipw61aa text)
+		{
+			return c(text);
+		}
+
+		internal static ipw61aa a(byte[] data, int offset, int length)
+		{
+			return ipw61aa.a(nsoftware.core.j2cs.ipw61i.Text.GetString(data, offset, length));
+		}
+
+		// Big-endian numbers.
+		internal static int e(byte[] data, int offset, int length)
+		{
+			return (int)d(data, offset, length);
+		}
+
+		internal static long d(byte[] data, int offset, int length)
+		{
+			long value = 0;
+			for (int i = 0; i < length; i++)
+				value = (value << 8) | data[offset + i];
+			return value;
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace nsoftware.core.j2cs
 
 		internal ipw61aa(byte[] data, int offset, int length)
 		{
-			s = ipw61i.Text.GetString(data, offset, length);
+			s = nsoftware.core.j2cs.ipw61i.Text.GetString(data, offset, length);
 		}
 
 		// .NET string to library string; null stays null.
@@ -109,6 +109,12 @@ namespace nsoftware.core.j2cs
 			if (from < 0)
 				return -1;
 			return s.LastIndexOf(c, Math.Min(from, s.Length - 1));
+		}
+
+		// The text as bytes.
+		internal byte[] f()
+		{
+			return nsoftware.core.j2cs.ipw61i.a(s);
 		}
 
 		// Comparisons.

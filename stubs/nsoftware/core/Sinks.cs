@@ -1,0 +1,53 @@
+// Stand-ins for the missing event interfaces through which the present engines report to their
+// components (each declared from the component's explicit implementations).
+using nsoftware.core.j2cs;
+
+namespace nsoftware.core
+{
+	// Dns: Error, Response.
+	internal interface ipw61bp
+	{
+		void a(int errorCode, ipw61aa description);
+		void a(int requestId, ipw61aa domain, int statusCode, ipw61aa description, bool authoritative);
+	}
+
+	// Mcast: DataIn, Error, ReadyToSend.
+	internal interface ipw61bv
+	{
+		void a(byte[] datagram, ipw61aa sourceAddress, int sourcePort);
+		void a(int errorCode, ipw61aa description);
+		void a();
+	}
+
+	// Syslog: Error, PacketIn.
+	internal interface ipw61cw
+	{
+		void a(int errorCode, ipw61aa description);
+		void a(int facilityCode, ipw61aa facility, int severityCode, ipw61aa severity, ipw61aa timestamp, ipw61aa hostname, ipw61aa message, bool conforms, byte[] packet, ipw61aa sourceAddress, int sourcePort);
+	}
+
+	// Tftp: EndTransfer, Error, StartTransfer, Transfer.
+	internal interface ipw61ew
+	{
+		void a();
+		void a(int errorCode, ipw61aa description);
+		void b();
+		void a(long bytesTransferred, byte[] text);
+	}
+
+	// Traceroute: Error, Hop, HopResolved.
+	internal interface ipw61b5
+	{
+		void a(int errorCode, ipw61aa description);
+		void a(int hopNumber, ipw61aa hostAddress, int duration);
+		void a(int hopNumber, int statusCode, ipw61aa hopHostName);
+	}
+
+	// Udpport: DataIn, Error, ReadyToSend.
+	internal interface ipw61bk
+	{
+		void a(byte[] datagram, ipw61aa sourceAddress, int sourcePort);
+		void a(int errorCode, ipw61aa description);
+		void a();
+	}
+}
