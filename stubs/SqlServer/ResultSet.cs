@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using Npgsql;
+using Npgsql.Schema;
 
 namespace SqlServerStandIn
 {
@@ -19,11 +20,14 @@ namespace SqlServerStandIn
 		private const int NVarChar = 7;
 		private const int NText = 8;
 		private const int Image = 9;
+		private const int TinyInt = 10;
+
+		private static Dictionary<string, bool> _tinyIntColumns = new Dictionary<string, bool>();
 
 		private static readonly DateTime Base = new DateTime(1900, 1, 1);
 
 		/// <summary>Writes the rows of the reader's current result; returns the row count.</summary>
-		public static long Write(NpgsqlDataReader reader, List<Token> statement, TdsWriter w, int doneToken)
+		public static long Write(NpgsqlDataReader reader, List<Token> statement, TdsWriter w, int doneToken, TdsSession session)
 		{
 			// PostgreSQL folds names to lower case: give them back as the statement writes them
 			Dictionary<string, string> spelling = new Dictionary<string, string>();
@@ -41,6 +45,10 @@ namespace SqlServerStandIn
 			for (int i = 0; i < count; i++)
 			{
 				kinds[i] = Kind(reader.GetFieldType(i), reader.GetDataTypeName(i));
+			}
+			TinyIntColumns(reader, kinds, session);
+			for (int i = 0; i < count; i++)
+			{
 				w.Int(0);
 				w.UShort(0x0001);
 				switch (kinds[i])
@@ -48,6 +56,7 @@ namespace SqlServerStandIn
 					case BigInt: w.Byte(0x26); w.Byte(8); break;
 					case Int: w.Byte(0x26); w.Byte(4); break;
 					case SmallInt: w.Byte(0x26); w.Byte(2); break;
+					case TinyInt: w.Byte(0x26); w.Byte(1); break;
 					case Bit: w.Byte(0x68); w.Byte(1); break;
 					case Float: w.Byte(0x6D); w.Byte(8); break;
 					case DateTimeType: w.Byte(0x6F); w.Byte(8); break;
@@ -82,6 +91,46 @@ namespace SqlServerStandIn
 			return rows;
 		}
 
+		/// <summary>
+		/// PostgreSQL has no one-byte integer: tinyint columns are of the domain tinyint over smallint,
+		/// which results name only as smallint. The table column behind a smallint result tells.
+		/// </summary>
+		private static void TinyIntColumns(NpgsqlDataReader reader, int[] kinds, TdsSession session)
+		{
+			if (Array.IndexOf(kinds, SmallInt) < 0)
+			{
+				return;
+			}
+			System.Collections.ObjectModel.ReadOnlyCollection<NpgsqlDbColumn> columns = reader.GetColumnSchema();
+			for (int i = 0; i < kinds.Length; i++)
+			{
+				if (kinds[i] != SmallInt || columns[i].TableOID == 0)
+				{
+					continue;
+				}
+				string key = session.Database + "." + columns[i].TableOID + "." + columns[i].ColumnAttributeNumber;
+				bool tiny;
+				lock (_tinyIntColumns)
+				{
+					if (!_tinyIntColumns.TryGetValue(key, out tiny))
+					{
+						using (NpgsqlConnection connection = session.OpenCatalogConnection())
+						using (NpgsqlCommand command = new NpgsqlCommand("SELECT t.typname FROM pg_attribute a INNER JOIN pg_type t ON t.oid = a.atttypid WHERE a.attrelid = @table AND a.attnum = @column", connection))
+						{
+							command.Parameters.AddWithValue("table", NpgsqlTypes.NpgsqlDbType.Oid, columns[i].TableOID);
+							command.Parameters.AddWithValue("column", (short)columns[i].ColumnAttributeNumber.Value);
+							tiny = (command.ExecuteScalar() as string) == "tinyint";
+						}
+						_tinyIntColumns[key] = tiny;
+					}
+				}
+				if (tiny)
+				{
+					kinds[i] = TinyInt;
+				}
+			}
+		}
+
 		private static int Kind(Type type, string pgType)
 		{
 			if (type == typeof(long)) return BigInt;
@@ -102,6 +151,7 @@ namespace SqlServerStandIn
 				case BigInt:
 				case Int:
 				case SmallInt:
+				case TinyInt:
 					if (value == null)
 					{
 						w.Byte(0);
@@ -116,10 +166,15 @@ namespace SqlServerStandIn
 						w.Byte(4);
 						w.Int(Convert.ToInt32(value));
 					}
-					else
+					else if (kind == SmallInt)
 					{
 						w.Byte(2);
 						w.UShort(Convert.ToInt16(value));
+					}
+					else
+					{
+						w.Byte(1);
+						w.Byte(Convert.ToByte(value));
 					}
 					break;
 				case Bit:

@@ -515,7 +515,7 @@ namespace SqlServerStandIn
 				{
 					if (reader.FieldCount > 0)
 					{
-						_rowCount = ResultSet.Write(reader, original, w, doneToken);
+						_rowCount = ResultSet.Write(reader, original, w, doneToken, _session);
 					}
 					else
 					{
@@ -594,7 +594,7 @@ namespace SqlServerStandIn
 				case "NVARCHAR": case "VARCHAR": case "NCHAR": case "CHAR": case "SYSNAME": pg = "citext"; break;
 				case "NTEXT": case "TEXT": pg = "text"; break;
 				case "BIT": pg = "boolean"; break;
-				case "TINYINT": pg = "smallint"; break;
+				case "TINYINT": pg = "tinyint"; break;
 				case "DATETIME": case "SMALLDATETIME": case "DATETIME2": pg = "timestamp(3)"; break;
 				case "IMAGE": case "VARBINARY": case "BINARY": pg = "bytea"; break;
 				case "FLOAT": case "REAL": pg = "double precision"; break;

@@ -294,6 +294,12 @@ namespace SqlServerStandIn
 			return null;
 		}
 
+		/// <summary>A second connection to the session's database, for catalog look-ups while a result is open.</summary>
+		public NpgsqlConnection OpenCatalogConnection()
+		{
+			return Connect(_connection.Database);
+		}
+
 		private NpgsqlConnection Connect(string database)
 		{
 			NpgsqlConnectionStringBuilder builder = new NpgsqlConnectionStringBuilder();
@@ -432,6 +438,15 @@ namespace SqlServerStandIn
 	/// <summary>Decodes the typed parameters of an RPC request into PostgreSQL parameters.</summary>
 	public class RpcParameters
 	{
+		// varchar and text values come in the code page of the server's collation
+		private static readonly Encoding Windows1252 = CodePages();
+
+		private static Encoding CodePages()
+		{
+			Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+			return Encoding.GetEncoding(1252);
+		}
+
 		public static NpgsqlParameter Read(TdsReader r, string name)
 		{
 			NpgsqlParameter p = new NpgsqlParameter();
@@ -561,7 +576,7 @@ namespace SqlServerStandIn
 					bytes = ShortOrPlp(r, maxLength);
 					if (bytes != null)
 					{
-						value = type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(bytes) : Encoding.Latin1.GetString(bytes);
+						value = type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(bytes) : Windows1252.GetString(bytes);
 					}
 					break;
 				case 0xA5: case 0xAD:
@@ -586,7 +601,7 @@ namespace SqlServerStandIn
 					if (length >= 0)
 					{
 						bytes = r.Bytes(length);
-						value = type == 0x63 ? Encoding.Unicode.GetString(bytes) : type == 0x23 ? (object)Encoding.Latin1.GetString(bytes) : bytes;
+						value = type == 0x63 ? Encoding.Unicode.GetString(bytes) : type == 0x23 ? (object)Windows1252.GetString(bytes) : bytes;
 					}
 					break;
 				default:

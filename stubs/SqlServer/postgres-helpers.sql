@@ -163,3 +163,10 @@ LANGUAGE plpgsql AS $$
 BEGIN
 	EXECUTE format('DROP ROLE %I', loginame);
 END $$;
+
+-- tinyint (results of tinyint columns are told apart by this domain)
+DO $$ BEGIN
+	IF NOT EXISTS (SELECT 1 FROM pg_type WHERE typname = 'tinyint' AND typnamespace = 'public'::regnamespace) THEN
+		CREATE DOMAIN tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 255);
+	END IF;
+END $$;
