@@ -28,6 +28,25 @@ namespace SqlServerStandIn
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
 			Console.WriteLine("SQL Server stand-in on 127.0.0.1," + port + " -> PostgreSQL " + PostgresHost + ":" + PostgresPort);
+			try
+			{
+				// "localhost" may resolve to ::1 first
+				TcpListener listener6 = new TcpListener(IPAddress.IPv6Loopback, port);
+				listener6.Start();
+				Thread thread = new Thread(new ParameterizedThreadStart(Accept));
+				thread.IsBackground = true;
+				thread.Start(listener6);
+			}
+			catch (SocketException)
+			{
+			}
+			Accept(listener);
+			return 0;
+		}
+
+		private static void Accept(object state)
+		{
+			TcpListener listener = (TcpListener)state;
 			while (true)
 			{
 				TcpClient client = listener.AcceptTcpClient();

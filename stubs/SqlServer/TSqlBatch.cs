@@ -101,8 +101,14 @@ namespace SqlServerStandIn
 						text = "Incorrect syntax near '" + text.Substring(24).Trim('"') + "'.";
 					}
 					break;
-				case "42P01": number = 208; break;
-				case "42703": number = 207; break;
+				case "42P01":
+					number = 208;
+					text = NamedError(text, "relation \"", "Invalid object name '");
+					break;
+				case "42703":
+					number = 207;
+					text = NamedError(text, "column \"", "Invalid column name '");
+					break;
 				case "42883": number = 195; break;
 				case "23505": number = 2627; break;
 				case "23503": number = 547; break;
@@ -114,6 +120,17 @@ namespace SqlServerStandIn
 				case "42710": number = 15025; break;
 			}
 			w.Error(number, 1, 16, text, 1);
+		}
+
+		/// <summary>PostgreSQL's 'relation "x" does not exist' in SQL Server's words.</summary>
+		private static string NamedError(string text, string prefix, string message)
+		{
+			int end = text.IndexOf('"', prefix.Length);
+			if (!text.StartsWith(prefix) || end < 0)
+			{
+				return text;
+			}
+			return message + text.Substring(prefix.Length, end - prefix.Length) + "'.";
 		}
 
 		// ---------------------------------------------------------------- statements
