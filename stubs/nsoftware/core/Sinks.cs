@@ -26,15 +26,6 @@ namespace nsoftware.core
 		void a(int facilityCode, ipw61aa facility, int severityCode, ipw61aa severity, ipw61aa timestamp, ipw61aa hostname, ipw61aa message, bool conforms, byte[] packet, ipw61aa sourceAddress, int sourcePort);
 	}
 
-	// Tftp: EndTransfer, Error, StartTransfer, Transfer.
-	internal interface ipw61ew
-	{
-		void a();
-		void a(int errorCode, ipw61aa description);
-		void b();
-		void a(long bytesTransferred, byte[] text);
-	}
-
 	// Traceroute: Error, Hop, HopResolved.
 	internal interface ipw61b5
 	{
