@@ -360,7 +360,7 @@ namespace Renridor.ServiceDesk.Installer
 			try
 			{
 				string installerPath = Constants.SetupFilesAndFolders.InstallerPath;
-				string langPath = installerPath + "Setup\\Application" + Path.DirectorySeparatorChar + "Languages";
+				string langPath = installerPath + "Setup" + Path.DirectorySeparatorChar + "Application" + Path.DirectorySeparatorChar + "Languages";
 				
 				// Replaced by the GetFiles result before use; when the folder is missing nothing
 				// is imported.
@@ -371,8 +371,9 @@ namespace Renridor.ServiceDesk.Installer
 					langFiles = Directory.GetFiles(langPath, "*.xml");
 
 					string sourceWebConfig = this._webApplicationData.VirtualDirectoryPhysicalPath + Path.DirectorySeparatorChar + "web.config";
-					string destinationWebConfig = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + "web.config";
-					// The web application's web.config is copied next to the installer assembly
+					string destinationWebConfig = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+					// The web application's web.config is copied as the running setup program's
+					// configuration file, where the business layer reads the connection string,
 					// while LanguageManager runs, then deleted. If an import step throws outside
 					// the per-file catch, the copy is left behind.
 					File.Copy(sourceWebConfig, destinationWebConfig, true);

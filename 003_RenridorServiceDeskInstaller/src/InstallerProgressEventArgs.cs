@@ -1,5 +1,5 @@
 using System.Diagnostics.Contracts;
-using Renridor.ServiceDesk.StorageAccess;
+using System;
 
 namespace Renridor.ServiceDesk.Installer
 {
@@ -8,6 +8,31 @@ namespace Renridor.ServiceDesk.Installer
     /// instance.
     /// </summary>
     public delegate void InstallerProgressEventHandler(object sender, InstallerProgressEventArgs e);
+
+    /// <summary>
+    /// One progress notification: the step's text and the share of the run done, 0 to 100.
+    /// </summary>
+    public class InstallerProgressEventArgs : EventArgs
+    {
+        private string _progressMessage;
+        private int _progressPercent;
+
+        public InstallerProgressEventArgs(string progressMessage, int progressPercent)
+        {
+            _progressMessage = progressMessage;
+            _progressPercent = progressPercent;
+        }
+
+        public string ProgressMessage
+        {
+            get { return _progressMessage; }
+        }
+
+        public int ProgressPercent
+        {
+            get { return _progressPercent; }
+        }
+    }
 
     /// <summary>
     /// Most stages come in pairs: one value is raised before a step starts and its past-tense

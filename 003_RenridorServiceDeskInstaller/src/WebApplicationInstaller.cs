@@ -173,9 +173,9 @@ namespace Renridor.ServiceDesk.Installer
 			CreateWebApplicationVirtualDirectory();
             ProgressManager.Get().ReportProgress(ProgressTypeEnum.WebApplicationVirtualDirectoryCreated);
 
-            ProgressManager.Get().RegisterProgress(ProgressTypeEnum.SettingHttpHeadersContentExpiration);
+            ProgressManager.Get().ReportProgress(ProgressTypeEnum.SettingHttpHeadersContentExpiration);
             SetContentExpiration();
-            ProgressManager.Get().RegisterProgress(ProgressTypeEnum.HttpHeadersContentExpirationSet);
+            ProgressManager.Get().ReportProgress(ProgressTypeEnum.HttpHeadersContentExpirationSet);
 
             ProgressManager.Get().ReportProgress(ProgressTypeEnum.InitializingWebApplicationConfigSettings);
 			InitWebApplicationConfigSettings();
@@ -194,7 +194,7 @@ namespace Renridor.ServiceDesk.Installer
 			string dest = IISManager.HomeDirectoryPath + Path.DirectorySeparatorChar + @"webctrl_client";
 			if(!Directory.Exists(dest))
 			{
-				string src = Constants.SetupFilesAndFolders.InstallerPath + @"Setup\Application" + Path.DirectorySeparatorChar +  @"webctrl_client" ;
+				string src = Constants.SetupFilesAndFolders.InstallerPath + "Setup" + Path.DirectorySeparatorChar + "Application" + Path.DirectorySeparatorChar +  @"webctrl_client" ;
 				DirectoryManager.CopyDirectory(src, dest);
 			}
 		}
@@ -221,7 +221,7 @@ namespace Renridor.ServiceDesk.Installer
 			{
 				Directory.Delete(_webApplicationData.VirtualDirectoryPhysicalPath, true);
 			}
-			string src = Constants.SetupFilesAndFolders.InstallerPath + @"Setup\Application" + Path.DirectorySeparatorChar +  @"WebUI";
+			string src = Constants.SetupFilesAndFolders.InstallerPath + "Setup" + Path.DirectorySeparatorChar + "Application" + Path.DirectorySeparatorChar +  @"WebUI";
 			DirectoryManager.CopyDirectory(src, _webApplicationData.VirtualDirectoryPhysicalPath);
 		}
 		private void InitWebApplicationConfigSettings()
@@ -248,7 +248,7 @@ namespace Renridor.ServiceDesk.Installer
 		private void InitPermissionsToWriteReportFiles()
 		{
 			string userNameForIIS = _databaseData.User;
-			string reportImagesDir = _webApplicationData.VirtualDirectoryPhysicalPath + Path.DirectorySeparatorChar + "ReportsDesktop\\ChartImages";
+			string reportImagesDir = _webApplicationData.VirtualDirectoryPhysicalPath + Path.DirectorySeparatorChar + "ReportsDesktop" + Path.DirectorySeparatorChar + "ChartImages";
 			// Creates the folder, and any missing parents, so the security descriptor can be read
 			// even when the copied content lacks it.
 			Directory.CreateDirectory(reportImagesDir);

@@ -9,7 +9,7 @@ namespace Renridor.ServiceDesk.InstallationManagerConsole
 	/// Setup.
 	/// </summary>
 	[System.ComponentModel.RunInstaller(true)]
-	public class InstallationManagerConsoleInstaller : Installer
+	public class InstallationManagerConsoleInstaller : System.Configuration.Install.Installer
 	{
 		private System.ComponentModel.Container components = null;
 

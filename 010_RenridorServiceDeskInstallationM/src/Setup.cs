@@ -188,10 +188,10 @@ namespace Renridor.ServiceDesk.InstallationManagerConsole
 					newCommands.Add(string.Format("/{0}={1}",InstallParameterEnum.InstanceName,value));
 								
 					//Add the command for the Target Directory as a sub folder of the Base Directory
-					newCommands.Add(string.Format("/{0}={1}",InstallParameterEnum.TargetDir,AppDomain.CurrentDomain.BaseDirectory + value));
+					newCommands.Add(string.Format("/{0}={1}",InstallParameterEnum.VirtualDirectoryPath,AppDomain.CurrentDomain.BaseDirectory + value));
 					
 					//Add the command for the virtual directory
-					newCommands.Add(string.Format("/{0}={1}",InstallParameterEnum.VirtualDirectory, value));
+					newCommands.Add(string.Format("/{0}={1}",InstallParameterEnum.VirtualDirectoryName, value));
 				}
 			}
 
@@ -203,10 +203,11 @@ namespace Renridor.ServiceDesk.InstallationManagerConsole
 			ArrayList commands = new ArrayList();
 
 			// Defaults go in first; later arguments for the same key follow them in the list.
-			commands.Add(string.Format("/{0}=(local)", InstallParameterEnum.DatabaseServer.ToString()));
+			commands.Add(string.Format("/{0}=(local)", InstallParameterEnum.SqlServer.ToString()));
 			commands.Add(string.Format("/{0}", InstallParameterEnum.DataProtectionApi.ToString()));
 			commands.Add(string.Format("/{0}=http://localhost/reportserver", InstallParameterEnum.ReportServerUrl.ToString()));
-			commands.Add(string.Format("/{0}=\"Default Web Site\"", InstallParameterEnum.WebSiteName));
+			commands.Add(string.Format("/{0}=\"Default Web Site\"", InstallParameterEnum.Website));
+			commands.Add(string.Format("/{0}=:80", InstallParameterEnum.WebSitePort));
 
 			return (string[])commands.ToArray(typeof(string));
 		}

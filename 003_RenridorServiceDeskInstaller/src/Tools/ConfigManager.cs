@@ -24,7 +24,7 @@ namespace Renridor.ServiceDesk.Installer.Tools
 		public void ModifyWebConfig(string sConnectionString, string reportServerUrl, string sExportReportsPath, string sSummaryReportsPath)
 		{
 			XmlDocument xDoc = new XmlDocument();
-			xDoc.Load(_webInterfaceFolderPath + @"\Web.config");
+			xDoc.Load(_webInterfaceFolderPath + System.IO.Path.DirectorySeparatorChar + "web.config");
 
 			// get the xml nodes to update
 			XmlNodeList nodes;
@@ -50,7 +50,7 @@ namespace Renridor.ServiceDesk.Installer.Tools
 					node.Attributes["value"].Value = sSummaryReportsPath;
 
 
-			xDoc.Save(_webInterfaceFolderPath + @"\Web.config");
+			xDoc.Save(_webInterfaceFolderPath + System.IO.Path.DirectorySeparatorChar + "web.config");
 		}
 
 
