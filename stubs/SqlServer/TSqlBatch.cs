@@ -109,7 +109,13 @@ namespace SqlServerStandIn
 					number = 207;
 					text = NamedError(text, "column \"", "Invalid column name '");
 					break;
-				case "42883": number = 195; break;
+				case "42883":
+					number = text.StartsWith("procedure ") ? 2812 : 195;
+					if (number == 2812)
+					{
+						text = "Could not find stored procedure '" + text.Substring(10, Math.Max(text.IndexOf('(') - 10, 0)) + "'.";
+					}
+					break;
 				case "23505": number = 2627; break;
 				case "23503": number = 547; break;
 				case "23502": number = 515; break;
