@@ -31,7 +31,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 
     public Options()
     {
-      IEntityManager om = BusinessFactory.CreateService().CreateEntityManager(BusinessEntities.EntityManagerEnum.OptionsManager);
+      IEntityManager om = BusinessFactory.CreateService().CreateEntityManager(BusinessEntities.EntityManagerEnum.OptionsEntityManager);
 
 			OptionsEntity optionsForSearch = (OptionsEntity)om.CreateEmptyEntity();
       optionsForSearch.AddOptionsRow(0, "", "");

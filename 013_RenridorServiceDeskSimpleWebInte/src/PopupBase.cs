@@ -367,7 +367,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 				ClientScriptingManager.AddGlobalScriptCode(strScriptBlock);
 			}
 
-			if(entityManagerType == EntityManagerEnum.Incident)
+			if(entityManagerType == EntityManagerEnum.IncidentEntityManager)
 			{
 				if(PrimaryKey == 0)
 				{
@@ -382,7 +382,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 					generalPopUpEdit.UpdateHeaderAndStatusBar(headerStatusBar);
 				}
 			}
-			else if(entityManagerType == EntityManagerEnum.IncidentHistory)
+			else if(entityManagerType == EntityManagerEnum.IncidentHistoryEntityManager)
 			{
 				if(PrimaryKey == 0)
 				{
@@ -397,7 +397,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 					generalPopUpEdit.UpdateHeaderAndStatusBar(headerStatusBar);
 				}
 			}
-			else if(entityManagerType == EntityManagerEnum.WorkOrder)
+			else if(entityManagerType == EntityManagerEnum.WorkOrderEntityManager)
 			{
 				if(PrimaryKey == 0)
 				{
@@ -494,7 +494,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 			{
 				ArrayList keysSingle = new ArrayList();
 				keysSingle.Add(PrimaryKey);
-				if(_enumEntityManager == EntityManagerEnum.User)
+				if(_enumEntityManager == EntityManagerEnum.UserEntityManager)
 				{
 					string strRefreshUniqueID = HttpContext.Current.Request.QueryString[_RefreshUniqueIDHttpGet];
 					string strDecodedUniqueID = HttpContext.Current.Server.UrlDecode(HttpContext.Current.Request.QueryString[_RefreshUniqueIDHttpGet]);

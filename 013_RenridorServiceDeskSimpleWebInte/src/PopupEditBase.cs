@@ -17,7 +17,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 {
 	public class PopupEditBase : PopupBase
 	{
-		public EntityManagerEnum EntityManagerType = EntityManagerEnum.Unknown;
+		public EntityManagerEnum EntityManagerType = EntityManagerEnum.None;
 
 		#region Enums
 

@@ -15,7 +15,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 
         public UserPreferences()
         {
-            _userPreferenceEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserPreferenceManager);
+            _userPreferenceEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserPreferenceEntityManager);
         } // UserPreferences
 
 

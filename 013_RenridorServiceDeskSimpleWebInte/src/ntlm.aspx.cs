@@ -49,7 +49,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 
         // Load welcome user message from server
         IBusinessService businessService = BusinessFactory.CreateService();
-        BusinessEntities.IEntityManager entityManager = businessService.CreateEntityManager(BusinessEntities.EntityManagerEnum.OptionsManager);
+        BusinessEntities.IEntityManager entityManager = businessService.CreateEntityManager(BusinessEntities.EntityManagerEnum.OptionsEntityManager);
 
         System.Collections.ArrayList arrList = new System.Collections.ArrayList();
         arrList.Add((long)BusinessEntities.OptionsEnum.WelcomeMessage);

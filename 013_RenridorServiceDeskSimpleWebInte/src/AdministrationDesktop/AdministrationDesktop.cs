@@ -5,7 +5,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     /// <summary>
     /// SLAEdit popup
     /// </summary>
-    public class SLAEdit : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+    public class SLAEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
     {
         protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
         protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -16,13 +16,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             {
                 PageBase pageBase = this.Page as PageBase;
                 SetPageSize(pageBase.Options.XSizePopUpWebForm, pageBase.Options.YSizePopUpWebForm);
-                this.LoadDataIfNotPostBack(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLA);
+                this.LoadDataIfNotPostBack(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLAEntityManager);
             }
         }
 
         protected override void OnInit(EventArgs e)
         {
-            InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.ServiceLevelAgreement);
+            InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLAEntityManager);
             InitializeGeneralEdit();
 
             //
@@ -49,18 +49,18 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
                 // Tabs and page views are paired by position, so the General tab and its view must
                 // both stay first.
                 Microsoft.Web.UI.WebControls.Tab tab = new Microsoft.Web.UI.WebControls.Tab();
-                tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminSLAGeneralTabCaption);
+                tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminSLAGeneralTabCaption);
                 this.GPE.TabStripTabItemCollection.Add(tab);
 
                 tab = new Microsoft.Web.UI.WebControls.Tab();
-                tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminSLABusinessUnitTabCaption);
+                tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminSLABusinessUnitTabCaption);
                 this.GPE.TabStripTabItemCollection.Add(tab);
             }
             this.GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.SLAEditPopup;
             this.GPE.ToolbarType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbarType.SLAEditPopup;
-			this.GPE.TopMenuRightContentTextEntity = Utilities.LanguageLabelEnum.PositionsPopUpContentTextEntity;
-            this.GPE.StatusBarContentTextNew = Utilities.LanguageLabelEnum.SLAStatusBarContentAdd;
-			this.GPE.StatusBarContentTextExisting = Utilities.LanguageLabelEnum.SLAStatusBarContentExisting;
+			this.GPE.TopMenuRightContentTextEntity = JaltaZo.LanguageLabelEnum.PositionsPopUpContentTextEntity;
+            this.GPE.StatusBarContentTextNew = JaltaZo.LanguageLabelEnum.SLAStatusBarContentAdd;
+			this.GPE.StatusBarContentTextExisting = JaltaZo.LanguageLabelEnum.SLAStatusBarContentExisting;
             this.GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_SLAEdit;
             this.GPE.PageTitle = this.PageTitle;
             
@@ -85,14 +85,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         {
             if( this.PopupEntity == null)
             {
-                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLA, this.GPE, "");
+                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLAEntityManager, this.GPE, "");
             }
             else
             {
                 // Assumes the loaded SLA entity holds at least one row. An empty SLA table would
                 // throw here.
                 string strCaption = ((Renridor.ServiceDesk.BusinessEntities.SLAEntity)this.PopupEntity).SLA[0].SLAName;
-                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLA, this.GPE, strCaption);
+                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLAEntityManager, this.GPE, strCaption);
             }
             base.OnPreRender(e);
         }
@@ -121,7 +121,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     /// <summary>
     /// FindBusinessUnits popup
     /// </summary>
-    public class SLAFindBusinessUnits : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+    public class SLAFindBusinessUnits : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
     {
         protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 
@@ -136,7 +136,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         private void Page_Load(object sender, System.EventArgs e)
         {
             ((System.Web.UI.HtmlControls.HtmlContainerControl)this.PageTitle).InnerText=
-                                            GetLanguageLabel(Utilities.LanguageLabelEnum.FindBusinessUnitTitle);
+                                            GetLanguageLabel(JaltaZo.LanguageLabelEnum.FindBusinessUnitTitle);
 
             PageBase pageBase = this.Page as PageBase;
             SetPageSize(pageBase.Options.XSizePopUpFindWebForm, pageBase.Options.YSizePopUpFindWebForm);

@@ -72,7 +72,7 @@ using Microsoft.Web.UI.WebControls;
 				PageBase SimplePage = (PageBase) this.Page;				
 				SetPageSize(SimplePage.Options.XSizePopUpWebForm, SimplePage.Options.YSizePopUpWebForm);
 				
-				LoadDataIfNotPostBack(EntityManagerEnum.BusinessUnitEntity);
+				LoadDataIfNotPostBack(EntityManagerEnum.BusinessUnitEntityManager);
 			}
 		}
 
@@ -88,7 +88,7 @@ using Microsoft.Web.UI.WebControls;
 		{
 			// Runs before base.OnInit so the tabs and page views exist when the base page and view
 			// state expect them.
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.BusinessUnitEntity);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.BusinessUnitEntityManager);
 			InitializeGeneralEdit();
 
 			//
@@ -185,13 +185,13 @@ using Microsoft.Web.UI.WebControls;
 		protected override void OnPreRender(EventArgs e)
 		{
 			if (null == PopupEntity)
-				PerformRequestedOperation(EntityManagerEnum.BusinessUnitEntity, this.GPE, "");
+				PerformRequestedOperation(EntityManagerEnum.BusinessUnitEntityManager, this.GPE, "");
 			else
 			{
 				string sEntityName = 
 					((BusinessUnitDataSet.BusinessUnitRow) 
 					 ((BusinessUnitEntity) PopupEntity).BusinessUnit[0]).BusinessUnitName;
-				PerformRequestedOperation(EntityManagerEnum.BusinessUnitEntity, this.GPE , sEntityName);
+				PerformRequestedOperation(EntityManagerEnum.BusinessUnitEntityManager, this.GPE , sEntityName);
 			}
 
 			base.OnPreRender (e);

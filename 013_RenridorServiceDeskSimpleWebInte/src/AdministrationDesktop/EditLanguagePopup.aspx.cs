@@ -132,7 +132,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		{
 			IPage SimplePage = (IPage) this.Page;
 			IBusinessFactory BusinessFactory = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService();
-			IEntityManager EntityManager = BusinessFactory.CreateEntityManager(EntityManagerEnum.LanguageLabelEntity); 
+			IEntityManager EntityManager = BusinessFactory.CreateEntityManager(EntityManagerEnum.LanguageLabelEntityManager); 
 			
 			// At 25 rows per page, label 30 appears on page index 1.
 			LanguageLabelsDataGridBase.PageSize = 25;

@@ -71,7 +71,7 @@ using Microsoft.Web.UI.WebControls;
 		{
 			// Must run before base.OnInit so the tabs and page views exist before view state is
 			// restored.
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.AdminEmailAccountSettingsEntity);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.OptionsEntityManager);
 			InitializeGeneralEdit();
 			
 			//
@@ -165,12 +165,12 @@ using Microsoft.Web.UI.WebControls;
 		{
 			if (this.PopupEntity == null)
 			{
-				PerformRequestedOperation(EntityManagerEnum.AdminEmailAccountSettingsEntity, this.GPE, "");
+				PerformRequestedOperation(EntityManagerEnum.OptionsEntityManager, this.GPE, "");
 			}
 			else
 			{
 				string sEntityName = "";
-				PerformRequestedOperation(EntityManagerEnum.AdminEmailAccountSettingsEntity, this.GPE , sEntityName);
+				PerformRequestedOperation(EntityManagerEnum.OptionsEntityManager, this.GPE , sEntityName);
 			}
 				
 			GPE.SB.TitleText = GetLanguageLabel(LanguageLabelEnum.BT_Edit) + " " + GetLanguageLabel(LanguageLabelEnum.BT_SETTINGS);

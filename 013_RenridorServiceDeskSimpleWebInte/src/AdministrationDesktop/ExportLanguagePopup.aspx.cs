@@ -16,7 +16,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     /// <summary>
     ///		Summary description for ExportLanguagePopup.
     /// </summary>
-    public class ExportLanguagePopup : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBase 
+    public class ExportLanguagePopup : Renridor.ServiceDesk.SimpleWebInterface.PopupBase 
 	{
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 		protected System.Web.UI.WebControls.Button CloseButton;
@@ -123,7 +123,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		private void Display(DataGridPageChangedEventArgs pageArgs, DataGridSortCommandEventArgs sortArgs)
 		{
-			IEntityManager languageManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.LanguageManager);
+			IEntityManager languageManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
 			this.LanguagesDataGridBase.PageSize = 5;
 
 			ArrayList arrLanguageList = this.ViewState[ViewStateEnum.LanguageList.ToString()] as ArrayList;

@@ -14,7 +14,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	///		Summary description for FindBusinessUnitsPopup.
 	/// </summary>
-	public class FindBusinessUnitsPopup : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBase
+	public class FindBusinessUnitsPopup : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 		

@@ -14,7 +14,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	///		Summary description for GeneralEdit.
 	/// </summary>
-	public class GeneralEdit : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBase
+	public class GeneralEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -57,7 +57,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			// Tabs and page views must be built in OnInit, before view state is loaded. Otherwise
 			// the controls inside the tabs would lose their posted state.
-			InitializeEditPopupPageBase(this.GPE, EntityManagerEnum.GeneralManager);
+			InitializeEditPopupPageBase(this.GPE, EntityManagerEnum.OptionsEntityManager);
 			InitializeGeneralEdit();
 			InitializeComponent();
 			base.OnInit(e);
@@ -162,12 +162,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			// name.
 			if (null == PopupEntity)
 			{
-				PerformRequestedOperation(EntityManagerEnum.GeneralManager, GPE, "");
+				PerformRequestedOperation(EntityManagerEnum.OptionsEntityManager, GPE, "");
 			}
 			else
 			{
 				string entityName = "";
-				PerformRequestedOperation(EntityManagerEnum.GeneralManager, GPE, entityName);
+				PerformRequestedOperation(EntityManagerEnum.OptionsEntityManager, GPE, entityName);
 			}
 			this.GPE.SB.TitleText = GetLanguageLabel (LanguageLabelEnum.ManageEntityTitle) + " " + GetLanguageLabel(LanguageLabelEnum.GeneralConfiguration);
 			// The status bar and top menu text are cleared after PerformRequestedOperation, so

@@ -16,7 +16,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	///		Summary description for GroupEdit.
 	/// </summary>
-	public class GroupEdit : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBase
+	public class GroupEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -53,7 +53,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase page = this.Page as PageBase;
 				SetPageSize(page.Options.XSizePopUpWebForm, page.Options.YSizePopUpWebForm);
-				LoadDataIfNotPostBack(EntityManagerEnum.GroupManager);
+				LoadDataIfNotPostBack(EntityManagerEnum.GroupEntityManager);
 			}
 		}
 		#endregion
@@ -63,7 +63,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			// Builds the tabs and page views before view state loads. Tab order must match page
 			// view order: general first, members second.
-			InitializeEditPopupPageBase(this.GPE, EntityManagerEnum.GroupManager);
+			InitializeEditPopupPageBase(this.GPE, EntityManagerEnum.GroupEntityManager);
 			InitializeGeneralEdit();
 			
 			//
@@ -120,14 +120,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			if( null == PopupEntity)
 			{
-				PerformRequestedOperation(EntityManagerEnum.GroupManager, GPE, "");
+				PerformRequestedOperation(EntityManagerEnum.GroupEntityManager, GPE, "");
 			}
 			else
 			{
 				// Takes the name from the first Groups row. This assumes a loaded group entity
 				// always has at least one row.
 				string entityName = ((GroupDataSet)(GroupEntity) PopupEntity).Groups[0].GroupName;
-				PerformRequestedOperation(EntityManagerEnum.GroupManager, GPE, entityName);
+				PerformRequestedOperation(EntityManagerEnum.GroupEntityManager, GPE, entityName);
 			}
 			base.OnPreRender(e);
 		}

@@ -10,7 +10,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	///		Summary description for GroupFindMembers.
 	/// </summary>
-	public class GroupFindMembers : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBase
+	public class GroupFindMembers : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 
@@ -30,9 +30,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			((HtmlContainerControl) this.PageTitle).InnerText = 
-				GetLanguageLabel(Utilities.LanguageLabelEnum.FindGroupMembers);
+				GetLanguageLabel(JaltaZo.LanguageLabelEnum.FindGroupMembers);
 			
-			Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PageBase page = this.Page as Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PageBase;
+			Renridor.ServiceDesk.SimpleWebInterface.PageBase page = this.Page as Renridor.ServiceDesk.SimpleWebInterface.PageBase;
 			SetPageSize(page.Options.XSizePopUpFindWebForm, page.Options.YSizePopUpFindWebForm);
 		}
 		#endregion

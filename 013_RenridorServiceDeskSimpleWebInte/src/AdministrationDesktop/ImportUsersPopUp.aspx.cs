@@ -8,7 +8,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	///		Summary description for ImportUsersPopUp.
 	/// </summary>
-	public class ImportUsersPopUp : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PageBase
+	public class ImportUsersPopUp : Renridor.ServiceDesk.SimpleWebInterface.PageBase
 	{
 		protected Microsoft.Web.UI.WebControls.MultiPage Multipage2;
 		protected Microsoft.Web.UI.WebControls.MultiPage MultiPage1;

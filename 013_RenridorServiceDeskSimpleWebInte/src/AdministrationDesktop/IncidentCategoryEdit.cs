@@ -15,7 +15,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	/// Summary description for IncidentCategoryEdit.
 	/// </summary>
-	public class IncidentCategoryEdit : Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.PopupBase
+	public class IncidentCategoryEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{	
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;		
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -50,7 +50,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase MyPage = this.Page as PageBase;
 				SetPageSize(MyPage.Options.XSizePopUpWebForm, MyPage.Options.YSizePopUpWebForm);		
-				LoadDataIfNotPostBack(EntityManagerEnum.IncidentCategory);
+				LoadDataIfNotPostBack(EntityManagerEnum.IncidentCategoryEntityManager);
 			}
 		
 		}
@@ -62,7 +62,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		protected override void OnInit(EventArgs e)
 		{		
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.Group);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.GroupEntityManager);
 			InitializeGeneralEdit();
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
@@ -89,11 +89,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				GPE.TabStripTabItemCollection.Add((TabItem)Tab);
 			}
 
-			GPE.MenuType = CommonControls.GeneralMenuType.AdminIncidentCategoryEditPopup;
+			GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminIncidentCategoryEditPopup;
 			GPE.TopMenuRightContentTextEntity = LanguageLabelEnum.IncidentCategory;
 			GPE.StatusBarContentTextNew = LanguageLabelEnum.IncidentCategoryEditTitleNew;
 			GPE.StatusBarContentTextExisting = LanguageLabelEnum.IncidentCategoryEditTitleExisting;		
-			GPE.ExportPopupNameType = CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
+			GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
 
 			GPE.PageTitle = this.PageTitle;
 			
@@ -111,14 +111,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			// A null PopupEntity is passed with an empty title.
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation (EntityManagerEnum.IncidentCategory,GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.IncidentCategoryEntityManager,GPE, "");
 			}
 			else
 			{
 				// The title comes from the first row, so a loaded entity must hold at least one
 				// row.
 				string NameTitle = ((IncidentCategoryEntity)PopupEntity).IncidentCategory[0].IncidentCategoryName;
-				PerformRequestedOperation (EntityManagerEnum.IncidentCategory,GPE, NameTitle);
+				PerformRequestedOperation (EntityManagerEnum.IncidentCategoryEntityManager,GPE, NameTitle);
 			}
 
 			base.OnPreRender (e);

@@ -15,7 +15,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	/// Summary description for IncidentClousureClasificationEdit.
 	/// </summary>
-	public class IncidentClousureClasificationEdit : Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.PopupBase
+	public class IncidentClousureClasificationEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{	
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;		
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -49,7 +49,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase MyPage = this.Page as PageBase;
 				SetPageSize(MyPage.Options.XSizePopUpWebForm, MyPage.Options.YSizePopUpWebForm);		
-				LoadDataIfNotPostBack(EntityManagerEnum.ClosureClassification);
+				LoadDataIfNotPostBack(EntityManagerEnum.ClosureClassificationEntityManager);
 			}
 		
 		}
@@ -60,7 +60,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		protected override void OnInit(EventArgs e)
 		{		
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.Group);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.GroupEntityManager);
 			InitializeGeneralEdit();
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
@@ -86,11 +86,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				GPE.TabStripTabItemCollection.Add((TabItem)Tab);
 			}
 
-			GPE.MenuType = CommonControls.GeneralMenuType.AdminIncidentClousureClasificationEditPopup;
+			GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminIncidentClousureClasificationEditPopup;
 			GPE.TopMenuRightContentTextEntity = LanguageLabelEnum.IncidentClosureClassification;
 			GPE.StatusBarContentTextNew = LanguageLabelEnum.IncidentClosureClassificationEditTitleNew;
 			GPE.StatusBarContentTextExisting = LanguageLabelEnum.IncidentClosureClassificationEditTitleExisting;		
-			GPE.ExportPopupNameType = CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
+			GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
 
 			GPE.PageTitle = this.PageTitle;
 			
@@ -107,13 +107,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			// With no entity, the operation runs with an empty title.
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation (EntityManagerEnum.ClosureClassification, GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.ClosureClassificationEntityManager, GPE, "");
 			}
 			else
 			{
 				// The title is read from row 0, so a loaded entity needs at least one row.
 				string NameTitle = ((ClosureClassificationEntity)PopupEntity).ClosureClassification[0].ClosureClassificationName;
-				PerformRequestedOperation (EntityManagerEnum.ClosureClassification, GPE, NameTitle);
+				PerformRequestedOperation (EntityManagerEnum.ClosureClassificationEntityManager, GPE, NameTitle);
 			}
 
 			base.OnPreRender (e);

@@ -15,7 +15,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// <summary>
 	/// Summary description for IncidentOriginEdit.
 	/// </summary>
-	public class IncidentOriginEdit : Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.PopupBase
+	public class IncidentOriginEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{	
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;		
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -49,7 +49,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase MyPage = this.Page as PageBase;
 				SetPageSize(MyPage.Options.XSizePopUpWebForm, MyPage.Options.YSizePopUpWebForm);		
-				LoadDataIfNotPostBack(EntityManagerEnum.IncidentOrigin);
+				LoadDataIfNotPostBack(EntityManagerEnum.IncidentOriginEntityManager);
 			}
 		
 		}
@@ -60,7 +60,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		protected override void OnInit(EventArgs e)
 		{		
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.Group);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.GroupEntityManager);
 			InitializeGeneralEdit();
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
@@ -85,11 +85,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				Tab.Text = GetLanguageLabel(LanguageLabelEnum.General);
 				GPE.TabStripTabItemCollection.Add((TabItem)Tab);
 			}
-			GPE.MenuType = CommonControls.GeneralMenuType.AdminIncidentOriginEditPopup;
+			GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminIncidentOriginEditPopup;
 			GPE.TopMenuRightContentTextEntity = LanguageLabelEnum.IncidentOrigin;
 			GPE.StatusBarContentTextNew = LanguageLabelEnum.IncidentOriginEditTitleNew;
 			GPE.StatusBarContentTextExisting = LanguageLabelEnum.IncidentOriginEditTitleExisting;		
-			GPE.ExportPopupNameType = CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
+			GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
 
 			GPE.PageTitle = this.PageTitle;
 			
@@ -105,13 +105,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation (EntityManagerEnum.IncidentOrigin, GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.IncidentOriginEntityManager, GPE, "");
 			}
 			else
 			{
 				// The title comes from the first row, which must exist when PopupEntity is set.
 				string NameTitle = ((IncidentOriginEntity)PopupEntity).IncidentOrigin[0].IncidentOriginName;
-				PerformRequestedOperation (EntityManagerEnum.IncidentOrigin,GPE, NameTitle);
+				PerformRequestedOperation (EntityManagerEnum.IncidentOriginEntityManager,GPE, NameTitle);
 			}
 
 			base.OnPreRender (e);

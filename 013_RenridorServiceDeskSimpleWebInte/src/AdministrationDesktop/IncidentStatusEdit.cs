@@ -27,7 +27,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase MyPage = this.Page as PageBase;
 				SetPageSize(MyPage.Options.XSizePopUpWebForm, MyPage.Options.YSizePopUpWebForm);		
-				LoadDataIfNotPostBack(EntityManagerEnum.IncidentOrigin);
+				LoadDataIfNotPostBack(EntityManagerEnum.IncidentOriginEntityManager);
 			}
 		
 		}
@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		protected override void OnInit(EventArgs e)
 		{		
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.Group);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.GroupEntityManager);
 			InitializeGeneralEdit();
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
@@ -65,11 +65,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				GPE.TabStripTabItemCollection.Add((TabItem)Tab);
 			}
 
-			GPE.MenuType = CommonControls.GeneralMenuType.AdminGroupEditPopup;
+			GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminGroupEditPopup;
 			GPE.TopMenuRightContentTextEntity = LanguageLabelEnum.Group;
 			GPE.StatusBarContentTextNew = LanguageLabelEnum.GroupEditTitleNew;
 			GPE.StatusBarContentTextExisting = LanguageLabelEnum.GroupEditTitleExisting;		
-			GPE.ExportPopupNameType = CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
+			GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
 
 			GPE.PageTitle = PageTitle;
 			
@@ -85,13 +85,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation (EntityManagerEnum.IncidentOrigin,GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.IncidentOriginEntityManager,GPE, "");
 			}
 			else
 			{
 				// The title is read from row 0, so at least one row is required.
 				string NameTitle = ((IncidentOriginEntity)PopupEntity).IncidentOrigin[0].IncidentOriginName;
-				PerformRequestedOperation (EntityManagerEnum.IncidentOrigin,GPE, NameTitle);
+				PerformRequestedOperation (EntityManagerEnum.IncidentOriginEntityManager,GPE, NameTitle);
 			}
 
 			base.OnPreRender (e);

@@ -29,7 +29,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase MyPage = this.Page as PageBase;
 				SetPageSize(MyPage.Options.XSizePopUpWebForm, MyPage.Options.YSizePopUpWebForm);
-				LoadDataIfNotPostBack(EntityManagerEnum.IncidentTemplate);
+				LoadDataIfNotPostBack(EntityManagerEnum.IncidentTemplateEntityManager);
 			}			
 		}
 
@@ -41,7 +41,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		protected override void OnInit(EventArgs e)
 		{
 			
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.IncidentTemplate);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.IncidentTemplateEntityManager);
 			
 			InitializeGeneralEdit();
 			
@@ -70,7 +70,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				GPE.TabStripTabItemCollection.Add((TabItem)Tab);
 			}
 
-			GPE.MenuType = CommonControls.GeneralMenuType.IncidentTemplateEditPopup;
+			GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.IncidentTemplateEditPopup;
 			GPE.TopMenuRightContentTextEntity = LanguageLabelEnum.IncidentTemplateEntity_Text;
 			GPE.StatusBarContentTextNew = LanguageLabelEnum.IncidntTemplateEditTitle_New_Text;
 			GPE.StatusBarContentTextExisting = LanguageLabelEnum.IncidntTemplateEditTitle_Existing_Text;
@@ -91,14 +91,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation (EntityManagerEnum.IncidentTemplate, GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.IncidentTemplateEntityManager, GPE, "");
 			}
 			else
 			{
 				// The title comes from the first template row, which must exist when an entity is
 				// present.
 				string NameTitle = ((IncidentTemplateEntity)PopupEntity).IncidentTemplate[0].IncidentTemplateName;
-				PerformRequestedOperation (EntityManagerEnum.IncidentTemplate, GPE, NameTitle);
+				PerformRequestedOperation (EntityManagerEnum.IncidentTemplateEntityManager, GPE, NameTitle);
 			}
 			base.OnPreRender (e);
 		}

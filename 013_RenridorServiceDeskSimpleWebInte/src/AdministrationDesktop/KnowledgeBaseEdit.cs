@@ -37,7 +37,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		protected override void OnInit(EventArgs e)
 		{		
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.KnowledgeBase);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.OptionsEntityManager);
 			InitializeGeneralEdit();
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
@@ -63,11 +63,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				GPE.TabStripTabItemCollection.Add((TabItem)Tab);
 			}
 
-			GPE.MenuType = CommonControls.GeneralMenuType.AdminGeneralEditPopup;
+			GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminGeneralEditPopup;
 			GPE.TopMenuRightContentTextEntity = LanguageLabelEnum.KnowledgeBaseViewEntity;
 			GPE.StatusBarContentTextNew = LanguageLabelEnum.KnowledgeBaseViewEdit;
 			GPE.StatusBarContentTextExisting = LanguageLabelEnum.KnowledgeBaseViewEdit;		
-			GPE.ExportPopupNameType = CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
+			GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
 
 			GPE.PageTitle = this.PageTitle;
 			
@@ -84,11 +84,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			// Both branches pass an empty title.
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation (EntityManagerEnum.KnowledgeBase, GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.OptionsEntityManager, GPE, "");
 			}
 			else
 			{
-				PerformRequestedOperation (EntityManagerEnum.KnowledgeBase,GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.OptionsEntityManager,GPE, "");
 			}
 
 			// These texts are set after PerformRequestedOperation, so any status bar, menu or page

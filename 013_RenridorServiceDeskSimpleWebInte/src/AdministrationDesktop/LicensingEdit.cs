@@ -47,7 +47,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase MyPage = this.Page as PageBase;
 				SetPageSize(MyPage.Options.XSizePopUpWebForm, MyPage.Options.YSizePopUpWebForm);		
-				LoadDataIfNotPostBack(EntityManagerEnum.License);
+				LoadDataIfNotPostBack(EntityManagerEnum.LicenseEntityManager);
 			}
 		
 		}
@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		protected override void OnInit(EventArgs e)
 		{		
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.License);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.LicenseEntityManager);
 			InitializeGeneralEdit();
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
@@ -90,11 +90,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
 			}
 
-			GPE.MenuType = CommonControls.GeneralMenuType.AdminLicenSingEditPopup;
+			GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminLicenSingEditPopup;
 			GPE.TopMenuRightContentTextEntity = LanguageLabelEnum.LicensingEntity;
 			GPE.StatusBarContentTextNew = LanguageLabelEnum.LicensingEditTitleNew;
 			GPE.StatusBarContentTextExisting = LanguageLabelEnum.LicensingEditTitleExisting;		
-			GPE.ExportPopupNameType = CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
+			GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
 
 			GPE.PageTitle = this.PageTitle;
 			
@@ -116,11 +116,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			// Both branches pass an empty title.
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation (EntityManagerEnum.License, GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.LicenseEntityManager, GPE, "");
 			}
 			else
 			{
-				PerformRequestedOperation (EntityManagerEnum.License,GPE, "");
+				PerformRequestedOperation (EntityManagerEnum.LicenseEntityManager,GPE, "");
 			}
 
 			base.OnPreRender (e);

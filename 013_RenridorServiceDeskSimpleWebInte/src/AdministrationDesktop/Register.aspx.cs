@@ -78,7 +78,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
       pageViewLog.Controls.Add(ctlGeneralControl);
       MultiPage.Controls.Add(pageViewLog);
 
-      InitializeEditPopupPageBaseEx(IDGeneralMenu, IDGeneralToolbar, EntityManagerEnum.UsersManager);
+      InitializeEditPopupPageBaseEx(IDGeneralMenu, IDGeneralToolbar, EntityManagerEnum.UserEntityManager);
 
       InitializeComponent();
       base.OnInit(e);
@@ -101,7 +101,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         // Save entity
         IBusinessService businessService = BusinessFactory.CreateService();
 
-        IEntityManager userEntityManager = businessService.CreateEntityManager(EntityManagerEnum.UsersManager);
+        IEntityManager userEntityManager = businessService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
         ArrayList lstUserGroupsThatHaveInsertPermsDefaultEnabled = PopupEntity.GetChildEntity(ChildEntityEnum.GroupsOfUser_HasInsertPermissionsDefaultEnabled);
         lstUserGroupsThatHaveInsertPermsDefaultEnabled.Add(4L);

@@ -32,7 +32,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 
 				// Fills the shared edit form from the requested report. This runs after OnInit has
 				// already built the tabs and page views.
-				LoadDataIfNotPostBack(EntityManagerEnum.Report);
+				LoadDataIfNotPostBack(EntityManagerEnum.ReportEntityManager);
 			}		
 		}
 
@@ -46,7 +46,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 			// Initialize General Popup Edit Object
 			// ------------------------------------
 			base.InitializeEditPopupPageBase(
-				GPE, EntityManagerEnum.Report);
+				GPE, EntityManagerEnum.ReportEntityManager);
 
 			// initialize the edit page
 			// ------------------------
@@ -117,12 +117,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		protected override void OnPreRender(EventArgs e) {
 			// operation or report name
 			if (this.PopupEntity == null) {
-				this.PerformRequestedOperation(EntityManagerEnum.Report, this.GPE, "");
+				this.PerformRequestedOperation(EntityManagerEnum.ReportEntityManager, this.GPE, "");
 			}
 			else {
 				// perform the requested operation
 				string strItemName = ((ReportEntity)this.PopupEntity).Report[0].ReportName;
-				this.PerformRequestedOperation(EntityManagerEnum.Report, this.GPE, strItemName);
+				this.PerformRequestedOperation(EntityManagerEnum.ReportEntityManager, this.GPE, strItemName);
 			}
 
 			base.OnPreRender(e);

@@ -30,7 +30,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 				this.SetPageSize(page.Options.XSizePopUpWebForm,
 					page.Options.YSizePopUpWebForm);
 
-				LoadDataIfNotPostBack(EntityManagerEnum.Role);
+				LoadDataIfNotPostBack(EntityManagerEnum.RoleEntityManager);
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 			// Initialize General Popup Edit Object
 			// ------------------------------------
 			base.InitializeEditPopupPageBase(
-				GPE, EntityManagerEnum.Role);
+				GPE, EntityManagerEnum.RoleEntityManager);
 
 			// initialize the edit page
 			// ------------------------
@@ -231,12 +231,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		protected override void OnPreRender(EventArgs e) {
 			// operation or item name
 			if (this.PopupEntity == null) {
-				this.PerformRequestedOperation(EntityManagerEnum.Role, this.GPE, "");
+				this.PerformRequestedOperation(EntityManagerEnum.RoleEntityManager, this.GPE, "");
 			}
 			else {
 				// perform the requested operation
 				string strItemName = ((RoleEntity)this.PopupEntity).Role[0].RoleName;
-				this.PerformRequestedOperation(EntityManagerEnum.Role, this.GPE, strItemName);
+				this.PerformRequestedOperation(EntityManagerEnum.RoleEntityManager, this.GPE, strItemName);
 			}
 
 			base.OnPreRender(e);

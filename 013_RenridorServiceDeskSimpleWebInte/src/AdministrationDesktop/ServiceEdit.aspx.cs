@@ -56,7 +56,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 				this.SetPageSize(page.Options.XSizePopUpWebForm,
 					page.Options.YSizePopUpWebForm);
 
-				LoadDataIfNotPostBack(EntityManagerEnum.Service);
+				LoadDataIfNotPostBack(EntityManagerEnum.ServiceEntityManager);
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 			// Initialize General Popup Edit Object
 			// ------------------------------------
 			base.InitializeEditPopupPageBase(
-				GPE, EntityManagerEnum.Service);
+				GPE, EntityManagerEnum.ServiceEntityManager);
 
 			// initialize the edit page
 			// ------------------------
@@ -151,12 +151,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		protected override void OnPreRender(EventArgs e) {
 			// operation or item name
 			if (this.PopupEntity == null) {
-				this.PerformRequestedOperation(EntityManagerEnum.Service, this.GPE, "");
+				this.PerformRequestedOperation(EntityManagerEnum.ServiceEntityManager, this.GPE, "");
 			}
 			else {
 				// perform the requested operation
 				string strItemName = ((ServiceEntity)this.PopupEntity).Service[0].ServiceName;
-				this.PerformRequestedOperation(EntityManagerEnum.Service, this.GPE, strItemName);
+				this.PerformRequestedOperation(EntityManagerEnum.ServiceEntityManager, this.GPE, strItemName);
 			}
 
 			base.OnPreRender(e);

@@ -29,7 +29,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 				this.SetPageSize(page.Options.XSizePopUpWebForm,
 					page.Options.YSizePopUpWebForm);
 
-				LoadDataIfNotPostBack(EntityManagerEnum.ServiceLevel);
+				LoadDataIfNotPostBack(EntityManagerEnum.ServiceLevelEntityManager);
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 			// Initialize General Popup Edit Object
 			// ------------------------------------
 			base.InitializeEditPopupPageBase(
-				GPE, EntityManagerEnum.ServiceLevel);
+				GPE, EntityManagerEnum.ServiceLevelEntityManager);
 
 			// initialize the edit page
 			// ------------------------
@@ -153,12 +153,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		protected override void OnPreRender(EventArgs e) {
 			// operation or item name
 			if (this.PopupEntity == null) {
-				this.PerformRequestedOperation(EntityManagerEnum.ServiceLevel, this.GPE, "");
+				this.PerformRequestedOperation(EntityManagerEnum.ServiceLevelEntityManager, this.GPE, "");
 			}
 			else {
 				// perform the requested operation
 				string strItemName = ((ServiceLevelEntity)this.PopupEntity).ServiceLevel[0].ServiceLevelName;
-				this.PerformRequestedOperation(EntityManagerEnum.ServiceLevel, this.GPE, strItemName);
+				this.PerformRequestedOperation(EntityManagerEnum.ServiceLevelEntityManager, this.GPE, strItemName);
 			}
 
 			base.OnPreRender(e);

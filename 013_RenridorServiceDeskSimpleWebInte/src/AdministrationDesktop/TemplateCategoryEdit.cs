@@ -5,7 +5,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     /// <summary>
     /// TemplateCategoryEdit popup
     /// </summary>
-    public class TemplateCategoryEdit : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+    public class TemplateCategoryEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
     {
         protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
         protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -16,13 +16,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             {
                 PageBase pageBase = this.Page as PageBase;
                 SetPageSize(pageBase.Options.XSizePopUpWebForm, pageBase.Options.YSizePopUpWebForm);
-                this.LoadDataIfNotPostBack(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.StandardCategory);
+                this.LoadDataIfNotPostBack(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentTemplateCategoryEntityManager);
             }
         }
 
         protected override void OnInit(EventArgs e)
         {
-            InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.StandardCategory);
+            InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentTemplateCategoryEntityManager);
             InitializeGeneralEdit();
 
             //
@@ -47,13 +47,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             if(!IsPostBack)
             {
                 Microsoft.Web.UI.WebControls.Tab tab = new Microsoft.Web.UI.WebControls.Tab();
-                tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminGroupGeneralTabCaption);
+                tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminGroupGeneralTabCaption);
                 this.GPE.TabStripTabItemCollection.Add(tab);
             }
             this.GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.StandardAdminEditPopup;
-			this.GPE.TopMenuRightContentTextEntity = Utilities.LanguageLabelEnum.CategoryPopUpContentTextEntity;
-            this.GPE.StatusBarContentTextNew = Utilities.LanguageLabelEnum.AdminGroupStatusBarContentAdd;
-			this.GPE.StatusBarContentTextExisting = Utilities.LanguageLabelEnum.AdminGroupStatusBarContentExisting;
+			this.GPE.TopMenuRightContentTextEntity = JaltaZo.LanguageLabelEnum.CategoryPopUpContentTextEntity;
+            this.GPE.StatusBarContentTextNew = JaltaZo.LanguageLabelEnum.AdminGroupStatusBarContentAdd;
+			this.GPE.StatusBarContentTextExisting = JaltaZo.LanguageLabelEnum.AdminGroupStatusBarContentExisting;
             // The export name shares the value used by the user edit popup.
             this.GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_UserEdit;
             this.GPE.PageTitle = this.PageTitle;

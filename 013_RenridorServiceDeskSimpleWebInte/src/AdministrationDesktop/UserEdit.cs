@@ -4,12 +4,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     using System.Text;
     using System.Web;
 
-    using SelvaTor;
 
     /// <summary>
     /// UserEdit popup
     /// </summary>
-    public class UserEdit : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+    public class UserEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
     {
         public enum ParametersEnum
         {
@@ -69,13 +68,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             {
                 PageBase pageBase = this.Page as PageBase;
                 SetPageSize(pageBase.Options.XSizePopUpWebForm, pageBase.Options.YSizePopUpWebForm);
-                this.LoadDataIfNotPostBack(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User);
+                this.LoadDataIfNotPostBack(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
             }
         }
 
 		protected override void OnInit(EventArgs e)
 		{
-            InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User);
+            InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
             InitializeGeneralEdit();
 
 			//
@@ -111,7 +110,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             if(!IsPostBack)
             {
                 tab = new Microsoft.Web.UI.WebControls.Tab();
-                tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUsersGeneralTabCaption);
+                tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUsersGeneralTabCaption);
                 this.GPE.TabStripTabItemCollection.Add(tab);
 
                 // The Groups tab is shown only with read rights on UserGroups. The Groups view is
@@ -119,37 +118,37 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
                 if(permissionsEntryUserGroups.Read)
                 {
                     tab = new Microsoft.Web.UI.WebControls.Tab();
-                    tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserGroupTabCaption);
+                    tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserGroupTabCaption);
                     this.GPE.TabStripTabItemCollection.Add(tab);
                 }
 
                 if(permissionsEntryUserRoles.Read)
                 {
                     tab = new Microsoft.Web.UI.WebControls.Tab();
-                    tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserRoleTabCaption);
+                    tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserRoleTabCaption);
                     this.GPE.TabStripTabItemCollection.Add(tab);
                 }
 
                 // Incidents
                 tab = new Microsoft.Web.UI.WebControls.Tab();
-                tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserIncidentsRequestedCaption) + " " + 
-                    GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserIncidentsTabCaption);
+                tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserIncidentsRequestedCaption) + " " + 
+                    GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserIncidentsTabCaption);
                 this.GPE.TabStripTabItemCollection.Add(tab);
 
                 // Assigned Incidents
                 if(Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User != permissions.GetUserType())
                 {
                     tab = new Microsoft.Web.UI.WebControls.Tab();
-                    tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserIncidentsRequestedCaption) + " " + 
-                        GetLanguageLabel(Utilities.LanguageLabelEnum.AssignedTabCaption);
+                    tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserIncidentsRequestedCaption) + " " + 
+                        GetLanguageLabel(JaltaZo.LanguageLabelEnum.AssignedTabCaption);
                     this.GPE.TabStripTabItemCollection.Add(tab);
                 }
             }
             this.GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.UserEditPopup;
             this.GPE.ToolbarType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbarType.AdminUsersEditPopup;
-			this.GPE.TopMenuRightContentTextEntity = Utilities.LanguageLabelEnum.UsersPopUpContentTextEntity;
-            this.GPE.StatusBarContentTextNew = Utilities.LanguageLabelEnum.AdminUserStatusBarContentAdd;
-			this.GPE.StatusBarContentTextExisting = Utilities.LanguageLabelEnum.AdminUserStatusBarContentExisting;
+			this.GPE.TopMenuRightContentTextEntity = JaltaZo.LanguageLabelEnum.UsersPopUpContentTextEntity;
+            this.GPE.StatusBarContentTextNew = JaltaZo.LanguageLabelEnum.AdminUserStatusBarContentAdd;
+			this.GPE.StatusBarContentTextExisting = JaltaZo.LanguageLabelEnum.AdminUserStatusBarContentExisting;
             this.GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_UserEdit;
             this.GPE.PageTitle = this.PageTitle;
             
@@ -224,14 +223,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
             if( this.PopupEntity == null)
 	        {
-                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User, this.GPE, "");
+                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager, this.GPE, "");
 	        }
 	        else
 	        {
                 // The caption is the first user's name, which assumes the entity holds at least
                 // one user row.
                 string strCaption = ((Renridor.ServiceDesk.BusinessEntities.UserEntity)this.PopupEntity).Users[0].UserName;
-                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User, this.GPE, strCaption);
+                this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager, this.GPE, strCaption);
 	        }
 			base.OnPreRender(e);
 		}
@@ -239,7 +238,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
     /****************************************************************************************/
 
-	public class UserFindGroups : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+	public class UserFindGroups : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
         protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 
@@ -252,7 +251,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		private void Page_Load(object sender, System.EventArgs e)
 		{
             ((System.Web.UI.HtmlControls.HtmlContainerControl)this.PageTitle).InnerText=
-                                    GetLanguageLabel(Utilities.LanguageLabelEnum.UserFindGroupsTitle);
+                                    GetLanguageLabel(JaltaZo.LanguageLabelEnum.UserFindGroupsTitle);
  
             PageBase pageBase = this.Page as PageBase;
             SetPageSize(pageBase.Options.XSizePopUpFindWebForm, pageBase.Options.YSizePopUpFindWebForm);
@@ -291,7 +290,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
     /****************************************************************************************/
     
-	public class UserFindRoles : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+	public class UserFindRoles : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
         protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 
@@ -306,7 +305,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             this.PageType = PageTypeEnum.ModalPopup;
 
             ((System.Web.UI.HtmlControls.HtmlContainerControl)this.PageTitle).InnerText=
-                            GetLanguageLabel(Utilities.LanguageLabelEnum.UserFindRolesTitle);
+                            GetLanguageLabel(JaltaZo.LanguageLabelEnum.UserFindRolesTitle);
 
             PageBase pageBase = this.Page as PageBase;
             SetPageSize(pageBase.Options.XSizePopUpFindWebForm, pageBase.Options.YSizePopUpFindWebForm);

@@ -12,16 +12,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     using Renridor.ServiceDesk;
     using Renridor.ServiceDesk.BusinessEntities;
     using Renridor.ServiceDesk.BusinessProcesses;
-    using Renridor.ServiceDesk.BusinessProcesses.Tools;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
     using JaltaZo;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
-    using JaltaZo.Debug;
 
     /// <summary>
     /// UserImportActiveDirectory popup
     /// </summary>
-    public class UserImportActiveDirectoryPopUp : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+    public class UserImportActiveDirectoryPopUp : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
     {
         protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
         protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -39,7 +37,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         {
             // The popup is set up for the User entity manager, but unlike the edit popups it never
             // calls LoadDataIfNotPostBack.
-            this.InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User);
+            this.InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
             this.InitializeGeneralEdit();
 
             //
@@ -63,19 +61,19 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             if(!this.IsPostBack)
             {
                 Microsoft.Web.UI.WebControls.Tab tab = new Microsoft.Web.UI.WebControls.Tab();
-                tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserImportActiveDirectoryTabCaption);
+                tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserImportActiveDirectoryTabCaption);
                 this.GPE.TabStripTabItemCollection.Add(tab);
-                this.GPE.TopMenuRightContentTextEntity = Utilities.LanguageLabelEnum.AdminUserImportTitleCaption;
-                this.GPE.StatusBarContentTextNew = Utilities.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
+                this.GPE.TopMenuRightContentTextEntity = JaltaZo.LanguageLabelEnum.AdminUserImportTitleCaption;
+                this.GPE.StatusBarContentTextNew = JaltaZo.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
                 // New and existing records both show the same "add" status text, since an import
                 // always adds.
-                this.GPE.StatusBarContentTextExisting = Utilities.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
+                this.GPE.StatusBarContentTextExisting = JaltaZo.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
             }
             this.GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminUserImportEditPopup;
             this.GPE.ToolbarType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbarType.AdminUserImportEditPopup;
             this.GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
             ((HtmlContainerControl)PageTitle).InnerText = GetLanguageLabel(
-                Utilities.LanguageLabelEnum.AdminUserImportTitleCaption);
+                JaltaZo.LanguageLabelEnum.AdminUserImportTitleCaption);
             
             this.GPE.PageTitle = this.PageTitle;
             
@@ -88,7 +86,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             this.GPE.MultiPageControlCollection.Add(pageView);
 
             // Refreshes the status bar with the tab caption on every request, postbacks included.
-            this.GPE.UpdateStatus(true, this.GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserImportActiveDirectoryTabCaption));
+            this.GPE.UpdateStatus(true, this.GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserImportActiveDirectoryTabCaption));
 		}
 
 		protected override void OnPreRender(System.EventArgs e)
@@ -114,7 +112,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     /// <summary>
     /// UserImportFromFile popup
     /// </summary>
-    public class UserImportFromFilePopUp : Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.PopupBase
+    public class UserImportFromFilePopUp : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
     {
         protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
         protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
@@ -131,7 +129,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
         protected override void OnInit(EventArgs e)
         {
-            this.InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User);
+            this.InitializeEditPopupPageBase(this.GPE, Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
             this.InitializeGeneralEdit();
 
             //
@@ -154,17 +152,17 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             if(!this.IsPostBack)
             {
                 Microsoft.Web.UI.WebControls.Tab tab = new Microsoft.Web.UI.WebControls.Tab();
-                tab.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserImportFileTabCaption);
+                tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserImportFileTabCaption);
                 this.GPE.TabStripTabItemCollection.Add(tab);
-                this.GPE.TopMenuRightContentTextEntity = Utilities.LanguageLabelEnum.AdminUserImportTitleCaption;
-                this.GPE.StatusBarContentTextNew = Utilities.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
-                this.GPE.StatusBarContentTextExisting = Utilities.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
+                this.GPE.TopMenuRightContentTextEntity = JaltaZo.LanguageLabelEnum.AdminUserImportTitleCaption;
+                this.GPE.StatusBarContentTextNew = JaltaZo.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
+                this.GPE.StatusBarContentTextExisting = JaltaZo.LanguageLabelEnum.AdminUserImportStatusBarContentAdd;
             }
             this.GPE.MenuType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralMenuType.AdminUserImportEditPopup;
             this.GPE.ToolbarType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbarType.AdminUserImportEditPopup;
             this.GPE.ExportPopupNameType = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ExportPopupNamesEnum.AdministrationDesktop_GroupEdit;
             ((HtmlContainerControl)PageTitle).InnerText = GetLanguageLabel(
-                Utilities.LanguageLabelEnum.AdminUserImportTitleCaption);
+                JaltaZo.LanguageLabelEnum.AdminUserImportTitleCaption);
             
             this.GPE.PageTitle = this.PageTitle;
             
@@ -176,7 +174,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             this.GPE.MultiPageControlCollection.Add(pageView);
 
             // Refreshes the status bar on every request.
-            this.GPE.UpdateStatus(true, this.GetLanguageLabel(Utilities.LanguageLabelEnum.AdminUserImportFileTabCaption));
+            this.GPE.UpdateStatus(true, this.GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserImportFileTabCaption));
 		}
 
 		protected override void OnPreRender(System.EventArgs e)

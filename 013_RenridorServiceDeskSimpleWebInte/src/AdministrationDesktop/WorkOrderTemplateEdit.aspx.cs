@@ -10,7 +10,6 @@ using Microsoft.Web.UI.WebControls;
 using JaltaZo;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
-using Renridor.ServiceDesk.SimpleWebInterface.General;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
@@ -23,7 +22,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
             if(!IsPostBack) {
                 PageBase pg = Page as PageBase;
                 SetPageSize(pg.Options.XSizePopUpWebForm, pg.Options.YSizePopUpWebForm);
-		        LoadDataIfNotPostBack(EntityManagerEnum.WorkOrderTemplate);
+		        LoadDataIfNotPostBack(EntityManagerEnum.WorkOrderTemplateEntityManager);
             }
         }
         
@@ -32,7 +31,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
             //
             // CODEGEN: This call is required by the ASP.NET Web Form Designer.
             //
-            InitializeEditPopupPageBase(GPE, EntityManagerEnum.WorkOrderTemplate);
+            InitializeEditPopupPageBase(GPE, EntityManagerEnum.WorkOrderTemplateEntityManager);
             InitializeGeneralEdit();
             InitializeComponent();
             base.OnInit(e);
@@ -81,11 +80,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 
         protected override void OnPreRender(EventArgs e) {
             if(null == this.PopupEntity) {
-                PerformRequestedOperation(EntityManagerEnum.WorkOrderTemplate,GPE,string.Empty);
+                PerformRequestedOperation(EntityManagerEnum.WorkOrderTemplateEntityManager,GPE,string.Empty);
             }
             else {
                 string assetName = ((WorkOrderTemplateEntity)this.PopupEntity).WorkOrderTemplate[0].WorkOrderTemplateName;
-                PerformRequestedOperation(EntityManagerEnum.WorkOrderTemplate,GPE,assetName);
+                PerformRequestedOperation(EntityManagerEnum.WorkOrderTemplateEntityManager,GPE,assetName);
             }
             base.OnPreRender (e);
         }

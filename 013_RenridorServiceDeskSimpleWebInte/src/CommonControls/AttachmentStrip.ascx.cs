@@ -77,7 +77,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
         private void UpdateAttachementList() {
             if(AttachmentsArrayList.Count!=0) {
-                IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Attachment);
+                IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
                 StringBuilder sb = new StringBuilder();
                 int idx=0;
                 AttachmentEntity attEnt = (AttachmentEntity)em.FindEntity(this.AttachmentsArrayList);

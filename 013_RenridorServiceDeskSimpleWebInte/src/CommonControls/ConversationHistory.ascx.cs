@@ -10,7 +10,6 @@ using JaltaZo;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
-using Renridor.ServiceDesk.BusinessEntities.UserSettings;
 
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls {
@@ -23,8 +22,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls {
 		public bool SetDataSource(IncidentEntity entity) {
 			string prompt = string.Empty;
 			bool first = true;
-			IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistory);
-			IEntityManager attachmentManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Attachment);
+			IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
+			IEntityManager attachmentManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
 
 			foreach(long e in entity.GetChildEntity(ChildEntityEnum.IncidentHistory)) {

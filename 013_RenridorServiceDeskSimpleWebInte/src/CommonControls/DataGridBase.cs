@@ -373,7 +373,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
             if (selectedItems.Count != 0)
             {
-                if (entityManagerEnum == EntityManagerEnum.User)
+                if (entityManagerEnum == EntityManagerEnum.UserEntityManager)
                 {
                     GeneralDependencyViewer.ShowModalPopup("", selectedItems, GeneralDependencyViewer.EntityTypeEnum.User, PopupBase.BuildRefreshParentScript(generalGridToolbar),this);
                 }

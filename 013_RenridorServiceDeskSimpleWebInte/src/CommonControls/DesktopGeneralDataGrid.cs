@@ -387,7 +387,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 						// Only the last history entry is used, so the user compared is whoever
 						// made the latest change; an empty history throws here.
 						workOrderHistoryEntity.Add(workOrderHistoryArrayList[ workOrderHistoryArrayList.Count - 1 ]);
-						IEntityManager workOrderHistoryManager                  = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryManager);
+						IEntityManager workOrderHistoryManager                  = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
 						WorkOrderHistoryEntity workOrderHistory                 = workOrderHistoryManager.FindEntity(workOrderHistoryEntity) as WorkOrderHistoryEntity;
 						long responsibleUserID                                  = workOrderHistory.WorkOrderHistory[0].CreatedByUserID;
 						#endregion Get UserID from WO History -- that's the user responsible for the assignment of the WO

@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 		private void InitFormData() 
 		{
 			IBusinessService objIBusinessService = BusinessFactory.CreateService();
-			IEntityManager objIEntityManager = objIBusinessService.CreateEntityManager(EntityManagerEnum.ExportFormatManager);
+			IEntityManager objIEntityManager = objIBusinessService.CreateEntityManager(EntityManagerEnum.ExportFormatEntityManager);
 
 			ExportFormatEntity exportFormatMask = (ExportFormatEntity)objIEntityManager.CreateEmptyEntity();
 			ExportFormatEntity exportFormatentity = (ExportFormatEntity)objIEntityManager.CreateEmptyEntity();

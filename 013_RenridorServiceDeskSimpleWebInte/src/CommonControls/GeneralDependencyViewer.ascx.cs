@@ -147,7 +147,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             {
                 case CurrentDisplayEnum.Announcements:
                     {
-                        entityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.Announcement);
+                        entityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.AnnouncementEntityManager);
                         findEntityData = new FindEntityData(entityManager.CreateEmptyEntity(), entityManager.CreateEmptyEntity());
                         dependencyEntity = entityManager.FindEntity(findEntityData);
 
@@ -159,7 +159,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         WorkOrderEntity workOrderDependencyEntity = null;
 
-                        entityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.Incident);
+                        entityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentEntityManager);
 
                         foreach (long l in primaryKeyArrayList)
                         {
@@ -174,7 +174,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             findEntityData.FindFilter.Add(enumFindEntity.PriorityTypeID, enumLogicalOperator.eAnd);
                             IncidentEntity incidentEntity = (IncidentEntity)entityManager.FindEntity(findEntityData);
 
-                            IEntityManager workOrderManager = businessService.CreateEntityManager(EntityManagerEnum.WorkOrder);
+                            IEntityManager workOrderManager = businessService.CreateEntityManager(EntityManagerEnum.WorkOrderEntityManager);
                             WorkOrderEntity emptyImpactWorkOrderEntity = (WorkOrderEntity)workOrderManager.CreateEmptyEntity();
                             WorkOrderEntity emptyPriorityWorkOrderEntity = (WorkOrderEntity)workOrderManager.CreateEmptyEntity();
 
@@ -229,7 +229,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         IncidentEntity incidentDependencyEntity = null;
 
-                        entityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.Incident);
+                        entityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentEntityManager);
 
                         foreach (long l in primaryKeyArrayList)
                         {
@@ -252,7 +252,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             else
                                 incidentDependencyEntity.Merge(incidentEntity);
 
-                            IEntityManager historyManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentHistory);
+                            IEntityManager historyManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
                             IncidentHistoryEntity emptyImpactHistory = (IncidentHistoryEntity)historyManager.CreateEmptyEntity();
                             emptyImpactHistory.AddIncidentHistoryRow(0, 0, l, "", l, 0, 0, 0, l, 0, 0, 0, 0, 0, 0, 0, "", "");
 
@@ -310,7 +310,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         IncidentTemplateEntity incidentTemplateDependencyEntity = null;
 
-                        entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+                        entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 
                         foreach (long l in primaryKeyArrayList)
                         {
@@ -537,8 +537,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 if (CurrentDisplayEnum.IncidentTemplate == CurrentDisplayType)
                 {
-                    IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Task);
-                    IEntityManager namedUserManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.NamedUser);
+                    IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
+                    IEntityManager namedUserManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.NamedUserEntityManager);
 
                     ArrayList primaryKeyArrayList = PopupBase.ParseArrayParameter("PrimaryKeyArray", typeof(System.Int64));
                     ArrayList deleteNamedUserArrayList = new ArrayList();
@@ -593,26 +593,26 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
         {
             if (CurrentDisplayEnum.Announcements == CurrentDisplayType)
             {
-                AnnouncementDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.Announcement, null);
+                AnnouncementDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.AnnouncementEntityManager, null);
 
                 this.NextButton_Click(null, null);
             }
 
             if (CurrentDisplayEnum.WorkOrder == CurrentDisplayType)
             {  
-                WorkOrderDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.WorkOrder, null);
+                WorkOrderDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.WorkOrderEntityManager, null);
 
                 this.NextButton_Click(null, null);
             }
             else if (CurrentDisplayEnum.Incident == CurrentDisplayType)
             {
-                IncidentDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.Incident, null);
+                IncidentDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentEntityManager, null);
 
                 this.NextButton_Click(null, null);
             }
             else if (CurrentDisplayEnum.IncidentTemplate == CurrentDisplayType)
             {
-                IncidentTemplateDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentTemplate, null);
+                IncidentTemplateDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentTemplateEntityManager, null);
 
                 this.NextButton_Click(null, null);
             }

@@ -13,7 +13,6 @@ using JaltaZo;
 using Renridor.ServiceDesk.SimpleWebInterface;
 using Renridor.ServiceDesk.SimpleWebInterface.Styles;
 using Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop;
-using Renridor.ServiceDesk.SimpleWebInterface.EmailDesktop;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 using Renridor.ServiceDesk.SimpleWebInterface.Printing;
 using Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop; 
@@ -278,7 +277,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 btnBlock.ToolTip  = GetLanguageLabel(LanguageLabelEnum.CommonToolbarBlockToolTip);
                 // Unlike the delete confirmations keyed by the button ID, this confirmation is
                 // given the toolbar's ID.
-                btnBlock.Attributes[ "onclick" ] = Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.ConfirmationPopup.BuildShowPopupScript(
+                btnBlock.Attributes[ "onclick" ] = Renridor.ServiceDesk.SimpleWebInterface.ConfirmationPopup.BuildShowPopupScript(
                     "Add senders to the ignore list",
                     "Are you sure you wish to add selected email addresses to the blocked emails list?", 
                     MT.ID, 
@@ -306,7 +305,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 btnDelete.Text  = GetLanguageLabel(LanguageLabelEnum.CommonRemoveSelected);
                 btnDelete.ToolTip  = GetLanguageLabel(LanguageLabelEnum.CommonToolbarDeleteToolTip);
                 btnDelete.Attributes.Add( "onclick", 
-                    Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.ConfirmationPopup.BuildShowPopupScript(
+                    Renridor.ServiceDesk.SimpleWebInterface.ConfirmationPopup.BuildShowPopupScript(
                     GetLanguageLabel(LanguageLabelEnum.CommonToolbarConfirmPopupTitle), 
                     GetLanguageLabel(LanguageLabelEnum.CommonToolbarConfirmPopupMessage), 
                     MT.ID, 
@@ -711,7 +710,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 PermissionsEntry permEntry = permManager.Get(ItemsEnum.EditUser);
 
-                IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.User);
+                IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
                 ArrayList pkArray  = new ArrayList();
                 pkArray.Add(currentPage.PrimaryKey);
                 // The profile owner is loaded so that its own user type can be compared with the
@@ -787,7 +786,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 PermissionsEntry permEntry = permManager.Get(ItemsEnum.EditUserRole);
 
-                IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.User);
+                IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
                 ArrayList pkArray  = new ArrayList();
                 pkArray.Add(currentPage.PrimaryKey);
                 UserEntity  user = (UserEntity)manager.FindEntity(pkArray);
@@ -1456,7 +1455,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             Permissions permManager                 = new Renridor.ServiceDesk.BusinessProcesses.Permissions(
                                                         Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 
-            IEntityManager manager                  = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+            IEntityManager manager                  = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
             IncidentTemplateEntity incidentTemplate = (IncidentTemplateEntity)(manager.CreateEmptyEntity());
             // FindEntity gets a template entity and a filter entity, and each holds one
             // placeholder row. The real criteria are the FindFilter entries added below.
@@ -1552,7 +1551,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                                                     Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 
             // get work order templates count
-            IEntityManager manager				= Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+            IEntityManager manager				= Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
             WorkOrderTemplateEntity workOrderTemplate	= (WorkOrderTemplateEntity)(manager.CreateEmptyEntity());
             workOrderTemplate.AddWorkOrderTemplateRow(String.Empty);
 

@@ -12,7 +12,7 @@ using System.Web.UI.HtmlControls;
 using Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.CommonControls;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
-	public class GeneralMenu : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ControlBase 
+	public class GeneralMenu : Renridor.ServiceDesk.SimpleWebInterface.ControlBase 
 	{
 		/// <summary>
 		/// These strings are both the CommandName values given to items and the arguments used in
@@ -562,7 +562,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 					{
 						ArrayList pks = new ArrayList();
 						pks.Add(popup.PrimaryKey);
-						IEntityManager entityManager = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.KnowledgeBaseItem);
+						IEntityManager entityManager = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.KnowledgeBaseItemEntityManager);
 						KnowledgeBaseItemEntity entity = entityManager.FindEntity(pks) as KnowledgeBaseItemEntity;
 						// Reads the first row of the loaded article to choose the caption and
 						// wording of the confirmation. A type ID of 2 gets one pair of labels and
@@ -685,7 +685,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private skmMenu.MenuItem CreateNewIncidentMenuItem() 
 		{
-			IEntityManager incidentTemplateEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+			IEntityManager incidentTemplateEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 
 			IncidentTemplateEntity findTemplateEntity = incidentTemplateEntityManager.CreateEmptyEntity()as IncidentTemplateEntity;
 
@@ -730,7 +730,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private skmMenu.MenuItem CreateNewWorkOrderMenuItem() 
 		{
-			IEntityManager wotEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+			IEntityManager wotEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
 
 			WorkOrderTemplateEntity findTemplateEntity = wotEntityManager.CreateEmptyEntity()as WorkOrderTemplateEntity;
 
@@ -779,7 +779,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			Renridor.ServiceDesk.BusinessProcesses.Permissions permissions = new Renridor.ServiceDesk.BusinessProcesses.Permissions(Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 			UserEntityEnum loggedUserType = permissions.GetUserType();
 
-			IEntityManager entityManager = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User);
+			IEntityManager entityManager = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
 			ArrayList pks = new ArrayList();
 			pks.Add(popup.PrimaryKey);
 			UserEntity userEntity = entityManager.FindEntity(pks) as UserEntity;
@@ -1371,7 +1371,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
 					 
 					 
-					IEntityManager entityManager = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.User);
+					IEntityManager entityManager = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
 					ArrayList pks = new ArrayList();
 					pks.Add(popup.PrimaryKey);
 

@@ -7,8 +7,6 @@ using Infragistics.UltraChart.Shared.Styles;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessEntities;
 using JaltaZo;
-using Renridor.ServiceDesk.WebUtilities;
-using JaltaZo.Filtering;
 using Microsoft.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 

@@ -11,6 +11,9 @@ using JaltaZo;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 {
+	// GeneralToolbarType stands in Constants.cs too, with every member the code uses; this copy
+	// is left out of the build.
+#if GENERAL_TOOLBAR_OWN_TYPE
 	public enum GeneralToolbarType
 	{
 		StandardAdminEditPopup,
@@ -36,13 +39,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 		PrintPreviewPopup,
 		IncidentHistoryEditPopup
 	}
+#endif
 
 	/// <summary>
 	/// User control that builds a toolbar for a given screen type and turns server-side button
 	/// clicks into events for the hosting page. Buttons are matched by their ID, so a button
 	/// without an ID only runs its client-side onclick script.
 	/// </summary>
-	public class GeneralToolbar : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ControlBase
+	public class GeneralToolbar : Renridor.ServiceDesk.SimpleWebInterface.ControlBase
 	{
 		protected Microsoft.Web.UI.WebControls.Toolbar MT;
 
@@ -631,7 +635,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			{
 				ArrayList list = new ArrayList();
 				list.Add(param.ArticleID);
-				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemManager);
+				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 				KnowledgeBaseItemEntity entity = entityManager.FindEntity(list) as KnowledgeBaseItemEntity;
 				// Only the first returned row is read. Its type decides whether the folder or the
 				// article confirmation text is used.

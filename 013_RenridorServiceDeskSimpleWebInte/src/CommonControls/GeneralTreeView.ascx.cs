@@ -106,7 +106,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityData); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeServiceDeskIncidentEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -164,7 +164,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByGroup); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeHomeEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -219,7 +219,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByStatus); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByStatusEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -275,7 +275,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByPriority); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByPriorityEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -330,7 +330,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByService); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByServiceLevelEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -369,7 +369,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByResolverGroup); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByGroupEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -406,7 +406,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByCategory); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByCategoryEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -444,7 +444,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByClosureClassification); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByClosureClassificationEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -482,7 +482,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
-                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByOrigin); 
+                IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByOriginEntityManager); 
 
                 // Define a FTE tree entity
                 TreeEntity objFoundTreeEntity = null; 
@@ -543,7 +543,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             rootTreeNode.Expanded = true;
 
             // Create an instance for the general treeview
-            IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.GetTreeViewEntityDataByPriority); 
+            IEntityManager objIEntityManager = objRenridorService.CreateEntityManager(EntityManagerEnum.TreeIncidentByPriorityEntityManager); 
 
             // Define a FTE tree entity
             TreeEntity objFoundTreeEntity = null; 

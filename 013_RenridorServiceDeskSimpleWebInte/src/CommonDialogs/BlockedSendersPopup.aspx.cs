@@ -97,7 +97,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 		/// </summary>
 		private void Display(DataGridPageChangedEventArgs pageArgs, DataGridSortCommandEventArgs sortArgs)
 		{			
-			IEntityManager emailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BlockedEmail);
+			IEntityManager emailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BlockedEmailEntityManager);
 			BlockedEmailEntity blockedEmailEntity = emailEntityManager.FindEntity( new FindEntityData(emailEntityManager.CreateEmptyEntity(), emailEntityManager.CreateEmptyEntity())) as BlockedEmailEntity;
 
             if (pageArgs != null)
@@ -120,7 +120,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 		{
 			IEmailManager emailManager = BusinessFactory.CreateService().GetEmailManager();
 
-			IEntityManager emailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BlockedEmail);
+			IEntityManager emailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BlockedEmailEntityManager);
 			BlockedEmailEntity blockedEmailEntity = emailEntityManager.CreateEmptyEntity() as BlockedEmailEntity;			
 
 			string entries = SenderTextBox.Text;
@@ -146,7 +146,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 
 		private void GGT_DeleteSelectedItems(Microsoft.Web.UI.WebControls.Toolbar toolbar)
 		{						
-			EmailDataGridBase.DeleteSelectedItems(BusinessEntities.EntityManagerEnum.BlockedEmail, GGT);
+			EmailDataGridBase.DeleteSelectedItems(BusinessEntities.EntityManagerEnum.BlockedEmailEntityManager, GGT);
 			
 			Display(null, null);			
 		}

@@ -42,7 +42,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 				long lImageID = long.Parse(strRequest);
 
 				IBusinessService boService = BusinessFactory.CreateService();
-				IEntityManager boEntMgr = boService.CreateEntityManager(EntityManagerEnum.ImageManager);
+				IEntityManager boEntMgr = boService.CreateEntityManager(EntityManagerEnum.ImageEntityManager);
 				ArrayList arrFilters = new ArrayList();
 				arrFilters.Add(lImageID);
 				ImageEntity image = (ImageEntity) boEntMgr.FindEntity(arrFilters);

@@ -61,7 +61,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 				long lFileID = long.Parse(strRequest);
 
 				IBusinessService boService = BusinessFactory.CreateService();
-				IEntityManager boEntMgr = boService.CreateEntityManager(EntityManagerEnum.AttachmentManager);
+				IEntityManager boEntMgr = boService.CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 				ArrayList arrFilters = new ArrayList();
 				arrFilters.Add(lFileID);
 				AttachmentEntity attach = (AttachmentEntity) boEntMgr.FindEntity(arrFilters);

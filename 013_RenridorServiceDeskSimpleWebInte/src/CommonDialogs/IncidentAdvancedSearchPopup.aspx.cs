@@ -196,7 +196,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 			IBusinessService businessService = BusinessFactory.CreateService();
 			
 			// Incidents.
-			IEntityManager incidentManager = businessService.CreateEntityManager( EntityManagerEnum.IncidentManager );
+			IEntityManager incidentManager = businessService.CreateEntityManager( EntityManagerEnum.IncidentEntityManager );
 			// The search constraint list is kept in view state under the name "Available". It must
 			// be stored before Display runs, because a missing entry makes the cast return null
 			// and the Count check throw.

@@ -148,7 +148,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 		public void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager attachmentEntityManager = businessService.CreateEntityManager(EntityManagerEnum.AttachmentEntity);
+			IEntityManager attachmentEntityManager = businessService.CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
 			ArrayList uploadedFilesArrayList = (ArrayList)ViewState[ViewStateEnum.UploadedFiles.ToString()];
 
@@ -194,7 +194,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 			ArrayList uploadedFilesArrayList = (ArrayList)ViewState[ViewStateEnum.UploadedFiles.ToString()];
 
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager attachmentEntityManager = businessService.CreateEntityManager(EntityManagerEnum.AttachmentEntity);
+			IEntityManager attachmentEntityManager = businessService.CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
 			attachmentEntityManager.DeleteEntity(uploadedFilesArrayList);
 
@@ -222,7 +222,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 				uploadedFilesArrayList.Remove(attachmentID);
 			}
 
-			UploadedFilesDataGrid.DeleteSelectedItems(EntityManagerEnum.AttachmentEntity, null);
+			UploadedFilesDataGrid.DeleteSelectedItems(EntityManagerEnum.AttachmentEntityManager, null);
 
 			Display(null, null);
 		}
@@ -251,7 +251,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 					postedFile.InputStream.Read(fileContents, 0, postedFile.ContentLength);
 
 					IBusinessService businessService = BusinessFactory.CreateService();
-					IEntityManager attachmentEntityManager = businessService.CreateEntityManager(EntityManagerEnum.AttachmentEntity);
+					IEntityManager attachmentEntityManager = businessService.CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
 					AttachmentEntity attachmentEntity = (AttachmentEntity)attachmentEntityManager.CreateEmptyEntity();
 					attachmentEntity.AddAttachmentRow(fileName, fileContents);

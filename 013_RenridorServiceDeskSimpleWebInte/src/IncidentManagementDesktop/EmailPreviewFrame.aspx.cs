@@ -30,7 +30,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 			{
 				long PrimaryKey = long.Parse( PrimaryKeyString );
 				
-				IEntityManager EM = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.EmailEntity);
+				IEntityManager EM = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.EmailEntityManager);
 
 				System.Collections.ArrayList al = new System.Collections.ArrayList();
 				al.Add(PrimaryKey);

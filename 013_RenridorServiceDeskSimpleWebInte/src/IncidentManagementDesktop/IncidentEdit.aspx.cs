@@ -50,7 +50,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 				alKeys.Add( PrimaryKey );
 
-				IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentManager);
+				IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
 				IncidentEntity incidentEntity = em.FindEntity(alKeys) as IncidentEntity;
 
@@ -62,7 +62,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 						alKeys.Add( BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID );
 
-						IEntityManager emu = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserManager);
+						IEntityManager emu = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
 						UserEntity userEntity = emu.FindEntity(alKeys) as UserEntity;
 
@@ -93,7 +93,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				PageBase pb = Page as PageBase;
 
 				SetPageSize( (int) (pb.Options.XSizePopUpWebForm * 1.2), (int) (pb.Options.YSizePopUpWebForm * 1.2));
-				LoadDataIfNotPostBack( EntityManagerEnum.IncidentManager );
+				LoadDataIfNotPostBack( EntityManagerEnum.IncidentEntityManager );
 			}
 		}
 
@@ -105,7 +105,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 			
 			//Initialize the tab control and general menu
 			//
-			InitializeEditPopupPageBase( GPE, EntityManagerEnum.IncidentManager );
+			InitializeEditPopupPageBase( GPE, EntityManagerEnum.IncidentEntityManager );
 
 			//Tab components
 			//
@@ -262,13 +262,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		{
 			if (null == PopupEntity)
 			{
-				PerformRequestedOperation( EntityManagerEnum.IncidentManager, GPE, "" );
+				PerformRequestedOperation( EntityManagerEnum.IncidentEntityManager, GPE, "" );
 			}
 			else
 			{
 				string s = ((IncidentEntity) PopupEntity).Incident[0].Title;
 				
-				PerformRequestedOperation( EntityManagerEnum.IncidentManager, GPE, s );
+				PerformRequestedOperation( EntityManagerEnum.IncidentEntityManager, GPE, s );
 			}
 
 			base.OnPreRender (e);
@@ -312,7 +312,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 			if (SendToKnowledgeBase)
 			{
 				IEntityManager emIncident =
-					BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentManager);
+					BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
 				ArrayList alIncidentKeys = new ArrayList();
 
@@ -320,7 +320,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 				IncidentEntity incidentEntity = (IncidentEntity) emIncident.FindEntity( alIncidentKeys );
 
-				emIncident = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemManager);
+				emIncident = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 
 				KnowledgeBaseItemEntity knowledgeBaseItemEntity = (KnowledgeBaseItemEntity) emIncident.CreateEmptyEntity();
 
@@ -343,9 +343,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 				ArrayList alHistory = incidentEntity.GetChildEntity( ChildEntityEnum.IncidentHistory );
 
-				IEntityManager emHistory = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistoryManager);
+				IEntityManager emHistory = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
-				IEntityManager emAttachment = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.AttachmentManager);
+				IEntityManager emAttachment = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
 				foreach(long IncidentHistoryID in alHistory)
 				{

@@ -24,7 +24,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 				alKeys.Add( PrimaryKey );
 
-				IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistoryManager);
+				IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
 				IncidentHistoryEntity incidentHistoryEntity = em.FindEntity(alKeys) as IncidentHistoryEntity;
 
@@ -34,7 +34,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 					alKeys.Add( incidentHistoryEntity.IncidentHistory[0].IncidentID );
 
-					IEntityManager em2 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentManager);
+					IEntityManager em2 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
 					IncidentEntity incidentEntity = em2.FindEntity(alKeys) as IncidentEntity;
 
@@ -62,7 +62,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 				SetPageSize( (int) (pb.Options.XSizePopUpWebForm * 1.2), pb.Options.YSizePopUpWebForm );
 
-				LoadDataIfNotPostBack( EntityManagerEnum.IncidentHistoryManager );
+				LoadDataIfNotPostBack( EntityManagerEnum.IncidentHistoryEntityManager );
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		{
 			//Initialize the tab control and general menu
 			//
-			InitializeEditPopupPageBase( GPE, EntityManagerEnum.IncidentHistoryManager );
+			InitializeEditPopupPageBase( GPE, EntityManagerEnum.IncidentHistoryEntityManager );
 
 			//Tab components
 			//
@@ -142,13 +142,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		{
 			if (null == PopupEntity)
 			{
-				PerformRequestedOperation( EntityManagerEnum.IncidentHistoryManager, GPE, "" );
+				PerformRequestedOperation( EntityManagerEnum.IncidentHistoryEntityManager, GPE, "" );
 			}
 			else
 			{
 				string s = ((IncidentHistoryEntity) PopupEntity).IncidentHistory[0].Title;
 
-				PerformRequestedOperation( EntityManagerEnum.IncidentHistoryManager, GPE, s );
+				PerformRequestedOperation( EntityManagerEnum.IncidentHistoryEntityManager, GPE, s );
 			}
 
 			base.OnPreRender (e);

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web;
 
 using Renridor.ServiceDesk.BusinessProcesses;
-using Renridor.ServiceDesk.BusinessProcesses.EventArguments;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 using JaltaZo;
@@ -41,7 +40,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				}
 				else
 				{
-					IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentManager);
+					IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
 					ArrayList alKeys = new ArrayList();
 	

@@ -8,7 +8,6 @@ using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
-using Renridor.ServiceDesk.Communications;
 using JaltaZo;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
-using Renridor.ServiceDesk.Communications;
 
 using JaltaZo;
 
@@ -122,7 +121,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				// number.
 				long lUserID = Convert.ToInt64(strPrimaryKey);
 				// Get User
-				IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntity);
+				IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 				// The entity manager looks up by a list of key values, here a single user ID.
 				System.Collections.ArrayList aList = new System.Collections.ArrayList();
 				aList.Add(lUserID);
@@ -143,7 +142,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				FaxTextBox.Text = ue.Users[0].TelephoneFax;
 
 				// Get Business Unit
-				IEntityManager em1 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntity);
+				IEntityManager em1 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 				// The business unit keys come from the user's child entity and are passed on to
 				// the business unit lookup.
 				aList = ue.GetChildEntity(ChildEntityEnum.BusinessUnitDataSet);

@@ -15,7 +15,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 	/// <summary>
 	/// Summary description for WorkOrderEdit.
 	/// </summary>
-	public class WorkOrderEdit : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBase
+	public class WorkOrderEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
 		#region Web Form Designer generated code
 
@@ -59,7 +59,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				SetPageSize((int) (pageBase.Options.XSizePopUpWebForm * 1.2), 
 					pageBase.Options.YSizePopUpWebForm);
 
-				LoadDataIfNotPostBack (EntityManagerEnum.WorkOrder);
+				LoadDataIfNotPostBack (EntityManagerEnum.WorkOrderEntityManager);
 			}
 		}
 
@@ -69,7 +69,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		protected override void OnInit(EventArgs e)
 		{
-			InitializeEditPopupPageBase(GPE,  EntityManagerEnum.WorkOrder);
+			InitializeEditPopupPageBase(GPE,  EntityManagerEnum.WorkOrderEntityManager);
 			InitializeGeneralEdit();
 			
 			//
@@ -158,12 +158,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		{
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation(EntityManagerEnum.WorkOrder, this.GPE, "");
+				PerformRequestedOperation(EntityManagerEnum.WorkOrderEntityManager, this.GPE, "");
 			}
 			else
 			{
 				string title = ((WorkOrderDataSet.WorkOrderRow)((WorkOrderEntity)PopupEntity).WorkOrder[0]).WorkOrderTitle;
-				PerformRequestedOperation(EntityManagerEnum.WorkOrder, this.GPE, title);
+				PerformRequestedOperation(EntityManagerEnum.WorkOrderEntityManager, this.GPE, title);
 			}
 
 			base.OnPreRender (e);

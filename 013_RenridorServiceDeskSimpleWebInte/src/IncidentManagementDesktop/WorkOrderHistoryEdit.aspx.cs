@@ -15,7 +15,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 	/// <summary>
 	/// Summary description for WorkOrderHistoryEdit.
 	/// </summary>
-	public class WorkOrderHistoryEdit : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBase
+	public class WorkOrderHistoryEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
 		#region Web Form Designer generated code
 
@@ -29,7 +29,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				SetPageSize((int) (pageBase.Options.XSizePopUpWebForm * 1.2), 
 					pageBase.Options.YSizePopUpWebForm);
 
-				LoadDataIfNotPostBack (EntityManagerEnum.WorkOrderHistory);
+				LoadDataIfNotPostBack (EntityManagerEnum.WorkOrderHistoryEntityManager);
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		protected override void OnInit(EventArgs e)
 		{
-			InitializeEditPopupPageBase(GPE,  EntityManagerEnum.WorkOrderHistory);
+			InitializeEditPopupPageBase(GPE,  EntityManagerEnum.WorkOrderHistoryEntityManager);
 			InitializeGeneralEdit();
 			
 			//
@@ -93,12 +93,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		{
 			if (PopupEntity == null)
 			{
-				PerformRequestedOperation(EntityManagerEnum.WorkOrderHistory, this.GPE, "");
+				PerformRequestedOperation(EntityManagerEnum.WorkOrderHistoryEntityManager, this.GPE, "");
 			}
 			else
 			{
 				string title = ((WorkOrderHistoryDataSet.WorkOrderHistoryRow)((WorkOrderHistoryEntity)PopupEntity).WorkOrderHistory[0]).WorkOrderTitle;
-				PerformRequestedOperation(EntityManagerEnum.WorkOrderHistory, this.GPE, title);
+				PerformRequestedOperation(EntityManagerEnum.WorkOrderHistoryEntityManager, this.GPE, title);
 			}
 
 			base.OnPreRender (e);

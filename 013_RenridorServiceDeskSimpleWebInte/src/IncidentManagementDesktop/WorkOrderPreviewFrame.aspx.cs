@@ -12,7 +12,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 	/// <summary>
 	/// Summary description for WorkOrderPreviewFrame.
 	/// </summary>
-	public class WorkOrderPreviewFrame : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PageBase
+	public class WorkOrderPreviewFrame : Renridor.ServiceDesk.SimpleWebInterface.PageBase
 	{
 		#region Web Form Designer generated code
 		public enum ParameteresEnum 
@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 			if ((sKeyValue != null) && (string.Empty != sKeyValue))
 			{
 				lPik = long.Parse(sKeyValue);
-				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrder);
+				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderEntityManager);
 
 				System.Collections.ArrayList keys = new System.Collections.ArrayList ();
 				keys.Add (lPik);

@@ -12,7 +12,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 	/// <summary>
 	/// Summary description for WorkOrdersFrame.
 	/// </summary>
-	public class WorkOrdersFrame : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PageBase
+	public class WorkOrdersFrame : Renridor.ServiceDesk.SimpleWebInterface.PageBase
 	{
 		#region Web Form Designer generated code
 

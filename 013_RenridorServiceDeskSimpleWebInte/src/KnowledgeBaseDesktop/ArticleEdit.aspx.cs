@@ -8,8 +8,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
     using Microsoft.Web.UI.WebControls;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-    using Utilities;
-    using EntityOptions;
     using skmMenu;
 	using BusinessEntities;
 	using BusinessProcesses;
@@ -60,14 +58,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
                 PageBase pageBase = Page as PageBase;
                 SetPageSize(pageBase.Options.XSizePopUpWebForm, pageBase.Options.YSizePopUpWebForm);
 
-                LoadDataIfNotPostBack(EntityManagerEnum.KnowledgebaseItemManager);
+                LoadDataIfNotPostBack(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 			}
         }
 
 		// Initialize the menu control. 
 		override protected void OnInit(EventArgs e)
 		{
-            InitializeEditPopupPageBase(GPE, EntityManagerEnum.KnowledgebaseItemManager);
+            InitializeEditPopupPageBase(GPE, EntityManagerEnum.KnowledgeBaseItemEntityManager);
 
             GeneralMenu mainMenu = GeneralControlsContainer.Get(GeneralControlsEnum.MainMenu.ToString()) as GeneralMenu;
             mainMenu.OnDelete += new EventHandler(Menu_OnDelete);
@@ -117,12 +115,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
         {
             if (null == PopupEntity)
             {
-                PerformRequestedOperation(EntityManagerEnum.KnowledgebaseItemManager, GPE, "");
+                PerformRequestedOperation(EntityManagerEnum.KnowledgeBaseItemEntityManager, GPE, "");
             }
             else
             {
                 string sTitle = (PopupEntity as KnowledgeBaseItemEntity).KnowledgeBaseItem[0].Title;
-                PerformRequestedOperation(EntityManagerEnum.KnowledgebaseItemManager, GPE, sTitle);     
+                PerformRequestedOperation(EntityManagerEnum.KnowledgeBaseItemEntityManager, GPE, sTitle);     
             }
             base.OnPreRender(e);
         }
@@ -142,7 +140,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
             if (true == delete && 0 != PrimaryKey) 
             {
                 // Delete
-                IEntityManager knowledgebaseItemManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgebaseItemManager);
+                IEntityManager knowledgebaseItemManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
                 ArrayList entitiesForDeleting = new ArrayList();
                 entitiesForDeleting.Add(PrimaryKey);
                 ArrayList listForScan = new ArrayList();

@@ -6,8 +6,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
     using Microsoft.Web.UI.WebControls;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-    using Utilities;
-    using EntityOptions;
     using skmMenu;
 	using BusinessEntities;
 	using BusinessProcesses;

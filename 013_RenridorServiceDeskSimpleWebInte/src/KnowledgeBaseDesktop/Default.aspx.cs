@@ -25,7 +25,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			IBusinessService lbs = BusinessFactory.CreateService();
-			IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.OptionManager);
+			IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 			OptionsEntity loes = (OptionsEntity)lem.CreateEmptyEntity();
 			OptionsEntity loemf = (OptionsEntity)lem.CreateEmptyEntity();
 

@@ -59,7 +59,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				EntityDataGrid.Columns[0].HeaderText = GetLanguageLabel(JaltaZo.LanguageLabelEnum.Title);
 
 				IBusinessService lbs = BusinessFactory.CreateService();
-				IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemManager);
+				IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 				KnowledgeBaseItemEntity lkbie = (KnowledgeBaseItemEntity) lem.CreateEmptyEntity();
 
 				// Binds the grid to an empty table once so its columns and header exist before any
@@ -72,7 +72,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				FindEntityData fed = new FindEntityData(new KnowledgeBaseItemStatusEntity(), new KnowledgeBaseItemStatusEntity());
 				// The status list starts with an "All" item of value 0, which the edit tree treats
 				// as no status filter.
-				DropDownListHelper(ViewDropDownList, EntityManagerEnum.KnowledgeBaseItemStatusManager, fed, "KnowledgeBaseItemStatusID", "KnowledgeBaseItemStatusName", true, false);
+				DropDownListHelper(ViewDropDownList, EntityManagerEnum.KnowledgeBaseItemStatusEntityManager, fed, "KnowledgeBaseItemStatusID", "KnowledgeBaseItemStatusName", true, false);
 
 				// Parent 0, status 0, type 0 with all folders asks for the top level; the first
 				// row found is opened in the contents frame on first load.
@@ -157,7 +157,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 		private IEntity  FindKnowledgeBaseEntity(long ParentKnowledgeBaseItemID, long KnowledgeBaseItemStatusID, long KnowledgeBaseItemTypeID, bool DisplayAllFolders)
 		{
 			IBusinessService lbs = BusinessFactory.CreateService();
-			IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemManager);
+			IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 			KnowledgeBaseItemEntity lRestrictiveKnowledgeBaseItemEntity = (KnowledgeBaseItemEntity) lem.CreateEmptyEntity();
 			KnowledgeBaseItemEntity lExpandedKnowledgeBaseItemEntity = (KnowledgeBaseItemEntity) lem.CreateEmptyEntity();
 
@@ -251,7 +251,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				// verificar se hs childs e se tem childs escolher DTL_CAT para expandir
 				if(2==lRow.KnowledgeBaseItemTypeID)
 				{
-					IEntityManager lem = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemManager);
+					IEntityManager lem = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 					KnowledgeBaseItemEntity lkbieRestrictive = lem.CreateEmptyEntity() as KnowledgeBaseItemEntity;
 					KnowledgeBaseItemEntity lkbieExpanded = lem.CreateEmptyEntity() as KnowledgeBaseItemEntity;
 					// Here the mask row holds 1 on the parent field and the value row holds the
@@ -279,7 +279,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 			if(SearchTextBox.Text!="")
 			{
 				IBusinessService lbs = BusinessFactory.CreateService();
-				IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemManager);
+				IEntityManager lem = lbs.CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 				KnowledgeBaseItemEntity lkbieRestrictive = (KnowledgeBaseItemEntity) lem.CreateEmptyEntity();
 				KnowledgeBaseItemEntity lkbieExpanded = (KnowledgeBaseItemEntity) lem.CreateEmptyEntity();
 		

@@ -52,7 +52,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 				// The print view must not offer upload, so it is turned off before any attachment
 				// is added.
 				ArticleAttachementStrip.EnableAttachmentUpload = false;
-				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItem);
+				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
 				string strPrimaryKey = Request.QueryString["PrimaryKey"];
 				if((null != strPrimaryKey) && (string.Empty != strPrimaryKey))
 				{

@@ -99,7 +99,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 
             if (false == IsPostBack)
             {
-				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Incident);
+				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 				string strPrimaryKey = Request.QueryString["PrimaryKey"];
 				if((null != strPrimaryKey) && (string.Empty != strPrimaryKey))
 				{

@@ -45,7 +45,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 		{
 			if ( ! this.IsPostBack )
 			{
-				IEntityManager entityService = BusinessFactory.CreateService ().CreateEntityManager (	EntityManagerEnum.IncidentManagement );
+				IEntityManager entityService = BusinessFactory.CreateService ().CreateEntityManager (	EntityManagerEnum.IncidentEntityManager );
 		
 				ArrayList primaryKeyArray = PopupBase.ParseArrayParameter ( "PrimaryKeyArray",
 																	Type.GetType("System.Int64") );

@@ -110,7 +110,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			
 			if ( ! this.IsPostBack )
 			{
-				IEntityManager	entityService = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.UserManagement );
+				IEntityManager	entityService = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.UserEntityManager );
 
 				string userSel = this.Request.QueryString["PrimaryKey"];
 
@@ -203,7 +203,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 					( 0				!= businessUnitKeyArray.Count )
 					)
 			{
-				IEntityManager businessUnitServices	= BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.BusinessUnitManagement );
+				IEntityManager businessUnitServices	= BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.BusinessUnitEntityManager );
 				BusinessUnitEntity businessUnitEntity = businessUnitServices.FindEntity( businessUnitKeyArray ) as BusinessUnitEntity;
 				BusinessUnitFindSingleEntity.EntityID	= businessUnitEntity.BusinessUnit[0].BusinessUnitID;
 				BusinessUnitFindSingleEntity.Text		= businessUnitEntity.BusinessUnit[0].BusinessUnitName;

@@ -169,7 +169,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs page , DataGridSortCommandEventArgs sort)
 		{
             IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+			IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 			PageBase pageBase = (this.Page as PageBase);
 			IncidentTemplatesDataGridBase.PageSize = pageBase.Options.NumberOfRowInWebForm;
 			ArrayList selectedEntities = (ArrayList)this.ViewState[ViewStateEnum.RoleIncidentTemplate.ToString()];
@@ -228,7 +228,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private byte[] Export(string format)
 		{
             IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+			IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 			ArrayList selectedIncidentTamplates = (ArrayList)this.ViewState[ViewStateEnum.RoleIncidentTemplate.ToString()];
 			byte[] buffer = lEM.ExportEntity(selectedIncidentTamplates,ExportReportEnum.RoleIncidentTemplate_List,format);
 			return buffer;
@@ -311,7 +311,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if (0 != roleId)
 				{
                     IBusinessService businessService = BusinessFactory.CreateService();
-                    IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.Role);
+                    IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
                     ArrayList al = new ArrayList();
                     al.Add(roleId);
                     //fill up the role entity

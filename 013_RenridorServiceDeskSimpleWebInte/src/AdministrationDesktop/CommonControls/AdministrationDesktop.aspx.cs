@@ -130,7 +130,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             DataGridPageChangedEventArgs selectedDataGridPageChangedEventArgs, DataGridSortCommandEventArgs selectedDataGridSortCommandEventArgs)
 		{
             IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+			IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
             PageBase pageBase = (this.Page as PageBase);
             // Both grids use the find-form row count from the page options, so the page must
             // derive from PageBase.
@@ -330,7 +330,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private IEntity Find()
 		{
             IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager lEM = businessService.CreateEntityManager( EntityManagerEnum.WorkOrderTemplate );
+			IEntityManager lEM = businessService.CreateEntityManager( EntityManagerEnum.WorkOrderTemplateEntityManager );
 
 			Renridor.ServiceDesk.BusinessEntities.FindEntityData findData;
 			WorkOrderTemplateEntity findCriteriaEntity = (WorkOrderTemplateEntity)lEM.CreateEmptyEntity();

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using JaltaZo;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessEntities;
-using Renridor.ServiceDesk.BusinessEntities.BusinessComponent;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonControls
 {

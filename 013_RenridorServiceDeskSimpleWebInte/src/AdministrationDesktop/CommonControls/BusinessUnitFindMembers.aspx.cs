@@ -86,7 +86,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				// Group Filter
 				IBusinessService		bsService		= BusinessFactory.CreateService();
-				IEntityManager			groupManager	= bsService.CreateEntityManager( EntityManagerEnum.Group );
+				IEntityManager			groupManager	= bsService.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
 				GroupEntity				groupEntity		= (GroupEntity)groupManager.CreateEmptyEntity();
 				// The empty entity is used as both filter and template, so every group is returned
 				// to fill the filter dropdown.
@@ -158,7 +158,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Update the data grid
 			IBusinessService bsService			= BusinessFactory.CreateService();
-			IEntityManager	 userManager		= bsService.CreateEntityManager( EntityManagerEnum.User );
+			IEntityManager	 userManager		= bsService.CreateEntityManager( EntityManagerEnum.UserEntityManager );
 			PageBase				pgbTemp				= this.Page as PageBase;
 
 			// Both grids take their page size from the site options on every rebind.
@@ -172,7 +172,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			if( ""== this.FindTextBox.Text )
 			{
 				IBusinessService		bsServiceSelectedGroup		= bsService;
-				IEntityManager			groupManagerSelectedGroup	= bsServiceSelectedGroup.CreateEntityManager( EntityManagerEnum.Group );
+				IEntityManager			groupManagerSelectedGroup	= bsServiceSelectedGroup.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
 				GroupEntity				filterEntity				= (GroupEntity)groupManagerSelectedGroup.CreateEmptyEntity();
 				// Throws if the dropdown has no selected value, for example when there are no
 				// groups at all.
@@ -409,7 +409,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private IEntity Find()
 		{
 			IBusinessService				bsService		= BusinessFactory.CreateService();
-			IEntityManager					entityManager	= bsService.CreateEntityManager( EntityManagerEnum.User );
+			IEntityManager					entityManager	= bsService.CreateEntityManager( EntityManagerEnum.UserEntityManager );
 			UserEntity						filterEntity	= (UserEntity)entityManager.CreateEmptyEntity();
 			// The search text goes into both name fields of the filter row, and the OR filter
 			// added below lets either name match.

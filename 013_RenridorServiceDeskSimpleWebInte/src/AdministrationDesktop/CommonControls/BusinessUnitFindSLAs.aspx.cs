@@ -119,7 +119,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             DataGridPageChangedEventArgs selectedDataGridPageChangedEventArgs, DataGridSortCommandEventArgs selectedDataGridSortCommandEventArgs)
         {
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.SLA);
+            IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.SLAEntityManager);
             PageBase pageBase = this.Page as PageBase;
             // Both grids take their page size from the hosting page's options. The cast to
             // PageBase assumes the control is always placed on such a page.
@@ -313,7 +313,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private IEntity Find()
         {
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.SLA);
+            IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.SLAEntityManager);
             SLAEntity slaFilterEntity = (SLAEntity)entityManager.CreateEmptyEntity();
             // The entered text goes into the name column of the filter row, and zero or empty
             // values fill the other columns. The parameter row marks that column with "parse", and

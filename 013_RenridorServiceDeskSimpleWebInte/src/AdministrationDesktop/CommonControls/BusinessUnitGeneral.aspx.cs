@@ -7,12 +7,9 @@ using System.Web.UI.HtmlControls;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
-using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent.Indexing.Interface;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 
 using JaltaZo;
-using JaltaZo.Indexing.Search.Interface;
-using JaltaZo.Indexing.Analysis.Interface;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonControls
 {
@@ -103,7 +100,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				ILanguageManager languageManager = BusinessFactory.CreateService().GetLanguageManager();
 				LanguageInfo defaultLanguageInfo = languageManager.GetLanguageInfo(languageManager.DefaultLanguage);
 
-				IEntityManager entityManager = 	BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Language);
+				IEntityManager entityManager = 	BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
 				LanguageEntity showEntity = entityManager.CreateEmptyEntity() as LanguageEntity;
 				// A single row with NoLongValue IDs and empty strings acts as the column template
 				// passed to FindEntity, so the search runs with no real filter values.
@@ -135,7 +132,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				DefaultLanguageDropdownList.DataValueField = LanguageDataSet.LanguageDataTable.LanguageIDColumnName;
 				DefaultLanguageDropdownList.DataBind();
 
-				CountryRegionEntityManager countryRegionMan = (CountryRegionEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.CountryRegion);
+				CountryRegionEntityManager countryRegionMan = (CountryRegionEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.CountryRegionEntityManager);
 
 				CountryRegionEntity showEntityCountryRegion = (CountryRegionEntity)countryRegionMan.CreateEmptyEntity();
 				showEntityCountryRegion.AddCountryRegionRow(NoLongValue, "");
@@ -147,7 +144,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				// The last argument adds a blank item with value "0" at the top, so a unit with no
 				// country can still be shown and saved.
-				DropDownListHelper(CountryRegionDropdownlist, EntityManagerEnum.CountryRegion, data, CountryRegionDataSet.CountryRegionDataTable.CountryRegionIDColumnName, 
+				DropDownListHelper(CountryRegionDropdownlist, EntityManagerEnum.CountryRegionEntityManager, data, CountryRegionDataSet.CountryRegionDataTable.CountryRegionIDColumnName, 
 					CountryRegionDataSet.CountryRegionDataTable.CountryRegionNameColumnName, true);
 
 				// PopupEntity is null when a new unit is created, and the fields then stay empty.
@@ -272,7 +269,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		/// </summary>
 		private void SaveData()
 		{
-			IEntityManager chanEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+			IEntityManager chanEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 			BusinessUnitEntity entity = (BusinessUnitEntity)chanEntityManager.CreateEmptyEntity();
 
 			PopupBase popup = Page as PopupBase;
@@ -343,7 +340,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
 
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.UserChannel);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			
 			return null;
 		}

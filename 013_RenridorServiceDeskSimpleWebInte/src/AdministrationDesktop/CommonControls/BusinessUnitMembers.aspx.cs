@@ -124,7 +124,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// The main menu must already be present in the container at init time, because the
 			// copy-members handler is attached here.
 			GeneralMenu generalMenu = (GeneralMenu)popup.GeneralControlsContainer.Get(GeneralControlsEnum.MainMenu.ToString());
-			generalMenu.CopyGroupMembersToBusinessUnit += new MenuEventHandler(GeneralMenu_CopyGroupMembersToBusinessUnit);
+			generalMenu.CopyGroupMembersToBusinessUnit += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.MenuEventHandler(GeneralMenu_CopyGroupMembersToBusinessUnit);
 
 
 
@@ -183,7 +183,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.UserChannel);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			PageBase popup = this.Page as PageBase;
 			// The page size comes from the user's options and is applied before every bind.
 			MembersDataGridBase.PageSize = popup.Options.NumberOfRowInWebForm;
@@ -314,7 +314,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.UserChannel);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			ArrayList members = (ArrayList)ViewState[ViewStateEnum.MemberUsers.ToString()];
 
 			// The view state list is exported as it stands, so members that have not been saved
@@ -366,7 +366,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if (0 != channelID)
 				{
 					IBusinessService businessService = BusinessFactory.CreateService();
-					IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.Group);
+					IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 					ArrayList argument = new ArrayList();
 					argument.Add(channelID);
 					popup.ImportingFromEntity = (GroupEntity)entityManager.FindEntity(argument);

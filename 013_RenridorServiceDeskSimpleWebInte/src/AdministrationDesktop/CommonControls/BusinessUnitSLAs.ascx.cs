@@ -146,7 +146,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
 		{			
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnitSLA);						
+			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.SLAEntityManager);						
 
 			PageBase page_base = this.Page as PageBase;
 			this.MembersDataGridBase.PageSize = page_base.Options.NumberOfRowInWebForm;
@@ -250,7 +250,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private byte[] Export(string format)
 		{
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.Agent);			
+			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.SLAEntityManager);			
 			ArrayList selectedMembers = (ArrayList)this.ViewState[ViewStateEnum.MemberSLAs.ToString()];			
 			byte[] bin = mngr.ExportEntity(selectedMembers, ExportReportEnum.Agent, format);			
 			return bin;

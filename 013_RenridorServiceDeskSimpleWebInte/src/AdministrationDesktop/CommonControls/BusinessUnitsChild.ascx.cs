@@ -134,7 +134,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
 		{			
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnit);						
+			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);						
 
 			PageBase page_base = this.Page as PageBase;
 			this.MembersDataGridBase.PageSize = page_base.Options.NumberOfRowInWebForm;
@@ -245,7 +245,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private byte[] Export(string format)
 		{
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.Agent);			
+			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);			
 			ArrayList selectedMembers = (ArrayList)this.ViewState[ViewStateEnum.BusinessUnitChildren.ToString()];			
 			byte[] bin = mngr.ExportEntity(selectedMembers, ExportReportEnum.Agent, format);			
 			return bin;

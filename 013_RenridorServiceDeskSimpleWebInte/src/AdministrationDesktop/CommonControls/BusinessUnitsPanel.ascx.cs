@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			this.PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "BusinessUnitEdit.aspx";
 			this.PageViewDesktopGeneralDataGrid.FilterVisible = false;
 			this.PageViewDesktopGeneralDataGrid.FindVisible = false;
-			this.PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.BusinessUnit;					
+			this.PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.BusinessUnitEntityManager;					
 			this.PageViewDesktopGeneralDataGrid.DesktopGeneralGridToolbarEnum = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralGridToolbarEnum.BusinessUnitsDesktop;
 
 			BoundColumn bc = new BoundColumn();			
@@ -86,7 +86,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private FindEntityData CreateDataGridFindEntity()
 		{					
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnit);
+			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 			BusinessUnitEntity entity = (BusinessUnitEntity)mngr.CreateEmptyEntity();			
 			BusinessUnitEntity entityMask = (BusinessUnitEntity)mngr.CreateEmptyEntity();
 			FindEntityData data = new FindEntityData();
@@ -99,7 +99,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			FindEntityData data = this.CreateDataGridFindEntity();
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnit);						
+			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);						
 			// The export covers the IDs of whatever this unfiltered find returns, not just the
 			// visible grid page.
 			IEntity entites = mngr.FindEntity(data);

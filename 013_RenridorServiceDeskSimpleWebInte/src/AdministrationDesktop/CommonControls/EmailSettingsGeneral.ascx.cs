@@ -13,9 +13,6 @@ using JaltaZo;
 
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessEntities;
-using Renridor.ServiceDesk.BusinessEntities.Security;
-using Renridor.ServiceDesk.BusinessEntities.BusinessRule;
-using Renridor.ServiceDesk.BusinessEntities.BusinessComponent;
 
 using skmMenu;
 

@@ -12,8 +12,6 @@ using JaltaZo;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
 using Renridor.ServiceDesk.BusinessEntities;
-using Renridor.ServiceDesk.BusinessEntities.Security;
-using Renridor.ServiceDesk.BusinessEntities.BusinessComponent;
 
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 

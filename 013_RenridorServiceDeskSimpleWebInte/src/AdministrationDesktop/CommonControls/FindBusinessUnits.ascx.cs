@@ -118,7 +118,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// create a new service and entity manager
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.BusinessUnit);
+			IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 
 			PageBase page = this.Page  as PageBase;
 
@@ -347,7 +347,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// create a new service and entity manager
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.BusinessUnit);
+			IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 
 			// create first entity
 			BusinessUnitEntity firstBusinessUnitEntity = (BusinessUnitEntity)entityManager.CreateEmptyEntity();

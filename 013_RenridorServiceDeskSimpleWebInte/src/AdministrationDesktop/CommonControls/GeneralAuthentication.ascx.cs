@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				// Get domains from database and populate listbox
 				IBusinessService service = BusinessFactory.CreateService();
-				IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.Option);
+				IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 
 				// Two empty option rows with ID 0 form a find with no criteria, so every option
 				// row is read. Only the two authentication options below are used.

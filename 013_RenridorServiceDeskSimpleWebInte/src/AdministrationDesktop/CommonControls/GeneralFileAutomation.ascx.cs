@@ -37,7 +37,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 IBusinessService bService = BusinessFactory.CreateService();
 
                 //get the options manager component
-                IEntityManager oEntityManager = bService.CreateEntityManager(EntityManagerEnum.Options);
+                IEntityManager oEntityManager = bService.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 
                 //build the find entity and its mask
                 OptionsEntity optionEntityMask = (OptionsEntity)oEntityManager.CreateEmptyEntity();
@@ -138,7 +138,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
             //get a component objects
             IBusinessService bService = BusinessFactory.CreateService();
-            IEntityManager oEntityManager = bService.CreateEntityManager(EntityManagerEnum.Group);
+            IEntityManager oEntityManager = bService.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
             ArrayList primaryKeys = new ArrayList();
             primaryKeys.Add(popup.PrimaryKey);
             IEntity oEntity = oEntityManager.FindEntity(primaryKeys);

@@ -151,7 +151,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void Update()
         {
             IBusinessService bService = BusinessFactory.CreateService();
-            IEntityManager EntityManager = bService.CreateEntityManager(EntityManagerEnum.Language);
+            IEntityManager EntityManager = bService.CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
             LanguageEntity languageEntity = EntityManager.CreateEmptyEntity() as LanguageEntity;
             // The first query fetches every language sorted by name to fill the default language
             // list. The filter queries below run separately afterwards.
@@ -223,7 +223,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             IBusinessService bService = BusinessFactory.CreateService();
 
 
-            IEntityManager oEntityManager = bService.CreateEntityManager(EntityManagerEnum.Language);
+            IEntityManager oEntityManager = bService.CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
 
             PageBase page = this.Page as PageBase;
             // The page size comes from the user options on every call, so a change applies on the
@@ -334,7 +334,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
             if (confirmed)
             {
-                bool deleted = LanguagesDataGridBase.DeleteSelectedItems(EntityManagerEnum.Language, GGT);
+                bool deleted = LanguagesDataGridBase.DeleteSelectedItems(EntityManagerEnum.LanguageEntityManager, GGT);
 
                 if (deleted)
                 {
@@ -386,7 +386,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void GGT_EnableSelectedLanguages(Microsoft.Web.UI.WebControls.Toolbar toolbar)
         {
             LanguagesDataGridBase.UpdateSelectedItems();
-            IEntityManager oEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Language);
+            IEntityManager oEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
             // Loads only the checked rows, sets them active and saves them in one update. The grid
             // is then rebuilt and the selection cleared.
             LanguageEntity languageEntity = oEntityManager.FindEntity(LanguagesDataGridBase.SelectedItems) as LanguageEntity;
@@ -409,7 +409,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void GGT_DisableSelectedLanguages(Microsoft.Web.UI.WebControls.Toolbar toolbar)
         {
             LanguagesDataGridBase.UpdateSelectedItems();
-            IEntityManager oEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Language);
+            IEntityManager oEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
             LanguageEntity languageEntity = oEntityManager.FindEntity(LanguagesDataGridBase.SelectedItems) as LanguageEntity;
 
             if (languageEntity.Language.Rows.Count != 0)

@@ -9,7 +9,6 @@ using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
 using JaltaZo;
-using Renridor.ServiceDesk.SimpleWebInterface.Shared;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonControls

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using JaltaZo;
-using Renridor.ServiceDesk.SimpleWebInterface.Shared;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonControls
 {

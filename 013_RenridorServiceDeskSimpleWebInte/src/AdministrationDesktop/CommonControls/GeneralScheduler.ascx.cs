@@ -8,12 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using Renridor.ServiceDesk.BusinessEntities;
-using Renridor.ServiceDesk.BusinessEntities.ClassData;
 using Renridor.ServiceDesk.BusinessProcesses;
-using Renridor.ServiceDesk.BusinessProcesses.ExportPrinting;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
-using Renridor.ServiceDesk.BusinessProcesses.BusinessSecurity;
-using Renridor.ServiceDesk.SimpleWebInterface.Shared;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 using JaltaZo;
 

@@ -61,7 +61,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 // empty strings; the rows that come back are then routed to text boxes by
                 // OptionID.
                 IBusinessService unitOfWork = BusinessFactory.CreateService();
-                IEntityManager serviceManagementEntityManager = unitOfWork.CreateEntityManager(EntityManagerEnum.Option);
+                IEntityManager serviceManagementEntityManager = unitOfWork.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
                 OptionsEntity optionsMask = (OptionsEntity)serviceManagementEntityManager.CreateEmptyEntity();
                 optionsMask.AddOptionsRow(0, "", "");
                 OptionsEntity options = (OptionsEntity)serviceManagementEntityManager.CreateEmptyEntity();
@@ -115,9 +115,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             // A hard cast: hosting this control on a page that is not a PopupBase throws here,
             // during Init.
             PopupBase popupBase = (PopupBase)this.Page;
-            popupBase.SaveData += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBaseEventHandler(PopupBase_SaveData);
-            popupBase.ExportData += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBaseEventHandler(PopupBase_ExportData);
-            popupBase.PrintData += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBaseEventHandler(PopupBase_PrintData);
+            popupBase.SaveData += new Renridor.ServiceDesk.SimpleWebInterface.PopupBaseEventHandler(PopupBase_SaveData);
+            popupBase.ExportData += new Renridor.ServiceDesk.SimpleWebInterface.PopupBaseEventHandler(PopupBase_ExportData);
+            popupBase.PrintData += new Renridor.ServiceDesk.SimpleWebInterface.PopupBaseEventHandler(PopupBase_PrintData);
         }
 
         private void PopupBase_SaveData(object sender, EventArgs e)
@@ -144,7 +144,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             PopupBase popupBase = this.Page as PopupBase;
 
             IBusinessService unitOfWork = BusinessFactory.CreateService();
-            IEntityManager optionManager = unitOfWork.CreateEntityManager(EntityManagerEnum.Option);
+            IEntityManager optionManager = unitOfWork.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
             OptionsEntity optionsEntity = optionManager.CreateEmptyEntity() as OptionsEntity;
             // Each row's ID has to match the case in Page_Load's switch. The values are the raw
             // text box strings, with no parsing or range check here.
@@ -172,7 +172,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             PopupBase popupBase = (PopupBase)this.Page;
 
             IBusinessService unitOfWork = BusinessFactory.CreateService();
-            IEntityManager entityManager = unitOfWork.CreateEntityManager(EntityManagerEnum.Group);
+            IEntityManager entityManager = unitOfWork.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
             ArrayList primaryKeyArrayList = new ArrayList();
             primaryKeyArrayList.Add(popupBase.PrimaryKey);
             IEntity entity = entityManager.FindEntity(primaryKeyArrayList);

@@ -74,7 +74,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 CancelButton.Text = this.GetLanguageLabel(LanguageLabelEnum.GroupFindMembersPopupFindCancelButton);
                 OkButton.Text = this.GetLanguageLabel(LanguageLabelEnum.GroupFindMembersPopupFindOkButton);
                 IBusinessService unitOfWork = BusinessFactory.CreateService();
-                IEntityManager socManager = unitOfWork.CreateEntityManager(EntityManagerEnum.Group);
+                IEntityManager socManager = unitOfWork.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
                 GroupEntity groupEntity = (GroupEntity)socManager.CreateEmptyEntity();
                 GroupEntity serviceResult = (GroupEntity)
                     socManager.FindEntity(new FindEntityData(groupEntity, groupEntity));
@@ -134,7 +134,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             DataGridPageChangedEventArgs selectedDataGridPageChangedEventArgs, DataGridSortCommandEventArgs selectedDataGridSortCommandEventArgs)
         {
             IBusinessService unitOfWork = BusinessFactory.CreateService();
-            IEntityManager userManager = unitOfWork.CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager userManager = unitOfWork.CreateEntityManager(EntityManagerEnum.UserEntityManager);
             PageBase pageBase = this.Page as PageBase;
             // Both grids use the row count from the page options, the same setting GeneralView
             // edits as its find-popup row count.
@@ -154,7 +154,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             }
             else
             {
-                IEntityManager groupManager = unitOfWork.CreateEntityManager(EntityManagerEnum.Group);
+                IEntityManager groupManager = unitOfWork.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
                 GroupEntity groupMask = (GroupEntity)groupManager.CreateEmptyEntity();
                 groupMask.AddGroupsRow(Convert.ToInt64(this.SelectGroupFilterDropDownList.SelectedValue), "");
                 GroupEntity groupResult = (GroupEntity)groupManager.CreateEmptyEntity();
@@ -377,7 +377,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private IEntity Find()
         {
             IBusinessService unitOfWork = BusinessFactory.CreateService();
-            IEntityManager userManager = unitOfWork.CreateEntityManager(EntityManagerEnum.User);
+            IEntityManager userManager = unitOfWork.CreateEntityManager(EntityManagerEnum.UserEntityManager);
             UserEntity queryFilter = (UserEntity)userManager.CreateEmptyEntity();
             // The search text goes into two user fields, joined with OR below, and the search is
             // limited to the selected group.

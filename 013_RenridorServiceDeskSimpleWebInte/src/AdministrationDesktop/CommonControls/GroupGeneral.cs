@@ -123,7 +123,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void SaveData()
         {
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.Groups );
+            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
             GroupEntity groupEntity = ( GroupEntity )entityManager.CreateEmptyEntity();
 
             PopupBase popupBase = ( PopupBase )Page;
@@ -143,7 +143,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             PopupBase popupBase = ( PopupBase )Page;
 
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.Groups );
+            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
 
             ArrayList ItemClassIdList = new ArrayList();
             ItemClassIdList.Add( popupBase.PrimaryKey );

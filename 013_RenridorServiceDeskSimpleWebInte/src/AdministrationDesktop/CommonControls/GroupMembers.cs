@@ -119,7 +119,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                             if ( 3L == popupBase.PrimaryKey ) // Must be a supervisor for an inport user group
                             {
                                 BusinessFactory.CreateService();
-                                IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.Users );
+                                IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.UserEntityManager );
 
                                 ArrayList ItemClassIdList = new ArrayList();
                                 ItemClassIdList.Add( id );
@@ -245,7 +245,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             // Always display default row, ( Administrator )
 
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.Users );
+            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.UserEntityManager );
 
             // Get the base page
 
@@ -370,7 +370,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private byte[] Export( string format )
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.Users );
+			IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.UserEntityManager );
 
 			ArrayList memberUsersList = ( ArrayList )ViewState[ ViewStateEnum.MemberUsers.ToString() ];
 
@@ -420,7 +420,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                     // Create an export object.
 
                     IBusinessService businessService = BusinessFactory.CreateService();
-                    IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.Groups );
+                    IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
         
                     ArrayList ItemClassIdList = new ArrayList();
                     ItemClassIdList.Add( groupId );

@@ -78,7 +78,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "GroupEdit.aspx";
             PageViewDesktopGeneralDataGrid.FilterVisible = false;
             PageViewDesktopGeneralDataGrid.FindVisible = false;
-            PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.Groups;
+            PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.GroupEntityManager;
             PageViewDesktopGeneralDataGrid.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.GroupDesktop;
 
             // Define data grid columns for entity
@@ -111,7 +111,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private FindEntityData CreateDataGridFindEntity()
         {
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.Groups );
+            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
 
             GroupEntity entity = ( GroupEntity )entityManager.CreateEmptyEntity();
             GroupEntity mask = ( GroupEntity )entityManager.CreateEmptyEntity();
@@ -131,7 +131,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             FindEntityData findEntityData = CreateDataGridFindEntity();
 
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.Groups );
+            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
 
             IEntity entity = entityManager.FindEntity( findEntityData );
                 

@@ -92,7 +92,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void SaveData()
         {
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.IncidentCategories );
+            IEntityManager entityManager = businessService.CreateEntityManager( EntityManagerEnum.IncidentCategoryEntityManager );
             IncidentCategoryEntity incidentCategoryEntity = ( IncidentCategoryEntity )entityManager.CreateEmptyEntity();
 
             PopupBase popupBase = ( PopupBase )Page;

@@ -136,7 +136,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IBusinessService businessService = BusinessFactory.CreateService();
 			// Each call creates its own service and manager. Nothing from an earlier request is
 			// reused.
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassification);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassificationEntityManager);
 
 			// Create an empty entity.
 			ClosureClassificationEntity closureClassificationEntity = (ClosureClassificationEntity)entityManager.CreateEmptyEntity();
@@ -168,7 +168,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IBusinessService businessService = BusinessFactory.CreateService();
 			// The export reloads the stored entity by its primary key instead of using the unsaved
 			// form values, so the report shows what is already saved.
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassification);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassificationEntityManager);
 
 			// Create primary keys collection.
 			ArrayList primaryKeys = new ArrayList();

@@ -101,7 +101,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// below likewise search with empty masks.
 			DesktopGeneralDataGrid2.FilterVisible = false;
 			DesktopGeneralDataGrid2.FindVisible = false;
-			DesktopGeneralDataGrid2.DesktopEntityManagerEnum = EntityManagerEnum.IncidentCategory;
+			DesktopGeneralDataGrid2.DesktopEntityManagerEnum = EntityManagerEnum.IncidentCategoryEntityManager;
 			DesktopGeneralDataGrid2.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.IncidentCategory;
 
 			BoundColumn boundColumn21 = new BoundColumn();
@@ -133,7 +133,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			DesktopGeneralDataGrid3.PathSetupStandardDataGrid = "IncidentOriginEdit.aspx";
 			DesktopGeneralDataGrid3.FilterVisible = false;
 			DesktopGeneralDataGrid3.FindVisible = false;
-			DesktopGeneralDataGrid3.DesktopEntityManagerEnum = EntityManagerEnum.IncidentOrigin;
+			DesktopGeneralDataGrid3.DesktopEntityManagerEnum = EntityManagerEnum.IncidentOriginEntityManager;
 			DesktopGeneralDataGrid3.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.IncidentOrigin;
 
 			BoundColumn boundColumn31 = new BoundColumn();
@@ -160,7 +160,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			DesktopGeneralDataGrid4.PathSetupStandardDataGrid = "IncidentClousureClasificationEdit.aspx";
 			DesktopGeneralDataGrid4.FilterVisible = false;
 			DesktopGeneralDataGrid4.FindVisible = false;
-			DesktopGeneralDataGrid4.DesktopEntityManagerEnum = EntityManagerEnum.ClosureClassification;
+			DesktopGeneralDataGrid4.DesktopEntityManagerEnum = EntityManagerEnum.ClosureClassificationEntityManager;
 			DesktopGeneralDataGrid4.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.IncidentClosureClassification;
 
 			BoundColumn boundColumn41 = new BoundColumn();
@@ -191,7 +191,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentStatus);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentStatusEntityManager);
 
 			// Create an empty entity.
 			IncidentStatusEntity incidentStatusEntity = (IncidentStatusEntity)entityManager.CreateEmptyEntity();
@@ -211,7 +211,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentCategory);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentCategoryEntityManager);
 
 			// Create an empty entity.
 			IncidentCategoryEntity incidentCategoryEntity = (IncidentCategoryEntity)entityManager.CreateEmptyEntity();
@@ -229,7 +229,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentOrigin);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentOriginEntityManager);
 
 			// Create an empty entity.
 			IncidentOriginEntity incidentOriginEntity = (IncidentOriginEntity)entityManager.CreateEmptyEntity();
@@ -246,7 +246,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassification);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassificationEntityManager);
 
 			// Create an empty entity.
 			ClosureClassificationEntity closureClassificationEntity = (ClosureClassificationEntity)entityManager.CreateEmptyEntity();
@@ -266,7 +266,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentStatus);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentStatusEntityManager);
 
 			// Find entity.
 			IEntity entity = entityManager.FindEntity(findData);
@@ -286,7 +286,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentCategory);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentCategoryEntityManager);
 
 			// Find entity.
 			IEntity entity = entityManager.FindEntity(findData);
@@ -305,7 +305,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentOrigin);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentOriginEntityManager);
 
 			// Find entity.
 			IEntity entity = entityManager.FindEntity(findData);
@@ -324,7 +324,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// Create entity manager.
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassification);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ClosureClassificationEntityManager);
 
 			// Find entity.
 			IEntity entity = entityManager.FindEntity(findData);

@@ -107,7 +107,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void SaveData()
 		{
 			IBusinessService	rService = BusinessFactory.CreateService();
-			IEntityManager		rManager = rService.CreateEntityManager(EntityManagerEnum.IncidentOriginManager);
+			IEntityManager		rManager = rService.CreateEntityManager(EntityManagerEnum.IncidentOriginEntityManager);
 
 			IncidentOriginEntity rEntity = (IncidentOriginEntity) rManager.CreateEmptyEntity();
 
@@ -124,7 +124,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			PopupBase rPopuBase			= (PopupBase) Page;
 			IBusinessService	rService		= BusinessFactory.CreateService();
-			IEntityManager		rManager		= rService.CreateEntityManager(EntityManagerEnum.IncidentOriginManager);
+			IEntityManager		rManager		= rService.CreateEntityManager(EntityManagerEnum.IncidentOriginEntityManager);
 
 			// FindEntity takes a list of keys. Only the current entry's key is passed.
 			ArrayList PrimaryKeys		= new ArrayList();

@@ -10,8 +10,6 @@ using System.Web.UI.HtmlControls;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
 using Renridor.ServiceDesk.BusinessEntities;
-using Renridor.ServiceDesk.BusinessEntities.EmailEntity;
-using Renridor.ServiceDesk.BusinessEntities.EmailTemplateEntity;
 using JaltaZo;
 using skmMenu;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
@@ -119,7 +117,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				}
 
 				permissionsEntry=permissions.Get(ItemsEnum.RequestCategory);
-				IncidentCategoryEntityManager incidentCategoryEntityManagerRequestCategory=(IncidentCategoryEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentCategory);
+				IncidentCategoryEntityManager incidentCategoryEntityManagerRequestCategory=(IncidentCategoryEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentCategoryEntityManager);
 				IncidentCategoryEntity entityIncidentCategory=(IncidentCategoryEntity)incidentCategoryEntityManagerRequestCategory.CreateEmptyEntity();
 				// A row with ID 0 and empty name is seeded into the criteria entity passed to
 				// FindEntityData, so the category lookup runs with an empty filter.
@@ -139,11 +137,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					}
 					if(true==permissionsEntry.Delete)
 					{
-						DropDownListHelper(IncidentCategoryDropdownList,EntityManagerEnum.IncidentCategory,findDataRequestCategory,"IncidentCategoryID","IncidentCategoryName",true);
+						DropDownListHelper(IncidentCategoryDropdownList,EntityManagerEnum.IncidentCategoryEntityManager,findDataRequestCategory,"IncidentCategoryID","IncidentCategoryName",true);
 					}
 					else
 					{
-						DropDownListHelper(IncidentCategoryDropdownList,EntityManagerEnum.IncidentCategory,findDataRequestCategory,"IncidentCategoryID","IncidentCategoryName",false);
+						DropDownListHelper(IncidentCategoryDropdownList,EntityManagerEnum.IncidentCategoryEntityManager,findDataRequestCategory,"IncidentCategoryID","IncidentCategoryName",false);
 					}
 					IncidentCategoryLabel.Visible=true;
 					IncidentCategoryDropdownList.Visible=true;
@@ -152,11 +150,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					// A hidden list still gets bound, with a blank first item, so
 					// HelperForGetIDFormDropDownList and Display still work on it.
-					DropDownListHelper(IncidentCategoryDropdownList,EntityManagerEnum.IncidentCategory,findDataRequestCategory,"IncidentCategoryID","IncidentCategoryName",true);
+					DropDownListHelper(IncidentCategoryDropdownList,EntityManagerEnum.IncidentCategoryEntityManager,findDataRequestCategory,"IncidentCategoryID","IncidentCategoryName",true);
 				}
 	
 				permissionsEntry=permissions.Get(ItemsEnum.LicenseService);
-				ServiceEntityManager serviceManager=(ServiceEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Service);
+				ServiceEntityManager serviceManager=(ServiceEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceEntityManager);
 				ServiceEntity serviceEntity=(ServiceEntity)serviceManager.CreateEmptyEntity();
 				serviceEntity.AddServiceRow(0,"",0,"",0,"","",true);
 				ServiceEntity serviceAllEntity=(ServiceEntity)serviceManager.CreateEmptyEntity();
@@ -192,10 +190,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				}
 			
 				// The service list is bound with no blank item whatever the visibility.
-				DropDownListHelper(ServiceDropdownList,EntityManagerEnum.Service,findDataRequestCategory,"ServiceID","ServiceName",false);
+				DropDownListHelper(ServiceDropdownList,EntityManagerEnum.ServiceEntityManager,findDataRequestCategory,"ServiceID","ServiceName",false);
 
 				permissionsEntry=permissions.Get(ItemsEnum.LicenseBusinessUnit);
-				BusinessUnitEntityManager businessUnitEntityManager=(BusinessUnitEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+				BusinessUnitEntityManager businessUnitEntityManager=(BusinessUnitEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 				BusinessUnitEntity entityBusinessUnit=(BusinessUnitEntity)businessUnitEntityManager.CreateEmptyEntity();
 				entityBusinessUnit.AddBusinessUnitRow(0,"","","","","","","","","","","",0,"", 0,"","",0,"",DateTime.MinValue,DateTime.MinValue, true);
 				BusinessUnitEntity entityAllBusinessUnit=(BusinessUnitEntity)businessUnitEntityManager.CreateEmptyEntity();
@@ -216,27 +214,27 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 						}
 						if(true==permissionsEntry.Delete)
 						{
-							DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnit,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",true);
+							DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnitEntityManager,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",true);
 						}
 						else
 						{
-							DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnit,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",false);
+							DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnitEntityManager,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",false);
 						}
 						BusinessUnitLabel.Visible=true;
 						BusinessUnitDropdownList.Visible=true;
 						}
 					else
 						{
-						DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnit,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",true);
+						DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnitEntityManager,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",true);
 						}
 				}
 				else
 				{
-					DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnit,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",true);
+					DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnitEntityManager,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",true);
 				}
 
 				permissionsEntry=permissions.Get(ItemsEnum.RequestClosureClassification);
-				ClosureClassificationEntityManager closureClassificationEntityManager=(ClosureClassificationEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ClosureClassification);
+				ClosureClassificationEntityManager closureClassificationEntityManager=(ClosureClassificationEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ClosureClassificationEntityManager);
 				ClosureClassificationEntity entityClosureClassification=(ClosureClassificationEntity)closureClassificationEntityManager.CreateEmptyEntity();
 				entityClosureClassification.AddClosureClassificationRow(0,"",true);
 				ClosureClassificationEntity entityAllClosureClassification=(ClosureClassificationEntity)closureClassificationEntityManager.CreateEmptyEntity();
@@ -254,21 +252,21 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					}
 					if(true==permissionsEntry.Delete)
 					{
-						DropDownListHelper(ClosureClassificationDropdownlist,EntityManagerEnum.ClosureClassification,findDataRequestCategory,"ClosureClassificationID","ClosureClassificationName",true);
+						DropDownListHelper(ClosureClassificationDropdownlist,EntityManagerEnum.ClosureClassificationEntityManager,findDataRequestCategory,"ClosureClassificationID","ClosureClassificationName",true);
 					}
 					else
 					{
-						DropDownListHelper(ClosureClassificationDropdownlist,EntityManagerEnum.ClosureClassification,findDataRequestCategory,"ClosureClassificationID","ClosureClassificationName",false);
+						DropDownListHelper(ClosureClassificationDropdownlist,EntityManagerEnum.ClosureClassificationEntityManager,findDataRequestCategory,"ClosureClassificationID","ClosureClassificationName",false);
 					}
 					ClosureClassificationLabel.Visible=true;
 					ClosureClassificationDropdownlist.Visible=true;
 					}
 				else
 					{
-					DropDownListHelper(ClosureClassificationDropdownlist,EntityManagerEnum.ClosureClassification,findDataRequestCategory,"ClosureClassificationID","ClosureClassificationName",true);
+					DropDownListHelper(ClosureClassificationDropdownlist,EntityManagerEnum.ClosureClassificationEntityManager,findDataRequestCategory,"ClosureClassificationID","ClosureClassificationName",true);
 					}
 				permissionsEntry=permissions.Get(ItemsEnum.IncidentOrigin);
-				IncidentOriginEntityManager incidentOriginEntityManager=(IncidentOriginEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentOrigin);
+				IncidentOriginEntityManager incidentOriginEntityManager=(IncidentOriginEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentOriginEntityManager);
 				IncidentOriginEntity entityIncidentOrigin=(IncidentOriginEntity)incidentOriginEntityManager.CreateEmptyEntity();
 				entityIncidentOrigin.AddIncidentOriginRow(0,"",true);
 				IncidentOriginEntity entityAllIncidentOrigin=(IncidentOriginEntity)incidentOriginEntityManager.CreateEmptyEntity();
@@ -286,18 +284,18 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					}
 					if(true==permissionsEntry.Delete)
 					{
-						DropDownListHelper(OriginDropdownlist,EntityManagerEnum.IncidentOrigin,findDataRequestCategory,"IncidentOriginID","IncidentOriginName",true);
+						DropDownListHelper(OriginDropdownlist,EntityManagerEnum.IncidentOriginEntityManager,findDataRequestCategory,"IncidentOriginID","IncidentOriginName",true);
 					}
 					else
 					{
-						DropDownListHelper(OriginDropdownlist,EntityManagerEnum.IncidentOrigin,findDataRequestCategory,"IncidentOriginID","IncidentOriginName",false);
+						DropDownListHelper(OriginDropdownlist,EntityManagerEnum.IncidentOriginEntityManager,findDataRequestCategory,"IncidentOriginID","IncidentOriginName",false);
 					}
 					OriginLabel.Visible=true;
 					OriginDropdownlist.Visible=true;
 				}
 				else
 				{
-					DropDownListHelper(OriginDropdownlist,EntityManagerEnum.IncidentOrigin,findDataRequestCategory,"IncidentOriginID","IncidentOriginName",true);
+					DropDownListHelper(OriginDropdownlist,EntityManagerEnum.IncidentOriginEntityManager,findDataRequestCategory,"IncidentOriginID","IncidentOriginName",true);
 				}
 				permissionsEntry=permissions.Get(ItemsEnum.RequestStatus);
 				if(true==permissionsEntry.Read)
@@ -363,7 +361,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				HistoryLabel.Text=GetLanguageLabel(LanguageLabelEnum.RequestBasicInformationPageHistoryLabel);//"History:";
 
-				IEntityManager priorityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Priority);
+				IEntityManager priorityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.PriorityEntityManager);
 				PriorityEntity priorityEntity=priorityManager.FindEntity(new FindEntityData(priorityManager.CreateEmptyEntity(),priorityManager.CreateEmptyEntity())) as PriorityEntity;
 				// Known priority IDs 1 to 5 get localized names. Any other ID keeps its stored
 				// name.
@@ -393,7 +391,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				PriorityDropdownList.DataValueField="PriorityID";
 				PriorityDropdownList.DataBind();
 
-				IEntityManager statusManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentStatus);
+				IEntityManager statusManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentStatusEntityManager);
 				IncidentStatusEntity statusEntity=statusManager.FindEntity(new FindEntityData(statusManager.CreateEmptyEntity(),statusManager.CreateEmptyEntity())) as IncidentStatusEntity;
 				foreach(IncidentStatusDataSet.IncidentStatusRow statusRow in statusEntity.IncidentStatus.Rows)
 				{
@@ -428,7 +426,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				IncidentTemplateEntity iEntity=null;
 				PopupBase page=(PopupBase)this.Page;
 				
-				DropDownListHelper(GroupDropdownList,EntityManagerEnum.Group,null,"GroupID","GroupName",false);
+				DropDownListHelper(GroupDropdownList,EntityManagerEnum.GroupEntityManager,null,"GroupID","GroupName",false);
 				ArrayList itemsToDel=new ArrayList();
 				foreach(ListItem item in GroupDropdownList.Items)
 				{
@@ -586,14 +584,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				//GetDefaultBusinessUnitByUserId 
 				if(0!=ServiceUserFindSingleEntity.EntityID)
 				{
-					IEntityManager userManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.User);
+					IEntityManager userManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 					ArrayList keys=new ArrayList() ;
 					keys.Add(ServiceUserFindSingleEntity.EntityID);
 					UserEntity userEntity=(UserEntity)userManager.FindEntity(keys);
 					ArrayList	userChildEntitys=userEntity.GetChildEntity(ChildEntityEnum.ManagerBusinessUnitEntity);
 					if(0!=userChildEntitys.Count)
 					{
-						IEntityManager businessManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+						IEntityManager businessManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 						keys=new ArrayList() ;
 						keys.Add(userChildEntitys[0]);
 						BusinessUnitEntity businessUnitEntity=(BusinessUnitEntity)businessManager.FindEntity(keys);
@@ -650,7 +648,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// ones. A primary key of 0 means nothing was stored yet, so the reload is skipped.
 			if (0!=page.PrimaryKey&&page.SaveingPopupEntity&&(false==page.ClosePopupWindow))
 			{
-				IEntityManager entityManager= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+				IEntityManager entityManager= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 				ArrayList keys=new ArrayList();
 				keys.Add(page.PrimaryKey);
 
@@ -728,7 +726,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			ServiceUserFindSingleEntity.Updated +=new EventHandler(ServiceUserFindSingleEntity_Updated);
 
 			GeneralMenu menu=(GeneralMenu)oPopupBase.GeneralControlsContainer.Get(GeneralControlsEnum.MainMenu.ToString());
-			menu.CopySetingsFromIncidentTemplate+=new MenuEventHandler(GeneralMenu_CopySetingsFromIncidentTemplate);
+			menu.CopySetingsFromIncidentTemplate+=new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.MenuEventHandler(GeneralMenu_CopySetingsFromIncidentTemplate);
 		}
 		/// <summary>
 		///		Required method for Designer support - do not modify
@@ -781,7 +779,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void  SaveData()
 		{
 			PopupBase page=(PopupBase)this.Page;
-			IEntityManager entityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+			IEntityManager entityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 			IncidentTemplateEntity entity=(IncidentTemplateEntity)entityManager.CreateEmptyEntity();
 			ArrayList	attachmentList=entity.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachment);
 			foreach(long attID in IncidentAttachementStrip.AttachmentsArrayList)
@@ -831,7 +829,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			//test if served user blongs to this fu
 			if(0!=businessUnitID)
 			{
-			IEntityManager entityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+			IEntityManager entityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 			ArrayList keys=new ArrayList();
 			keys.Add(businessUnitID);
 
@@ -855,7 +853,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			if(0!=ServiceUserFindSingleEntity.EntityID)
 			{
-			IEntityManager entityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.User);
+			IEntityManager entityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			ArrayList keys=new ArrayList();
 			keys.Add(ServiceUserFindSingleEntity.EntityID);
 
@@ -863,7 +861,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			ArrayList	userChildEntitys=entity.GetChildEntity(ChildEntityEnum.ManagerBusinessUnitEntity);
 			if(0!=userChildEntitys.Count)
 			{
-					IEntityManager bEntitiManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+					IEntityManager bEntitiManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 				keys=new ArrayList();
 				keys.Add(userChildEntitys[0]);
 
@@ -908,7 +906,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if(0!=entityID)
 				{
 					IBusinessService businessService=BusinessFactory.CreateService();
-					IEntityManager entityManager=businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+					IEntityManager entityManager=businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 					ArrayList keys=new ArrayList();
 					keys.Add(entityID);
 					page.ImportingFromEntity=(IncidentTemplateEntity)entityManager.FindEntity(keys);	

@@ -42,7 +42,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             this.PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "IncidentTemplateEdit.aspx";
             this.PageViewDesktopGeneralDataGrid.FilterVisible = false;
             this.PageViewDesktopGeneralDataGrid.FindVisible = false;
-            PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.IncidentTemplateManager;
+            PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.IncidentTemplateEntityManager;
             PageViewDesktopGeneralDataGrid.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.TemplatesIncidentDesktop;
 
             // Column is built in code, not markup, so it must be added on every request or the
@@ -69,7 +69,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         /// </summary>
         private FindEntityData CreateDataGridFindEntity() {
             IBusinessService service = BusinessFactory.CreateService();
-            IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentTemplateManager);
+            IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 
             IncidentTemplateEntity entity = (IncidentTemplateEntity)manager.CreateEmptyEntity();
             IncidentTemplateEntity entityEntityMask = (IncidentTemplateEntity)manager.CreateEmptyEntity();
@@ -89,7 +89,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             IEntity entity = null;
 
             IBusinessService service = BusinessFactory.CreateService();
-            IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentTemplateManager);
+            IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 
             // Export covers the whole template list, not the current grid page or selection.
             entity = manager.FindEntity(findData);

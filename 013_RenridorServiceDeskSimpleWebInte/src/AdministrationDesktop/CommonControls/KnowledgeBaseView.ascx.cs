@@ -37,7 +37,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 SearchDisplayModeRadioButtonList.Items.Add("Display search results in navigation frame");
                 SearchDisplayModeRadioButtonList.Items.Add("Display search results in main frame");
                 IBusinessService service = BusinessFactory.CreateService();
-                IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.KnowledgeBasePropertiesManager);
+                IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
                 OptionsEntity entity = (OptionsEntity)manager.CreateEmptyEntity();
                 // A single row with ID 0 and empty strings in both entity and mask asks the
                 // manager for all options.
@@ -99,7 +99,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			PopupBase popup = (PopupBase)this.Page;
 			// Business factory entity manager
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.KnowledgeBasePropertiesManager);
+			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 
 			OptionsEntity entity = (OptionsEntity)manager.CreateEmptyEntity();
 			

@@ -157,7 +157,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 		private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort) {
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.UserManager);
+			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			PageBase pageBase = (PageBase)this.Page;
 			// Page size follows the user's option for rows per form.
 			MembersDataGridBase.PageSize = pageBase.Options.NumberOfRowInWebForm;

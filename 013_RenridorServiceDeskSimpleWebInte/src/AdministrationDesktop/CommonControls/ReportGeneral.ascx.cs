@@ -40,7 +40,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 // An empty filter and an empty mask are passed to FindEntity, so every report
                 // group is loaded into the drop-down in the order the service returns them.
                 IBusinessService businessService = BusinessFactory.CreateService();
-                IEntityManager reportGroupEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportGroup);
+                IEntityManager reportGroupEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportGroupEntityManager);
                 ReportGroupEntity filterReportGroup = (ReportGroupEntity)reportGroupEntityManager.CreateEmptyEntity();
                 ReportGroupEntity filterMaskReportGroup = (ReportGroupEntity)reportGroupEntityManager.CreateEmptyEntity();
                 FindEntityData findReportGroupData = new FindEntityData(filterReportGroup,filterMaskReportGroup);
@@ -130,8 +130,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void SaveData()
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager reportManager = businessService.CreateEntityManager(EntityManagerEnum.Report);
-			IEntityManager reportGroupManager = businessService.CreateEntityManager(EntityManagerEnum.ReportGroup);
+            IEntityManager reportManager = businessService.CreateEntityManager(EntityManagerEnum.ReportEntityManager);
+			IEntityManager reportGroupManager = businessService.CreateEntityManager(EntityManagerEnum.ReportGroupEntityManager);
 
             ReportGroupEntity reportGroupFilter = (ReportGroupEntity)reportGroupManager.CreateEmptyEntity();
             // The filter row carries the selected group name; the mask row below marks only that
@@ -175,7 +175,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             FileInput.PostedFile.InputStream.Read(bufer, 0, FileInput.PostedFile.ContentLength);
 
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager reportDefinitionManager = businessService.CreateEntityManager(EntityManagerEnum.ReportDefinition);
+            IEntityManager reportDefinitionManager = businessService.CreateEntityManager(EntityManagerEnum.ReportDefinitionEntityManager);
             ReportDefinitionEntity reportDefinitionEntity = (ReportDefinitionEntity)reportDefinitionManager.CreateEmptyEntity();
             reportDefinitionEntity.ReportName = nameOfTheFile;
             reportDefinitionEntity.ReprotDefinition = bufer;
@@ -199,7 +199,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         ReportEntity objectEntity = (ReportEntity)popup.PopupEntity;
 
         IBusinessService businessService = BusinessFactory.CreateService();
-        IEntityManager reportEntityManager = businessService.CreateEntityManager(EntityManagerEnum.Report);
+        IEntityManager reportEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportEntityManager);
 
         ReportEntity reportEntityFilter = (ReportEntity)reportEntityManager.CreateEmptyEntity();
 

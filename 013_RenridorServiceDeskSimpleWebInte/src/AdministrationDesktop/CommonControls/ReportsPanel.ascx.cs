@@ -75,7 +75,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
     PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "ReportEdit.aspx";
     PageViewDesktopGeneralDataGrid.FilterVisible = false;
     PageViewDesktopGeneralDataGrid.FindVisible = false;
-    PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.Report;
+    PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.ReportEntityManager;
 
     PageViewDesktopGeneralDataGrid.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.ReportDesktop;
 
@@ -124,7 +124,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
   private FindEntityData CreateDataGridFindEntity()
   {
     IBusinessService businessService = BusinessFactory.CreateService();
-    IEntityManager reportEntityManager = businessService.CreateEntityManager(EntityManagerEnum.Report);
+    IEntityManager reportEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportEntityManager);
 
     ReportEntity reportEntityFilter = (ReportEntity)reportEntityManager.CreateEmptyEntity();
 
@@ -142,7 +142,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
     FindEntityData findReportData = CreateDataGridFindEntity();
 
     IBusinessService businessService = BusinessFactory.CreateService();
-    IEntityManager reportEntityManager = businessService.CreateEntityManager(EntityManagerEnum.Report);
+    IEntityManager reportEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportEntityManager);
     IEntity entity = reportEntityManager.FindEntity(findReportData);
 
     // The whole list is exported through the ID of the found entity using the ReportsListPage

@@ -123,7 +123,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			System.Web.UI.WebControls.DataGridSortCommandEventArgs selectedDataGridSortCommandEventArgs)
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 
 			PageBase pageBase = this.Page as PageBase;
 			// This assumes the host page is a PageBase. Otherwise the "as" cast gives null and
@@ -364,7 +364,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private IEntity Find()
 		{	
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplate);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 
 			//Find incident template
 			IncidentTemplateEntity findEntity = (IncidentTemplateEntity)entityManager.CreateEmptyEntity();

@@ -75,7 +75,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				
 				// Set group filter
 				IBusinessService objEntityService = BusinessFactory.CreateService();
-				IEntityManager objEntityManager = objEntityService.CreateEntityManager(EntityManagerEnum.Group);
+				IEntityManager objEntityManager = objEntityService.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 				GroupEntity objFilterGroupEntity = (GroupEntity) objEntityManager.CreateEmptyEntity();
 				GroupEntity objGroupEntity = (GroupEntity) objEntityManager.FindEntity(
 					new FindEntityData(objFilterGroupEntity, objFilterGroupEntity));
@@ -136,7 +136,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			DataGridPageChangedEventArgs selectedDataGridPageChangedEventArgs, DataGridSortCommandEventArgs selectedDataGridSortCommandEventArgs)
 		{
 			IBusinessService objService = BusinessFactory.CreateService();
-			IEntityManager objEntityManager = objService.CreateEntityManager(EntityManagerEnum.User);
+			IEntityManager objEntityManager = objService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			
 			PageBase page = this.Page as PageBase;
 			// The host page must derive from PageBase. Otherwise the as-cast gives null and this
@@ -156,7 +156,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			}
 			else
 			{
-				IEntityManager objGroupEntityManager = objService.CreateEntityManager(EntityManagerEnum.Group);
+				IEntityManager objGroupEntityManager = objService.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 				GroupEntity objFilterGroupEntity = (GroupEntity) objGroupEntityManager.CreateEmptyEntity();
 				// This assumes the dropdown has a selected value. long.Parse throws on an empty
 				// value, for example when no groups were bound.
@@ -385,7 +385,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IEntityManager objUserEntityManager;
 		
 			objBusinessService=BusinessFactory.CreateService();
-			objUserEntityManager=objBusinessService.CreateEntityManager(EntityManagerEnum.User);
+			objUserEntityManager=objBusinessService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
 			// Create filter entity.
 			UserEntity objFilterEntity;

@@ -119,7 +119,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			//build popup entity to pass to parent page
 			PopupBase pageBase = (PopupBase)this.Page;	
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.Role);
+            IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
             RoleEntity roleEntity = (RoleEntity)lEM.CreateEmptyEntity();
 			// A new entity carrying the page's primary key replaces the popup entity, and
 			// SaveingPopupEntity tells the parent page that there is data to save.

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using JaltaZo;
-using Renridor.ServiceDesk.BusinessProcesses.CommonValidations;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonControls
@@ -211,7 +210,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{		
 			IBusinessService bs = BusinessFactory.CreateService();
             //add the items to our dataset
-            IEntityManager itemManager = bs.CreateEntityManager(EntityManagerEnum.Item);
+            IEntityManager itemManager = bs.CreateEntityManager(EntityManagerEnum.ItemEntityManager);
             ItemEntity items = (ItemEntity)itemManager.CreateEmptyEntity();
             // The search entity and its mask each get one row with zero values, which is passed to
             // FindEntity as the query for the item list.
@@ -242,7 +241,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 itemsResult = orderedItems;
             }
 
-            IEntityManager roleManager = bs.CreateEntityManager(EntityManagerEnum.Permission);
+            IEntityManager roleManager = bs.CreateEntityManager(EntityManagerEnum.PermissionEntityManager);
             System.Collections.ArrayList itemIDChildEntityDependency = (System.Collections.ArrayList)ViewState[ViewStateEnum.RoleItems.ToString()];
 
             PermissionEntity roleItems = null;
@@ -463,7 +462,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 if (0 != roleID)
                 {
                     IBusinessService bs = BusinessFactory.CreateService();
-                    IEntityManager roleManager = bs.CreateEntityManager(EntityManagerEnum.Role);
+                    IEntityManager roleManager = bs.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
                     System.Collections.ArrayList itemIDChildEntityDependency = new System.Collections.ArrayList();
                     itemIDChildEntityDependency.Add(roleID);
 

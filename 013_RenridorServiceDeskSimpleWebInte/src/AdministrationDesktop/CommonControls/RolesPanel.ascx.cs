@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using JaltaZo;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
-using Renridor.ServiceDesk.BusinessProcesses.CommonValidations;
 using Renridor.ServiceDesk.SimpleWebInterface;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 using Microsoft.Web.UI.WebControls;
@@ -57,7 +56,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			PageViewDesktopGeneralDataGrid.FilterVisible						= false;
 			PageViewDesktopGeneralDataGrid.FindVisible							= false;
 
-			PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum				= EntityManagerEnum.Role;
+			PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum				= EntityManagerEnum.RoleEntityManager;
 			PageViewDesktopGeneralDataGrid.DesktopGeneralGridToolbarEnum		= GeneralGridToolbarEnum.RoleDesktop;
 
             LicenseTypeEnum licenseType = BusinessFactory.CreateService().GetLicenceManager().LicenseType;
@@ -85,7 +84,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private FindEntityData CreateDataGridFindEntity()
 		{			
 			IBusinessService bs			= BusinessFactory.CreateService();
-			IEntityManager manager		= bs.CreateEntityManager(EntityManagerEnum.Role);
+			IEntityManager manager		= bs.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 
 			// Empty entity and mask; in this panel's usage they request all roles with no filter.
 			RoleEntity findEntity		= (RoleEntity)manager.CreateEmptyEntity();
@@ -103,7 +102,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			FindEntityData findData		= CreateDataGridFindEntity();
 			IBusinessService bs			= BusinessFactory.CreateService();
-			IEntityManager manager		= bs.CreateEntityManager(EntityManagerEnum.Role);
+			IEntityManager manager		= bs.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 			IEntity roles				= manager.FindEntity(findData);
 			// The export is built from all roles found, not only the rows shown on the current
 			// grid page.

@@ -71,7 +71,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{			
 			// Each grid is bound to one entity manager, sorted by default on its name column, and
 			// opens the given edit page for a selected row.
-			DesktopGeneralDataGrid2.InitializeDesktopDataGrid(EntityManagerEnum.Service, GeneralGridToolbarEnum.ServicesDesktop, "ServiceID", "ServiceName ASC", 
+			DesktopGeneralDataGrid2.InitializeDesktopDataGrid(EntityManagerEnum.ServiceEntityManager, GeneralGridToolbarEnum.ServicesDesktop, "ServiceID", "ServiceName ASC", 
 				"../AdministrationDesktop/ServiceEdit.aspx", "ServiceEdit.aspx", false, false);
 
 			DesktopGeneralDataGrid2.AddColumn(GetLanguageLabel(LanguageLabelEnum.ServiceName),		"ServiceName");
@@ -80,7 +80,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			DesktopGeneralDataGrid2.GridToolbarPrint  += new DesktopGeneralDataGridEventHandler(OnServiceDataGridToolbarPrint);
 			DesktopGeneralDataGrid2.GridToolbarExport += new DesktopGeneralDataGridEventHandler(OnServiceDataGridToolbarExport);
 
-			DesktopGeneralDataGrid3.InitializeDesktopDataGrid(EntityManagerEnum.ServiceLevel, GeneralGridToolbarEnum.ServiceLevelsDesktop, "ServiceLevelID", "ServiceLevelName ASC", 
+			DesktopGeneralDataGrid3.InitializeDesktopDataGrid(EntityManagerEnum.ServiceLevelEntityManager, GeneralGridToolbarEnum.ServiceLevelsDesktop, "ServiceLevelID", "ServiceLevelName ASC", 
 				"../AdministrationDesktop/ServiceLevelEdit.aspx", "ServiceLevelEdit.aspx", false, false);
 
 			DesktopGeneralDataGrid3.AddColumn(GetLanguageLabel(LanguageLabelEnum.ServiceLevelName),		"ServiceLevelName");
@@ -91,7 +91,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// The SLA grid sorts on ServiceLevelName, not SLAName, so agreements are listed in
 			// service level order by default.
-			DesktopGeneralDataGrid4.InitializeDesktopDataGrid(EntityManagerEnum.SLA, GeneralGridToolbarEnum.ServiceLevelAgreementsDesktop, "SLAID", "ServiceLevelName ASC", 
+			DesktopGeneralDataGrid4.InitializeDesktopDataGrid(EntityManagerEnum.SLAEntityManager, GeneralGridToolbarEnum.ServiceLevelAgreementsDesktop, "SLAID", "ServiceLevelName ASC", 
 				"../AdministrationDesktop/SLAEdit.aspx", "SLAEdit.aspx", false, false);
 
 			DesktopGeneralDataGrid4.AddColumn(GetLanguageLabel(LanguageLabelEnum.SLAName),		"SLAName");
@@ -109,7 +109,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private FindEntityData CreateServiceDataGridFindEntity()
 		{	
 			IBusinessService	businessService	= BusinessFactory.CreateService();
-			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.Service);
+			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.ServiceEntityManager);
 
 			ServiceEntity entity		= (ServiceEntity)entityManager.CreateEmptyEntity();
 			ServiceEntity entityMask	= (ServiceEntity)entityManager.CreateEmptyEntity();
@@ -125,7 +125,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private FindEntityData CreateServiceLevelDataGridFindEntity()
 		{	
 			IBusinessService	businessService	= BusinessFactory.CreateService();
-			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.ServiceLevel);
+			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
 
 			ServiceLevelEntity entity		= (ServiceLevelEntity)entityManager.CreateEmptyEntity();
 			ServiceLevelEntity entityMask	= (ServiceLevelEntity)entityManager.CreateEmptyEntity();
@@ -141,7 +141,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private FindEntityData CreateSLADataGridFindEntity()
 		{	
 			IBusinessService	businessService	= BusinessFactory.CreateService();
-			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.SLA);
+			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.SLAEntityManager);
 
 			SLAEntity entity		= (SLAEntity)entityManager.CreateEmptyEntity();
 			SLAEntity entityMask	= (SLAEntity)entityManager.CreateEmptyEntity();
@@ -160,7 +160,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			FindEntityData findEntityData = CreateServiceDataGridFindEntity();
 
 			IBusinessService businessService	= BusinessFactory.CreateService();
-			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.Service);
+			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.ServiceEntityManager);
 			// The find result is only used for its entity ID, which the export call takes to
 			// select the list to report.
 			IEntity			 entity				= entityManager.FindEntity(findEntityData);
@@ -175,7 +175,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			FindEntityData findEntityData = CreateServiceLevelDataGridFindEntity();
 
 			IBusinessService businessService	= BusinessFactory.CreateService();
-			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.ServiceLevel);
+			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
 			IEntity			 entity				= entityManager.FindEntity(findEntityData);
 			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.ExportServiceLevelList, format);
 
@@ -188,7 +188,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			FindEntityData findEntityData = CreateSLADataGridFindEntity();
 
 			IBusinessService businessService	= BusinessFactory.CreateService();
-			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.SLA);
+			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.SLAEntityManager);
 			IEntity			 entity				= entityManager.FindEntity(findEntityData);
 			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.ExportSLAList, format);
 

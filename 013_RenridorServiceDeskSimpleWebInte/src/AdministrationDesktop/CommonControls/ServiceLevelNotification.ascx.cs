@@ -78,7 +78,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					sb.Append(","); 
 				}
 				
-				IEntityManager userToNotifyManager = service.CreateEntityManager(EntityManagerEnum.UserToNotifyManager);
+				IEntityManager userToNotifyManager = service.CreateEntityManager(EntityManagerEnum.UserToNotifyEntityManager);
 				IEntity userToNotify = userToNotifyManager.CreateEmptyEntity();
 				UserToNotifyEntity userToNotifyEntity = (UserToNotifyEntity)userToNotifyManager.FindEntity(new FindEntityData(userToNotify, userToNotify));
 

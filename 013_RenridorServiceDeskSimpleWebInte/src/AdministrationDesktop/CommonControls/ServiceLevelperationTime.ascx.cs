@@ -166,7 +166,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void Display(ArrayList blockedArrayList, ArrayList workingHourArrayList)
         {
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager blockedDateEntityManager = businessService.CreateEntityManager(EntityManagerEnum.BlockedDate);
+            IEntityManager blockedDateEntityManager = businessService.CreateEntityManager(EntityManagerEnum.BlockedDateEntityManager);
             // A null or empty key list skips the blocked date lookup entirely.
             if (blockedArrayList != null && blockedArrayList.Count != 0)
             {
@@ -179,7 +179,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 }
             }
             {
-                IEntityManager workingHourEntityManager = businessService.CreateEntityManager(EntityManagerEnum.WorkingHour);
+                IEntityManager workingHourEntityManager = businessService.CreateEntityManager(EntityManagerEnum.WorkingHourEntityManager);
                 WorkingHourEntity workingHourEntity = (WorkingHourEntity)workingHourEntityManager.FindEntity(workingHourArrayList);
                 foreach (WorkingHourDataSet.WorkingHourRow row in workingHourEntity.WorkingHour.Rows)
                 {
@@ -299,7 +299,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void SaveData()
         {
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager blockedDateEntityManager = businessService.CreateEntityManager(EntityManagerEnum.WorkingHour);
+            IEntityManager blockedDateEntityManager = businessService.CreateEntityManager(EntityManagerEnum.WorkingHourEntityManager);
 
             PopupBase popupBase = (PopupBase)Page;
 
@@ -375,7 +375,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             PopupBase popupBase = (PopupBase)Page;
 
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager securityGroupEntityManager = businessService.CreateEntityManager(EntityManagerEnum.SecurityGroup);
+            IEntityManager securityGroupEntityManager = businessService.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 
             ArrayList serviceLevelArrayList = new ArrayList();
             serviceLevelArrayList.Add(popupBase.PrimaryKey);
@@ -478,7 +478,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 if (0 != primaryKey)
                 {
                     IBusinessService businessService = BusinessFactory.CreateService();
-                    IEntityManager serviceLevelEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ServiceLevel);
+                    IEntityManager serviceLevelEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
                     ArrayList serviceLevelArrayList = new ArrayList();
                     serviceLevelArrayList.Add(primaryKey);
                     popupBase.ImportingFromEntity = (ServiceLevelEntity)serviceLevelEntityManager.FindEntity(serviceLevelArrayList);

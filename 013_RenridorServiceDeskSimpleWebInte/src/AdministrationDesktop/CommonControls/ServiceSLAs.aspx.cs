@@ -151,7 +151,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			serviceInterface = BusinessFactory.CreateService();
 
 			// Create instance of entity manager
-			IEntityManager manager = serviceInterface.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLA);
+			IEntityManager manager = serviceInterface.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLAEntityManager);
 
 			// Set the paging info
 			PageBase basePage = this.Page as PageBase;
@@ -259,7 +259,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			serviceInterface = BusinessFactory.CreateService();
 
 			// Create instance of entity manager
-			IEntityManager manager = serviceInterface.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLA);
+			IEntityManager manager = serviceInterface.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.SLAEntityManager);
 
 			// Get the selected choice (they could have been any)
 			ArrayList choice = ((ArrayList)ViewState[ViewStateEnum.SLAChild.ToString()]);
@@ -305,7 +305,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if(0 != selectedGroupID)
 				{
 					IBusinessService businessService = BusinessFactory.CreateService();
-					IEntityManager manager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.Group);
+					IEntityManager manager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.GroupEntityManager);
 					ArrayList IDs = new ArrayList();
 					IDs.Add(selectedGroupID);
 					thePopup.ImportingFromEntity = (GroupEntity)manager.FindEntity(IDs);

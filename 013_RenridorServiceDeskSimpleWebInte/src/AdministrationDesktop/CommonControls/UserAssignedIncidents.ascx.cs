@@ -81,7 +81,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private ArrayList FindUserIncidents(long lPrimaryKey)
 		{
 			IBusinessService	businessService		= BusinessFactory.CreateService();
-			IEntityManager		entityManager		= businessService.CreateEntityManager(EntityManagerEnum.Incident);
+			IEntityManager		entityManager		= businessService.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
 			IncidentEntity      incidentEntity      = (IncidentEntity) entityManager.CreateEmptyEntity();
 			// The user key sits in the eighth field; the mask below sets only that field to 1, so
@@ -145,7 +145,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
 		{					
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager   entityManager	 = businessService.CreateEntityManager(EntityManagerEnum.Incident);
+			IEntityManager   entityManager	 = businessService.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
 			PageBase tmpPageBase = Page as PageBase;
 
@@ -231,7 +231,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private byte[] Export(string format)
 		{			
 			IBusinessService	businessService	= BusinessFactory.CreateService();			
-			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.Incident);
+			IEntityManager		entityManager	= businessService.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 
 			ArrayList incidents	= (ArrayList) ViewState[ViewStateEnum.Incidents.ToString()];
 

@@ -154,7 +154,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
 		{
 			IBusinessService bs = BusinessFactory.CreateService();
-			IEntityManager	manager = bs.CreateEntityManager(EntityManagerEnum.BusinessUnit);
+			IEntityManager	manager = bs.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 
 			PageBase pagebase = this.Page as PageBase;
 			// Page size comes from the user's options, so paging depends on that value.
@@ -273,7 +273,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private byte[] Export(string format)
 		{
 			IBusinessService	bs = BusinessFactory.CreateService();
-			IEntityManager		manager	= bs.CreateEntityManager(EntityManagerEnum.BusinessUnitsUser);
+			IEntityManager		manager	= bs.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 			ArrayList			businessUnitChildren = (ArrayList)ViewState[ViewStateEnum.BusinessUnitChildren.ToString()];
 
 			byte[] buffer = manager.ExportEntity(businessUnitChildren, ExportReportEnum.OtherGroupMemberList, format);

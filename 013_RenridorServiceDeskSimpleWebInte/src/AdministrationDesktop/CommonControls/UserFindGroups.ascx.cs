@@ -114,7 +114,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs availableDataGridPageChangedEventArgs, DataGridSortCommandEventArgs availableDataGridSortCommandEventArgs, DataGridPageChangedEventArgs selectedDataGridPageChangedEventArgs, DataGridSortCommandEventArgs selectedDataGridSortCommandEventArgs)
 		{
 			IBusinessService bs = BusinessFactory.CreateService();
-			IEntityManager	manager = bs.CreateEntityManager(EntityManagerEnum.Group);
+			IEntityManager	manager = bs.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 
 			PageBase page = this.Page as PageBase;
 			AvailableDataGrid.PageSize = page.Options.NumberOfRowInFindWebForm;
@@ -345,7 +345,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private IEntity Find()
 		{
 			IBusinessService bs = BusinessFactory.CreateService();
-			IEntityManager	manager = bs.CreateEntityManager(EntityManagerEnum.Group);
+			IEntityManager	manager = bs.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 			
 			GroupEntity		findEntity = (GroupEntity)manager.CreateEmptyEntity();
 			// The search row uses ID 0 and the entered text for both name fields. Name is matched

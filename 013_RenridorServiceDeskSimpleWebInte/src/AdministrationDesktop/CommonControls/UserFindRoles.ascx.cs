@@ -91,7 +91,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			System.Web.UI.WebControls.DataGridSortCommandEventArgs selectedDataGridSortCommandEventArgs)
 		{
 			IBusinessService ibs = BusinessFactory.CreateService();
-			IEntityManager iem = ibs.CreateEntityManager(EntityManagerEnum.Role);
+			IEntityManager iem = ibs.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 			// The hosting page must derive from PageBase or this cast throws; both grids take
 			// their page size from its options.
 			PageBase pageBase = (PageBase)this.Page;
@@ -285,7 +285,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private IEntity Find()
 		{
 			IBusinessService ibs = BusinessFactory.CreateService();
-			IEntityManager iem = ibs.CreateEntityManager(EntityManagerEnum.Role);
+			IEntityManager iem = ibs.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 			// modified entity
 			RoleEntity modifiedRoleEntity = (RoleEntity)iem.CreateEmptyEntity();// by the find function
 			// The search text goes in the name column; the filter below combines the search terms

@@ -224,7 +224,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void SaveData()
 		{
 			PopupBase popupBase = this.Page as PopupBase;
-			IEntityManager userEntityManager = BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserManager);
+			IEntityManager userEntityManager = BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
 
 			//Recuperar o password original do utilizador
 			string strPassword = string.Empty;
@@ -328,7 +328,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			else if (UserEditMode.RegisteringNewUser == this.EditMode)
 			{
 				//Quando se esta a regista um Utilizador o Select associado ao Utilizador está invisível				
-				IEntityManager businessUnitEntityManager = BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.BusinessUnitManager);
+				IEntityManager businessUnitEntityManager = BusinessFactory.CreateService().CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.BusinessUnitEntityManager);
 				ArrayList primaryKeysArray = new ArrayList();
 				// Unit 1 is read as the main unit, and its name is the fallback when the user
 				// typed no unit name.
@@ -475,7 +475,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if ( 0 != lUserIdToCopyFrom)
 				{
 					IBusinessService businessService = BusinessFactory.CreateService();
-					IEntityManager userEntityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserManager);
+					IEntityManager userEntityManager = businessService.CreateEntityManager(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.UserEntityManager);
 					ArrayList primaryKeys = new ArrayList();
 					primaryKeys.Add(lUserIdToCopyFrom);			
 					popupBase.ImportingFromEntity = (UserEntity) userEntityManager.FindEntity(primaryKeys);

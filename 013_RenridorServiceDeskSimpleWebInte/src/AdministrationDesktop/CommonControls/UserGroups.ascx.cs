@@ -11,17 +11,15 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 	using JaltaZo;
 	using Renridor.ServiceDesk.BusinessEntities;
 	using Renridor.ServiceDesk.BusinessProcesses;
-	using Renridor.ServiceDesk.ClientUIBusinessProcesses;
 	using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;	
 	using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
-	using Renridor.ServiceDesk.ClientUIBusinessEntities;
 	
 	
 	/// <summary>
 	/// Lists the groups a user belongs to and keeps the pending list in view state as group IDs, so
 	/// edits survive postbacks until the popup saves.
 	/// </summary>
-	public class UserGroups : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ControlBase
+	public class UserGroups : Renridor.ServiceDesk.SimpleWebInterface.ControlBase
 	{
 		private enum ViewStateEnum
 		{
@@ -130,7 +128,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Display(DataGridPageChangedEventArgs dataGridPageChangedEventArgs, DataGridSortCommandEventArgs dataGridSortCommandEventArgs)
 		{
 			IBusinessService serviceBus = BusinessFactory.CreateService();
-			IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.Groups);
+			IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 			PageBase pageBase = (PageBase)Page;
 			GroupsDataGridBase.PageSize = pageBase.Options.NumberOfRowInWebForm;
 			
@@ -190,9 +188,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void InitializeEvents()
 		{
 			PopupBase popupBase = (PopupBase)Page;
-			popupBase.SaveData += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBaseEventHandler(PopupBase_SaveData);
-			popupBase.ExportData += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBaseEventHandler(PopupBase_ExportData);
-			popupBase.PrintData += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.PopupBaseEventHandler(PopupBase_PrintData);
+			popupBase.SaveData += new Renridor.ServiceDesk.SimpleWebInterface.PopupBaseEventHandler(PopupBase_SaveData);
+			popupBase.ExportData += new Renridor.ServiceDesk.SimpleWebInterface.PopupBaseEventHandler(PopupBase_ExportData);
+			popupBase.PrintData += new Renridor.ServiceDesk.SimpleWebInterface.PopupBaseEventHandler(PopupBase_PrintData);
 			popupBase.CopyGroupSettingsFromUser += new PopupBaseEventHandler(popupBase_CopyGroupSettingsFromUser);
 		}
 
@@ -269,7 +267,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if(0 != userID)
 				{
 					IBusinessService serviceBus = BusinessFactory.CreateService();
-					IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.User);
+					IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 					ArrayList list = new ArrayList();
 					list.Add(userID);
 					popupBase.ImportingFromEntity = (UserEntity)entityManager.FindEntity(list);
@@ -319,7 +317,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private byte[] Export(string format)
 		{
 			IBusinessService serviceBus = BusinessFactory.CreateService();
-			IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.Groups);
+			IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 			ArrayList loopholesToExport = (ArrayList)ViewState[ViewStateEnum.AssociatedGroups.ToString()];
 			byte[] byteArray = entityManager.ExportEntity(loopholesToExport, ExportReportEnum.Groups, format);
 			return byteArray; 

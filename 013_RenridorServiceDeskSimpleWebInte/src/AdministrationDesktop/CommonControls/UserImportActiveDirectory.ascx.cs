@@ -12,13 +12,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 	using Renridor.ServiceDesk.BusinessProcesses;
 	using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
 	using Renridor.ServiceDesk.BusinessEntities;
-	using Renridor.ServiceDesk.ClientUIBusinessProcesses;
 	using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
 	/// <summary>
 	/// Imports users from a directory into one chosen group and role.
 	/// </summary>
-	public class UserImportActiveDirectory : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ControlBase
+	public class UserImportActiveDirectory : Renridor.ServiceDesk.SimpleWebInterface.ControlBase
 	{
 		protected System.Web.UI.WebControls.Label PathTextLabel;
 		protected System.Web.UI.WebControls.TextBox PathTextBox;
@@ -60,7 +59,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				// setup group dropdownlist
 				IBusinessService serviceBus = BusinessFactory.CreateService();
-				IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.Groups);
+				IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 				GroupEntity groupEntity = (GroupEntity)entityManager.FindEntity(new FindEntityData (entityManager.CreateEmptyEntity(), entityManager.CreateEmptyEntity()));
 				ArrayList rowToBeRemove  = new ArrayList();
 				// Groups 1 and 2 are left out of the target list. The rows are collected first and
@@ -89,7 +88,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				DestinationGroupDropDownList.DataBind();
 
 				// setup role
- 				entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.Security);
+ 				entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 				RoleEntity roleEntity = (RoleEntity)entityManager.FindEntity(new FindEntityData (entityManager.CreateEmptyEntity(), entityManager.CreateEmptyEntity()));
 				rowToBeRemove  = new ArrayList();
 				// Role 1 is left out of the target list in the same way.

@@ -10,7 +10,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 	using JaltaZo;
 	using Renridor.ServiceDesk.BusinessEntities;
 	using Renridor.ServiceDesk.BusinessProcesses;
-	using Renridor.ServiceDesk.ClientUIBusinessProcesses;
 	using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 	using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 	
@@ -18,7 +17,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 	/// <summary>
 	/// Shows the two ways to import users, each opening its own popup page.
 	/// </summary>
-	public class UserImportExport : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ControlBase
+	public class UserImportExport : Renridor.ServiceDesk.SimpleWebInterface.ControlBase
 	{
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.DesktopPopUpIcon ActiveDirectoryDesktopPopUpIcon;
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.DesktopPopUpIcon ImportFromFileDesktopPopUpIcon;

@@ -91,7 +91,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				DestinationGroupDropDownList.DataTextField = "GroupName";
 				DestinationGroupDropDownList.DataBind();
 
-				entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.RoleManager);
+				entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 				RoleEntity roleEntity = (RoleEntity)entityManager.FindEntity(new FindEntityData(entityManager.CreateEmptyEntity(), entityManager.CreateEmptyEntity()));
 				removeRow = new ArrayList();
 				foreach (RoleDataSet.RoleRow roleRow in roleEntity.Role.Rows)
@@ -126,7 +126,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			if (objMenu is GeneralMenu)
 			{
 				GeneralMenu menu = objMenu as GeneralMenu;
-				menu.Import += new MenuEventHandler(this.GeneralMenu_Import);
+				menu.Import += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.MenuEventHandler(this.GeneralMenu_Import);
 			}
 
 			// Both the menu Import item and the page ImportUsers event lead to the same import, so

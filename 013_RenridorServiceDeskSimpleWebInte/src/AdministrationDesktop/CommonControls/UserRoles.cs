@@ -210,7 +210,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         {
             // Business procedure.
             IBusinessService service = BusinessFactory.CreateService();
-            IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.RoleManager);
+            IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
                
             // #Items per page
             PageBase popup = this.Page as PageBase;
@@ -349,7 +349,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private byte[] Export(string format)
         {
             IBusinessService service = BusinessFactory.CreateService();
-            IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.RoleManager);
+            IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.RoleEntityManager);
 
             // Get MemberRoles list first.
             ArrayList roleList = (ArrayList)ViewState[ViewStateEnum.MemberRoles.ToString()];
@@ -410,7 +410,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 {
                     // Get entity to copy from.
                     IBusinessService service = BusinessFactory.CreateService();
-                    IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.UserManager);
+                    IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.UserEntityManager);
                     ArrayList fk = new ArrayList();
                     fk.Add(key);
                     popup.ImportingFromEntity = (Renridor.ServiceDesk.BusinessEntities.UserEntity)entityManager.FindEntity(fk);

@@ -13,7 +13,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 	/// <summary>
 	/// Summary description for UsersPanel.
 	/// </summary>
-	public class UsersPanel : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ControlBase
+	public class UsersPanel : Renridor.ServiceDesk.SimpleWebInterface.ControlBase
 	{
 		protected Microsoft.Web.UI.WebControls.TabStrip TabStrip;
 		protected Microsoft.Web.UI.WebControls.MultiPage MultiPage;

@@ -72,7 +72,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				ToGroupLabel.Text = GetLanguageLabel(LanguageLabelEnum.ToGroup);
 				ToPersonLabel.Text = GetLanguageLabel(LanguageLabelEnum.ToPerson);
 
-				IEntityManager priorityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Priority);
+				IEntityManager priorityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.PriorityEntityManager);
 				PriorityEntity priorityEntity = (priorityManager.FindEntity(new  FindEntityData(priorityManager.CreateEmptyEntity(),priorityManager.CreateEmptyEntity()))) as PriorityEntity;
 				// Priority names from the store are replaced by localized labels, keyed by fixed
 				// PriorityID values; an ID not listed keeps its stored name.
@@ -103,7 +103,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				PriorityDropdownList.DataValueField = "PriorityID";
 				PriorityDropdownList.DataBind();
 			
-				IEntityManager workOrderStatusManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderStatus);
+				IEntityManager workOrderStatusManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderStatusEntityManager);
 				WorkOrderStatusEntity workOrderStatusEntity = (workOrderStatusManager.FindEntity(new FindEntityData(workOrderStatusManager.CreateEmptyEntity(),workOrderStatusManager.CreateEmptyEntity()))) as WorkOrderStatusEntity;
 				foreach(WorkOrderStatusEntity.WorkOrderStatusRow item in workOrderStatusEntity.WorkOrderStatus.Rows)
 				{
@@ -121,7 +121,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				// No blank first item is added, so index 0 is always a real group and its value
 				// always parses as a number.
-				DropDownListHelper(GroupDropdownList, EntityManagerEnum.Group, null, "GroupID", "GroupName", false);
+				DropDownListHelper(GroupDropdownList, EntityManagerEnum.GroupEntityManager, null, "GroupID", "GroupName", false);
 			
 				SupportRepresentativeFindSingleEntity.SetEntityType(
 					GeneralFindSingleEntity.DisplayTypeEnum.FindUser,
@@ -251,7 +251,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			popup.SaveCompleted += new PopupBaseSaveCompletedEventHandler(this.PopupBase_SaveCompleted);
 
 			GeneralMenu menu = (GeneralMenu)popup.GeneralControlsContainer.Get(GeneralControlsEnum.MainMenu.ToString());
-			menu.CopySetingsFromWorkOrderTemplate += new MenuEventHandler(this.GeneralMenu_CopySetingsFromWorkOrderTemplate);
+			menu.CopySetingsFromWorkOrderTemplate += new Renridor.ServiceDesk.SimpleWebInterface.CommonControls.MenuEventHandler(this.GeneralMenu_CopySetingsFromWorkOrderTemplate);
 
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
@@ -317,7 +317,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void SaveData()
 		{
 			IBusinessService services = BusinessFactory.CreateService();
-			IEntityManager manager = services.CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+			IEntityManager manager = services.CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
 			WorkOrderTemplateEntity entity = (WorkOrderTemplateEntity)manager.CreateEmptyEntity();
 			
 			PopupBase basePopup = (PopupBase)this.Page;
@@ -384,7 +384,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if(workOrderTemplateID != 0)
 				{
 					IBusinessService BusinessService = BusinessFactory.CreateService();
-					IEntityManager entityManager = BusinessService.CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+					IEntityManager entityManager = BusinessService.CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
 					ArrayList primaryKeys = new ArrayList();
 					primaryKeys.Add(workOrderTemplateID);
 					basePopup.ImportingFromEntity = (WorkOrderTemplateEntity)entityManager.FindEntity(primaryKeys);

@@ -50,7 +50,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "WorkOrderTemplateEdit.aspx";
 			PageViewDesktopGeneralDataGrid.FilterVisible = false;
 			PageViewDesktopGeneralDataGrid.FindVisible = false;
-			PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.WorkOrderTemplate;
+			PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.WorkOrderTemplateEntityManager;
 			PageViewDesktopGeneralDataGrid.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.WorkOrderTemplateDesktop;
 			
 			BoundColumn standardColumn = new BoundColumn();
@@ -71,7 +71,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private FindEntityData CreateDataGridFindEntity()
 		{
 			IBusinessService services = BusinessFactory.CreateService();
-			IEntityManager manager = services.CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+			IEntityManager manager = services.CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
 		
 			WorkOrderTemplateEntity primary = (WorkOrderTemplateEntity)manager.CreateEmptyEntity();
 			WorkOrderTemplateEntity mask = (WorkOrderTemplateEntity)manager.CreateEmptyEntity();
@@ -90,7 +90,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			FindEntityData findEntityData	= CreateDataGridFindEntity();
 
 			IBusinessService services	= BusinessFactory.CreateService();
-			IEntityManager manager		= services.CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+			IEntityManager manager		= services.CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
 			IEntity entity				= manager.FindEntity(findEntityData);
  
 			byte[] export = manager.ExportEntity(entity.GetEntityID(), 

@@ -67,7 +67,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				primaryKeyList.Add(2L);  // Rejected
 				primaryKeyList.Add(4L);  // Published
 
-				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.EmailStatusEntity);
+				IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.EmailStatusEntityManager);
 				EmailStatusEntity emailStatusEntity = entityManager.FindEntity(primaryKeyList) as EmailStatusEntity;
 				
 				ViewFilterDropDownList.DataTextField = "EmailStatusName";
@@ -125,7 +125,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
 
-			IEntityManager emailEntityManager = businessService.CreateEntityManager(EntityManagerEnum.EmailEntity);
+			IEntityManager emailEntityManager = businessService.CreateEntityManager(EntityManagerEnum.EmailEntityManager);
 			
 			EmailEntity filterEmailEntity = (EmailEntity)emailEntityManager.CreateEmptyEntity();
 			EmailEntity statusEmailEntity = (EmailEntity)emailEntityManager.CreateEmptyEntity();
@@ -216,7 +216,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 			if(true == confirmed)
 			{
-                bool ok = EmailsDataGridBase.DeleteSelectedItems(EntityManagerEnum.EmailEntity, GGT);
+                bool ok = EmailsDataGridBase.DeleteSelectedItems(EntityManagerEnum.EmailEntityManager, GGT);
 
                 if(true == ok)
                 {
@@ -253,13 +253,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 				if(0 != selectedItemsArray.Count)
 				{
-					IEntityManager emailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.EmailEntity);
+					IEntityManager emailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.EmailEntityManager);
 
 					EmailEntity emailEntity = emailEntityManager.FindEntity(selectedItemsArray) as EmailEntity;
 
 					if(0 != emailEntity.Email.Rows.Count)
 					{
-						IEntityManager blockedEmailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BlockedEmailEntity);
+						IEntityManager blockedEmailEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BlockedEmailEntityManager);
 
 						BlockedEmailEntity blockedEmailEntity = blockedEmailEntityManager.CreateEmptyEntity() as BlockedEmailEntity;
 

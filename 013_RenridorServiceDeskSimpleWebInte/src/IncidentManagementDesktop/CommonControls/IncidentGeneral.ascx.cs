@@ -1159,7 +1159,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			if(0 != lBusinessUnitID && 0 != lServiceID)
 			{
 				IEntityManager serviceManager			= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceEntityManager);
-				IEntityManager serviceLevelAgreementManager	= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceLevelAgreementEntityManager);
+				IEntityManager serviceLevelAgreementManager	= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.SLAEntityManager);
 
 				ArrayList arrayAtt = new ArrayList();
 				arrayAtt.Add(lServiceID);

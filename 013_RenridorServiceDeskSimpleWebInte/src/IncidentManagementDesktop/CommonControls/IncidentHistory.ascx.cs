@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessEntities;
 using JaltaZo;
-using JaltaZo.Web;
 using Renridor.ServiceDesk.SimpleWebInterface;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 
@@ -137,7 +136,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
 		{
 			IBusinessService oBusService = BusinessFactory.CreateService();
-			IEntityManager oIncidentsManager = oBusService.CreateEntityManager(EntityManagerEnum.IncidentHistory);
+			IEntityManager oIncidentsManager = oBusService.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
 			PageBase oPage = Page as PageBase;
 			HistoryDataGridBase.PageSize = oPage.Options.NumberOfRowInWebForm;
@@ -276,7 +275,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		private byte[] Export(string format)
 		{
 			IBusinessService oBusService = BusinessFactory.CreateService();
-			IEntityManager oIncidentsManager = oBusService.CreateEntityManager(EntityManagerEnum.IncidentHistory); 
+			IEntityManager oIncidentsManager = oBusService.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager); 
 
 			// Export reads the same ViewState keys as the grid, so the file covers the full
 			// history, not only the current page or sort.
@@ -313,7 +312,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		private void PopupBase_SaveCompleted(long lEntityID)
 		{
 			IBusinessService oBusService =  BusinessFactory.CreateService();
-			IEntityManager oMan = oBusService.CreateEntityManager(EntityManagerEnum.IncidentRoleUser);
+			IEntityManager oMan = oBusService.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 			ArrayList alRoleUsersPKs = new ArrayList();
 			alRoleUsersPKs.Add((long)lEntityID);
 			IEntity oEntity = oMan.FindEntity(alRoleUsersPKs);

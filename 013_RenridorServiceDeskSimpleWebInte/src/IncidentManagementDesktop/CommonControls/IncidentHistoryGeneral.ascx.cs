@@ -13,7 +13,7 @@ using JaltaZo;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.CommonControls
 {
-	public class IncidentHistoryGeneral : Renridor.ServiceDesk.SimpleWebInterface.CommonControls.ControlBase
+	public class IncidentHistoryGeneral : Renridor.ServiceDesk.SimpleWebInterface.ControlBase
 	{
 		//*************************
 		//* User interface define *
@@ -187,7 +187,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//*************************
 				PermissionsEntry = permissions.Get(ItemsEnum.IncidentCategory);
 
-				IncidentCategoryEntityManager  incidentCategoryEntityManager = (IncidentCategoryEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentCategory);
+				IncidentCategoryEntityManager  incidentCategoryEntityManager = (IncidentCategoryEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentCategoryEntityManager);
 			
 				// The key and source entities each get one row with ID 0 and an empty name. They
 				// are passed to FindEntity as the search criteria for the list.
@@ -213,12 +213,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					{
 						// When the user may delete, a blank "0" item heads the list, letting the
 						// value be cleared. Otherwise the first real category is preselected.
-						DropDownListHelper(IncidentCategoryDropdownList, EntityManagerEnum.IncidentCategory, findEntityData, 
+						DropDownListHelper(IncidentCategoryDropdownList, EntityManagerEnum.IncidentCategoryEntityManager, findEntityData, 
 							"IncidentCategoryID", "IncidentCategoryName", true);
 					}
 					else
 					{
-						DropDownListHelper(IncidentCategoryDropdownList, EntityManagerEnum.IncidentCategory, findEntityData, 
+						DropDownListHelper(IncidentCategoryDropdownList, EntityManagerEnum.IncidentCategoryEntityManager, findEntityData, 
 							"IncidentCategoryID", "IncidentCategoryName", false);
 					}
 
@@ -229,7 +229,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				{
 					// Without read permission the list stays hidden but is still bound, with a
 					// blank "0" item, so Display can select the saved value without throwing.
-					DropDownListHelper(IncidentCategoryDropdownList, EntityManagerEnum.IncidentCategory, findEntityData, 
+					DropDownListHelper(IncidentCategoryDropdownList, EntityManagerEnum.IncidentCategoryEntityManager, findEntityData, 
 						"IncidentCategoryID", "IncidentCategoryName", true);
 				}
 
@@ -240,7 +240,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//****************
 				PermissionsEntry = permissions.Get(ItemsEnum.Service);
 			
-				ServiceEntityManager			serviceEntityManager = (ServiceEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Service);
+				ServiceEntityManager			serviceEntityManager = (ServiceEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceEntityManager);
 			
 				// The key and source rows are all zeros and empty strings, used as the service
 				// search criteria.
@@ -272,14 +272,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				}
 
 				// Overide the read control of Service
-				DropDownListHelper(ServiceDropdownList, EntityManagerEnum.Service, findEntityData, 
+				DropDownListHelper(ServiceDropdownList, EntityManagerEnum.ServiceEntityManager, findEntityData, 
 					"ServiceID", "ServiceName", false);
 
 				//***********************
 				//* BusinessUnit		*
 				//***********************
 				PermissionsEntry = permissions.Get(ItemsEnum.BusinessUnit);
-				BusinessUnitEntityManager  businessUnitEntityManager = (BusinessUnitEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+				BusinessUnitEntityManager  businessUnitEntityManager = (BusinessUnitEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 
 				BusinessUnitEntity	KeyBusinessUnitEntity = (BusinessUnitEntity) businessUnitEntityManager.CreateEmptyEntity();
 				KeyBusinessUnitEntity.AddBusinessUnitRow(0, "", "", "", "", "", "", "", "", "", "", "", 0, "", 0,"", "", 0, "", DateTime.MinValue, DateTime.MinValue, true);
@@ -301,12 +301,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					
 					if (PermissionsEntry.Delete)
 					{
-						DropDownListHelper(BusinessUnitDropdownList, EntityManagerEnum.BusinessUnit, findEntityData, 
+						DropDownListHelper(BusinessUnitDropdownList, EntityManagerEnum.BusinessUnitEntityManager, findEntityData, 
 							"BusinessUnitID", "BusinessUnitName", true);
 					}
 					else
 					{
-						DropDownListHelper(BusinessUnitDropdownList, EntityManagerEnum.BusinessUnit, findEntityData, 
+						DropDownListHelper(BusinessUnitDropdownList, EntityManagerEnum.BusinessUnitEntityManager, findEntityData, 
 							"BusinessUnitID", "BusinessUnitName", false);
 					}
 					BusinessUnitLabel.Visible				=	true;
@@ -317,14 +317,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					// The business unit list is still bound, with a blank "0" item, when it is
 					// hidden by licence or permissions. Display then sets SelectedValue on it
 					// without a FindByValue guard.
-					DropDownListHelper(BusinessUnitDropdownList, EntityManagerEnum.BusinessUnit, findEntityData, 
+					DropDownListHelper(BusinessUnitDropdownList, EntityManagerEnum.BusinessUnitEntityManager, findEntityData, 
 						"BusinessUnitID", "BusinessUnitName", true);
 				}
 				//****************************
 				//* ClosureClassification	 *
 				//****************************
 				PermissionsEntry = permissions.Get(ItemsEnum.ClosureClassification);
-				ClosureClassificationEntityManager  closureClassificationEntityManager = (ClosureClassificationEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ClosureClassification);
+				ClosureClassificationEntityManager  closureClassificationEntityManager = (ClosureClassificationEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ClosureClassificationEntityManager);
 
 				ClosureClassificationEntity			KeyClosureClassificationEntity = (ClosureClassificationEntity) closureClassificationEntityManager.CreateEmptyEntity();
 				KeyClosureClassificationEntity.AddClosureClassificationRow(0, "", true);
@@ -346,12 +346,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 					if (PermissionsEntry.Delete)
 					{
-						DropDownListHelper(ClosureClassificationDropdownlist, EntityManagerEnum.ClosureClassification, findEntityData, 
+						DropDownListHelper(ClosureClassificationDropdownlist, EntityManagerEnum.ClosureClassificationEntityManager, findEntityData, 
 							"ClosureClassificationID", "ClosureClassificationName", true);
 					}
 					else
 					{
-						DropDownListHelper(ClosureClassificationDropdownlist, EntityManagerEnum.ClosureClassification, findEntityData, 
+						DropDownListHelper(ClosureClassificationDropdownlist, EntityManagerEnum.ClosureClassificationEntityManager, findEntityData, 
 							"ClosureClassificationID", "ClosureClassificationName", false);
 					}
 
@@ -360,7 +360,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				}
 				else
 				{
-					DropDownListHelper(ClosureClassificationDropdownlist, EntityManagerEnum.ClosureClassification, findEntityData, 
+					DropDownListHelper(ClosureClassificationDropdownlist, EntityManagerEnum.ClosureClassificationEntityManager, findEntityData, 
 						"ClosureClassificationID", "ClosureClassificationName", true);
 				}
 
@@ -369,7 +369,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//* Incident Origin		*
 				//***********************
 				PermissionsEntry = permissions.Get(ItemsEnum.IncidentOrigin);
-				IncidentOriginEntityManager incidentOriginEntityManager = (IncidentOriginEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentOrigin);
+				IncidentOriginEntityManager incidentOriginEntityManager = (IncidentOriginEntityManager) BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentOriginEntityManager);
 
 				IncidentOriginEntity	KeyIncidentOriginEntity = (IncidentOriginEntity) incidentOriginEntityManager.CreateEmptyEntity();
 				KeyIncidentOriginEntity.AddIncidentOriginRow(0, "", true);
@@ -392,12 +392,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 					if (PermissionsEntry.Delete)
 					{
-						DropDownListHelper(OriginDropdownlist, EntityManagerEnum.IncidentOrigin, findEntityData, 
+						DropDownListHelper(OriginDropdownlist, EntityManagerEnum.IncidentOriginEntityManager, findEntityData, 
 							"IncidentOriginID", "IncidentOriginName", true);
 					}
 					else
 					{
-						DropDownListHelper(OriginDropdownlist,  EntityManagerEnum.IncidentOrigin, findEntityData, 
+						DropDownListHelper(OriginDropdownlist,  EntityManagerEnum.IncidentOriginEntityManager, findEntityData, 
 							"IncidentOriginID", "IncidentOriginName", false);
 					}
 
@@ -406,7 +406,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				}
 				else
 				{
-					DropDownListHelper(OriginDropdownlist,  EntityManagerEnum.IncidentOrigin, findEntityData, 
+					DropDownListHelper(OriginDropdownlist,  EntityManagerEnum.IncidentOriginEntityManager, findEntityData, 
 						"IncidentOriginID", "IncidentOriginName", true);
 				}
 
@@ -491,7 +491,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//***************************************
 		
 				// *** Priority ***
-				IEntityManager PriorityEntityManager   = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Priority);
+				IEntityManager PriorityEntityManager   = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.PriorityEntityManager);
 				// Passing empty key and source entities to FindEntity loads every priority row.
 				PriorityEntity PriorityEntityManagerIn = (PriorityEntity) PriorityEntityManager.FindEntity(new FindEntityData(PriorityEntityManager.CreateEmptyEntity(), PriorityEntityManager.CreateEmptyEntity()));
 				foreach ( PriorityDataSet.PriorityRow PriorityRow in PriorityEntityManagerIn.Priority.Rows)
@@ -526,7 +526,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 
 				// *** IncidentStatus ***
-				IEntityManager IncidentStatusEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentStatus);
+				IEntityManager IncidentStatusEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentStatusEntityManager);
 				IncidentStatusEntity IncidentStatusEntityData = (IncidentStatusEntity) IncidentStatusEntityManager.FindEntity(new FindEntityData(IncidentStatusEntityManager.CreateEmptyEntity(), IncidentStatusEntityManager.CreateEmptyEntity()));
 			
 				foreach ( IncidentStatusDataSet.IncidentStatusRow IncidentStatusRow in IncidentStatusEntityData.IncidentStatus.Rows)
@@ -566,7 +566,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//*************************
 				//* Group				  *
 				//*************************
-				DropDownListHelper(GroupDropdownList, EntityManagerEnum.Group, null, 
+				DropDownListHelper(GroupDropdownList, EntityManagerEnum.GroupEntityManager, null, 
 					"GroupID", "GroupName", false);
 
 				// *** group exception ***
@@ -752,7 +752,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				if (0 != ServiceUserFindSingleEntity.EntityID)
 				{
 					// Get Business Unit id from User's Profile
-					IEntityManager	userEntityManager	=	BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.User);
+					IEntityManager	userEntityManager	=	BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
 					ArrayList arrayUserSearchCondiction 	= new ArrayList();
 					arrayUserSearchCondiction.Add(ServiceUserFindSingleEntity.EntityID);
 					UserEntity userEntity = (UserEntity)userEntityManager.FindEntity(arrayUserSearchCondiction);
@@ -760,7 +760,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					ArrayList arrayBusinessUnitList = userEntity.GetChildEntity(ChildEntityEnum.BelongstoBusinessUnit);
 					if (arrayBusinessUnitList.Count != 0)
 					{
-						IEntityManager	businessUnitEntityManager	=	BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnit);
+						IEntityManager	businessUnitEntityManager	=	BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 						arrayUserSearchCondiction 					= new ArrayList();
 						arrayUserSearchCondiction.Add(arrayBusinessUnitList[0]);
 						BusinessUnitEntity businessUnitEntity 		= (BusinessUnitEntity)businessUnitEntityManager.FindEntity(arrayUserSearchCondiction);
@@ -934,8 +934,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		{
 			if (0 != lBusinessUnitID && 0 != lServiceID)
 			{
-				IEntityManager			serviceEntityManager	= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Service);
-				IEntityManager			SLAEntityManager		= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.SLA);
+				IEntityManager			serviceEntityManager	= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceEntityManager);
+				IEntityManager			SLAEntityManager		= BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.SLAEntityManager);
 
 				ArrayList arrayServiceSearchCondiction 	= new ArrayList();
 				arrayServiceSearchCondiction.Add(lServiceID);
@@ -974,7 +974,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			}
 			else
 			{
-				IEntityManager			serviceLevelEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceLevel);
+				IEntityManager			serviceLevelEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
 
 				ArrayList searchCondiction 	= new ArrayList();
 				// Without both a service and a business unit, service level ID 1 is shown and the

@@ -72,7 +72,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			DGDG.FindVisible = true;
 			DGDG.FindLabelText = GetLanguageLabel(LanguageLabelEnum.Username_200037) + " " + GetLanguageLabel(LanguageLabelEnum.Name_40001) + ":";
 
-			DGDG.DesktopEntityManagerEnum = EntityManagerEnum.User;
+			DGDG.DesktopEntityManagerEnum = EntityManagerEnum.UserEntityManager;
 			DGDG.DesktopGeneralGridToolbarEnum = GeneralGridToolbarEnum.UserDesktop;
 
 			// No find data is preset, so the grid starts from the selected entry of
@@ -145,7 +145,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			FilterDataArrayListInstance.SelectedFilter = 0;
 
 			IBusinessService BusinessServiceInstance = BusinessFactory.CreateService();
-			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.User);
+			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			FindEntityData FilterFindEntityData = new FindEntityData();
 			// The filter row holds the values to match and the mask row, with the same field
 			// order, says how each field is compared. Every filter here sets false.ToString() on
@@ -194,7 +194,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		private void DesktopGeneralDataGrid1_FireFindTextBoxEvent(object sender, FindTextBoxEventArgs e)
 		{
 			IBusinessService BusinessServiceInstance = BusinessFactory.CreateService();
-			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.User);
+			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			FindEntityData FilterFindEntityData = new FindEntityData();
 			FilterFindEntityData.Entity = EntityManagerInstance.CreateEmptyEntity();
 			((UserEntity)FilterFindEntityData.Entity).AddUsersRow ((long)0, e.ContentOfTextBox, e.ContentOfTextBox, e.ContentOfTextBox, 0, "", e.ContentOfTextBox, false);
@@ -221,7 +221,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		{
 			// Get current filter
 			IBusinessService BusinessServiceInstance = BusinessFactory.CreateService();
-			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.User);
+			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			// Unlike the filters above, no rows are added to the entity or the mask. The export
 			// therefore does not follow the filter or search chosen in the grid.
 			UserEntity UserEntityFilter = (UserEntity)EntityManagerInstance.CreateEmptyEntity();
@@ -241,7 +241,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 			// Get the data entity from the datagrid and export to client
 			IBusinessService BusinessServiceInstance = BusinessFactory.CreateService();
-			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.User);
+			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			IEntity EntityInstance = EntityManagerInstance.FindEntity(FindEntityDataInstance);
 
 			byte [] Buffer = EntityManagerInstance.ExportEntity (EntityInstance.GetEntityID (), ExportReportEnum.DataGrid, format);

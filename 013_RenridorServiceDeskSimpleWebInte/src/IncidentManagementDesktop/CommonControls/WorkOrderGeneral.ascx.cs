@@ -88,9 +88,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
                 // Lists are bound before Display runs, because Display selects items by value and
                 // needs them present.
-                DropDownListHelper(StatusDropDownList, EntityManagerEnum.WorkOrderStatus, null, "WorkOrderStatusID", "WorkOrderStatusName", false);
-                DropDownListHelper(PriorityDropdownList, EntityManagerEnum.Priority, null, "PriorityID", "PriorityName", false);
-                DropDownListHelper(GroupDropdownList, EntityManagerEnum.Group, null, "GroupID", "GroupName", false);
+                DropDownListHelper(StatusDropDownList, EntityManagerEnum.WorkOrderStatusEntityManager, null, "WorkOrderStatusID", "WorkOrderStatusName", false);
+                DropDownListHelper(PriorityDropdownList, EntityManagerEnum.PriorityEntityManager, null, "PriorityID", "PriorityName", false);
+                DropDownListHelper(GroupDropdownList, EntityManagerEnum.GroupEntityManager, null, "GroupID", "GroupName", false);
                 
                 RelatedToIncidentFindSingleEntity.SetEntityType(GeneralFindSingleEntity.DisplayTypeEnum.FindIncident,
                                                                 "../IncidentManagementDesktop/IncidentEdit.aspx",
@@ -142,7 +142,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
                     System.Collections.ArrayList alFind = new System.Collections.ArrayList();
                     alFind.Add(nTemplateID);
 
-                    IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderTemplate);
+                    IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderTemplateEntityManager);
                     WorkOrderTemplateEntity entity = entityManager.FindEntity(alFind) as WorkOrderTemplateEntity;
 
                     // Zero means no related incident; an absent or empty query value leaves it at
@@ -194,7 +194,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
                         {
                             // The incident title is looked up separately because the new row was
                             // created with an empty title.
-                            entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Incident);
+                            entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
                             System.Collections.ArrayList alFindIncidentFind = new System.Collections.ArrayList();
                             alFindIncidentFind.Add(incidentID);
 
@@ -255,7 +255,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             RelatedToIncidentFindSingleEntity.Text = entity.WorkOrder[0].IncidentTitle;
             RelatedToIncidentFindSingleEntity.EntityID = entity.WorkOrder[0].IncidentID;
 
-            IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistory);
+            IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
             // The resolution text comes from the last history key in the list, taken as the latest
             // entry.
             System.Collections.ArrayList alFind = entity.GetChildEntity(ChildEntityEnum.WorkOrderHistory);
@@ -368,7 +368,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
         /// </summary>
         private void SaveData()
         {
-            IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrder);
+            IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderEntityManager);
             WorkOrderEntity entity = entityManager.CreateEmptyEntity() as WorkOrderEntity;
             PopupBase popupBase = (PopupBase)this.Page; 
             

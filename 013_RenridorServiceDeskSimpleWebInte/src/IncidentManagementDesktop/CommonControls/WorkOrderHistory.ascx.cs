@@ -98,7 +98,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
         private void Display(DataGridPageChangedEventArgs page, DataGridSortCommandEventArgs sort)
         {
             IBusinessService bs = BusinessFactory.CreateService();
-            IEntityManager historyEntityMngr = bs.CreateEntityManager(EntityManagerEnum.WorkOrderHistory);
+            IEntityManager historyEntityMngr = bs.CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
 
 			PageBase pb = this.Page as PageBase;
 			this.HistoryDataGridBase.PageSize = pb.Options.NumberOfRowInWebForm;
@@ -185,7 +185,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
         private byte[] Export(string format)
         {
             IBusinessService bs = BusinessFactory.CreateService();
-            IEntityManager historyEntityMngr = bs.CreateEntityManager(EntityManagerEnum.WorkOrderHistory);
+            IEntityManager historyEntityMngr = bs.CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
 
 			System.Collections.ArrayList alFind = (System.Collections.ArrayList)this.ViewState[ViewStateEnum.HistoryEntry.ToString()];
 			byte[] buffer = historyEntityMngr.ExportEntity(alFind, ExportReportEnum.IncidentFullHistory, format);
@@ -216,7 +216,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
         /// </summary>
         private void PopupBase_SaveCompleted(long lEntityID)
         {
-            IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrder);
+            IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderEntityManager);
             System.Collections.ArrayList alFind = new System.Collections.ArrayList();
             alFind.Add(lEntityID);
             IEntity entity = entityManager.FindEntity(alFind);

@@ -90,9 +90,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 				// Lists are bound without a leading blank item, so a zero ID from the history row
 				// leaves the first bound item selected.
-				DropDownListHelper(StatusDropDownList,EntityManagerEnum.WorkOrderStatus,null,"WorkOrderStatusID","WorkOrderStatusName",false);
-				DropDownListHelper(PriorityDropdownList,EntityManagerEnum.Priority,null,"PriorityID","PriorityName",false);
-				DropDownListHelper(GroupDropdownList,EntityManagerEnum.Group,null,"GroupID","GroupName",false);
+				DropDownListHelper(StatusDropDownList,EntityManagerEnum.WorkOrderStatusEntityManager,null,"WorkOrderStatusID","WorkOrderStatusName",false);
+				DropDownListHelper(PriorityDropdownList,EntityManagerEnum.PriorityEntityManager,null,"PriorityID","PriorityName",false);
+				DropDownListHelper(GroupDropdownList,EntityManagerEnum.GroupEntityManager,null,"GroupID","GroupName",false);
 
 				this.ModifedByFindSingleEntity.SetEntityType(GeneralFindSingleEntity.DisplayTypeEnum.FindUser,"../AdministrationDesktop/UserEdit.aspx",false,false);
 				this.RelatedToIncidentFindSingleEntity.SetEntityType(GeneralFindSingleEntity.DisplayTypeEnum.FindUser,"../IncidentManagementDesktop/IncidentEdit.aspx",false,false);

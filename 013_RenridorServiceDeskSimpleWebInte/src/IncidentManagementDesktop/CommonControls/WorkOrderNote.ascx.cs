@@ -25,8 +25,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			PopupBase popupBase = (PopupBase)this.Page;
-			this.NoteLabel.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.WorkOrder_NoteToBeAdded);
-			this.NoteHistoryLabel.Text = GetLanguageLabel(Utilities.LanguageLabelEnum.WorkOrder_Note);
+			this.NoteLabel.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.WorkOrder_NoteToBeAdded);
+			this.NoteHistoryLabel.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.WorkOrder_Note);
 			// Setting editable controls
 			if(!this.IsPostBack)
 			{
@@ -42,7 +42,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					NoteRichItemList.Visible = false;
 				}
 				
-				this.NoteRichItemList.Title = GetLanguageLabel(Utilities.LanguageLabelEnum.WorkOrder_Note);
+				this.NoteRichItemList.Title = GetLanguageLabel(JaltaZo.LanguageLabelEnum.WorkOrder_Note);
 				if(popupBase.PopupEntity != null)
 					Display(popupBase.PopupEntity);
 			}
@@ -54,7 +54,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		private void Display(IEntity entity)
 		{
 			WorkOrderEntity workOrderEntity = entity as WorkOrderEntity;
-			IEntityManager  entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistory);
+			IEntityManager  entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
 			ArrayList alFindEntityData = workOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistory);
 			// The casts assume a WorkOrderEntity is passed in and a WorkOrderHistoryEntity comes
 			// back; if either is something else, the next access throws.
@@ -134,7 +134,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			// shows the note that was just saved.
 			this.NoteTextBox.Text = "";
 
-			IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.WorkOrder );
+			IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.WorkOrderEntityManager );
 			ArrayList alFindDataEntity = new ArrayList();
 			alFindDataEntity.Add( lEntityID );
 			Display( entityManager.FindEntity( alFindDataEntity ) );

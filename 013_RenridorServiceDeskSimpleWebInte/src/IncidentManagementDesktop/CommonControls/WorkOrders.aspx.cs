@@ -55,7 +55,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             DGDG.FilterVisible = true;
             DGDG.FindVisible = true;
             DGDG.FindLabelText = GetLanguageLabel(LanguageLabelEnum.SubjectLabel);
-            DGDG.DesktopEntityManagerEnum = BusinessEntities.EntityManagerEnum.WorkOrder;
+            DGDG.DesktopEntityManagerEnum = BusinessEntities.EntityManagerEnum.WorkOrderEntityManager;
             DGDG.DesktopGeneralGridToolbarEnum = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralGridToolbarEnum.WorkOrderDesktop;
             DGDG.FilterFindEntityData = null;
             DGDG.GridFilterDataArrayList = this.CreateFilterDataArrayList();
@@ -180,7 +180,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
         /// </summary>
         private FilterData CreateFilter(DateTime modifiedOn, DateTime modifiedOnMask, LanguageLabelEnum languageLabel)
 		{	
-			IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrder);
+			IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrderEntityManager);
 
 			BusinessEntities.WorkOrderEntity incidentEntity = em.CreateEmptyEntity() as BusinessEntities.WorkOrderEntity;
 
@@ -211,7 +211,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		{
             IBusinessService bs = BusinessFactory.CreateService();
 
-            IEntityManager em = bs.CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrder);
+            IEntityManager em = bs.CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrderEntityManager);
 
             BusinessEntities.WorkOrderEntity workOrderEntity = em.CreateEmptyEntity() as BusinessEntities.WorkOrderEntity;
             workOrderEntity.AddWorkOrderRow(0, 0, e.ContentOfTextBox, 0, 0, DateTime.MinValue,
@@ -244,7 +244,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
         {
             IBusinessService bs = BusinessFactory.CreateService();
 
-            IEntityManager em = bs.CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrder);
+            IEntityManager em = bs.CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrderEntityManager);
 
             BusinessEntities.WorkOrderEntity workOrderEntity = em.CreateEmptyEntity() as BusinessEntities.WorkOrderEntity;
             BusinessEntities.WorkOrderEntity workOrderEntityMask = em.CreateEmptyEntity() as BusinessEntities.WorkOrderEntity;
@@ -264,7 +264,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             BusinessEntities.FindEntityData findEntityData = CreateDataGridFindEntity();
 
             IBusinessService bs = BusinessFactory.CreateService();
-            IEntityManager em = bs.CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrderReport);
+            IEntityManager em = bs.CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrderEntityManager);
             BusinessEntities.IEntity entity = em.FindEntity(findEntityData);
             byte[] output = em.ExportEntity(entity.GetEntityID(), BusinessEntities.ExportReportEnum.WorkOrderReport, format);
             return output;

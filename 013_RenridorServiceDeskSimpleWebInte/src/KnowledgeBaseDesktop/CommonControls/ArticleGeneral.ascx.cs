@@ -7,8 +7,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
     using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-    using Utilities;
-    using EntityOptions;
     using skmMenu;
 	using BusinessEntities;
 	using BusinessProcesses;
@@ -60,27 +58,27 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
 
                 Permissions permissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 
-                KnowledgeBaseItemStatusEntityManager knowledgeBaseItemStatusEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemStatusManager) as KnowledgeBaseItemStatusEntityManager;
+                KnowledgeBaseItemStatusEntityManager knowledgeBaseItemStatusEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemStatusEntityManager) as KnowledgeBaseItemStatusEntityManager;
                 KnowledgeBaseItemStatusEntity knowledgeBaseItemStatusEntity = knowledgeBaseItemStatusEntityManager.CreateEmptyEntity() as KnowledgeBaseItemStatusEntity;
                 knowledgeBaseItemStatusEntity.AddKnowledgeBaseItemStatusRow(0, "", true);
                 KnowledgeBaseItemStatusEntity knowledgeBaseItemStatusEmptyEntity = knowledgeBaseItemStatusEntityManager.CreateEmptyEntity() as KnowledgeBaseItemStatusEntity;
                 knowledgeBaseItemStatusEmptyEntity.AddKnowledgeBaseItemStatusRow(0, "", true);
                 FindEntityData findEntityDataForKnowledgeBaseItemStatus = new FindEntityData(knowledgeBaseItemStatusEntity, knowledgeBaseItemStatusEmptyEntity);
                 DropDownListHelper(StatusDropDownList,
-                    EntityManagerEnum.KnowledgeBaseItemStatusManager,
+                    EntityManagerEnum.KnowledgeBaseItemStatusEntityManager,
                     findEntityDataForKnowledgeBaseItemStatus,
                     "KnowledgeBaseItemStatusID",
                     "KnowledgeBaseItemStatusName",
                     false);
 
-                KnowledgeBaseItemTypeEntityManager knowledgeBaseItemTypeEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemTypeManager) as KnowledgeBaseItemTypeEntityManager;
+                KnowledgeBaseItemTypeEntityManager knowledgeBaseItemTypeEntityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemTypeEntityManager) as KnowledgeBaseItemTypeEntityManager;
                 KnowledgeBaseItemTypeEntity knowledgeBaseItemTypeEntity = knowledgeBaseItemTypeEntityManager.CreateEmptyEntity() as KnowledgeBaseItemTypeEntity;
                 knowledgeBaseItemTypeEntity.AddKnowledgeBaseItemTypeRow(0, "", true);
                 KnowledgeBaseItemTypeEntity knowledgeBaseItemTypeEmptyEntity = knowledgeBaseItemTypeEntityManager.CreateEmptyEntity() as KnowledgeBaseItemTypeEntity;
                 knowledgeBaseItemTypeEmptyEntity.AddKnowledgeBaseItemTypeRow(0, "", true);
                 FindEntityData findEntityDataForKnowledgeBaseItemType = new FindEntityData(knowledgeBaseItemTypeEntity, knowledgeBaseItemTypeEmptyEntity);
                 DropDownListHelper(TypeDropDownList,
-                    EntityManagerEnum.KnowledgeBaseItemTypeManager,
+                    EntityManagerEnum.KnowledgeBaseItemTypeEntityManager,
                     findEntityDataForKnowledgeBaseItemType,
                     "KnowledgeBaseItemTypeID",
                     "KnowledgeBaseItemTypeName",
@@ -258,7 +256,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
         private void SaveData()
         {
 	        IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager knowledgebaseItemEntityManager = businessService.CreateEntityManager(EntityManagerEnum.KnowledgebaseItemManager); 	
+            IEntityManager knowledgebaseItemEntityManager = businessService.CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager); 	
 
             KnowledgeBaseItemEntity knowledgeBaseItemEntity = knowledgebaseItemEntityManager.CreateEmptyEntity() as KnowledgeBaseItemEntity;
 

@@ -6,8 +6,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 
-	using Utilities;
-	using EntityOptions;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
     using Renridor.ServiceDesk.SimpleWebInterface.Printing;
 

@@ -8,8 +8,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
 	using System.Web.UI.HtmlControls;
 	using Microsoft.Web.UI.WebControls;
 
-	using Utilities;
-	using EntityOptions;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
     using Renridor.ServiceDesk.SimpleWebInterface.Printing;
     using BusinessEntities;
@@ -79,7 +77,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
                 }
                 if (0 != articleID)
                 {
-                    IEntityManager knowledgebaseItemManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgebaseItemManager);
+                    IEntityManager knowledgebaseItemManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.KnowledgeBaseItemEntityManager);
                     ArrayList entitiesForDeleting = new ArrayList();
                     entitiesForDeleting.Add(articleID);
                     ArrayList listForScan = new ArrayList();

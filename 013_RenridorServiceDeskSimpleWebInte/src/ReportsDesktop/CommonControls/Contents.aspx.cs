@@ -171,7 +171,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 			DateTime startDate, DateTime endDate, Infragistics.WebUI.UltraWebChart.UltraChart Chart)
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportContainer);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportContainerEntityManager);
 
 			FindEntityData findEntityData = new FindEntityData();
 			findEntityData.FindFilter.Add(enumFindEntity.StartDateForGrouping, startDate);
@@ -266,7 +266,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 			DateTime startDate, DateTime endDate, Infragistics.WebUI.UltraWebChart.UltraChart Chart)
 		{
 			IBusinessService businessService = BusinessFactory.CreateService();
-			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportContainer);
+			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportContainerEntityManager);
 
 			FindEntityData findEntityData = new FindEntityData();
 			findEntityData.FindFilter.Add(enumFindEntity.StartDateForGrouping, startDate);

@@ -35,7 +35,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Javascript.tiny_mce.plugins.ps
 					byte[] imageContents = new byte[posted.ContentLength];
 					posted.InputStream.Read (imageContents, 0, posted.ContentLength);
 
-					IEntityManager entityManager = (BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.Image));
+					IEntityManager entityManager = (BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ImageEntityManager));
 					ImageEntity imageEntity = (ImageEntity) entityManager.CreateEmptyEntity();
 
 					imageEntity.AddImageRow(fileName, imageContents, posted.ContentType);
