@@ -1,1 +1,0 @@
-<%@ Application Inherits="Renridor.ServiceDesk.SimpleWebInterface.Global" Language="C#" %>
