@@ -213,7 +213,7 @@ namespace SqlServerStandIn
 			}
 			else if (first == "EXEC" || first == "EXECUTE")
 			{
-				Run(Exec(t), t, w, doneToken);
+				Run(Exec(Translate(t)), t, w, doneToken);
 			}
 			else if (first == "INSERT")
 			{
@@ -416,9 +416,9 @@ namespace SqlServerStandIn
 		private void Insert(List<Token> t, TdsWriter w, int doneToken)
 		{
 			int at = t.Count > 1 && t[1].IsWord("INTO") ? 2 : 1;
-			string table = t[at].Text;
-			string column = IdentityColumn(table);
 			List<Token> translated = Translate(t);
+			string table = translated[at].Text;
+			string column = IdentityColumn(table);
 			if (column == null)
 			{
 				Run(TSqlLexer.Join(translated), t, w, doneToken);
