@@ -671,7 +671,7 @@ namespace nsoftware.BribeNex {
 			public string this [ int index ] {
 			get {
 				try {
-					return ipw61i.a(obj.g(index));
+					return nsoftware.core.j2cs.ipw61i.a(obj.g(index));
 				}
 				catch (ipw61cs e) {
 					throw new BribeNexDnsException(e);
@@ -790,7 +790,7 @@ namespace nsoftware.BribeNex {
 			public string this [ int index ] {
 			get {
 				try {
-					return ipw61i.a(obj.b(index));
+					return nsoftware.core.j2cs.ipw61i.a(obj.b(index));
 				}
 				catch (ipw61cs e) {
 					throw new BribeNexDnsException(e);

@@ -56,7 +56,7 @@ public class Icmpport : Control, ipw61dv {
 				String machineIP;
 				// Only the first resolved address is compared. A request from another local
 				// interface is not treated as local.
-				machineIP = (Dns.Resolve (Dns.GetHostName())).AddressList[0].ToString();
+				machineIP = (System.Net.Dns.Resolve (System.Net.Dns.GetHostName())).AddressList[0].ToString();
 				if (ctx.Request.UserHostAddress.Equals(machineIP)) {return true;} // local
 				// check for loopback too, since they are also local
 				if (ctx.Request.UserHostAddress.StartsWith("127.0.0.")) {return true;} // loopback IN LOCALHOST and relatives ONLY!

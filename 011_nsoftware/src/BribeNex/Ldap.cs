@@ -304,7 +304,7 @@ namespace nsoftware.BribeNex {
 					// Any failure in name resolution or in reading the request is caught and
 					// treated as not local. Only the first resolved address of this host is
 					// compared.
-					string localAddress = Dns.Resolve(Dns.GetHostName()).AddressList[0].ToString();
+					string localAddress = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
 					if (httpCtx.Request.UserHostAddress.Equals(localAddress))
 						return true;
 					// A prefix match on this text, so any 127.0.0.x client address counts as

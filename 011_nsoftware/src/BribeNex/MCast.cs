@@ -219,7 +219,7 @@ namespace nsoftware.BribeNex {
 			if (HttpContextInst != null) {
 				try {
 					HttpContext HttpContext_ = (HttpContext)HttpContextInst;
-					string localIPv4 = Dns.Resolve(Dns.GetHostName()).AddressList[0].ToString();
+					string localIPv4 = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
 					if (HttpContext_.Request.UserHostAddress.Equals(localIPv4))
 						return true;
 					if (HttpContext_.Request.UserHostAddress.StartsWith("127.0.0.")) //the entire 127.0.0.X range is reserved for localhost

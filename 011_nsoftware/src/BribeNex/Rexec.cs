@@ -118,7 +118,7 @@ namespace nsoftware.BribeNex {
       if (context != null) {
         try {
           HttpContext httpContext = (HttpContext)context;
-          string localAddress = Dns.Resolve(Dns.GetHostName()).AddressList[0].ToString();
+          string localAddress = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
           if (httpContext.Request.UserHostAddress.Equals(localAddress)) {
             return true;
           }

@@ -47,7 +47,7 @@ namespace nsoftware.BribeNex {
           // The host name resolves to an address list and only the first entry is compared. On a
           // multi-homed machine, a request arriving on any other local address is not treated as
           // local by this test.
-          string localip = Dns.Resolve(Dns.GetHostName()).AddressList[0].ToString();
+          string localip = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
           if (oContext.Request.UserHostAddress.Equals(localip))
              return true;
           if (oContext.Request.UserHostAddress.StartsWith("127.0.0."))

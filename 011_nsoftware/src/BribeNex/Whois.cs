@@ -191,7 +191,7 @@ namespace nsoftware.BribeNex {
 					HttpContext tempHttpContext = (HttpContext)context;
 					// Only AddressList[0] is compared, so a request from another address of the
 					// same host does not count as local.
-					string serverIP = Dns.Resolve(Dns.GetHostName()).AddressList[0].ToString(); 
+					string serverIP = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString(); 
 					if (tempHttpContext.Request.UserHostAddress.Equals(serverIP)) {
 						return true;
 					}

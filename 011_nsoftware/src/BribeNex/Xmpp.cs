@@ -40,7 +40,7 @@ namespace nsoftware.BribeNex {
       if (httpContext != null) {
         try {
           System.Web.HttpContext context = (System.Web.HttpContext) httpContext;
-          string hostIP = Dns.Resolve(Dns.GetHostName()).AddressList[0].ToString();
+          string hostIP = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
 
           if (context.Request.UserHostAddress.Equals(hostIP)) return true;
           if (context.Request.UserHostAddress.StartsWith("127.0.0.")) return true;

@@ -166,7 +166,7 @@ internal class ipw61dn : ipw61p {
     byte[] nameBytes;
     ipw61aa timeoutMessage;
 
-    lock (ah) {
+    lock (((ipw61ez)this).ah) {
       resultMessage = ipw61ez.r;
 
       queryName = name;

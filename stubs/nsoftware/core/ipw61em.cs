@@ -28,6 +28,17 @@ namespace nsoftware.core
 		}
 
 		// Big-endian numbers.
+		internal static long c(byte[] data, int offset, int length)
+		{
+			return d(data, offset, length);
+		}
+
+		// A big-endian number written in hexadecimal (no leading zeros), as bytes.
+		internal static byte[] a(int flags, byte[] data, int offset, int length)
+		{
+			return c(ipw61aa.a(d(data, offset, length).ToString("x")));
+		}
+
 		internal static int e(byte[] data, int offset, int length)
 		{
 			return (int)d(data, offset, length);

@@ -9,6 +9,10 @@ namespace nsoftware.core
 	{
 		// The empty string.
 		internal static readonly ipw61aa r = ipw61aa.a("");
+		// No bytes.
+		internal static readonly byte[] p = new byte[0];
+		// A colon.
+		internal static readonly ipw61aa v = ipw61aa.a(":");
 		// Line end as bytes and as text.
 		internal static readonly byte[] y = new byte[] { 13, 10 };
 		internal static readonly ipw61aa u = ipw61aa.a("\r\n");
