@@ -393,7 +393,12 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     FindEntityData objFindEntityDataUserGroup = new FindEntityData(objFilterEntityUserGroup, objMaskEntityUserGroup);
                     objFilterEntityUserGroup = (Renridor.ServiceDesk.DataAccessLogic.Entities.UserGroupEntity) objUserGroupDataAccess.FindEntity(objFindEntityDataUserGroup);
 
-                    ArrayList objArrayEntityID = objFilterEntityUserGroup.GetEntityID();
+                    // the members' user ids (GetEntityID would give the ids of the User_Group rows)
+                    ArrayList objArrayEntityID = new ArrayList();
+                    foreach (Renridor.ServiceDesk.DataAccessLogic.Entities.UserGroupDataSet.User_GroupRow objUserGroupRow in objFilterEntityUserGroup.User_Group.Rows)
+                    {
+                        objArrayEntityID.Add(objUserGroupRow.UserID);
+                    }
                     if (objArrayEntityID.Count > 0)
                     {
                         sSQLQuery = sSQLQuery + DataAccessUtility.GenerateWhereClause("UserID", eWhereKeyword, objArrayEntityID);
