@@ -698,6 +698,11 @@ namespace SqlServerStandIn
 				{
 					t[i] = new Token(TokenKind.Word, "ILIKE");
 				}
+				else if (upper == "SCOPE_IDENTITY" && call && i + 2 < t.Count && t[i + 2].Is(")"))
+				{
+					t.RemoveRange(i, 3);
+					t.Insert(i, new Token(TokenKind.Variable, "@mssql_identity"));
+				}
 				else if (upper == "ISNULL" && call)
 				{
 					t[i] = new Token(TokenKind.Word, "COALESCE");
