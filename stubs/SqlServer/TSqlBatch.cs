@@ -157,8 +157,7 @@ namespace SqlServerStandIn
 				{
 					depth--;
 				}
-				bool starts = depth == 0 && current.Count > 0 && (t.IsWord("DECLARE") || t.IsWord("EXEC") || t.IsWord("EXECUTE")
-					|| (t.IsWord("SELECT") && i + 2 < tokens.Count && tokens[i + 1].Kind == TokenKind.Variable && tokens[i + 2].Is("=")));
+				bool starts = depth == 0 && current.Count > 0 && StartsStatement(current, t, i + 2 < tokens.Count && tokens[i + 1].Kind == TokenKind.Variable && tokens[i + 2].Is("="));
 				if (t.Is(";") && depth == 0 || starts)
 				{
 					if (current.Count > 0)
@@ -178,6 +177,51 @@ namespace SqlServerStandIn
 				statements.Add(current);
 			}
 			return statements;
+		}
+
+		/// <summary>
+		/// T-SQL needs no ; between statements: whether the word t at the outer level begins a new
+		/// statement after the statement read so far.
+		/// </summary>
+		private static bool StartsStatement(List<Token> current, Token t, bool assignment)
+		{
+			if (t.Kind != TokenKind.Word)
+			{
+				return false;
+			}
+			string first = current[0].Upper;
+			string previous = current[current.Count - 1].Upper;
+			bool grant = first == "GRANT" || first == "REVOKE" || first == "DENY" || first == "CREATE" && current.Count > 1 && current[1].IsWord("TRIGGER");
+			switch (t.Upper)
+			{
+				case "DECLARE": case "EXEC": case "EXECUTE": case "USE": case "CREATE": case "PRINT":
+					return true;
+				case "INSERT": case "DELETE": case "UPDATE":
+					return previous != "ON" && previous != "FOR" && previous != "," && !grant;
+				case "DROP": case "ALTER":
+					return first != "ALTER";
+				case "SET":
+					return first != "UPDATE";
+				case "SELECT":
+					if (assignment)
+					{
+						return true;
+					}
+					if (first == "INSERT")
+					{
+						foreach (Token token in current)
+						{
+							if (token.IsWord("VALUES"))
+							{
+								return true;
+							}
+						}
+						return false;
+					}
+					return (first == "SELECT" || first == "UPDATE" || first == "DELETE") && previous != "UNION" && previous != "ALL" && previous != "EXCEPT" && previous != "INTERSECT";
+				default:
+					return false;
+			}
 		}
 
 		private void Statement(List<Token> t, TdsWriter w, int doneToken)
