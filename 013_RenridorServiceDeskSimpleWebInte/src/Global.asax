@@ -1,0 +1,1 @@
+<%@ Application Inherits="Renridor.ServiceDesk.SimpleWebInterface.Global" Language="C#" %>
