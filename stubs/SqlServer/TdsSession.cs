@@ -371,14 +371,26 @@ namespace SqlServerStandIn
 			else
 			{
 				List<NpgsqlParameter> parameters = new List<NpgsqlParameter>();
-				while (!r.AtEnd)
+				try
 				{
-					string name = r.BVarChar();
-					r.Byte();
-					parameters.Add(RpcParameters.Read(r, name));
+					while (!r.AtEnd)
+					{
+						string name = r.BVarChar();
+						r.Byte();
+						parameters.Add(RpcParameters.Read(r, name));
+					}
 				}
-				string sql = parameters.Count > 0 && parameters[0].Value is string ? (string)parameters[0].Value : "";
-				ok = _batch.Execute(sql, parameters.Count > 2 ? parameters.GetRange(2, parameters.Count - 2) : null, w, TdsWriter.TokenDoneInProc);
+				catch (InvalidDataException e)
+				{
+					w.Error(8016, 1, 16, e.Message, 1);
+					parameters = null;
+				}
+				ok = parameters != null;
+				if (ok)
+				{
+					string sql = parameters.Count > 0 && parameters[0].Value is string ? (string)parameters[0].Value : "";
+					ok = _batch.Execute(sql, parameters.Count > 2 ? parameters.GetRange(2, parameters.Count - 2) : null, w, TdsWriter.TokenDoneInProc);
+				}
 			}
 			w.Byte(0x79);
 			w.Int(ok ? 0 : -6);
