@@ -68,7 +68,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 					Session["PSD_AutomaticLoginCounter"] = 1;
 				}
 
-				Response.Redirect("Login.aspx");
+				Response.Redirect("LogIn.aspx");
 			}
 		}
 
