@@ -208,7 +208,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 				ServiceLevelFindSingleEntity.EntityID = entity.Incident[0].ServiceLevelID;
 				ServiceLevelFindSingleEntity.Text = entity.Incident[0].ServiceLevelName;
 				ServiceLevelFindSingleEntity.SetEntityType(GeneralFindSingleEntity.DisplayTypeEnum.None
-					,"../AdministrationDesktop/ServicelevelEdit.aspx"
+					,"../AdministrationDesktop/ServiceLevelEdit.aspx"
 					,false
 					,false);	
 		
