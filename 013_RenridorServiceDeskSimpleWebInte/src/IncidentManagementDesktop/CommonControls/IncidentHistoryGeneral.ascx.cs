@@ -171,7 +171,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				PermissionsEntry = permissions.Get(ItemsEnum.ServiceLevel);
 				if (LicenseTypeEnum.PrimaryIncidentTicketingPackage == BusinessFactory.CreateService().GetLicenceManager().LicenseType && PermissionsEntry.Read)
 				{
-					this.ServiceLevelFindSingleEntity.SetEntityType(Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralFindSingleEntity.DisplayTypeEnum.None, "../AdministrationDesktop/ServicelevelEdit.aspx", false, false);
+					this.ServiceLevelFindSingleEntity.SetEntityType(Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralFindSingleEntity.DisplayTypeEnum.None, "../AdministrationDesktop/ServiceLevelEdit.aspx", false, false);
 					ServiceLevelFindSingleEntity.Visible	=	true;
 					ServiceLevelLabel.Visible				=	true;
 				}
