@@ -177,7 +177,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				// other licence type hides them whatever the permissions are.
 				if(LicenseTypeEnum.Full == BusinessFactory.CreateService().GetLicenceManager().LicenseType && permission.Read)
 				{
-					ServiceLevelFindSingleEntity.SetEntityType( GeneralFindSingleEntity.DisplayTypeEnum.None, "../AdministrationDesktop/ServicelevelEdit.aspx", false, false);
+					ServiceLevelFindSingleEntity.SetEntityType( GeneralFindSingleEntity.DisplayTypeEnum.None, "../AdministrationDesktop/ServiceLevelEdit.aspx", false, false);
 					ServiceLevelFindSingleEntity.Visible = true;
 
 					ServiceLevelLabel.Visible = true;
