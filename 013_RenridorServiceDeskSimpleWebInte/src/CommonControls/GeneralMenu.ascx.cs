@@ -293,7 +293,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			skmMenu.MenuItem newMenu = new skmMenu.MenuItem();
 			newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0452);
 			newMenu.CssClass = _cssTopMenuOneItem;
-			newMenu.RightImage = "../images/smallarrow_right.gif";
+			newMenu.RightImage = "../Images/smallarrow_right.gif";
 			file.SubItems.Add(newMenu);
 
 			skmMenu.MenuItem second = newMenu;
@@ -937,7 +937,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 					newMenu = new skmMenu.MenuItem();
 					newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0481);
 					newMenu.CssClass = _cssTopMenuOneItem;
-					newMenu.RightImage = "../images/smallarrow_right.gif";
+					newMenu.RightImage = "../Images/smallarrow_right.gif";
 
 					file.SubItems.Add(newMenu);
 					// From here on the Administrator's submenu is the parent of what is added. The
