@@ -145,7 +145,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 					foreach (IncidentTemplateDataSet.IncidentTemplateRow incidentTemplateRow in incidentTemplateEntity.IncidentTemplate.Rows)
 					{
 						string url = IncidentEdit.BuildShowPopupScript(0, incidentTemplateRow.IncidentTemplateID, 0);
-						arrayCol.Add(new PositionData(incidentTemplateRow.IncidentTemplateName,"../images/16incident.gif", url));
+						arrayCol.Add(new PositionData(incidentTemplateRow.IncidentTemplateName,"../Images/16incident.gif", url));
 					}
 					Repeater1.DataSource = arrayCol;
 					Repeater1.DataBind();
