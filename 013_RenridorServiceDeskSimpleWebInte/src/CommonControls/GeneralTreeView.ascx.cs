@@ -65,7 +65,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             objTreeNode.Text = strText;
             // The image path is relative, so it resolves against the page URL. Pages at a
             // different folder depth would not find the image.
-            objTreeNode.ImageUrl = "../images/folder.gif";
+            objTreeNode.ImageUrl = "../Images/folder.gif";
             objTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
             objTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
             objTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
@@ -102,7 +102,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -160,7 +160,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -215,7 +215,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -271,7 +271,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -326,7 +326,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -365,7 +365,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -402,7 +402,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -440,7 +440,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -478,7 +478,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
                 rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
                 rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-                rootTreeNode.ImageUrl = "../images/folder.gif";
+                rootTreeNode.ImageUrl = "../Images/folder.gif";
                 rootTreeNode.Expanded = true;
 
                 // Create an instance for the general treeview
@@ -513,7 +513,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 // nothing to the id map, so GetTreeNodeIDs returns an empty table for this view.
                 TreeNode nodeMenu = new TreeNode();
                 nodeMenu.Text = GetLanguageLabel(LanguageLabelEnum.ServiceDeskUsers);
-                nodeMenu.ImageUrl = "../images/folder.gif";
+                nodeMenu.ImageUrl = "../Images/folder.gif";
                 nodeMenu.Expanded = true;
 
                 // The order of these items sets their indexes "0.0" to "0.5". Any code that reads
@@ -539,7 +539,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             rootTreeNode.DefaultStyle = CssCollection.FromString(_defaultStyle);
             rootTreeNode.HoverStyle = CssCollection.FromString(_hoverStyle);
             rootTreeNode.SelectedStyle = CssCollection.FromString(_selectedStyle);
-            rootTreeNode.ImageUrl = "../images/folder.gif";
+            rootTreeNode.ImageUrl = "../Images/folder.gif";
             rootTreeNode.Expanded = true;
 
             // Create an instance for the general treeview
