@@ -236,11 +236,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				}
 				if(2==lRow.KnowledgeBaseItemTypeID)
 				{
-					node.ImageUrl="../images/folder.gif";
+					node.ImageUrl="../Images/folder.gif";
 				}
 				else 
 				{
-					node.ImageUrl="../images/16_generic.gif";
+					node.ImageUrl="../Images/16_generic.gif";
 				}
 				node.Title=lRow.Title;
 				node.DataKey = lRow.KnowledgeBaseItemID;
