@@ -137,7 +137,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 					buttonSave.Text = GetLanguageLabel(LanguageLabelEnum.CloseButtonText);
 					buttonSave.ID = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbar._ButtonClose;
 					buttonSave.ToolTip = GetLanguageLabel(LanguageLabelEnum.GeneralToolbarTipClose);
-					buttonSave.ImageUrl = "Images/16_Close.gif";
+					buttonSave.ImageUrl = "Images/16_close.gif";
 					MT.Items.Add(buttonSave);
 				}
 				else if( GeneralToolbarType.StandardAdminEditPopup == generalToolbarType
@@ -236,7 +236,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 						ToolbarButton buttonClose = new ToolbarButton();
 						buttonClose.Text = GetLanguageLabel(LanguageLabelEnum.CloseButtonTextNoChanges);;
 						buttonClose.ID = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbar._ButtonClose;
-						buttonClose.ImageUrl = "../Images/16_Close.gif";
+						buttonClose.ImageUrl = "../Images/16_close.gif";
 						buttonClose.ToolTip = GetLanguageLabel(LanguageLabelEnum.GeneralToolbarTipClose);
 						MT.Items.Add(buttonClose);
 					}
@@ -269,7 +269,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 					buttonClose.Text = GetLanguageLabel(LanguageLabelEnum.CloseButtonText);;
 					buttonClose.ID = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbar._ButtonClose;
 					buttonClose.ToolTip = GetLanguageLabel(LanguageLabelEnum.GeneralToolbarTipClose);
-					buttonClose.ImageUrl = "../Images/16_Close.gif";
+					buttonClose.ImageUrl = "../Images/16_close.gif";
 					MT.Items.Add(buttonClose);
 				}
 				else if( GeneralToolbarType.ReportPreview == generalToolbarType )
@@ -288,7 +288,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 					buttonClose.Text = GetLanguageLabel(LanguageLabelEnum.CloseButtonText);;
 					buttonClose.ID = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbar._ButtonClose;
 					buttonClose.ToolTip = GetLanguageLabel(LanguageLabelEnum.GeneralToolbarTipClose);
-					buttonClose.ImageUrl = "../Images/16_Close.gif";
+					buttonClose.ImageUrl = "../Images/16_close.gif";
 					MT.Items.Add(buttonClose);
 
 					// For the time period label
