@@ -32,8 +32,12 @@ namespace Renridor.ServiceDesk.Installer
 			get { return (InstallationInstance[])_installations.ToArray(typeof(InstallationInstance)); }
 		}
 
+		/// <summary>
+		/// Adds the instance; one listed with the same ID (installed again) is replaced.
+		/// </summary>
 		public void AddInstallation(InstallationInstance installation)
 		{
+			RemoveInstallation(installation);
 			_installations.Add(installation);
 		}
 

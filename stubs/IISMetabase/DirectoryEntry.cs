@@ -156,6 +156,8 @@ namespace System.DirectoryServices
 
 		public DirectoryEntry Add(string name, string schemaClassName)
 		{
+			if (DirectoryEntry.Child(_parent.Element, name, null) != null)
+				throw new InvalidOperationException("Cannot create a file when that file already exists: " + name);
 			XmlElement child = _parent.Element.OwnerDocument.CreateElement(schemaClassName);
 			child.SetAttribute("name", name);
 			_parent.Element.AppendChild(child);

@@ -57,30 +57,47 @@ namespace Renridor.ServiceDesk.Installer.Tools
 		}
 
 		/// <summary>
-		/// Runs a script batch by batch; a line holding only GO ends a batch. The first batch that
-		/// fails stops the script with its error.
+		/// Runs a script batch by batch, as the query tools do: a line holding only GO ends a batch,
+		/// and a batch that fails does not stop the ones after it. The first error is thrown at the
+		/// end.
 		/// </summary>
 		public static void ExecuteSqlScript(string connectionString, string script)
 		{
+			SqlException firstError = null;
 			using (SqlConnection connection = new SqlConnection(connectionString))
 			{
 				connection.Open();
-				StringReader reader = new StringReader(script);
+				StringReader reader = new StringReader(script + "\r\nGO");
 				System.Text.StringBuilder batch = new System.Text.StringBuilder();
 				string line;
 				while ((line = reader.ReadLine()) != null)
 				{
-					if (string.Compare(line.Trim(), "GO", true) == 0)
-					{
-						ExecuteBatch(connection, batch.ToString());
-						batch.Length = 0;
-					}
-					else
+					if (string.Compare(line.Trim(), "GO", true) != 0)
 					{
 						batch.Append(line).Append("\r\n");
 					}
+					else if (batch.ToString().Trim().Length > 0)
+					{
+						SqlCommand command = new SqlCommand(batch.ToString(), connection);
+						command.CommandTimeout = ScriptTimeout;
+						batch.Length = 0;
+						try
+						{
+							command.ExecuteNonQuery();
+						}
+						catch (SqlException e)
+						{
+							if (firstError == null)
+							{
+								firstError = e;
+							}
+						}
+					}
 				}
-				ExecuteBatch(connection, batch.ToString());
+			}
+			if (firstError != null)
+			{
+				throw firstError;
 			}
 		}
 
@@ -116,16 +133,6 @@ namespace Renridor.ServiceDesk.Installer.Tools
 					command.CommandText = "INSERT INTO License (ApplicationTypeID, NamedLicences, ConcurentLicences, LicenseKey, InstalledOn) VALUES (@ApplicationTypeID, @NamedLicences, @ConcurentLicences, @LicenseKey, GETDATE())";
 					command.ExecuteNonQuery();
 				}
-			}
-		}
-
-		private static void ExecuteBatch(SqlConnection connection, string batch)
-		{
-			if (batch.Trim().Length > 0)
-			{
-				SqlCommand command = new SqlCommand(batch, connection);
-				command.CommandTimeout = ScriptTimeout;
-				command.ExecuteNonQuery();
 			}
 		}
 

@@ -14,7 +14,7 @@ namespace Renridor.ServiceDesk.Scheduler
 
 		public TaskSchedulerEntry(string strTriggerUrl)
 		{
-			TriggerUrl = strTriggerUrl.ToLower().Trim();
+			TriggerUrl = strTriggerUrl.Trim();
 		}
 
 		public TaskSchedulerEntry(string strAssemblyPath, string strClassName)
