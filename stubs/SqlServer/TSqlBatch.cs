@@ -63,7 +63,7 @@ namespace SqlServerStandIn
 						Statement(statement, w, doneToken);
 						transaction.Release("tsql_statement");
 					}
-					catch (PostgresException)
+					catch (Exception)
 					{
 						transaction.Rollback("tsql_statement");
 						throw;
