@@ -371,9 +371,8 @@ namespace Renridor.ServiceDesk.Installer
 					langFiles = Directory.GetFiles(langPath, "*.xml");
 
 					string sourceWebConfig = this._webApplicationData.VirtualDirectoryPhysicalPath + Path.DirectorySeparatorChar + "web.config";
-					string destinationWebConfig = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-					// The web application's web.config is copied as the running setup program's
-					// configuration file, where the business layer reads the connection string,
+					string destinationWebConfig = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + "web.config";
+					// The web application's web.config is copied next to the installer assembly
 					// while LanguageManager runs, then deleted. If an import step throws outside
 					// the per-file catch, the copy is left behind.
 					File.Copy(sourceWebConfig, destinationWebConfig, true);
