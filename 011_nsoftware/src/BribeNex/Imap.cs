@@ -11,7 +11,7 @@ namespace nsoftware.BribeNex {
 
   [LicenseProvider(typeof(ImapExtraValues))]
   [DefaultEvent("OnTransfer")]
-  public class Imap : Control, ipw61r {
+  public class Imap : Control, nsoftware.core.ipw61r {
     internal ipw61cy obj;
     private License lob = null;
 
@@ -287,7 +287,7 @@ namespace nsoftware.BribeNex {
     /// handler is swallowed, so a failing subscriber never stops the operation that raised the
     /// event.
     /// </summary>
-    void ipw61r.a(ipw61aa connectionEvent, int statusCode, ipw61aa description) {
+    void nsoftware.core.ipw61r.a(ipw61aa connectionEvent, int statusCode, ipw61aa description) {
       if (OnConnectionStatus != null) {
         ImapConnectionStatusEventArgs e = new ImapConnectionStatusEventArgs();
         e._ConnectionEvent = StringUtils.toJava(connectionEvent);
@@ -316,7 +316,7 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// This callback takes no arguments, so the args object carries no data.
     /// </summary>
-    void ipw61r.a() {
+    void nsoftware.core.ipw61r.a() {
       if (OnEndTransfer != null) {
         ImapEndTransferEventArgs e = new ImapEndTransferEventArgs();
 
@@ -343,7 +343,7 @@ namespace nsoftware.BribeNex {
     /// Handler exceptions are discarded here as well, so an error raised inside OnError does not
     /// propagate.
     /// </summary>
-    void ipw61r.a(int errorCode, ipw61aa description) {
+    void nsoftware.core.ipw61r.a(int errorCode, ipw61aa description) {
       if (OnError != null) {
         ImapErrorEventArgs e = new ImapErrorEventArgs();
         e._ErrorCode = errorCode;
@@ -368,7 +368,7 @@ namespace nsoftware.BribeNex {
     [DescriptionAttribute("Fires for each set of access control rights returned by the server")]
       public event OnMailboxACLHandler OnMailboxACL;
 
-    void ipw61r.a(ipw61aa mailbox, ipw61aa user, ipw61aa rights) {
+    void nsoftware.core.ipw61r.a(ipw61aa mailbox, ipw61aa user, ipw61aa rights) {
       if (OnMailboxACL != null) {
         ImapMailboxACLEventArgs e = new ImapMailboxACLEventArgs();
         e._Mailbox = StringUtils.toJava(mailbox);
@@ -394,7 +394,7 @@ namespace nsoftware.BribeNex {
     [DescriptionAttribute("Fired for each mailbox received through the ListMailboxes and ListSubscribedMailboxes methods.")]
       public event OnMailboxListHandler OnMailboxList;
 
-    void ipw61r.b(ipw61aa mailbox, ipw61aa separator, ipw61aa flags) {
+    void nsoftware.core.ipw61r.b(ipw61aa mailbox, ipw61aa separator, ipw61aa flags) {
       if (OnMailboxList != null) {
         ImapMailboxListEventArgs e = new ImapMailboxListEventArgs();
         e._Mailbox = StringUtils.toJava(mailbox);
@@ -420,7 +420,7 @@ namespace nsoftware.BribeNex {
     [DescriptionAttribute("Fired with information for the message(s) retrieved by the server.")]
       public event OnMessageInfoHandler OnMessageInfo;
 
-    void ipw61r.a(ipw61aa messageId, ipw61aa subject, ipw61aa messageDate, ipw61aa from, ipw61aa flags, int size) {
+    void nsoftware.core.ipw61r.a(ipw61aa messageId, ipw61aa subject, ipw61aa messageDate, ipw61aa from, ipw61aa flags, int size) {
       if (OnMessageInfo != null) {
         ImapMessageInfoEventArgs e = new ImapMessageInfoEventArgs();
         e._MessageId = StringUtils.toJava(messageId);
@@ -449,7 +449,7 @@ namespace nsoftware.BribeNex {
     [DescriptionAttribute("Fired for each message part when FetchMessageInfo is called.")]
       public event OnMessagePartHandler OnMessagePart;
 
-    void ipw61r.a(ipw61aa partId, int size, ipw61aa contentType, ipw61aa filename, ipw61aa contentEncoding, ipw61aa parameters, ipw61aa multipartMode) {
+    void nsoftware.core.ipw61r.a(ipw61aa partId, int size, ipw61aa contentType, ipw61aa filename, ipw61aa contentEncoding, ipw61aa parameters, ipw61aa multipartMode) {
       if (OnMessagePart != null) {
         ImapMessagePartEventArgs e = new ImapMessagePartEventArgs();
         e._PartId = StringUtils.toJava(partId);
@@ -479,7 +479,7 @@ namespace nsoftware.BribeNex {
     [DescriptionAttribute("Traces the commands sent to the mail server, and the respective replies.")]
       public event OnPITrailHandler OnPITrail;
 
-    void ipw61r.b(int direction, ipw61aa message) {
+    void nsoftware.core.ipw61r.b(int direction, ipw61aa message) {
       if (OnPITrail != null) {
         ImapPITrailEventArgs e = new ImapPITrailEventArgs();
         e._Direction = direction;
@@ -504,7 +504,7 @@ namespace nsoftware.BribeNex {
     [DescriptionAttribute("Fired when the message or the part data starts transferring.")]
       public event OnStartTransferHandler OnStartTransfer;
 
-    void ipw61r.b() {
+    void nsoftware.core.ipw61r.b() {
       if (OnStartTransfer != null) {
         ImapStartTransferEventArgs e = new ImapStartTransferEventArgs();
 
@@ -530,7 +530,7 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// bytesTransferred is a long, so counts above int range are passed through without truncation.
     /// </summary>
-    void ipw61r.a(long bytesTransferred, ipw61aa text) {
+    void nsoftware.core.ipw61r.a(long bytesTransferred, ipw61aa text) {
       if (OnTransfer != null) {
         ImapTransferEventArgs e = new ImapTransferEventArgs();
         e._BytesTransferred = bytesTransferred;

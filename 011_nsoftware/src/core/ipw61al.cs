@@ -163,7 +163,7 @@ namespace nsoftware.core {
 						transferPort = 0;
 						if (localFile.d() > 0) {
 							try {
-								output = new ipw61r(nsoftware.core.j2cs.ipw61aa.a(localFile));
+								output = new nsoftware.core.j2cs.ipw61r(nsoftware.core.j2cs.ipw61aa.a(localFile));
 							}
 							catch (System.IO.IOException) {
 								throw new ipw61cn(8127);
@@ -227,7 +227,7 @@ namespace nsoftware.core {
 						}
 						transferPort = 0;
 						try {
-							input = new ipw61o(nsoftware.core.j2cs.ipw61aa.a(localFile));
+							input = new nsoftware.core.j2cs.ipw61o(nsoftware.core.j2cs.ipw61aa.a(localFile));
 						}
 						catch (System.IO.IOException) {
 							throw new ipw61cn(8127);

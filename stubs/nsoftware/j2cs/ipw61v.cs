@@ -13,7 +13,11 @@ namespace nsoftware.core.j2cs
 
 		internal static IPAddress c(ipw61aa host)
 		{
-			return nsoftware.core.ipw61cc.ResolveHost(ipw61aa.a(host));
+			try {
+				return nsoftware.core.ipw61cc.ResolveHost(ipw61aa.a(host));
+			} catch (Exception) {
+				throw new ipw61f();
+			}
 		}
 	}
 }
