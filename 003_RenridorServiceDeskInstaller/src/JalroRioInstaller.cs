@@ -35,6 +35,11 @@ namespace Renridor.ServiceDesk.Installer
 			System.Configuration.Install.Installer serviceConfigurationInstaller = new ServiceConfigurationInstaller();
 			serviceConfigurationInstaller.Context = this.Context;
 			this.Installers.Add(serviceConfigurationInstaller);
+
+			// Last: publishes the reports when the ReportsSupported option is given.
+			System.Configuration.Install.Installer reportsInstaller = new ReportsInstaller();
+			reportsInstaller.Context = this.Context;
+			this.Installers.Add(reportsInstaller);
 		}
 
 		protected override void Dispose( bool disposing )
