@@ -2,12 +2,12 @@ using nsoftware.core.j2cs;
 
 namespace nsoftware.core
 {
-    internal class QueuedFileFilter : ipw61l
+    internal class QueuedFileFilter : nsoftware.core.j2cs.ipw61l
     {
         /// <summary>
         /// Accepts any name ending in ".queued"; the directory is ignored.
         /// </summary>
-        public bool a(ipw61x directory, ipw61aa name)
+        public bool a(nsoftware.core.j2cs.ipw61x directory, ipw61aa name)
         {
             bool accepted = name.b(".queued");
             return accepted;

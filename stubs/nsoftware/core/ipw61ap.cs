@@ -86,6 +86,29 @@ namespace nsoftware.core
 			return b(start, length);
 		}
 
+		// The first position of pattern in source[start, end), -1 if absent.
+		internal static int b(byte[] source, byte[] pattern, int start, int end)
+		{
+			for (int i = start; i + pattern.Length <= end; i++) {
+				int j = 0;
+				while (j < pattern.Length && source[i + j] == pattern[j])
+					j++;
+				if (j == pattern.Length)
+					return i;
+			}
+			return -1;
+		}
+
+		internal static bool a(byte[] first, byte[] second)
+		{
+			if (first.Length != second.Length)
+				return false;
+			for (int i = 0; i < first.Length; i++)
+				if (first[i] != second[i])
+					return false;
+			return true;
+		}
+
 		// The content as text.
 		internal ipw61aa d()
 		{

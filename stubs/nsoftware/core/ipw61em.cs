@@ -17,6 +17,30 @@ namespace nsoftware.core
 			return ipw61aa.a(nsoftware.core.j2cs.ipw61i.a(data));
 		}
 
+		internal static ipw61aa b(byte[] data)
+		{
+			return c(data);
+		}
+
+		internal static ipw61aa b(byte[] data, int offset, int length)
+		{
+			return a(data, offset, length);
+		}
+
+		// Bytes in a named character set to text.
+		internal static ipw61aa a(byte[] data, int offset, int length, ipw61aa charset)
+		{
+			string name = ipw61aa.a(charset);
+			System.Text.Encoding encoding = name == null || name.Length == 0 ? nsoftware.core.j2cs.ipw61i.Text : System.Text.Encoding.GetEncoding(name);
+			return ipw61aa.a(encoding.GetString(data, offset, length));
+		}
+
+		// A number as decimal text bytes.
+		internal static byte[] c(int value)
+		{
+			return c(ipw61aa.a(value.ToString()));
+		}
+
 		internal static byte[] b(ipw61aa text)
 		{
 			return c(text);
