@@ -49,6 +49,14 @@ function fShowDefaultDesktop()
 	fShowDesktop( window.PSDDefaultDesktopID || "HDD" );
 }
 
+// desktop: the pages call the menu frame as parent.PSDMenuFRAME; every page renames its window (window.name =
+// PSD_PAGENAME), so the frame is found by its element
+try
+{
+	Object.defineProperty( window, "PSDMenuFRAME", { configurable: true, get: function() { return fFrame( "PSDMenuFRAME" ); } } );
+}
+catch( e ) {}
+
 // desktop: loads pages into the list (master) and preview frames
 var gDesktopContentsLoader = {
 	LoadMaster: function( url )
