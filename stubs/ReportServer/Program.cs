@@ -3,7 +3,8 @@
 // CreateReport, CreateDataSource, DeleteItem, GetPolicies, SetPolicies, Render) on 127.0.0.1, for
 // the host names localhost and 127.0.0.1, at any path (e.g. /reportserver/ReportService.asmx).
 // Settings (environment): RENRIDOR_REPORTSERVER_PORT (default 80, the port of the address the
-// setup names), RENRIDOR_REPORTSERVER_DIR (folder of the catalog, default ./reportserver-catalog).
+// setup names), RENRIDOR_REPORTSERVER_DIR (folder of the catalog, default ./reportserver-catalog),
+// and the database login of Rendering.cs.
 // scripts/reportserver starts it.
 using System;
 using System.Collections;
@@ -20,16 +21,8 @@ namespace ReportServerStandIn
 
 		public static int Main(string[] args)
 		{
-			string port = Environment.GetEnvironmentVariable("RENRIDOR_REPORTSERVER_PORT");
-			if(port == null || port.Length == 0)
-			{
-				port = "80";
-			}
-			string folder = Environment.GetEnvironmentVariable("RENRIDOR_REPORTSERVER_DIR");
-			if(folder == null || folder.Length == 0)
-			{
-				folder = "reportserver-catalog";
-			}
+			string port = Setting("RENRIDOR_REPORTSERVER_PORT", "80");
+			string folder = Setting("RENRIDOR_REPORTSERVER_DIR", "reportserver-catalog");
 			_catalog = new Catalog(folder);
 
 			HttpListener listener = new HttpListener();
@@ -42,6 +35,12 @@ namespace ReportServerStandIn
 				HttpListenerContext context = listener.GetContext();
 				ThreadPool.QueueUserWorkItem(new WaitCallback(Answer), context);
 			}
+		}
+
+		public static string Setting(string name, string defaultValue)
+		{
+			string value = Environment.GetEnvironmentVariable(name);
+			return value == null || value.Length == 0 ? defaultValue : value;
 		}
 
 		private static void Answer(object state)

@@ -1,7 +1,10 @@
 // Stand-in for the report server's rendering (Reporting Services' rendering extensions): runs the
 // report's query through the database (System.Data.SqlClient with the data source's connection
-// string) and writes the rows as a plain document: a title, a header line of the column names, one
-// line per row. Formats: HTML4.0/HTML3.2/HTML, CSV, XML, PDF and IMAGE (TIFF).
+// string; a data source with Windows integrated security logs in with the login of the settings
+// RENRIDOR_REPORTSERVER_SQL_LOGIN and RENRIDOR_REPORTSERVER_SQL_PASSWORD, default sa and
+// RENRIDOR_SQL_SA_PASSWORD or "renridor") and writes the rows as a plain document: a title, a
+// header line of the column names, one line per row. Formats: HTML4.0/HTML3.2/HTML, CSV, XML, PDF
+// and IMAGE (TIFF).
 using System;
 using System.Collections;
 using System.Data;
@@ -81,6 +84,16 @@ namespace ReportServerStandIn
 			DataTable table = new DataTable();
 			try
 			{
+				// Windows logins are not had here: a data source that logs in with the server's own
+				// account uses the login of the settings instead
+				SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(connectString);
+				if(builder.IntegratedSecurity)
+				{
+					builder.IntegratedSecurity = false;
+					builder.UserID = Program.Setting("RENRIDOR_REPORTSERVER_SQL_LOGIN", "sa");
+					builder.Password = Program.Setting("RENRIDOR_REPORTSERVER_SQL_PASSWORD", Program.Setting("RENRIDOR_SQL_SA_PASSWORD", "renridor"));
+					connectString = builder.ConnectionString;
+				}
 				using(SqlConnection connection = new SqlConnection(connectString))
 				{
 					SqlCommand command = new SqlCommand(commandText, connection);
