@@ -41,4 +41,11 @@ namespace nsoftware.core
 		void a(int errorCode, ipw61aa description);
 		void a();
 	}
+
+	// The echo (ping) engine ipw61ds, which no component wraps: Error, Response.
+	internal interface ipw61aw
+	{
+		void a(int errorCode, ipw61aa description);
+		void a(int requestId, ipw61aa responseSource, ipw61aa responseStatus, int responseTime);
+	}
 }

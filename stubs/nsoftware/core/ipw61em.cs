@@ -6,15 +6,32 @@ namespace nsoftware.core
 {
 	internal sealed class ipw61em
 	{
+		// Protocol text and bytes map one to one (ISO-8859-1), so binary data survives a round
+		// trip.
+		private static readonly System.Text.Encoding Octets = System.Text.Encoding.GetEncoding(28591);
+
 		// Text to bytes and back.
 		internal static byte[] c(ipw61aa text)
 		{
-			return nsoftware.core.j2cs.ipw61i.a(ipw61aa.a(text));
+			return Octets.GetBytes(ipw61aa.a(text));
 		}
 
 		internal static ipw61aa c(byte[] data)
 		{
-			return ipw61aa.a(nsoftware.core.j2cs.ipw61i.a(data));
+			return ipw61aa.a(Octets.GetString(data));
+		}
+
+		// Hexadecimal digits (separators skipped) to the text of their bytes.
+		internal static ipw61aa b(int flags, ipw61aa hex)
+		{
+			string digits = "";
+			foreach (char ch in ipw61aa.a(hex))
+				if (Uri.IsHexDigit(ch))
+					digits += ch;
+			byte[] data = new byte[digits.Length / 2];
+			for (int i = 0; i < data.Length; i++)
+				data[i] = Convert.ToByte(digits.Substring(i * 2, 2), 16);
+			return c(data);
 		}
 
 		internal static ipw61aa b(byte[] data)
@@ -48,7 +65,7 @@ namespace nsoftware.core
 
 		internal static ipw61aa a(byte[] data, int offset, int length)
 		{
-			return ipw61aa.a(nsoftware.core.j2cs.ipw61i.Text.GetString(data, offset, length));
+			return ipw61aa.a(Octets.GetString(data, offset, length));
 		}
 
 		// Big-endian numbers.
