@@ -40,7 +40,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 
 			BusinessProcesses.BusinessComponent.LogInResult logInResult = BusinessFactory.CreateService().GetIdentificationManager().LogIn(Request.QueryString.Get("Domain"), Request.QueryString.Get("Username"), Request.QueryString.Get("Password"), false);
 
-			if( logInResult == BusinessProcesses.BusinessComponent.LogInResult.Ok )
+			if( logInResult == BusinessProcesses.BusinessComponent.LogInResult.Success )
 			{
 				if( BusinessFactory.CreateService().GetIdentificationManager().IsUserLogged )
 				{	

@@ -30,17 +30,17 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 			sb.Append("new function() { this.HDD = new function(){ this.Read = true; }; ");
 
 			sb.Append("this.KBD = new function(){ this.Read = ");
-			PermissionsEntry entry = permissions.Get( ItemsEnum.Knowledge );
+			PermissionsEntry entry = permissions.Get( ItemsEnum.KnowledgeBaseDesktop );
 			sb.Append( entry.Read.ToString().ToLower() );
 			sb.Append( "; }; " );
 
 			sb.Append("this.RD = new function(){ this.Read = ");
-			entry = permissions.Get( ItemsEnum.Request );
+			entry = permissions.Get( ItemsEnum.ReportsDesktop );
 			sb.Append( entry.Read.ToString().ToLower() );
 			sb.Append( "; }; " );
 
 			sb.Append("this.AD = new function(){ this.Read = ");
-			entry = permissions.Get( ItemsEnum.Asset );
+			entry = permissions.Get( ItemsEnum.AdministratorDesktop );
 			sb.Append( entry.Read.ToString().ToLower() );
 			sb.Append( "; }; }" );
 

@@ -199,7 +199,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 						LoginFailedLabel.Visible = true;
 						LoginFailedLabel.Text = "Not enough licenses to log in";
 					}
-					else if( LogInResult.InvalidLicense == logIn )
+					else if( LogInResult.InvalidLicenseData == logIn )
 					{
 						LoginFailedLabel.Visible = true;
 						LoginFailedLabel.Text = "Invalid license data, log in not allowed. Please correct your license data";

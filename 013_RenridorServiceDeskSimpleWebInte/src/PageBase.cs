@@ -30,7 +30,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
         protected GeneralControlsContainer _generalControlsContainer = null;
 
         protected PageTypeEnum _pageTypeEnum = PageTypeEnum.NormalWindow;
-        protected LicenseTypeEnum _serviceDeskType = LicenseTypeEnum.UsualServiceDesk;
+        protected LicenseTypeEnum _serviceDeskType = LicenseTypeEnum.Standard;
         protected int _iPageWidth = 0;
         protected int _iPageHeight = 0;
 

@@ -44,7 +44,19 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 		#region constants
 		public const string _RefreshUniqueIDHttpGet = "RefreshUniqueID";
 		public const string _RefreshTargetHttpGet = "RefreshTarget";
+		/// <summary>
+		/// Where the common dialogs (print preview, download frame) are seen from a desktop page.
+		/// </summary>
+		public const string CommonDialogsPath = "../CommonDialogs/";
 		#endregion
+
+		/// <summary>
+		/// Suffixes of the startup script keys that popups register.
+		/// </summary>
+		public enum _StartupScriptType
+		{
+			ScriptingBlock
+		}
 
 		#region properties
 		public bool PopupIsReadOnly

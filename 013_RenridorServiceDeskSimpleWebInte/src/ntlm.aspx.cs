@@ -173,7 +173,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
           string s = (DomainDropdownList.SelectedItem != null) ? DomainDropdownList.SelectedItem.Text : string.Empty;
           BusinessProcesses.BusinessComponent.LogInResult logInResult = BusinessFactory.CreateService().GetIdentificationManager().LogIn(s, userName, PasswordTextBox.Text, bUseNTLM);
 
-          if(logInResult == BusinessProcesses.BusinessComponent.LogInResult.Successful)
+          if(logInResult == BusinessProcesses.BusinessComponent.LogInResult.Success)
           {
             if(BusinessFactory.CreateService().GetIdentificationManager().IsUserLogged)
               Response.Redirect("default.aspx");
@@ -183,12 +183,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
               LoginFailedLabel.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.ErrInvalidUserNameOrPassword);
             }
           }
-          else if(logInResult == BusinessProcesses.BusinessComponent.LogInResult.DongleNotDetected)
+          else if(logInResult == BusinessProcesses.BusinessComponent.LogInResult.NotEnoughLicenses)
 					{
 						LoginFailedLabel.Visible = true;
 						LoginFailedLabel.Text = "Not enough licenses to log in";
 					}
-          else if(logInResult == BusinessProcesses.BusinessComponent.LogInResult.DongleError)
+          else if(logInResult == BusinessProcesses.BusinessComponent.LogInResult.InvalidLicenseData)
           {
             LoginFailedLabel.Visible = true;
             LoginFailedLabel.Text = "Invalid license data, log in not allowed. Please correct your license data";

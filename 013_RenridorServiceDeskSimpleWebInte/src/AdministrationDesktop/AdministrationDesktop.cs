@@ -111,7 +111,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         {
             // Accounts of the plain User type may not open this dialog. Response.Redirect ends the
             // response, so nothing after it runs for them.
-            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User == (int) Permissions.GetUserType())
+            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == (int) Permissions.GetUserType())
             {
                 this.Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
             }
@@ -161,7 +161,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         private void SLAFindBusinessUnits_Init(object sender, System.EventArgs e)
         {
             // The same rule as SLAEdit: plain User accounts are sent to the unauthorised page.
-            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User == (int) Permissions.GetUserType())
+            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == (int) Permissions.GetUserType())
             {
                 this.Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
             }

@@ -76,7 +76,7 @@ using Infragistics.WebUI.UltraWebNavigator;
 		private void BusinessUnitFindSLAs_Init(object sender, System.EventArgs e)
 		{
 			// Check User Permissions in order to know if they can see the page
-			if (UserEntityEnum.Client == this.Permissions.GetUserType())
+			if (UserEntityEnum.Service == this.Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

@@ -55,7 +55,7 @@ using Renridor.ServiceDesk.BusinessEntities;
 		/// </summary>
 		private void BusinessUnitFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.BusinessUnits);
+			PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.LightAdministrationDesktop_BusinessUnits);
 
 			if (false == PE.Read)
 			{

@@ -110,7 +110,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		private void DesktopLeftMenu_Init(object sender, System.EventArgs e)
 		{
 			// Check User Permissions in order to know if they can see the page
-			PermissionsEntry Perm = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.BusinessUnits);
+			PermissionsEntry Perm = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.LightAdministrationDesktop_BusinessUnits);
 				
 			//If no permission redirect to the unauthorized request page
 			if (false == Perm.Read)

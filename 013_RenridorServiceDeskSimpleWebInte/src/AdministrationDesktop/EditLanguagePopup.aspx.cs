@@ -231,7 +231,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		private void EditLanguagePopup_Init(object sender, System.EventArgs e)
 		{
 			// Check User Permissions in order to know if they can see the page
-			PermissionsEntry Perm = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.BusinessUnits);
+			PermissionsEntry Perm = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.LightAdministrationDesktop_Options);
 				
 			//If no permission redirect to the unauthorized request page
 			if (false == Perm.Read)

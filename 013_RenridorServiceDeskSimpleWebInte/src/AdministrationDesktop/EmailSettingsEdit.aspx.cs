@@ -18,6 +18,14 @@ using Microsoft.Web.UI.WebControls;
 	/// </summary>
 	public class EmailSettingsEdit : PopupBase
 	{
+		/// <summary>
+		/// The tab the popup opens on, handed over as its PrimaryKey: the first one.
+		/// </summary>
+		public enum PopupTypeEnum
+		{
+			ProcessorManager = 0
+		}
+
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
 
@@ -189,7 +197,7 @@ using Microsoft.Web.UI.WebControls;
 		private void GeneralEdit_Init(object sender, System.EventArgs e)
 		{
 			// Check User Permissions in order to know if they can see the page
-			PermissionsEntry Perm = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.BusinessUnits);
+			PermissionsEntry Perm = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.LightAdministrationDesktop_Options);
 				
 			//If no permission redirect to the unauthorized request page
 			if (false == Perm.Read)

@@ -213,7 +213,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		private void ExportLanguagePopup_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry permLanguageManager = Permissions.Get(ItemsEnum.AdministrationDesktop);
+			PermissionsEntry permLanguageManager = Permissions.Get(ItemsEnum.AdministratorDesktop);
 			if (!permLanguageManager.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

@@ -16,6 +16,20 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// </summary>
 	public class GeneralEdit : Renridor.ServiceDesk.SimpleWebInterface.PopupBase
 	{
+		/// <summary>
+		/// The tab the popup opens on, handed over as its PrimaryKey: general properties,
+		/// languages, then the tab at index 2 (the directory tab under the Professional licence,
+		/// the scheduler otherwise), the scheduler and file automation.
+		/// </summary>
+		public enum PopupTypeEnum
+		{
+			GeneralProperties = 0,
+			LanguageManagement = 1,
+			Schedule = 2,
+			ScheduledServices = 3,
+			FileAutomation = 4
+		}
+
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
 
@@ -92,7 +106,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				GPE.TabStripTabItemCollection.Add(t2);
 
 				//Authentication tab - NOTE: Only add this for the enterprise edition.
-				if (LicenseTypeEnum.Enterprise == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+				if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 				{
 					Microsoft.Web.UI.WebControls.Tab t3 = new Microsoft.Web.UI.WebControls.Tab();
 					t3.Text = GetLanguageLabel(LanguageLabelEnum.ADSLDAP);
@@ -104,7 +118,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 				GPE.TabStripTabItemCollection.Add(t4);
 
 				//File Automation - NOTE: Only add this for the enterprise edition.
-				if (LicenseTypeEnum.Enterprise == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+				if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 				{
 					Microsoft.Web.UI.WebControls.Tab t5 = new Microsoft.Web.UI.WebControls.Tab();
 					t5.Text = GetLanguageLabel(LanguageLabelEnum.FileAutomation);
@@ -133,7 +147,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			GPE.MultiPageControlCollection.Add(page2);
 
 			//Authentication tab - NOTE: Only add this for the enterprise edition.
-			if (LicenseTypeEnum.Enterprise == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+			if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 			{
 				Microsoft.Web.UI.WebControls.PageView page3 = new Microsoft.Web.UI.WebControls.PageView();
 				System.Web.UI.Control ctl3 = LoadControl(@"../AdministrationDesktop/CommonControls/GeneralAuthentication.ascx");
@@ -147,7 +161,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			GPE.MultiPageControlCollection.Add(page4);
 
 			//File Automation - NOTE: Only add this for the enterprise edition.
-			if (LicenseTypeEnum.Enterprise == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+			if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 			{
 				Microsoft.Web.UI.WebControls.PageView page5 = new Microsoft.Web.UI.WebControls.PageView();
 				System.Web.UI.Control ctl5 = LoadControl(@"../AdministrationDesktop/CommonControls/GeneralFileAutomation.ascx");
@@ -181,7 +195,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
 		private void GeneralEdit_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry permGeneralConfiguration = Permissions.Get(ItemsEnum.AdministrationDesktop);
+			PermissionsEntry permGeneralConfiguration = Permissions.Get(ItemsEnum.AdministratorDesktop);
 			if (!permGeneralConfiguration.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

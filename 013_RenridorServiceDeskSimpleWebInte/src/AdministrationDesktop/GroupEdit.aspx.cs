@@ -138,7 +138,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		private void GroupEdit_Init(object sender, EventArgs e)
 		{
-			if (UserEntityEnum.OrgManager == Permissions.GetUserType())
+			if (UserEntityEnum.Support == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

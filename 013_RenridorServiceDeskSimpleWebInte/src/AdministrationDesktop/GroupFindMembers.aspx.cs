@@ -64,7 +64,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		private void GroupFindMembers_Init(object sender, EventArgs e)
 		{
-			if (BusinessEntities.UserEntityEnum.OrgManager == Permissions.GetUserType())
+			if (BusinessEntities.UserEntityEnum.Support == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

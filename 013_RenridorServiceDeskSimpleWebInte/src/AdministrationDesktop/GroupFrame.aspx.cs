@@ -43,7 +43,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		private void GroupFrame_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry permGroup = Permissions.Get(ItemsEnum.AdministrationDesktop);
+			PermissionsEntry permGroup = Permissions.Get(ItemsEnum.AdministratorDesktop);
 
 			if (!permGroup.Read)
 			{

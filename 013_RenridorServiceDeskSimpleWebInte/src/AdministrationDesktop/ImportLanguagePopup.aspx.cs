@@ -153,7 +153,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
 		private void ImportLanguagePopup_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry permLanguageManager = Permissions.Get(ItemsEnum.AdministrationDesktop);
+			PermissionsEntry permLanguageManager = Permissions.Get(ItemsEnum.AdministratorDesktop);
 			if (!permLanguageManager.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

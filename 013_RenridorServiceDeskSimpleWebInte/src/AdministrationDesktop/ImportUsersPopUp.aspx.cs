@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		private void ImportUsersPopUp_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry permImportUsers = Permissions.Get(ItemsEnum.AdministrationDesktop);
+			PermissionsEntry permImportUsers = Permissions.Get(ItemsEnum.AdministratorDesktop);
 
 			if (!permImportUsers.Read)
 			{

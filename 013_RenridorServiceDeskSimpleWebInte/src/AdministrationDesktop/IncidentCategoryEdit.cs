@@ -128,7 +128,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			// Response.Redirect(string) ends the response, so an external user never reaches load
 			// or render.
-			if (UserEntityEnum.ExternalUser == Permissions.GetUserType())
+			if (UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

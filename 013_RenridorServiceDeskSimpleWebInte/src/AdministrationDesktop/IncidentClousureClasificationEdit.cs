@@ -122,7 +122,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		private void IncidentClousureClasificationEdit_Init(object sender, System.EventArgs e)
 		{
 			// The redirect ends the response, so no later stage runs for external users.
-			if (UserEntityEnum.ExternalUser == Permissions.GetUserType())
+			if (UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

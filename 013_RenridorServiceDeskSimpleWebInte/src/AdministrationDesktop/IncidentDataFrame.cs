@@ -46,7 +46,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			// The redirect ends the response when read permission is missing, so the panel is
 			// loaded only for users who can read the Administration Desktop.
-			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.AdministrationDesktop);
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.AdministratorDesktop);
 			if (! PE.Read) Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 
 			CFS.SetContentsControl(LoadControl("../AdministrationDesktop/CommonControls/IncidentManagementPanel.ascx"));

@@ -120,7 +120,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		private void IncidentOriginEdit_Init(object sender, System.EventArgs e)
 		{
 			// The redirect ends the response, so external users see no editor content.
-			if (UserEntityEnum.ExternalUser == Permissions.GetUserType())
+			if (UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

@@ -100,7 +100,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		private void IncidentStatusEdit_Init(object sender, System.EventArgs e)
 		{
 			// Response.Redirect ends the response, so nothing later runs for an external user.
-			if (UserEntityEnum.ExternalUser == Permissions.GetUserType())
+			if (UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

@@ -106,7 +106,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		private void IncidentTemplateEdit_Init(object sender, System.EventArgs e)
 		{
 			// The redirect ends the response for external users.
-			if (UserEntityEnum.ExternalUser == Permissions.GetUserType())
+			if (UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

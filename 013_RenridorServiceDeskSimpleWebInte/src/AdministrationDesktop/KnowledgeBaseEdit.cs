@@ -103,7 +103,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		private void KnowledgeBaseEdit_Init(object sender, System.EventArgs e)
 		{
 			// The redirect ends the response for external users.
-			if (Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.ExternalUser == Permissions.GetUserType())
+			if (Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 			}

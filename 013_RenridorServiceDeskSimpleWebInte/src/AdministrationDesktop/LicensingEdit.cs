@@ -16,6 +16,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 	/// </summary>
 	public class LicensingEdit : PopupBase
 	{	
+		/// <summary>
+		/// The tab the popup opens on, handed over as its PrimaryKey: the first one.
+		/// </summary>
+		public enum PopupTypeEnum
+		{
+			ProcessorManager = 0
+		}
+
 		protected System.Web.UI.HtmlControls.HtmlGenericControl PageTitle;		
 		protected Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralPopUpEdit GPE;
 		
@@ -130,7 +138,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		{
 			// This editor checks read permission on the Administration Desktop rather than user
 			// type. The redirect ends the response when read permission is missing.
-			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.AdministrationDesktop);
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.AdministratorDesktop);
 			if (! PE.Read) Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 		}
 	}

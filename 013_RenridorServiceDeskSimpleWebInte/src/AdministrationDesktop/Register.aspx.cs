@@ -45,7 +45,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     {
       // Login with system privilages then clear session data
       BusinessComponent.LogInResult result = BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", "system", false);
-      if(result != BusinessComponent.LogInResult.Successful)
+      if(result != BusinessComponent.LogInResult.Success)
         throw new Exception("User 'system' was deleted or password was modified. This user can only be edited directly through the database interface. System user password hash is <SYSTEM_PASSWORD_HASH>.");
 
       if(!IsPostBack)
@@ -103,10 +103,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
         IEntityManager userEntityManager = businessService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
-        ArrayList lstUserGroupsThatHaveInsertPermsDefaultEnabled = PopupEntity.GetChildEntity(ChildEntityEnum.GroupsOfUser_HasInsertPermissionsDefaultEnabled);
+        ArrayList lstUserGroupsThatHaveInsertPermsDefaultEnabled = PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
         lstUserGroupsThatHaveInsertPermsDefaultEnabled.Add(4L);
 
-        ArrayList lstUserGroupsThatHaveInsertPerms = PopupEntity.GetChildEntity(ChildEntityEnum.GroupsOfUser_HasInsertPermissions);
+        ArrayList lstUserGroupsThatHaveInsertPerms = PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
         lstUserGroupsThatHaveInsertPerms.Add(1L);
 
         ArrayList lstCreatedEntities = userEntityManager.CreateEntity(PopupEntity);

@@ -134,7 +134,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 			PermissionsEntry perms;
 			// Only users with read permission on report administration may open this page.
 			// Everyone else is sent to the error page.
-			perms = Permissions.Get(ItemsEnum.AdministrationReport);
+			perms = Permissions.Get(ItemsEnum.LightAdministrationDesktop_Reports);
 			if( ! perms.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

@@ -49,7 +49,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		private void ReportGroupsListPopUp_Init(object sender, System.EventArgs e)
 		{
 			PermissionsEntry perms;
-			perms = Permissions.Get(ItemsEnum.AdministrationReport);
+			perms = Permissions.Get(ItemsEnum.LightAdministrationDesktop_Reports);
 			if( ! perms.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

@@ -47,7 +47,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 			
 			PermissionsEntry perms;
 			// Only users with read permission on report administration may open this pop-up.
-			perms = Permissions.Get(ItemsEnum.AdministrationReport);
+			perms = Permissions.Get(ItemsEnum.LightAdministrationDesktop_Reports);
 			if( ! perms.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

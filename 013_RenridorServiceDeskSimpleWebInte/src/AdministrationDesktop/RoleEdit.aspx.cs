@@ -75,7 +75,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 
 				// The Items tab is shown only under the myAgent licence. The licence is checked
 				// again below when the page views are built.
-				if (BusinessFactory.CreateService().GetLicenceManager().LicenseType == LicenseTypeEnum.myAgent) {
+				if (BusinessFactory.CreateService().GetLicenceManager().LicenseType == LicenseTypeEnum.Professional) {
 					Microsoft.Web.UI.WebControls.Tab tapAssets = new Microsoft.Web.UI.WebControls.Tab();
 					tapAssets.Text = base.GetLanguageLabel(LanguageLabelEnum.Items);
 					this.GPE.TabStripTabItemCollection.Add(tapAssets);
@@ -86,7 +86,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 				this.GPE.TabStripTabItemCollection.Add(tapIncidentTemplates);
 
 				// The work order templates tab is also shown only under the myAgent licence.
-				if (BusinessFactory.CreateService().GetLicenceManager().LicenseType == LicenseTypeEnum.myAgent) {
+				if (BusinessFactory.CreateService().GetLicenceManager().LicenseType == LicenseTypeEnum.Professional) {
 					Microsoft.Web.UI.WebControls.Tab tapChangeTemplates = new Microsoft.Web.UI.WebControls.Tab();
 					tapChangeTemplates.Text = base.GetLanguageLabel(LanguageLabelEnum.WorkOrderTemplates);
 					this.GPE.TabStripTabItemCollection.Add(tapChangeTemplates);
@@ -127,7 +127,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 			// Page views must be added in the same order as the tabs so each tab shows its own
 			// view. Under myAgent that is General, Items, Incident Templates, Work Order
 			// Templates, Members, which matches all five tabs.
-			if (BusinessFactory.CreateService().GetLicenceManager().LicenseType == LicenseTypeEnum.myAgent) {
+			if (BusinessFactory.CreateService().GetLicenceManager().LicenseType == LicenseTypeEnum.Professional) {
 				// items tab
 				// ------------
 
@@ -246,7 +246,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		{
 			// Knowledge workers are turned away from role editing. Every other user type is let
 			// through, with no permission entry checked. The return skips the rest of the handler.
-			if (UserEntityEnum.KnowledgeWorker == Permissions.GetUserType()) {
+			if (UserEntityEnum.Support == Permissions.GetUserType()) {
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 				return;
 			}

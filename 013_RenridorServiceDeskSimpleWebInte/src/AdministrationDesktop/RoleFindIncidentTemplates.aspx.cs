@@ -64,7 +64,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		private void RoleFindIncidentTemplates_Init(object sender, System.EventArgs e)
 		{
 			// Knowledge workers may not search incident templates for a role.
-			if (UserEntityEnum.KnowledgeWorker == Permissions.GetUserType()) {
+			if (UserEntityEnum.Support == Permissions.GetUserType()) {
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 				return;
 			}

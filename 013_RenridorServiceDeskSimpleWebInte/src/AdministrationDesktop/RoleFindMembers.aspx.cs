@@ -63,7 +63,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		private void RoleFindMembers_Init(object sender, System.EventArgs e)
 		{
 			// Knowledge workers may not search role members.
-			if (UserEntityEnum.KnowledgeWorker == Permissions.GetUserType()) {
+			if (UserEntityEnum.Support == Permissions.GetUserType()) {
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 				return;
 			}

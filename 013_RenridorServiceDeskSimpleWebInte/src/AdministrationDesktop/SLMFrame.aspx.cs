@@ -41,7 +41,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         /// </summary>
         private void SLMFrame_Init(object sender, System.EventArgs e)
         {
-            PermissionsEntry entrySLAs = Permissions.Get(ItemsEnum.Users);
+            PermissionsEntry entrySLAs = Permissions.Get(ItemsEnum.LightAdministrationDesktop_SLM);
 
             // Without read rights, the redirect ends the response before the panel is loaded.
             if(!entrySLAs.Read)

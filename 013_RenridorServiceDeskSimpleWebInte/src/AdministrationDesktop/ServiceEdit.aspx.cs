@@ -165,7 +165,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		private void ServiceEdit_Init(object sender, System.EventArgs e)
 		{
 			// Knowledge workers are turned away. All other user types may edit services.
-			if (UserEntityEnum.KnowledgeWorker == Permissions.GetUserType()) {
+			if (UserEntityEnum.Support == Permissions.GetUserType()) {
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 				return;
 			}

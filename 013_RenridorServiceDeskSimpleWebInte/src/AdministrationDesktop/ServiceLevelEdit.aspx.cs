@@ -167,7 +167,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
 		private void ServiceLevelEdit_Init(object sender, System.EventArgs e)
 		{
 			// Knowledge workers may not edit service level agreements.
-			if (UserEntityEnum.KnowledgeWorker == Permissions.GetUserType()) {
+			if (UserEntityEnum.Support == Permissions.GetUserType()) {
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 				return;
 			}

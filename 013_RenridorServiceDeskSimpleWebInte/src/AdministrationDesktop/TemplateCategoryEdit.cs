@@ -69,7 +69,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         private void TemplateCategoryEdit_Init(object sender, System.EventArgs e)
         {
             // Plain User accounts are redirected, and the response ends there.
-            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User == (int) Permissions.GetUserType())
+            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == (int) Permissions.GetUserType())
             {
                 this.Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
             }

@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         {
             // Plain User accounts may open only their own record. Any other primary key redirects
             // them, and the redirect ends the response.
-            if( (int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User == (int) Permissions.GetUserType() && 
+            if( (int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == (int) Permissions.GetUserType() && 
                 this.PrimaryKey != BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID)
             {
                 this.Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
@@ -98,10 +98,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
                     BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 
             Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry permissionsEntryUserGroups = 
-                permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.UserGroups);
+                permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.User_GroupsTab);
 
             Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry permissionsEntryUserRoles = 
-                permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.UserRoles);
+                permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.User_RolesTab);
 
 
             Microsoft.Web.UI.WebControls.Tab tab;
@@ -136,7 +136,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
                 this.GPE.TabStripTabItemCollection.Add(tab);
 
                 // Assigned Incidents
-                if(Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User != permissions.GetUserType())
+                if(Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service != permissions.GetUserType())
                 {
                     tab = new Microsoft.Web.UI.WebControls.Tab();
                     tab.Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.AdminUserIncidentsRequestedCaption) + " " + 
@@ -159,7 +159,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             AdministrationDesktop.CommonControls.UserGeneral userGeneral = this.LoadControl("../AdministrationDesktop/CommonControls/UserGeneral.ascx")
                 as AdministrationDesktop.CommonControls.UserGeneral;
             // A plain User editing their own record gets the restricted edit mode.
-            if(Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User == permissions.GetUserType())
+            if(Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == permissions.GetUserType())
             {
                 userGeneral.EditMode = AdministrationDesktop.CommonControls.UserGeneral.UserEditMode.EditingByServiceUser;
             }
@@ -203,7 +203,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
             pageView4.Controls.Add(control);
 
             // Same condition as the Assigned tab, so tab and view positions match.
-            if(Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User != permissions.GetUserType())
+            if(Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service != permissions.GetUserType())
             {
                 this.GPE.MultiPageControlCollection.Add(pageView4);
             }
@@ -281,7 +281,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         private void UserFindGroups_Init(object sender, System.EventArgs e)
         {
             // Plain User accounts are redirected.
-            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User == (int) Permissions.GetUserType())
+            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == (int) Permissions.GetUserType())
             {
                 this.Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
             }
@@ -335,7 +335,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         private void UserFindRoles_Init(object sender, System.EventArgs e)
         {
             // Plain User accounts are redirected.
-            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.User == (int) Permissions.GetUserType())
+            if((int) Renridor.ServiceDesk.BusinessEntities.UserEntityEnum.Service == (int) Permissions.GetUserType())
             {
                 this.Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
             }

@@ -98,7 +98,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         {
             // Import is allowed with read rights on Users; no separate import right is checked
             // here.
-            PermissionsEntry entryImportUsers = Permissions.Get(ItemsEnum.Users);
+            PermissionsEntry entryImportUsers = Permissions.Get(ItemsEnum.User);
 
             if(!entryImportUsers.Read)
             {
@@ -185,7 +185,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
         private void UserImportFromFilePopUp_Init(object sender, System.EventArgs e)
         {
             // Gated by read rights on Users, the same as the directory import.
-            PermissionsEntry entryImportUsers = Permissions.Get(ItemsEnum.Users);
+            PermissionsEntry entryImportUsers = Permissions.Get(ItemsEnum.User);
 
             if(!entryImportUsers.Read)
             {

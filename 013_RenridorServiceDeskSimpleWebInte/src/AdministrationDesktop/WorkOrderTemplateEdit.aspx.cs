@@ -90,7 +90,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop {
         }
 
         private void WorkOrderTemplateEdit_Init(object sender, EventArgs e) 	{
-            if(Permissions.GetUserType()==UserEntityEnum.S) {
+            if(Permissions.GetUserType()==UserEntityEnum.Service) {
                 Response.Redirect(@"../CommonDialogs/UnauthorizedRequest.aspx");
             }
         }

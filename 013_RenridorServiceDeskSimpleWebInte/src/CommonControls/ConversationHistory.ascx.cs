@@ -26,7 +26,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls {
 			IEntityManager attachmentManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
 
-			foreach(long e in entity.GetChildEntity(ChildEntityEnum.IncidentHistory)) {
+			foreach(long e in entity.GetChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory)) {
 				HiddenDownloadFrame.AttachFrame();
 			
 				ArrayList arrlst = new ArrayList();
@@ -86,7 +86,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls {
 							}
 					}
 				}
-				ArrayList attachIdArrayList = history.GetChildEntity(ChildEntityEnum.IncidentAttachments);
+				ArrayList attachIdArrayList = history.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
 				if(newItem.Text != null && 0 < newItem.Text.Length || 0 < attachIdArrayList.Count) {
 					newItem.Date=history.IncidentHistory[0].ModifiedOn.ToString();
 					AttachmentEntity attEnt = (AttachmentEntity)attachmentManager.FindEntity(attachIdArrayList);

@@ -382,7 +382,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 						ArrayList foreignKey                                    = new ArrayList();
 						foreignKey.Add(wo_Row.WorkOrderID);
 						WorkOrderEntity thisWorkOrderEntity                     = objIEntityManager.FindEntity(foreignKey) as WorkOrderEntity;
-						ArrayList workOrderHistoryArrayList                     = thisWorkOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderHistoryCollection);
+						ArrayList workOrderHistoryArrayList                     = thisWorkOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 						ArrayList workOrderHistoryEntity                        = new ArrayList();
 						// Only the last history entry is used, so the user compared is whoever
 						// made the latest change; an empty history throws here.

@@ -171,7 +171,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             emptyPriorityEntity.AddIncidentRow(0, 1, "", 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, "", "", "");
 
                             findEntityData = new FindEntityData(emptyImpactEntity, emptyPriorityEntity);
-                            findEntityData.FindFilter.Add(enumFindEntity.PriorityTypeID, enumLogicalOperator.eAnd);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
                             IncidentEntity incidentEntity = (IncidentEntity)entityManager.FindEntity(findEntityData);
 
                             IEntityManager workOrderManager = businessService.CreateEntityManager(EntityManagerEnum.WorkOrderEntityManager);
@@ -241,7 +241,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             emptyPriorityEntity.AddIncidentRow(0, 1, "", 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, "", "", "");
 
                             findEntityData = new FindEntityData(emptyImpactEntity, emptyPriorityEntity);
-                            findEntityData.FindFilter.Add(enumFindEntity.PriorityTypeID, enumLogicalOperator.eAnd);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
                             IncidentEntity incidentEntity = (IncidentEntity)entityManager.FindEntity(findEntityData);
 
                             if (incidentDependencyEntity == null)
@@ -260,7 +260,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             emptyPriorityHistory.AddIncidentHistoryRow(0, 0, 1, "", 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, "", "");
 
                             findEntityData = new FindEntityData(emptyImpactHistory, emptyPriorityHistory);
-                            findEntityData.FindFilter.Add(enumFindEntity.PriorityTypeID, enumLogicalOperator.eAnd);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
                             IncidentHistoryEntity incidentHistoryEntity = (IncidentHistoryEntity)historyManager.FindEntity(findEntityData);
 
                             if (incidentHistoryEntity.IncidentHistory.Count != 0)
@@ -322,7 +322,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             emptyIncidentTemplatePriorityEntity.AddIncidentTemplateRow(0, "", "", "", 0, 1, "", 0, 1, 0, 0, 0, 0, 0, 0, 0);
 
                             findEntityData = new FindEntityData(emptyIncidentTemplateImpactEntity, emptyIncidentTemplatePriorityEntity);
-                            findEntityData.FindFilter.Add(enumFindEntity.PriorityTypeID, enumLogicalOperator.eAnd);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
                             IncidentTemplateEntity incidentTemplateEntity = (IncidentTemplateEntity)entityManager.FindEntity(findEntityData);
 
                             if (incidentTemplateDependencyEntity == null)

@@ -144,7 +144,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 				FindLabel.Text = GetLanguageLabel(LanguageLabelEnum.NameLabel);
 				GoButton.Text = GetLanguageLabel(LanguageLabelEnum.GoButton);
 				OkButton.Text = GetLanguageLabel(LanguageLabelEnum.OkButton);
-				NoneButton.Text = GetLanguageLabel(LanguageLabelEnum.NoneLabel);
+				NoneButton.Text = GetLanguageLabel(LanguageLabelEnum.GeneralMenu_Item_Text_None);
 				CancelButton.Text = GetLanguageLabel(LanguageLabelEnum.CancelButton);
 				NoneButton.Visible = ("true" == ("" + Request.QueryString[PopupParametersEnum.ShowNone.ToString()]).ToLower());
 

@@ -235,7 +235,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Only Technician and TechnicianGroup users keep the buttons here, and inside a
                 // popup only a TechnicianGroup does.
-                if(UserEntityEnum.TechnicianGroup != loggedUserType && UserEntityEnum.Technician != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType && UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -248,7 +248,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     //if for admin or bissnes unit - hide
                         hideToolbar = true;
                     }
-                    else if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                    else if(UserEntityEnum.Support != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -373,14 +373,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Inside a PopupBase, only a TechnicianGroup keeps Add and Remove. Elsewhere a
                 // Technician also keeps them.
-                if(UserEntityEnum.TechnicianGroup != loggedUserType && UserEntityEnum.Technician != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType && UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
 
                 if(this.Page is PopupBase)
                 {
-                    if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                    if(UserEntityEnum.Support != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -436,7 +436,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Anyone other than a TechnicianGroup loses both buttons. No page or key check is
                 // made here.
-                if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType)
                 {
                     MT.Items.RemoveAt(0);
                     MT.Items.RemoveAt(0);
@@ -512,7 +512,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 bool hideToolbar = false;
 
                 // Non-technicians, and any popup whose PrimaryKey is 1, lose both buttons.
-                if(UserEntityEnum.TechnicianGroup != loggedUserType && UserEntityEnum.Technician != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType && UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -598,7 +598,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Only a TechnicianGroup keeps the buttons, and even then not when the popup key
                 // is 1.
-                if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -610,7 +610,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         hideToolbar = true;
                     }
-                    else if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                    else if(UserEntityEnum.Support != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -653,7 +653,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // This is the same rule as for incident templates: TechnicianGroup only, and never
                 // when the popup key is 1.
-                if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -665,7 +665,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         hideToolbar = true;
                     }
-                    else if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                    else if(UserEntityEnum.Support != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -708,7 +708,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 Permissions permManager       = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
                 UserEntityEnum loggedUserType = permManager.GetUserType();
 
-                PermissionsEntry permEntry = permManager.Get(ItemsEnum.EditUser);
+                PermissionsEntry permEntry = permManager.Get(ItemsEnum.User);
 
                 IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
                 ArrayList pkArray  = new ArrayList();
@@ -726,9 +726,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 // where the key is 0 or the target user's type is User.
                 bool hideToolbar = true;
 
-                if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType)
                 {
-                    if(UserEntityEnum.Technician != loggedUserType)
+                    if(UserEntityEnum.Support != loggedUserType)
                     {
                         hideToolbar = false;
                     }
@@ -740,7 +740,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         hideToolbar = false;
                     }
-                    else if(0 != currentPage.PrimaryKey && UserEntityEnum.User != userType) 
+                    else if(0 != currentPage.PrimaryKey && UserEntityEnum.Service != userType) 
                     {
                         //if a technician with editing permissions is trying to view a profile of a user (not technician group) and not his own profile
                         hideToolbar = false;
@@ -784,7 +784,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 Permissions permManager       = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
                 UserEntityEnum loggedUserType = permManager.GetUserType();
 
-                PermissionsEntry permEntry = permManager.Get(ItemsEnum.EditUserRole);
+                PermissionsEntry permEntry = permManager.Get(ItemsEnum.User_RolesTab);
 
                 IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
                 ArrayList pkArray  = new ArrayList();
@@ -799,9 +799,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 // permission viewing another profile whose key is 0 or whose target type is User.
                 bool hideToolbar = true;
 
-                if(UserEntityEnum.TechnicianGroup != loggedUserType)
+                if(UserEntityEnum.Support != loggedUserType)
                 {
-                    if(UserEntityEnum.Technician != loggedUserType)
+                    if(UserEntityEnum.Support != loggedUserType)
                     {
                         hideToolbar = false;
                     }
@@ -813,7 +813,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         hideToolbar = false;
                     }
-                    else if(0 != currentPage.PrimaryKey && UserEntityEnum.User != userType) 
+                    else if(0 != currentPage.PrimaryKey && UserEntityEnum.Service != userType) 
                     {
                         //if a technician with editing permissions is trying to view a profile of a user (not technician group) and not his own profile
                         hideToolbar = false;
@@ -1467,8 +1467,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             FindEntityData fed = new FindEntityData(incidentTemplate, incidentTemplateFilter);
             // This restricts the search to templates linked to the logged user, combined with the
             // And operator.
-            fed.FindFilter.Add(enumFindEntity.User, BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID);
-            fed.FindFilter.Add(enumFindEntity.LogicalOperator, enumLogicalOperator.And);
+            fed.FindFilter.Add(enumFindEntity.ViewableIncidentTemplates, BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID);
+            fed.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
             incidentTemplate = (IncidentTemplateEntity)manager.FindEntity(fed);
 
 
@@ -1496,7 +1496,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             btnNew.ToolTip  = GetLanguageLabel(LanguageLabelEnum.CommonToolbarCreateIncident);
             MT.Items.Add(btnNew);
 
-            PermissionsEntry permEntry = permManager.Get(ItemsEnum.IncidentDesktop);
+            PermissionsEntry permEntry = permManager.Get(ItemsEnum.Incident);
             if(permEntry.Delete)
             {
                 ToolbarExtendedButton btnDelete = new ToolbarExtendedButton();
@@ -1580,7 +1580,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             btnNew.ToolTip  = GetLanguageLabel(LanguageLabelEnum.CommonCreateNewCustomTable);
             MT.Items.Add(btnNew);
 
-            PermissionsEntry permEntry = permManager.Get(ItemsEnum.IncidentDesktop);
+            PermissionsEntry permEntry = permManager.Get(ItemsEnum.WorkOrder);
             if(permEntry.Delete)
             {
                 ToolbarExtendedButton btnDelete = new ToolbarExtendedButton();

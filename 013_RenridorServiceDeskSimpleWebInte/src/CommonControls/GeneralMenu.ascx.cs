@@ -171,7 +171,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			skmMenu.MenuItem newMenu = null;
 
 			
-			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry userPermissionEntry =  permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.Users); 
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry userPermissionEntry =  permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.User); 
 			if(userPermissionEntry.Create)
 			{
 				newMenu = new skmMenu.MenuItem();
@@ -201,13 +201,13 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			newMenu = new skmMenu.MenuItem();
 			newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0461);
 			newMenu.CssClass = _cssTopMenuOneItem;
-			newMenu.JavascriptCommand = Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.ArticleEdit.BuildShowPopupScript(Renridor.ServiceDesk.BusinessEntities.KnowledgeBaseItemTypeEnum.KnowledgeBaseArticle, 0);
+			newMenu.JavascriptCommand = Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.ArticleEdit.BuildShowPopupScript(Renridor.ServiceDesk.BusinessEntities.KnowledgeBaseItemTypeEnum.Article, 0);
 			menu.SubItems.Add(newMenu);
 
 			
 			// Roles, services, service levels and SLAs are offered only under the SD licence. The
 			// work order template entry further down follows the same rule.
-			if(LicenseTypeEnum.SD  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
+			if(LicenseTypeEnum.Professional  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
 			{
 				newMenu = new skmMenu.MenuItem();
 				newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0456);
@@ -264,7 +264,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			newMenu.JavascriptCommand = JavascriptHelper.BuildShowPopupScript("../AdministrationDesktop/IncidentTemplateEdit.aspx", 0, "");
 			menu.SubItems.Add(newMenu);
 
-			if(LicenseTypeEnum.SD  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
+			if(LicenseTypeEnum.Professional  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
 			{
 				newMenu = new skmMenu.MenuItem();
 				newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0464);
@@ -301,11 +301,11 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
 			// Customers get only the new incident entry. New work order needs Staff or
 			// Administrator, the SD licence and the Create right on work orders.
-			if (UserEntityEnum.Staff == permissions.GetUserType() || UserEntityEnum.Administrator == permissions.GetUserType()) 
+			if (UserEntityEnum.Support == permissions.GetUserType() || UserEntityEnum.Administrator == permissions.GetUserType()) 
 			{
-				if (Renridor.ServiceDesk.BusinessEntities.LicenseTypeEnum.SD == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)  
+				if (Renridor.ServiceDesk.BusinessEntities.LicenseTypeEnum.Professional == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)  
 				{
-					Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry workOrder_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.WorkOrders); 
+					Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry workOrder_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.WorkOrder); 
 					if (workOrder_Permission.Create)
 						second.SubItems.Add(CreateNewWorkOrderMenuItem());
 
@@ -499,7 +499,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 				}
 				else if (GeneralMenuType.IncidentEditPopup == generalMenuType)
 				{
-					if (Renridor.ServiceDesk.BusinessEntities.LicenseTypeEnum.SD  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+					if (Renridor.ServiceDesk.BusinessEntities.LicenseTypeEnum.Professional  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 					{
 						// Reuses the new work order item, with its template lookup, and only
 						// replaces its caption.
@@ -620,7 +620,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			item = new skmMenu.MenuItem();
 			item.Text = GetLanguageLabel(LanguageLabelEnum.L0478);
 
-			if(LicenseTypeEnum.SD  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
+			if(LicenseTypeEnum.Professional  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
 				item.Url = "../Help/RenridorHelpDeskUserGuide.pdf";
 			else
 				item.Url = "../Help/RenridorHelpDeskUserGuide.pdf";
@@ -700,8 +700,8 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
             Renridor.ServiceDesk.BusinessEntities.FindEntityData findFindEntityData =
                 new Renridor.ServiceDesk.BusinessEntities.FindEntityData(findTemplateEntity, findResultTemplateEntity);
 
-            findFindEntityData.FindFilter.Add(Renridor.ServiceDesk.BusinessEntities.enumFindEntity.UserID, BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID);
-            findFindEntityData.FindFilter.Add(Renridor.ServiceDesk.BusinessEntities.enumFindEntity.LogicalOperator, Renridor.ServiceDesk.BusinessEntities.enumLogicalOperator.AND);
+            findFindEntityData.FindFilter.Add(Renridor.ServiceDesk.BusinessEntities.enumFindEntity.ViewableIncidentTemplates, BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID);
+            findFindEntityData.FindFilter.Add(Renridor.ServiceDesk.BusinessEntities.enumFindEntity.InnerEntityOperator, Renridor.ServiceDesk.BusinessEntities.enumLogicalOperator.And);
 			IncidentTemplateEntity templateEntity = incidentTemplateEntityManager.FindEntity(findFindEntityData) as IncidentTemplateEntity;
 
 			skmMenu.MenuItem newIncidentItem = new skmMenu.MenuItem();
@@ -807,9 +807,9 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 					bEnableActions = true;
 				}
 			}
-			else if (UserEntityEnum.Staff == loggedUserType)
+			else if (UserEntityEnum.Support == loggedUserType)
 			{
-				if (0 == popup.PrimaryKey || UserEntityEnum.Customer == userType)
+				if (0 == popup.PrimaryKey || UserEntityEnum.Service == userType)
 				{
 					bEnableSave = true;
 					bEnableActionDelete = true;
@@ -907,12 +907,12 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			skmMenu.MenuItem newMenu = CreateNewIncidentMenuItem();
 			file.SubItems.Add(newMenu);
 
-			if (UserEntityEnum.Staff == loggedUserType || UserEntityEnum.Administrator == loggedUserType) 
+			if (UserEntityEnum.Support == loggedUserType || UserEntityEnum.Administrator == loggedUserType) 
 			{
 				PermissionsEntry workOrder_Permission = null;
-				if (Renridor.ServiceDesk.BusinessEntities.LicenseTypeEnum.SD  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+				if (Renridor.ServiceDesk.BusinessEntities.LicenseTypeEnum.Professional  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 				{
-					workOrder_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.WorkOrders); 
+					workOrder_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.WorkOrder); 
 					if (workOrder_Permission.Create) 
 					{
 						newMenu = CreateNewWorkOrderMenuItem();
@@ -922,13 +922,13 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
 				// The variable is reused for the knowledge base entry, and the check here is Read,
 				// not Create.
-				workOrder_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KnowledgeBaseArticle); 
+				workOrder_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KnowledgeBaseDesktop_Editing); 
 				if (workOrder_Permission.Read) 
 				{
 					newMenu = new skmMenu.MenuItem();
 					newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0461);
 					newMenu.CssClass = _cssTopMenuOneItem;
-					newMenu.JavascriptCommand = Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.ArticleEdit.BuildShowPopupScript(Renridor.ServiceDesk.BusinessEntities.KnowledgeBaseItemTypeEnum.KnowledgeBaseArticle, 0);
+					newMenu.JavascriptCommand = Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.ArticleEdit.BuildShowPopupScript(Renridor.ServiceDesk.BusinessEntities.KnowledgeBaseItemTypeEnum.Article, 0);
 					file.SubItems.Add(newMenu);
 				}
 
@@ -948,7 +948,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 						HelperBuildAdminMenu(file);
 					else
 					{
-						PermissionsEntry user_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.Users); 
+						PermissionsEntry user_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.User); 
 						if (user_Permission.Create) 
 						{
 							newMenu = new skmMenu.MenuItem();
@@ -996,7 +996,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 				newMenu = new skmMenu.MenuItem();
 				newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0478);
 
-				if(LicenseTypeEnum.SD  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
+				if(LicenseTypeEnum.Professional  == Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType)	
 					newMenu.Url = "../Help/RenridorHelpDeskUserGuide.pdf";
 				else
 					newMenu.Url = "../Help/RenridorHelpDeskUserGuide.pdf";
@@ -1322,7 +1322,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 			// incident popup, whose rights are worked out further down from the incident
 			// permission entry.
 			if (UserEntityEnum.Administrator != loggedUserType 
-				&& UserEntityEnum.Staff != loggedUserType
+				&& UserEntityEnum.Support != loggedUserType
 				&& GeneralMenuType.IncidentEditPopup != generalMenuType)  //incident has different permissions
 			{
 				bAffectedByLoggedUser = true;
@@ -1377,11 +1377,11 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 
 					// For the user popup, Staff and Customer users always lose the non-delete
 					// actions, whatever the key, and a Customer also loses Save.
-					if (UserEntityEnum.Staff == loggedUserType)
+					if (UserEntityEnum.Support == loggedUserType)
 					{
 						bAffectedByAction = true;
 					}
-					else if ( UserEntityEnum.Customer ==loggedUserType )
+					else if ( UserEntityEnum.Service ==loggedUserType )
 					{
 						bAffectedByAction = true;
 						bAffectedByLoggedUser = true;
@@ -1407,7 +1407,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 						bAffectedByAction = true;
 						bAffectedByLoggedUser = true;
 					}
-					else if (UserEntityEnum.Staff == loggedUserType)
+					else if (UserEntityEnum.Support == loggedUserType)
 					{
 						bAffectedByEditPopup = true;
 					}
@@ -1429,7 +1429,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 						bAffectedByAction = true;
 						bAffectedByLoggedUser = true;
 					}
-					else if (UserEntityEnum.Staff == loggedUserType)
+					else if (UserEntityEnum.Support == loggedUserType)
 					{
 						bAffectedByEditPopup = true;
 					}
@@ -1453,7 +1453,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 				}
 				else if (GeneralMenuType.IncidentEditPopup == generalMenuType)
 				{
-					if (UserEntityEnum.Customer == loggedUserType)
+					if (UserEntityEnum.Service == loggedUserType)
 					{
 						bAffectedByEditPopup = true;
 					}
@@ -1461,13 +1461,13 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 					// Delete on an incident follows the Incidents permission entry's Delete right
 					// and nothing else. The user-type rule above decides only whether the
 					// non-delete actions remain.
-					PermissionsEntry incident_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.Incidents); 
+					PermissionsEntry incident_Permission = permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.Incident); 
 					bAffectedByDelete = !incident_Permission.Delete;
 
 				}
 				else if (GeneralMenuType.ArticleEditPopup == generalMenuType)
 				{
-					if (UserEntityEnum.Customer == loggedUserType)
+					if (UserEntityEnum.Service == loggedUserType)
 					{
 						bAffectedByEditPopup = true;
 					}

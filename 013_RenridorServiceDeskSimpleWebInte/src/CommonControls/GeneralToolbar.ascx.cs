@@ -167,31 +167,31 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 						{
 							// Only record key 2 is locked here, and only for users who are not
 							// basic. Every other user record stays editable.
-							if((2 == pm.PrimaryKey)&&(lut != UserEntityEnum.UserTypeBasic)){isUserBasic = true;}
+							if((2 == pm.PrimaryKey)&&(lut != UserEntityEnum.Service)){isUserBasic = true;}
 						}
 						else if(GeneralToolbarType.AdminGroupEditPopup == generalToolbarType)
 						{
 							// Group records 1 and 2 are always view-only. Any other group is
 							// view-only for users who are not basic.
 							if((1 == pm.PrimaryKey)||(2 == pm.PrimaryKey)){isUserBasic = true;}
-							else if(lut != UserEntityEnum.UserTypeBasic){isUserBasic = true;}
+							else if(lut != UserEntityEnum.Service){isUserBasic = true;}
 						}
 						else if(GeneralToolbarType.AdminRoleEditPopup == generalToolbarType)
 						{
 							// Role record 1 is always view-only. Any other role is view-only for
 							// users who are not basic.
 							if(1 == pm.PrimaryKey){isUserBasic = true;}
-							else if(lut != UserEntityEnum.UserTypeBasic){isUserBasic = true;}
+							else if(lut != UserEntityEnum.Service){isUserBasic = true;}
 						}
 						else if(GeneralToolbarType.ServiceLevelEditPopup == generalToolbarType)
 						{
 							// Service levels and SLAs below are view-only for every user who is
 							// not basic, whatever the record.
-							if(lut != UserEntityEnum.UserTypeBasic){isUserBasic = true;}
+							if(lut != UserEntityEnum.Service){isUserBasic = true;}
 						}
 						else if(GeneralToolbarType.SLAEditPopup == generalToolbarType)
 						{
-							if(lut != UserEntityEnum.UserTypeBasic){isUserBasic = true;}
+							if(lut != UserEntityEnum.Service){isUserBasic = true;}
 						}
 					}
 					if(isUserBasic == false)
@@ -392,7 +392,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 					UserEntityEnum userType = p.GetUserType();
 
 					// for send to KB 
-					if( UserEntityEnum.UserTypeScanner != userType )
+					if( UserEntityEnum.Support != userType )
 					{
 						ToolbarExtendedButton buttonSendToKB = new ToolbarExtendedButton();
 						buttonSendToKB.Text = GetLanguageLabel(LanguageLabelEnum.SendgenaralToolBarTipToKBButtonText);

@@ -118,7 +118,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 // This view filters by the logged user's id. The other data-driven views filter by
                 // the user's subscribed groups instead.
-                FindEntityInfo.FindFilter.Add(enumFindEntity.LoggedUserID, BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.MyIncidents, BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo); 
 
@@ -175,10 +175,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
                 // The user's subscribed groups are the only filter set. The filter and sort
                 // entities are passed in empty.
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo); 
 
@@ -230,8 +230,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo);
 
@@ -286,8 +286,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo);
 
@@ -341,8 +341,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 // The service, group, category, closure and origin views do no relabelling. Node
                 // text comes straight from EntityName plus the count.
@@ -380,8 +380,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo);
 				                
@@ -417,8 +417,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo);
 				                
@@ -455,8 +455,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo);
 				                
@@ -493,8 +493,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
                 FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
                 UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-                FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+                ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+                FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
                 objFoundTreeEntity = (TreeEntity)objIEntityManager.FindEntity(FindEntityInfo);
 				                
@@ -554,8 +554,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 
             FindEntityData FindEntityInfo = new FindEntityData(objEntityFilter, objSortFilter);
             UserEntity objUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
-            ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.TicketsSubscribedGroup);
-            FindEntityInfo.FindFilter.Add(enumFindEntity.GroupList, objGroups);
+            ArrayList objGroups = objUser.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+            FindEntityInfo.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, objGroups);
 
             // The cast and the loop that follows assume FindEntity returns a TreeEntity that is
             // not null. Any other result throws here or in AddNodes.

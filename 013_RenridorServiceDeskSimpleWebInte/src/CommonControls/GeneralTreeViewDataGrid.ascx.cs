@@ -268,7 +268,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			{
 				// Build list of task returned from view. Incidents will be filtered to only include these incidents
 				ArrayList viewIncidentList = null;
-				PermissionsEntry permission = page_.Permissions.Get(ItemsEnum.incident_Search);
+				PermissionsEntry permission = page_.Permissions.Get(ItemsEnum.Incident);
 
 				if (permission.Read)
 				{
@@ -281,7 +281,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 					// added.
 					if (1 == userEntity.Users.Rows.Count)
 					{
-						viewIncidentList = new ArrayList(userEntity.GetChildEntity(Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.GroupUser_BelongsToUser_Group));  
+						viewIncidentList = new ArrayList(userEntity.GetChildEntity(Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.UserEntity_GroupEntity_Member));  
 					}
 				}
 				// Remove all incidents that are not in viewIncidentList
@@ -290,7 +290,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 				bool refind = false;
 				if (viewIncidentList != null)
 				{
-					data.FindFilter.Add(enumFindEntity.FindEntityByChildEntity, viewIncidentList);
+					data.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, viewIncidentList);
 					// ServiceUserID is zeroed in both the entity and the mask so the second find
 					// selects by the group child-entity filter rather than by service user.
 					foreach (IncidentDataSet.IncidentRow incidentRow in findEntityToFindIn.Incident.Rows)
@@ -309,7 +309,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 				{
 					findEntityToFindIn.Incident[0].IncidentID = 0;
 					findEntityMask.Incident[0].IncidentID = 0;
-					data.FindFilter.Add(enumFindEntity.FindEntityByIncidentIDText, FindTextBox.Text);
+					data.FindFilter.Add(enumFindEntity.IncidentDesktopSearch, FindTextBox.Text);
 					refind = true;
 				}
 
@@ -609,7 +609,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			ArrayList idArray;
 			// The user's group IDs are read from the user-to-group child relation and then looked
 			// up as groups.
-			idArray =  resultEntity.GetChildEntity(ChildEntityEnum.GroupUser_BelongsToUser_User);
+			idArray =  resultEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
 			IEntity respGroups = gem.FindEntity(idArray);
 
 			// For each group that is not Unassigned or undefined, add to the group list
@@ -620,8 +620,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			{
 				// Undefined and Unassigned groups are left out. The unassigned case already has
 				// its own fixed item with value "2".
-				if (groupsRow.GroupID != Convert.ToInt64(GroupEntityEnum.Undefined) && 
-					groupsRow.GroupID != Convert.ToInt64(GroupEntityEnum.Unassigned))
+				if (groupsRow.GroupID != Convert.ToInt64(GroupEntityEnum.AllUsers) && 
+					groupsRow.GroupID != Convert.ToInt64(GroupEntityEnum.SystemUsers))
 				{
 					ListItem listItem = new ListItem(GetLanguageLabel(LanguageLabelEnum.GroupNamePrefix) + ": " + 
 						groupsRow.GroupName, Convert.ToString(groupsRow.GroupID));

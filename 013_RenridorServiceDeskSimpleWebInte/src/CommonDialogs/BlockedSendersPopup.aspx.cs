@@ -160,7 +160,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 		private void BlockedSendersPopup_Init(object sender, System.EventArgs e)
 		{			
 			// Customer users are sent away before the page loads.
-			if (Permissions.GetUserType() == BusinessEntities.UserEntityEnum.Customer)	
+			if (Permissions.GetUserType() == BusinessEntities.UserEntityEnum.Service)	
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");	
 		}		
 

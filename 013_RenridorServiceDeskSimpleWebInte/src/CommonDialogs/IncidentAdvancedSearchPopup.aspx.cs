@@ -104,8 +104,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 			if( orderByName )
 			{
 				Hashtable orderField = new Hashtable();
-				orderField.Add( strName, enumOrderBy.ASC );
-				findEntityData.FindFilter.Add( enumFindEntity.OrderCriteria, orderField );
+				orderField.Add( strName, enumOrderBy.Asc );
+				findEntityData.FindFilter.Add( enumFindEntity.OrderBy, orderField );
 			}
 
 			IEntity entity = entityManager.FindEntity( findEntityData );

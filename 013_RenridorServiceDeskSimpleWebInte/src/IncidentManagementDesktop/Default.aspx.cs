@@ -16,7 +16,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		private void Page_Load(object sender, System.EventArgs e)
 		{						
 			Permissions p = new Permissions( BusinessFactory.CreateService().GetIdentificationManager().LoggedUser );
-			if (p.GetUserType() == BusinessEntities.UserEntityEnum.Customer)
+			if (p.GetUserType() == BusinessEntities.UserEntityEnum.Service)
 			{
 				TargetDefaultContent = false;
 			}
@@ -53,7 +53,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
         {
             // Users without read access to incident management are redirected during Init, before
             // Page_Load runs.
-            PermissionsEntry p = Permissions.Get(ItemsEnum.IncidentManagement);
+            PermissionsEntry p = Permissions.Get(ItemsEnum.IncidentManagementDesktop);
             if (p.Read == false)
                 Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");            
         }

@@ -25,7 +25,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 			//really we should have them be a level 0 agent
 			//but this is quicker to put in place and more circumscribed should something go wrong
 			Permissions P = this.Permissions;
-			if ( UserEntityEnum.ExternalUser == P.GetUserType() )
+			if ( UserEntityEnum.Service == P.GetUserType() )
 			{
 				TargetDefaultContent = false;
 			}
@@ -58,13 +58,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 						//and the user is an external user
 						//we only want to show him the surveys and reports tabs
 						//all else will go
-						if ( UserEntityEnum.ExternalUser == P.GetUserType() )
+						if ( UserEntityEnum.Service == P.GetUserType() )
 						{
-							PermissionsEntry PE = P.Get( ItemsEnum.LastOpenedItemsTab );
+							PermissionsEntry PE = P.Get( ItemsEnum.IncidentManagementDesktop );
 							this.LeftMenuTabStrip.Items.RemoveAt( 12 );
 							this.LeftMenuTabStrip.Items.RemoveAt( 11 );
-							PE = P.Get( ItemsEnum.LicensesTab );
-							if ( (LicenseTypeEnum.IncidentManagement != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
+							PE = P.Get( ItemsEnum.AdministratorDesktop );
+							if ( (LicenseTypeEnum.Standard != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
 								 ! PE.Read )
 							{
 								this.LeftMenuTabStrip.Items.RemoveAt( 10 );
@@ -83,24 +83,24 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 						//and lose the assets tab
 						else
 						{
-							PermissionsEntry PE = P.Get( ItemsEnum.LastOpenedItemsTab );
+							PermissionsEntry PE = P.Get( ItemsEnum.IncidentManagementDesktop );
 
 							if ( ! PE.Read )
 							{
 								this.LeftMenuTabStrip.Items.RemoveAt( 12 );
 							}
 
-							PE = P.Get( ItemsEnum.AdminHelpTab );
+							PE = P.Get( ItemsEnum.AdministratorDesktop );
 
-							if ( (LicenseTypeEnum.IncidentManagement != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
+							if ( (LicenseTypeEnum.Standard != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
 								! PE.Read )
 							{
 								this.LeftMenuTabStrip.Items.RemoveAt( 11 );
 							}
 
-							PE = P.Get( ItemsEnum.LicensesTab );
+							PE = P.Get( ItemsEnum.AdministratorDesktop );
 
-							if ( (LicenseTypeEnum.IncidentManagement != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
+							if ( (LicenseTypeEnum.Standard != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
 								! PE.Read )
 							{
 								this.LeftMenuTabStrip.Items.RemoveAt( 10 );
@@ -110,21 +110,21 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 						}
 					}
 					//otherwise select the external user within the Incident Management.
-					else if ( UserEntityEnum.ExternalUser == P.GetUserType() )
+					else if ( UserEntityEnum.Service == P.GetUserType() )
 					{
-						PermissionsEntry PE = P.Get( ItemsEnum.LastOpenedItemsTab );
+						PermissionsEntry PE = P.Get( ItemsEnum.IncidentManagementDesktop );
 						if ( ! PE.Read )
 						{
 							this.LeftMenuTabStrip.Items.RemoveAt( 12 );
 						}
-						PE = P.Get( ItemsEnum.AdminHelpTab );
-						if ( (LicenseTypeEnum.IncidentManagement != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
+						PE = P.Get( ItemsEnum.AdministratorDesktop );
+						if ( (LicenseTypeEnum.Standard != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
 							! PE.Read )
 						{
 							this.LeftMenuTabStrip.Items.RemoveAt( 11 );
 						}
-						PE = P.Get( ItemsEnum.LicensesTab );
-						if ( (LicenseTypeEnum.IncidentManagement != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
+						PE = P.Get( ItemsEnum.AdministratorDesktop );
+						if ( (LicenseTypeEnum.Standard != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
 							! PE.Read )
 						{
 							this.LeftMenuTabStrip.Items.RemoveAt( 10 );
@@ -141,24 +141,24 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 					}
 					else
 					{	
-						PermissionsEntry PE = P.Get( ItemsEnum.LastOpenedItemsTab );
+						PermissionsEntry PE = P.Get( ItemsEnum.IncidentManagementDesktop );
 
 						if ( ! PE.Read )
 						{
 							this.LeftMenuTabStrip.Items.RemoveAt( 12 );
 						}
 
-						PE = P.Get( ItemsEnum.AdminHelpTab );
+						PE = P.Get( ItemsEnum.AdministratorDesktop );
 
-						if ( (LicenseTypeEnum.IncidentManagement != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
+						if ( (LicenseTypeEnum.Standard != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
 							! PE.Read )
 						{
 							this.LeftMenuTabStrip.Items.RemoveAt( 11 );
 						}
 
-						PE = P.Get( ItemsEnum.LicensesTab );
+						PE = P.Get( ItemsEnum.AdministratorDesktop );
 
-						if ( (LicenseTypeEnum.IncidentManagement != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
+						if ( (LicenseTypeEnum.Standard != BusinessProcesses.BusinessFactory.CreateService().GetLicenceManager().LicenseType) || 
 							! PE.Read )
 						{
 							this.LeftMenuTabStrip.Items.RemoveAt( 10 );
@@ -200,7 +200,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void DesktopLeftMenu_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry PE = Permissions.Get(ItemsEnum.ApplicationContainer);
+			PermissionsEntry PE = Permissions.Get(ItemsEnum.IncidentManagementDesktop);
 			
 			if(!PE.Read)
 			{

@@ -37,7 +37,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 	
 		private void EmailFrame_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry PE = Permissions.Get(ItemsEnum.ApplicationContainer);
+			PermissionsEntry PE = Permissions.Get(ItemsEnum.IncidentManagementDesktop);
 			
 			if(!PE.Read)
 			{

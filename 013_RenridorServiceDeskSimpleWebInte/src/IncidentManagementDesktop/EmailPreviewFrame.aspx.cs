@@ -46,7 +46,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 					this.EmailText = HttpUtility.HtmlEncode( EmailText ).Replace("\r\n","<br>");
 				}
 
-				al = E.GetChildEntity(ChildEntityEnum.AttachmentsChildEntity);
+				al = E.GetChildEntity(ChildEntityEnum.EmailEntity_AttachmentEntity_Attachment);
 				foreach(long k in al)
 				{
 					this.EmailAttachementStrip.AttachmentsArrayList.Add( k );

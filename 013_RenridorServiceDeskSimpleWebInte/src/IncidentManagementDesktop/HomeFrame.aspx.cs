@@ -45,7 +45,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void HomeFrame_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry PE = Permissions.Get(ItemsEnum.ApplicationContainer);
+			PermissionsEntry PE = Permissions.Get(ItemsEnum.IncidentManagementDesktop);
 			
 			if(!PE.Read)
 			{

@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		void Page_Load(object sender, System.EventArgs e)
 		{
-			if (PrimaryKey != (long) 0 && UserEntityEnum.ServiceUser == Permissions.GetUserType())
+			if (PrimaryKey != (long) 0 && UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				ArrayList alKeys = new ArrayList();
 
@@ -68,7 +68,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 						bool bFound = false;
 
-						foreach(long lBusinessUnit in userEntity.GetChildEntity(ChildEntityEnum.BusinessUnit))
+						foreach(long lBusinessUnit in userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member))
 						{
 							if(incidentEntity.Incident[0].BusinessUnitID == lBusinessUnit)
 							{
@@ -135,11 +135,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		{
 			Permissions p = new Permissions( BusinessFactory.CreateService().GetIdentificationManager().LoggedUser );
 
-			PermissionsEntry notesItemPermissionEntry = p.Get( ItemsEnum.Notes );
+			PermissionsEntry notesItemPermissionEntry = p.Get( ItemsEnum.Incident_NoteTab );
 
-			PermissionsEntry workordersItemPermissionEntry = p.Get( ItemsEnum.Workorders );
+			PermissionsEntry workordersItemPermissionEntry = p.Get( ItemsEnum.Incident_WorkOrderTab );
 
-			PermissionsEntry historyItemPermissionEntry = p.Get( ItemsEnum.History );
+			PermissionsEntry historyItemPermissionEntry = p.Get( ItemsEnum.Incident_IncidentHistoryTab );
 
 			if (!IsPostBack && null != GPE)
 			{
@@ -341,7 +341,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 				bool bFirstHistoryEntry = true;
 
-				ArrayList alHistory = incidentEntity.GetChildEntity( ChildEntityEnum.IncidentHistory );
+				ArrayList alHistory = incidentEntity.GetChildEntity( ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory );
 
 				IEntityManager emHistory = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
 
@@ -411,15 +411,15 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 					sbArticleText.Append( "</p>" );
 
-					if (incidentHistoryEntity.GetChildEntity(ChildEntityEnum.Attachment).Count > 0)
+					if (incidentHistoryEntity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment).Count > 0)
 					{
 						AttachmentEntity  attachmentEntity = 
-							(AttachmentEntity) emAttachment.FindEntity( incidentHistoryEntity.GetChildEntity(ChildEntityEnum.Attachment) );
+							(AttachmentEntity) emAttachment.FindEntity( incidentHistoryEntity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment) );
 
 						foreach(AttachmentDataSet.AttachmentRow Attachment in
 							    attachmentEntity.Attachment.Rows)
 						{
-							knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemAttachment).Add(Attachment.AttachmentID);
+							knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment).Add(Attachment.AttachmentID);
 						}
 					}
 					bFirstHistoryEntry = false;
@@ -435,7 +435,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void IncidentEdit_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.IncidentManagement );
+			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.Incident );
 
 			if (!permissionEntry.Read)
 			{

@@ -18,7 +18,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		
 		void Page_Load(object sender, System.EventArgs e)
 		{
-			if (PrimaryKey != (long) 0 && UserEntityEnum.ServiceUser == Permissions.GetUserType())
+			if (PrimaryKey != (long) 0 && UserEntityEnum.Service == Permissions.GetUserType())
 			{
 				ArrayList alKeys = new ArrayList();
 
@@ -156,7 +156,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void IncidentHistoryEdit_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.IncidentManagement );
+			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.Incident );
 
 			if (!permissionEntry.Read)
 			{

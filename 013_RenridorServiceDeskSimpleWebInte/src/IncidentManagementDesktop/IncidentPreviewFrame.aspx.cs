@@ -118,7 +118,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void IncidentPreviewFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.IncidentManagement );
+			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.Incident );
 
 			if (!permissionEntry.Read)
 			{

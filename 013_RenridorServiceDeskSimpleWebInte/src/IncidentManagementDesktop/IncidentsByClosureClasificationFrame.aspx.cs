@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void IncidentsByClosureClasificationFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.IncidentManagement );
+			PermissionsEntry permissionEntry = Permissions.Get( ItemsEnum.IncidentManagementDesktop );
 
 			if (!permissionEntry.Read)
 			{

@@ -48,7 +48,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		private void IncidentsByOriginFrame_Init(object sender, System.EventArgs e)
 		{
 			// Load control
-			PermissionsEntry entry = Permissions.Get(ItemsEnum.AnyResource);
+			PermissionsEntry entry = Permissions.Get(ItemsEnum.IncidentManagementDesktop);
 			if(!entry.Read)
 			{
                 // With the one-argument overload the response ends here, so the control below is

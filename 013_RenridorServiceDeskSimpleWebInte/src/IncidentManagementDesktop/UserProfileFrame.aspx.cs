@@ -48,7 +48,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		private void UserProfileFrame_Init(object sender, System.EventArgs e)
 		{
 			// Check permissions
-			PermissionsEntry entry = Permissions.Get(ItemsEnum.AnyResource);
+			PermissionsEntry entry = Permissions.Get(ItemsEnum.IncidentManagementDesktop_Users);
 			if(!entry.Read)
 			{
                 // With the one-argument overload the response ends here, so the control below is

@@ -145,7 +145,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				IEntityManager em1 = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 				// The business unit keys come from the user's child entity and are passed on to
 				// the business unit lookup.
-				aList = ue.GetChildEntity(ChildEntityEnum.BusinessUnitDataSet);
+				aList = ue.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 				BusinessUnitEntity bue = em1.FindEntity(aList) as BusinessUnitEntity;
 				// The display type is set before Text and EntityID are assigned, and is set even
 				// when no business unit is found.
@@ -198,7 +198,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		/// </summary>
 		private void UsersPreviewFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry entry = Permissions.Get(ItemsEnum.AnyResource);
+			PermissionsEntry entry = Permissions.Get(ItemsEnum.IncidentManagementDesktop_Users);
 			if(!entry.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

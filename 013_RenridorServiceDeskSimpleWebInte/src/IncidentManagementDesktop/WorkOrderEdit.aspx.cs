@@ -98,8 +98,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		{
 			BusinessProcesses.Permissions permissions = new Renridor.ServiceDesk.BusinessProcesses.Permissions(BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser); 
 		
-			PermissionsEntry now	    = permissions.Get(ItemsEnum.WorkOrderNote);
-			PermissionsEntry history    = permissions.Get(ItemsEnum.WorkOrderHistory);
+			PermissionsEntry now	    = permissions.Get(ItemsEnum.WorkOrder_NotesTab);
+			PermissionsEntry history    = permissions.Get(ItemsEnum.WorkOrder_HistoryDetailsTab);
 			
 			Microsoft.Web.UI.WebControls.Tab newTab;
 			if (! IsPostBack)
@@ -171,8 +171,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void WorkOrderEdit_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry workorder  = Permissions.Get(ItemsEnum.SelfProfile);
-			PermissionsEntry viewAgents = Permissions.Get(ItemsEnum.Agent);
+			PermissionsEntry workorder  = Permissions.Get(ItemsEnum.WorkOrder);
+			PermissionsEntry viewAgents = Permissions.Get(ItemsEnum.AssigneePerson);
 			PermissionsEntry viewUsers  = Permissions.Get(ItemsEnum.User);
 			
 			if (! workorder.Read && ! viewAgents.Read && ! viewUsers.Read)

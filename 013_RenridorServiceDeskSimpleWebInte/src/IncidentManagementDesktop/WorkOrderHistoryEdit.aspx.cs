@@ -106,7 +106,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void WorkOrderHistoryEdit_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry isHistoryAccesible = Permissions.Get(ItemsEnum.MailAccount);
+			PermissionsEntry isHistoryAccesible = Permissions.Get(ItemsEnum.WorkOrder_HistoryDetailsTab);
 			if (! isHistoryAccesible.Read)
 			{
 				// Then redirect to an unauthorized message

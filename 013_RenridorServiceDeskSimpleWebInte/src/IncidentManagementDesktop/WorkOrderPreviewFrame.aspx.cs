@@ -80,7 +80,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 
 		private void WorkOrderPreviewFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry isPreviewAccesible = Permissions.Get(ItemsEnum.MailAccount);
+			PermissionsEntry isPreviewAccesible = Permissions.Get(ItemsEnum.IncidentManagementDesktop_WorkOrders);
 			if (! isPreviewAccesible.Read)
 			{
 				// Then redirect to an unauthorized message

@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		
 		private void WorkOrdersFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry workOrder = Permissions.Get(ItemsEnum.MailAccount);
+			PermissionsEntry workOrder = Permissions.Get(ItemsEnum.IncidentManagementDesktop_WorkOrders);
 			if (! workOrder.Read)
 			{
 				// Then redirect to an unauthorized message

@@ -127,7 +127,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 		
 		private void ArticleEdit_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permission = Permissions.Get(ItemsEnum.BillingDesktop_Article);
+			PermissionsEntry permission = Permissions.Get(ItemsEnum.KnowledgeBaseDesktop_Editing);
 			if(false == permission.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

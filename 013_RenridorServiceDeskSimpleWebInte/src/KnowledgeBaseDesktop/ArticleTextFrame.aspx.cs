@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 		
 		private void ArticleTextFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permission = Permissions.Get(ItemsEnum.BillingDesktop_Article);
+			PermissionsEntry permission = Permissions.Get(ItemsEnum.KnowledgeBaseDesktop);
 			if(false == permission.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 
 		private void ContentsFrameEdit_Init(Object sender, System.EventArgs e)
 		{
-			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KNOWLEDGE_BASE);
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KnowledgeBaseDesktop_Editing);
 			if(!lPE.Read)
 			{
 				// Response.Redirect ends the response, so an unauthorised user never reaches the

@@ -72,7 +72,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 
 		private void Default_Init(Object sender, System.EventArgs e)
 		{
-			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KNOWLEDGE_BASE);
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KnowledgeBaseDesktop);
 			if(!lPE.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

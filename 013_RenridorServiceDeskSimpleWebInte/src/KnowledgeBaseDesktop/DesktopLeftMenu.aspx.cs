@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				TS.Items[2].Text = GetLanguageLabel(JaltaZo.LanguageLabelEnum.Edit);
 
 				Renridor.ServiceDesk.BusinessProcesses.Permissions lcPermissions = new Renridor.ServiceDesk.BusinessProcesses.Permissions(Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
-				Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=lcPermissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.INTERNAL_LINKS);
+				Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=lcPermissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KnowledgeBaseDesktop_Editing);
 				if(!lPE.Read) 
 				{
 					// Removes the third tab (Edit) when internal links may not be read; the index
@@ -187,8 +187,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				lRestrictiveKnowledgeBaseItemEntity.AddKnowledgeBaseItemRow(ParentKnowledgeBaseItemID, KnowledgeBaseItemStatusID, 1);					
 				lExpandedKnowledgeBaseItemEntity.AddKnowledgeBaseItemRow(lDFTL_CatMask, lStatusMask, 1);					
 
-				fed.FindFilter.Add(enumFindEntity.LastFilter, enumLogicalOperator.LogicalOperatorOR);	
-				fed.FindFilter.Add(enumFindEntity.NextFilter, enumLogicalOperator.LogicalOperatorAND);	
+				fed.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);	
+				fed.FindFilter.Add(enumFindEntity.BetweenEntitiesOperator, enumLogicalOperator.And);	
 			}
 			else 
 			{
@@ -201,8 +201,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 			System.Collections.SortedList lSortedList = new System.Collections.SortedList();
 			// Sorting descending by type puts folders (type 2) before articles, then each group by
 			// title.
-			lSortedList.Add("KnowledgeBaseItemTypeID", enumOrderBy.Descendent);
-			lSortedList.Add("Title", enumOrderBy.Ascendent);
+			lSortedList.Add("KnowledgeBaseItemTypeID", enumOrderBy.Desc);
+			lSortedList.Add("Title", enumOrderBy.Asc);
 			fed.FindFilter.Add(enumFindEntity.OrderBy, lSortedList);
 			lRestrictiveKnowledgeBaseItemEntity = (KnowledgeBaseItemEntity)lem.FindEntity(fed);
 
@@ -283,21 +283,21 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				KnowledgeBaseItemEntity lkbieRestrictive = (KnowledgeBaseItemEntity) lem.CreateEmptyEntity();
 				KnowledgeBaseItemEntity lkbieExpanded = (KnowledgeBaseItemEntity) lem.CreateEmptyEntity();
 		
-				Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum lcSearchType = Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.FullText;
+				Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum lcSearchType = Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.Substring;
 				if(OptionCheckBox.Checked) 
 				{
-					lcSearchType = Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.InBoolean;
+					lcSearchType = Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.Substring;
 				}
 				else
 				{
-					lcSearchType = StringSearchTypeEnum.StartsWith;
+					lcSearchType = StringSearchTypeEnum.Substring;
 				}
 
 				// The trimmed text is matched on three string fields; the mask rows name the
 				// search type per field, and only the second follows the checkbox, the others
 				// always use StartsWith.
 				lkbieRestrictive.AddKnowledgeBaseItemRow(0, SearchTextBox.Text.Trim(), SearchTextBox.Text.Trim(), 0, 0, SearchTextBox.Text.Trim(), 0);					
-				lkbieExpanded.AddKnowledgeBaseItemRow(0, Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.StartsWith.ToString(), lcSearchType.ToString(), 0, 0, Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.StartsWith.ToString(), 0);					
+				lkbieExpanded.AddKnowledgeBaseItemRow(0, Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.Substring.ToString(), lcSearchType.ToString(), 0, 0, Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.Substring.ToString(), 0);					
 
 				// The two extra row pairs, joined by AND then OR, add a restriction on the fourth
 				// and fifth fields, the fourth matching value 2.
@@ -308,8 +308,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 				lkbieExpanded.AddKnowledgeBaseItemRow(0, "", "", 1, 0, "", 0);					
 
 				FindEntityData fed = new FindEntityData(lkbieRestrictive, lkbieExpanded);
-				fed.FindFilter.Add(enumFindEntity.LastFilter, enumLogicalOperator.LogicalOperatorAND);	
-				fed.FindFilter.Add(enumFindEntity.NextFilter, enumLogicalOperator.LogicalOperatorOR);	
+				fed.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);	
+				fed.FindFilter.Add(enumFindEntity.BetweenEntitiesOperator, enumLogicalOperator.Or);	
 				IEntity lkbie = lem.FindEntity(fed);
 			
 				System.Data.DataView lkbieDataView = new System.Data.DataView(lkbie.GetTable());
@@ -344,7 +344,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 			if(orderByName == true)
 			{
 				System.Collections.Hashtable loOrderByHashTable = new System.Collections.Hashtable();
-				loOrderByHashTable.Add(strName, Renridor.ServiceDesk.BusinessEntities.enumOrderBy.Ascendent);
+				loOrderByHashTable.Add(strName, Renridor.ServiceDesk.BusinessEntities.enumOrderBy.Asc);
 				findEntityData.FindFilter.Add(Renridor.ServiceDesk.BusinessEntities.enumFindEntity.OrderBy, loOrderByHashTable);
 			}
 
@@ -463,7 +463,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
 
 		private void DesktopLeftMenu_Init(Object sender, System.EventArgs e)
 		{
-			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KNOWLEDGE_BASE);
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry lPE=Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.KnowledgeBaseDesktop);
 			if(!lPE.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

@@ -72,7 +72,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 							// stored.
 							ArticleBodySPAN.InnerHtml = entity.KnowledgeBaseItem[0].Body;
 
-							ArrayList attachmentsArrayList = entity.GetChildEntity(ChildEntityEnum.Attachement);
+							ArrayList attachmentsArrayList = entity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment);
 							foreach(long lAttachmentKey in attachmentsArrayList)
 							{
 								ArticleAttachementStrip.AttachmentsArrayList.Add(lAttachmentKey);
@@ -142,7 +142,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
         {
 			// Checked during Init, so a user without read access is redirected before Page_Load
 			// loads any data.
-			PermissionsEntry entry = Permissions.Get(ItemsEnum.KnowledgeBaseItem);
+			PermissionsEntry entry = Permissions.Get(ItemsEnum.KnowledgeBaseDesktop);
 			if(false == entry.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

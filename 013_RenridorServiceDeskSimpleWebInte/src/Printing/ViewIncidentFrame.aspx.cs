@@ -142,7 +142,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			Permissions userPermissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 
 			//Group name
-			PermissionsEntry entry = userPermissions.Get(ItemsEnum.GroupName);
+			PermissionsEntry entry = userPermissions.Get(ItemsEnum.AssigneeGroup);
 			// Every field follows one rule: with read access the label and value are shown and
 			// filled; without it both are hidden and no value is written.
 			if(true == entry.Read)
@@ -158,7 +158,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			}
 			
 			//Assignee
-			entry = userPermissions.Get(ItemsEnum.Assignee);
+			entry = userPermissions.Get(ItemsEnum.AssigneePerson);
 			if(true == entry.Read)
 			{
 				AssigneePersonFindSingleEntity.EntityID = entity.Incident[0].AssigneeID;
@@ -180,10 +180,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			}
 
 			//Incident SLA
-			entry = userPermissions.Get(ItemsEnum.IncidentSLA);
+			entry = userPermissions.Get(ItemsEnum.SLA);
 			// SLA needs both the FullSD licence and read permission; with any other licence it
 			// stays hidden whatever the permission says.
-			if((LicenseTypeEnum.FullSD == BusinessFactory.CreateService().GetLicenceManager().LicenseType) && (true == entry.Read))
+			if((LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType) && (true == entry.Read))
 			{
 				SLAFindSingleEntity.EntityID = entity.Incident[0].SLAID;
 				SLAFindSingleEntity.Text = entity.Incident[0].SLAName;
@@ -237,7 +237,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			//Service
 			entry = userPermissions.Get(ItemsEnum.Service);
 			// Service follows the same licence and permission rule as SLA.
-			if((LicenseTypeEnum.FullSD == BusinessFactory.CreateService().GetLicenceManager().LicenseType) && (true == entry.Read))
+			if((LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType) && (true == entry.Read))
 			{
 				ServiceLabel.Visible = true;
 				ServiceTextBox.Visible = true;
@@ -252,7 +252,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			//Business Unit
 			entry = userPermissions.Get(ItemsEnum.BusinessUnit);
 			// Business unit also needs the FullSD licence besides read permission.
-			if((LicenseTypeEnum.FullSD == BusinessFactory.CreateService().GetLicenceManager().LicenseType) && (true == entry.Read))
+			if((LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType) && (true == entry.Read))
 			{
 				BusinessUnitLabel.Visible = true;
 				BusinessUnitTextBox.Visible = true;
@@ -265,7 +265,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			}
 
 			//Closure
-			entry = userPermissions.Get(ItemsEnum.IncidentClosureClassification);
+			entry = userPermissions.Get(ItemsEnum.ClosureClassification);
 			if(true == entry.Read)
 			{
 				ClosureClassificationLabel.Visible = true;
@@ -308,7 +308,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			}
 
 			//Priority
-			entry = userPermissions.Get(ItemsEnum.IncidentPriority);
+			entry = userPermissions.Get(ItemsEnum.Priority);
 			if(true == entry.Read)
 			{
 				PriorityLabel.Visible = true;
@@ -340,7 +340,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 				ServiceUserFindSingleEntity.Visible = false;
 			}
 
-			entry = userPermissions.Get(ItemsEnum.ConversationHistory);
+			entry = userPermissions.Get(ItemsEnum.Incidet_GeneralTab_ConversationHistory);
 			if(true == entry.Read)
 			{
 

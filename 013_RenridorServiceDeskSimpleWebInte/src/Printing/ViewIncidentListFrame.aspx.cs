@@ -115,7 +115,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			columnIncidentTitle.SortExpression = "Title";
 			this.IncidentDataGrid.Columns.Add ( columnIncidentTitle );
 
-			if (	UserEntityEnum.SelfServiceUser !=
+			if (	UserEntityEnum.Service !=
 					permission.GetUserType () )
 			{
 				BoundColumn columnServiceUser = new BoundColumn ();
@@ -125,7 +125,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 				this.IncidentDataGrid.Columns.Add ( columnServiceUser );
 			}
 
-			if (	permission.Get ( ItemsEnum.Priorities ).Read )
+			if (	permission.Get ( ItemsEnum.Priority ).Read )
 			{
 				BoundColumn columnPriority = new BoundColumn ();
 				columnPriority.HeaderText = GetLanguageLabel ( LanguageLabelEnum.IncidentManagement_Priority_Label );
@@ -134,7 +134,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 				this.IncidentDataGrid.Columns.Add ( columnPriority );
 			}
 
-			if (	permission.Get ( ItemsEnum.SetAssignee ).Read )
+			if (	permission.Get ( ItemsEnum.AssigneePerson ).Read )
 			{
 				BoundColumn columnAssignee = new BoundColumn ();
 				columnAssignee.HeaderText = GetLanguageLabel ( LanguageLabelEnum.IncidentManagement_Assignee_Label );
@@ -169,7 +169,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 
 		private void ViewArticleBodyFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permission = this.Permissions.Get ( ItemsEnum.IncidentManagement_SelfService );
+			PermissionsEntry permission = this.Permissions.Get ( ItemsEnum.Incident );
 
 			if (	! permission.Read )
 			{

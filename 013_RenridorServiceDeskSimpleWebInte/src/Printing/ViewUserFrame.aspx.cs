@@ -147,9 +147,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 		private void LoadData ( UserEntity entity )
 		{
 			Permissions permission = new Permissions( BusinessFactory.CreateService().GetIdentificationManager().LoggedUser );
-			PermissionsEntry permissionForBusinessUnit = permission.Get ( ItemsEnum.BusinessUnitManagement );
+			PermissionsEntry permissionForBusinessUnit = permission.Get ( ItemsEnum.BusinessUnit );
 
-			if (	(	LicenseTypeEnum.Enterprise == BusinessFactory.CreateService().GetLicenceManager().LicenseType	)
+			if (	(	LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType	)
 				&&	permissionForBusinessUnit.Read
 				)
 			{
@@ -164,7 +164,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 				BusinessUnitLabel.Visible				= false;
 			}
 
-			PermissionsEntry userEditorPermission = permission.Get ( ItemsEnum.UserProfilesManagement_GeneralUserManagement );
+			PermissionsEntry userEditorPermission = permission.Get ( ItemsEnum.User_GeneralTab );
 
 			if ( userEditorPermission.Read )
 			{
@@ -197,7 +197,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			SendMailsCheckBox.Checked					= entity.Users[0].ReceiveEmails;
 			ActiveCheckbox.Checked						= entity.Users[0].Active;
 
-			ArrayList businessUnitKeyArray = entity.GetChildEntity ( ChildEntityEnum.BusinessUnit_User );
+			ArrayList businessUnitKeyArray = entity.GetChildEntity ( ChildEntityEnum.UserEntity_BusinessUnitEntity_Member );
 			
 			if (	( null			!= businessUnitKeyArray ) &&
 					( 0				!= businessUnitKeyArray.Count )
@@ -251,8 +251,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 
 		private void ViewArticleBodyFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry userManagementPermission = this.Permissions.Get ( ItemsEnum.UserProfilesManagement );
-			PermissionsEntry userMyProfilePermission = this.Permissions.Get ( ItemsEnum.UserProfilesManagement_MyProfile );
+			PermissionsEntry userManagementPermission = this.Permissions.Get ( ItemsEnum.User );
+			PermissionsEntry userMyProfilePermission = this.Permissions.Get ( ItemsEnum.User );
 
 			if (	! ( userManagementPermission.Read )
 				&&	! ( userMyProfilePermission.Read )

@@ -125,7 +125,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 			this.RelatedToIncidentFindSingleEntity.EntityID = entity.WorkOrder[0].IncidentID;
 			IEntityManager em = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
 
-			ArrayList WorkOrderHistoryKeys = entity.GetChildEntity(ChildEntityEnum.WorkOrderHistoryChild);
+			ArrayList WorkOrderHistoryKeys = entity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 			if (0!=WorkOrderHistoryKeys.Count)
 			{
 				ArrayList Key = new ArrayList();
@@ -175,7 +175,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.Printing
 
 		private void ViewArticleBodyFrame_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry pe = Permissions.Get(ItemsEnum.ArticleItem);
+			PermissionsEntry pe = Permissions.Get(ItemsEnum.WorkOrder);
 			if (!pe.Read)
 			{
 				Response.Redirect(@"../CommonDialogs/UnauthorizedRequest.aspx");

@@ -51,7 +51,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 		private void CalendarFrame_Init(object sender, System.EventArgs e)
 		{
-            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.REPORT);			
+            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.ReportsDesktop);			
             
             if(!permissionEntry.Read)
                 Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");  		

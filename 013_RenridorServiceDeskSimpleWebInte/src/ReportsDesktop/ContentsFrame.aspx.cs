@@ -42,7 +42,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 		private void ContentsFrame_Init(object sender, System.EventArgs e)
 		{
-            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.REPORT);
+            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.ReportsDesktop);
 			
 			if(!permissionEntry.Read)
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");           

@@ -49,7 +49,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 		private void Default_Init(object sender, System.EventArgs e)
 		{
-            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.REPORT);
+            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.ReportsDesktop);
 			
 			if(!permissionEntry.Read)
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");			

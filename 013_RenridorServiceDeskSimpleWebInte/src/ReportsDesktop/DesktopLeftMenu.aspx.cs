@@ -48,7 +48,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 		private void DesktopLeftMenu_Init(object sender, System.EventArgs e)
 		{
-			PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.REPORT);
+			PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.ReportsDesktop);
 			
 			if(!permissionEntry.Read)
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");	

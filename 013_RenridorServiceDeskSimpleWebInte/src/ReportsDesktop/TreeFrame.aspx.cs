@@ -84,7 +84,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 			
 			//MultiEntity Version
-			if(LicenseTypeEnum.MULTIENTITY == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+			if(LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 			{
 				reportPresentationItem = new ReportPresentationItem();
 
@@ -125,7 +125,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 			Tree.Nodes.Add(GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_VIEW));
 			//MultiEntity Version
-			if( LicenseTypeEnum.MULTIENTITY == BusinessFactory.CreateService().GetLicenceManager().LicenseType )
+			if( LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType )
 			{
 				reportPresentationItem = new ReportPresentationItem();
 
@@ -175,7 +175,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 			AddNodesToTree(Tree.Nodes[2].Nodes, reportPresentationItem);
 
 			//MultiEntity Version
-			if( LicenseTypeEnum.MULTIENTITY == BusinessFactory.CreateService().GetLicenceManager().LicenseType )
+			if( LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType )
 			{
 				reportPresentationItem = new ReportPresentationItem();
 
@@ -261,7 +261,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
         private void TreeFrame_Init(object sender, System.EventArgs e)
         {
-            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.REPORT);
+            PermissionsEntry permissionEntry = base.Permissions.Get(ItemsEnum.ReportsDesktop);
 
             if(!permissionEntry.Read)
                 Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");          

@@ -43,7 +43,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ServiceDeskDesktop
 		/// </summary>
 		private void GeneralFrame_Init(object sender, EventArgs e)
 		{
-			PermissionsEntry permGeneral = Permissions.Get(ItemsEnum.AdministrationDesktop);
+			PermissionsEntry permGeneral = Permissions.Get(ItemsEnum.AdministratorDesktop);
 
 			if (!permGeneral.Read)
 			{

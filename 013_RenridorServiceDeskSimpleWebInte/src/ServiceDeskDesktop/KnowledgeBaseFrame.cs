@@ -46,7 +46,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ServiceDeskDesktop
 		{
 			// The redirect ends the response without read permission, so the panel below loads
 			// only for users with read access.
-			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.AdministrationDesktop);
+			Renridor.ServiceDesk.BusinessProcesses.PermissionsEntry PE = Permissions.Get(Renridor.ServiceDesk.BusinessProcesses.ItemsEnum.AdministratorDesktop);
 			if (! PE.Read) Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
 
 			CFS.SetContentsControl(LoadControl("../AdministrationDesktop/CommonControls/KnowledgeBasePanel.ascx"));

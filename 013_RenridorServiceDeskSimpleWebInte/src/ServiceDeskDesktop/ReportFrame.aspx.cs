@@ -50,7 +50,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ServiceDeskDesktop {
 			// Operator
 			PermissionsEntry perms;
 			// Uses the report administration read permission.
-			perms = Permissions.Get(ItemsEnum.AdministrationReport);
+			perms = Permissions.Get(ItemsEnum.LightAdministrationDesktop_Reports);
 			if( ! perms.Read)
 			{
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");

@@ -41,7 +41,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ServiceDeskDesktop
         /// </summary>
         private void TemplateFrame_Init(object sender, System.EventArgs e)
         {
-            PermissionsEntry entrySLAs = Permissions.Get(ItemsEnum.Users);
+            PermissionsEntry entrySLAs = Permissions.Get(ItemsEnum.LightAdministrationDesktop_Templates);
 
             if(!entrySLAs.Read)
             {

@@ -42,7 +42,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ServiceDeskDesktop
         /// </summary>
         private void UserFrame_Init(object sender, System.EventArgs e)
         {
-            PermissionsEntry entryUsers = Permissions.Get(ItemsEnum.Users);
+            PermissionsEntry entryUsers = Permissions.Get(ItemsEnum.User);
 
             if(!entryUsers.Read)
             {

@@ -56,7 +56,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				// do not try to fill up the list box if this is  a new entity
 				if (0 != pageBase.PrimaryKey)
-					this.ViewState[ViewStateEnum.RoleIncidentTemplate.ToString()] = pageBase.PopupEntity.GetChildEntity(ChildEntityEnum.IncidentTemplate);
+					this.ViewState[ViewStateEnum.RoleIncidentTemplate.ToString()] = pageBase.PopupEntity.GetChildEntity(ChildEntityEnum.RoleEntity_IncidentTemplateEntity_RoleIncidentTemplate);
 				else
 					this.ViewState[ViewStateEnum.RoleIncidentTemplate.ToString()] = new ArrayList();
 
@@ -147,7 +147,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			//build popup entity to pass to parent page
 			PopupBase pageBase = (PopupBase)this.Page;	
 			ArrayList roleIncidentTemplate = (ArrayList)this.ViewState[ViewStateEnum.RoleIncidentTemplate.ToString()];
-			ArrayList poupRoleIncidentTemplate = pageBase.PopupEntity.GetChildEntity(ChildEntityEnum.IncidentTemplate);
+			ArrayList poupRoleIncidentTemplate = pageBase.PopupEntity.GetChildEntity(ChildEntityEnum.RoleEntity_IncidentTemplateEntity_RoleIncidentTemplate);
 
 			// The IDs in view state are appended to the popup entity's child list and nothing is
 			// cleared first, so the list is expected to be empty or refilled by the caller.
@@ -230,7 +230,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             IBusinessService businessService = BusinessFactory.CreateService();
 			IEntityManager lEM = businessService.CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 			ArrayList selectedIncidentTamplates = (ArrayList)this.ViewState[ViewStateEnum.RoleIncidentTemplate.ToString()];
-			byte[] buffer = lEM.ExportEntity(selectedIncidentTamplates,ExportReportEnum.RoleIncidentTemplate_List,format);
+			byte[] buffer = lEM.ExportEntity(selectedIncidentTamplates,ExportReportEnum.AdministrationDesktop_RoleEdit_RoleIncidentTemplates,format);
 			return buffer;
 		}
         /// <summary>
@@ -261,7 +261,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Printing reuses the export path with HTML output, so the print preview and the
 			// export show the same list.
-			byte[] buffer = Export(ExportFormatTypeEnum.HTML.ToString());
+			byte[] buffer = Export(ExportFormatTypeEnum.HTML40.ToString());
 			ShowPrintPreviewPopup("../CommonDialogs/", buffer);
 			base.OnGridToolbarPrint (sender, e);
 		}
@@ -322,7 +322,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             if (null != pageBase.ImportingFromEntity)
 			{
                 RoleEntity roleEntity =(RoleEntity)pageBase.ImportingFromEntity;
-				ArrayList incidentTemplateEntityList = roleEntity.GetChildEntity(ChildEntityEnum.IncidentTemplate);
+				ArrayList incidentTemplateEntityList = roleEntity.GetChildEntity(ChildEntityEnum.RoleEntity_IncidentTemplateEntity_RoleIncidentTemplate);
 			// A source role with no template list is treated as empty, so copying from it clears
 			// the current templates.
 			if(null == incidentTemplateEntityList) 

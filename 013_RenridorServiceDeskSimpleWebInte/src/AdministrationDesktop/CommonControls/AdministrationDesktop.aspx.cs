@@ -337,10 +337,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			findCriteriaEntity.AddWorkOrderTemplateRow(this.FindTextBox.Text);
 
             WorkOrderTemplateEntity findOptionsCriteriaEntity = (WorkOrderTemplateEntity)lEM.CreateEmptyEntity();
-			findOptionsCriteriaEntity.AddWorkOrderTemplateRow(Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.Equal.ToString());
+			findOptionsCriteriaEntity.AddWorkOrderTemplateRow(Renridor.ServiceDesk.BusinessEntities.StringSearchTypeEnum.True.ToString());
 
             findData = new Renridor.ServiceDesk.BusinessEntities.FindEntityData(findCriteriaEntity, findOptionsCriteriaEntity);
-            findData.FindFilter.Add(Renridor.ServiceDesk.BusinessEntities.enumFindEntity.TimeBilling_IncludeInactive,
+            findData.FindFilter.Add(Renridor.ServiceDesk.BusinessEntities.enumFindEntity.InnerEntityOperator,
                 Renridor.ServiceDesk.BusinessEntities.enumLogicalOperator.Or);
 			WorkOrderTemplateEntity foundEntity = (WorkOrderTemplateEntity)lEM.FindEntity(findData);
 

@@ -186,7 +186,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				// available grid empty.
 				if(1 == groupEntity.Groups.Rows.Count)
 				{
-                    ArrayList userEntities = groupEntity.GetChildEntity(ChildEntityEnum.GroupMembers);
+                    ArrayList userEntities = groupEntity.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
 
 					if(null != userEntities && 0!=userEntities.Count)
 					{
@@ -421,9 +421,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			emptyEntity.AddUsersRow(0,  "parse", "parse", "",0,"","",false);
 
 			FindEntityData					findEntityData	= new FindEntityData( filterEntity, emptyEntity );
-			findEntityData.FindFilter.Add( enumFindEntity.UserFirstName, enumLogicalOperator.OR );
+			findEntityData.FindFilter.Add( enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or );
 			// The search is also limited to the group chosen in the dropdown.
-			findEntityData.FindFilter.Add( enumFindEntity.UserGroupID, Convert.ToInt64( this.SelectGroupFilterDropDownList.SelectedValue ) );
+			findEntityData.FindFilter.Add( enumFindEntity.GroupMembers, Convert.ToInt64( this.SelectGroupFilterDropDownList.SelectedValue ) );
 			UserEntity						userEntity		= (UserEntity)entityManager.FindEntity( findEntityData );
 			return userEntity;
 		}

@@ -322,7 +322,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             SLAEntity slaParamsEntity = (SLAEntity)entityManager.CreateEmptyEntity();
             slaParamsEntity.SLA.AddSLARow(0, "parse", 0, "", 0, "", 0, "", "");
             FindEntityData findParameters = new FindEntityData(slaFilterEntity, slaParamsEntity);
-            findParameters.FindFilter.Add(enumFindEntity.PartOf, enumLogicalOperator.Or);
+            findParameters.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
             SLAEntity returnEntity = (SLAEntity)entityManager.FindEntity(findParameters);
             return returnEntity;
         }

@@ -113,9 +113,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				Hashtable findFilter = new Hashtable();
 				// Orders the language list by name, ascending.
-				findFilter.Add(LanguageDataSet.LanguageDataTable.LanguageNameColumnName, enumOrderBy.Ascending);
+				findFilter.Add(LanguageDataSet.LanguageDataTable.LanguageNameColumnName, enumOrderBy.Asc);
 
-				data.FindFilter[enumFindEntity.FindFilter] = findFilter;
+				data.FindFilter[enumFindEntity.OrderBy] = findFilter;
 
 				LanguageEntity languageEntity = entityManager.FindEntity(data) as LanguageEntity;
 				LanguageEntity defaultLanguageEntity = entityManager.CreateEmptyEntity() as LanguageEntity;
@@ -321,7 +321,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public override void OnGridToolbarPrint(object sender, EventArgs e)
 		{
 			// Export all data	
-			byte[] buffer = Export(ExportFormatTypeEnum.HTML.ToString());
+			byte[] buffer = Export(ExportFormatTypeEnum.HTML40.ToString());
 
 
 			// Export in this class returns null, so the print preview receives a null buffer.

@@ -75,7 +75,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					// An existing unit starts from the entity's own member list, while a new unit
 					// starts empty. Display and the handlers below assume this entry is never
 					// null.
-					ViewState[ViewStateEnum.MemberUsers.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitMembers);
+					ViewState[ViewStateEnum.MemberUsers.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_UserEntity_Member);
 				}
 				else 
 				{
@@ -167,7 +167,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			ArrayList members = (ArrayList)ViewState[ViewStateEnum.MemberUsers.ToString()];
 			// Rewrites the entity's own child list in place, since the popup saves PopupEntity.
-			ArrayList popupEntityMembers = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitMembers);
+			ArrayList popupEntityMembers = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_UserEntity_Member);
 
 			popupEntityMembers.Clear();
 			foreach (long systemCode in members)
@@ -273,7 +273,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public override void OnGridToolbarPrint(object sender, EventArgs e)
 		{
 			// Export all data	
-			byte[] buffer = Export(ExportFormatTypeEnum.HTML.ToString());
+			byte[] buffer = Export(ExportFormatTypeEnum.HTML40.ToString());
 
 
 			ShowPrintPreviewPopup("../CommonDialogs/", buffer);
@@ -319,7 +319,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// The view state list is exported as it stands, so members that have not been saved
 			// are included.
-			byte[] buffer = entityManager.ExportEntity(members, ExportReportEnum.BusinessUnitMembers, format);
+			byte[] buffer = entityManager.ExportEntity(members, ExportReportEnum.AdministrationDesktop_BUEdit_BUMembers, format);
 			return buffer;
 		}
 		#endregion
@@ -376,7 +376,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			if (null != popup.ImportingFromEntity)
 			{
-				ArrayList userIDs = ((GroupEntity)popup.ImportingFromEntity).GetChildEntity(ChildEntityEnum.UserMembers);
+				ArrayList userIDs = ((GroupEntity)popup.ImportingFromEntity).GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
 				// A group with no user members gives a null list, which is turned into an empty
 				// one.
 				if (null == userIDs)

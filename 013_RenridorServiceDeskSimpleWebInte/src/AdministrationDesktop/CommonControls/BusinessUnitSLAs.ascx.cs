@@ -56,7 +56,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					// Editing an existing unit starts from its stored SLA IDs. A new unit (primary
 					// key 0) starts empty.
-					this.ViewState[ViewStateEnum.MemberSLAs.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitSLAList);					
+					this.ViewState[ViewStateEnum.MemberSLAs.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_SLAEntity_SLABusinessUnit);					
 				}
 				else
 				{
@@ -133,7 +133,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			PopupBase popup = (PopupBase)this.Page;					
 			ArrayList entityMembers = (ArrayList)this.ViewState[ViewStateEnum.MemberSLAs.ToString()];
-			ArrayList entityChildrenLinks = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitSLAList);			
+			ArrayList entityChildrenLinks = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_SLAEntity_SLABusinessUnit);			
 			// The list is cleared in place so the entity keeps the same list object.
 			entityChildrenLinks.Clear();			
 			foreach(long entityMemberID in entityMembers)
@@ -221,7 +221,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 		public override void OnGridToolbarPrint(object sender, EventArgs e)
 		{			
-			byte[] bin = this.Export(ExportFormatTypeEnum.pdf.ToString());			
+			byte[] bin = this.Export(ExportFormatTypeEnum.PDF.ToString());			
 			this.ShowPrintPreviewPopup("../CommonDialogs/", bin);
 			base.OnGridToolbarPrint (sender, e);
 		}
@@ -252,7 +252,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IBusinessService service = BusinessFactory.CreateService();
 			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.SLAEntityManager);			
 			ArrayList selectedMembers = (ArrayList)this.ViewState[ViewStateEnum.MemberSLAs.ToString()];			
-			byte[] bin = mngr.ExportEntity(selectedMembers, ExportReportEnum.Agent, format);			
+			byte[] bin = mngr.ExportEntity(selectedMembers, ExportReportEnum.AdministrationDesktop_ServiceLevelAgreements, format);			
 			return bin;
 		}
 		

@@ -43,7 +43,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					// The view-state list of child IDs is the working copy across postbacks. The
 					// entity's own list is only overwritten in SaveData.
-					this.ViewState[ViewStateEnum.BusinessUnitChildren.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitChildList);
+					this.ViewState[ViewStateEnum.BusinessUnitChildren.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_BusinessUnitEntity_ParentBusinessUnit);
 				}
 				else
 				{
@@ -120,7 +120,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			PopupBase popup = (PopupBase)this.Page;					
 			ArrayList entityMembers = (ArrayList)this.ViewState[ViewStateEnum.BusinessUnitChildren.ToString()];
-			ArrayList entityChildrenLinks = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitChildList);			
+			ArrayList entityChildrenLinks = popup.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_BusinessUnitEntity_ParentBusinessUnit);			
 			// The list is cleared in place rather than replaced, so the entity keeps its own list
 			// object.
 			entityChildrenLinks.Clear();			
@@ -214,7 +214,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 		public override void OnGridToolbarPrint(object sender, EventArgs e)
 		{			
-			byte[] bin = this.Export(ExportFormatTypeEnum.pdf.ToString());			
+			byte[] bin = this.Export(ExportFormatTypeEnum.PDF.ToString());			
 			this.ShowPrintPreviewPopup("../CommonDialogs/", bin);
 			base.OnGridToolbarPrint (sender, e);
 		}
@@ -247,7 +247,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IBusinessService service = BusinessFactory.CreateService();
 			IEntityManager mngr = service.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);			
 			ArrayList selectedMembers = (ArrayList)this.ViewState[ViewStateEnum.BusinessUnitChildren.ToString()];			
-			byte[] bin = mngr.ExportEntity(selectedMembers, ExportReportEnum.Agent, format);			
+			byte[] bin = mngr.ExportEntity(selectedMembers, ExportReportEnum.AdministrationDesktop_BusinessUnits, format);			
 			return bin;
 		}
 		

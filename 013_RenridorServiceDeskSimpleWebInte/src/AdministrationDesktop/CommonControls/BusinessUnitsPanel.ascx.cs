@@ -103,7 +103,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// The export covers the IDs of whatever this unfiltered find returns, not just the
 			// visible grid page.
 			IEntity entites = mngr.FindEntity(data);
-			byte[] bin = mngr.ExportEntity(entites.GetEntityID(), ExportReportEnum.BusinessUnit, format);			
+			byte[] bin = mngr.ExportEntity(entites.GetEntityID(), ExportReportEnum.AdministrationDesktop_BusinessUnits, format);			
 			return bin;
 		}
 
@@ -125,7 +125,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public void OnDataGridToolbarPrint(object sender , System.EventArgs e)
 		{
 			// Print reuses the export path with PDF and shows it in the print preview popup.
-			byte[] bin = this.Export(ExportFormatTypeEnum.pdf.ToString());			
+			byte[] bin = this.Export(ExportFormatTypeEnum.PDF.ToString());			
 			this.ShowPrintPreviewPopup("../CommonDialogs/" , bin);			   
 		}
 

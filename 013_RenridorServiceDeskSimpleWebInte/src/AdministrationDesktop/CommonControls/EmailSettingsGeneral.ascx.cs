@@ -239,9 +239,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			{
 				Hashtable orderByListNameAscending = new Hashtable();
 
-				orderByListNameAscending.Add(strName, enumOrderBy.Ascending);
+				orderByListNameAscending.Add(strName, enumOrderBy.Asc);
 				// Sorting is given as a field-to-direction map under the OrderByField filter key.
-				findEntityData.FindFilter.Add(enumFindEntity.OrderByField, orderByListNameAscending);
+				findEntityData.FindFilter.Add(enumFindEntity.OrderBy, orderByListNameAscending);
 			}
 
 			IEntity entity = entityManager.FindEntity(findEntityData);

@@ -351,7 +351,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// create first entity
 			BusinessUnitEntity firstBusinessUnitEntity = (BusinessUnitEntity)entityManager.CreateEmptyEntity();
-			firstBusinessUnitEntity.AddBusinessUnitRow(0, FindTextBox.Text, "","","","","",FindTextBox.Text, FindTextBox.Text, FindTextBox.Text,FindTextBox.Text,FindTextBox.Text, 0, FindTextBox.Text, 0, "", "",Convert.ToInt64(LanguageEnum.English), "", DateTime.MinValue, DateTime.MinValue, false);
+			firstBusinessUnitEntity.AddBusinessUnitRow(0, FindTextBox.Text, "","","","","",FindTextBox.Text, FindTextBox.Text, FindTextBox.Text,FindTextBox.Text,FindTextBox.Text, 0, FindTextBox.Text, 0, "", "",Convert.ToInt64(LanguageEnum.EnglishUnitedStates), "", DateTime.MinValue, DateTime.MinValue, false);
 
 			// create second entity
 			BusinessUnitEntity secondBusinessUnitEntity = (BusinessUnitEntity)entityManager.CreateEmptyEntity();
@@ -359,7 +359,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			//create find data object
 			FindEntityData findEntityData = new FindEntityData(firstBusinessUnitEntity, secondBusinessUnitEntity);
-			findEntityData.FindFilter.Add(enumFindEntity.BusinessUnitDeleted, enumLogicalOperator.OR);
+			findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
 
 			BusinessUnitEntity foundBusinessUnitEntity = (BusinessUnitEntity)entityManager.FindEntity(findEntityData);
 

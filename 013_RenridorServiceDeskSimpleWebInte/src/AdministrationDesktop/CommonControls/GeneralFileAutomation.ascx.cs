@@ -155,7 +155,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             byte[] exportFile;
 
             //export in the requested format
-            exportFile = oEntityManager.ExportEntity(findData, ExportReportEnum.GroupDescription, format);
+            exportFile = oEntityManager.ExportEntity(findData, ExportReportEnum.AdministrationDesktop_GroupEdit_General, format);
 
             return exportFile;
         }

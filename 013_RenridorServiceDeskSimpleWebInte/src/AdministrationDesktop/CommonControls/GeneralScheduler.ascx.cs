@@ -151,7 +151,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             findEntityData.Entity = entity;
             findEntityData.EntityMask = entityMask;
             
-            byte[] bytes = em.ExportEntity(findEntityData, ExportReportEnum.Groups, format);
+            byte[] bytes = em.ExportEntity(findEntityData, ExportReportEnum.AdministrationDesktop_Groups, format);
 
             return bytes;
         }

@@ -182,7 +182,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             FindEntityData findData = new FindEntityData();
             findData.Entity = entity;
             findData.EntityMask = entityMask;
-            byte[] returnBuffer = entityManager.ExportEntity(findData, ExportReportEnum.OptionReport, format);
+            byte[] returnBuffer = entityManager.ExportEntity(findData, ExportReportEnum.AdministrationDesktop_GroupEdit_General, format);
             return returnBuffer;
         }
 
@@ -207,7 +207,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         {
             // Print reuses the export path with the PrintPreview format and shows the bytes in a
             // preview popup rather than a download.
-            byte[] bufer = this.Export(ExportFormatTypeEnum.PrintPreview.ToString());
+            byte[] bufer = this.Export(ExportFormatTypeEnum.PDF.ToString());
             this.ShowPrintPreviewPopup(Util.GetSimpleWebInterfaceRelativeDesktopLocation + "Popups/", bufer);
         }
     }

@@ -165,7 +165,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 // match, or no members, resultUsers stays null and the grid shows empty.
                 if (1 == groupEntityResult.Groups.Rows.Count)
                 {
-                    ArrayList primaryKeyArrayList = groupEntityResult.GetChildEntity(ChildEntityEnum.Users); 
+                    ArrayList primaryKeyArrayList = groupEntityResult.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member); 
                     if (null != primaryKeyArrayList)
                     {
                         if (0 < primaryKeyArrayList.Count)
@@ -387,8 +387,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             userMask.AddUsersRow(0, "parse", "parse", "", 0, "", "", false);
 
             FindEntityData findDataParameter = new FindEntityData(queryFilter, userMask);
-            findDataParameter.FindFilter.Add(enumFindEntity.LogicalOperator, enumLogicalOperator.Or);
-            findDataParameter.FindFilter.Add(enumFindEntity.GroupID, Convert.ToInt64(this.SelectGroupFilterDropDownList.SelectedValue));
+            findDataParameter.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
+            findDataParameter.FindFilter.Add(enumFindEntity.GroupMembers, Convert.ToInt64(this.SelectGroupFilterDropDownList.SelectedValue));
             UserEntity userResult = (UserEntity)userManager.FindEntity(findDataParameter);
             return userResult;
         }

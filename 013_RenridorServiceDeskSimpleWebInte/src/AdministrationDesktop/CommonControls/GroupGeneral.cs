@@ -160,7 +160,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             findEntityData.Entity = entity;
             findEntityData.EntityMask = mask;
 
-            byte[] Data = entityManager.ExportEntity( findEntityData, ExportReportEnum.GroupForm, format );
+            byte[] Data = entityManager.ExportEntity( findEntityData, ExportReportEnum.AdministrationDesktop_GroupEdit_General, format );
 
             return Data;
         }
@@ -189,7 +189,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
         private void Print()
         {
-            byte[] Data = Export( ExportFormatTypeEnum.HTML.ToString() );
+            byte[] Data = Export( ExportFormatTypeEnum.HTML40.ToString() );
             ShowPrintPreviewPopup( "../CommonDialogs/", Data );
         }
     }

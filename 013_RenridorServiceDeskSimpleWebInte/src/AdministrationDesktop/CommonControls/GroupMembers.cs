@@ -75,7 +75,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 {
                     // Load in all users
 
-                    ViewState[ ViewStateEnum.MemberUsers.ToString() ] = popupBase.PopupEntity.GetChildEntity( ChildEntityEnum.GroupUser );
+                    ViewState[ ViewStateEnum.MemberUsers.ToString() ] = popupBase.PopupEntity.GetChildEntity( ChildEntityEnum.GroupEntity_UserEntity_Member );
                 }
                 else
                 {
@@ -128,7 +128,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
                                 Permissions generalPermissions = new Permissions( userEntity );
 
-                                PermissionsEntry entry = generalPermissions.Get( ItemsEnum.AdministrationDesktop );
+                                PermissionsEntry entry = generalPermissions.Get( ItemsEnum.AdministratorDesktop );
 
                                 // If the user has read access to the administration support desktop, then may stay, otherwise inform the user.
 
@@ -225,7 +225,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
             ArrayList memberUsersList = ( ArrayList )ViewState[ ViewStateEnum.MemberUsers.ToString() ];
 
-            ArrayList popupMemberUsersList = popupBase.PopupEntity.GetChildEntity( ChildEntityEnum.GroupUser );
+            ArrayList popupMemberUsersList = popupBase.PopupEntity.GetChildEntity( ChildEntityEnum.GroupEntity_UserEntity_Member );
             popupMemberUsersList.Clear();
 
             foreach( long temp in memberUsersList )
@@ -340,7 +340,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         
         public override void OnGridToolbarPrint( object sender, EventArgs e )
         {
-            byte[] Data = Export( ExportFormatTypeEnum.HTML.ToString() );
+            byte[] Data = Export( ExportFormatTypeEnum.HTML40.ToString() );
             ShowPrintPreviewPopup( "../CommonDialogs/", Data );
 
             base.OnGridToolbarPrint (sender, e);
@@ -374,7 +374,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			ArrayList memberUsersList = ( ArrayList )ViewState[ ViewStateEnum.MemberUsers.ToString() ];
 
-			byte[] Data = entityManager.ExportEntity( memberUsersList, ExportReportEnum.GroupMembersForm, format );
+			byte[] Data = entityManager.ExportEntity( memberUsersList, ExportReportEnum.AdministrationDesktop_GroupEdit_Members, format );
 
 			return( Data );
 		}
@@ -435,7 +435,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             {
                 GroupEntity importingFromEntity = ( GroupEntity )popupBase.ImportingFromEntity;
 
-                ArrayList memberUsersList = importingFromEntity.GetChildEntity( ChildEntityEnum.GroupUser );
+                ArrayList memberUsersList = importingFromEntity.GetChildEntity( ChildEntityEnum.GroupEntity_UserEntity_Member );
 
                 // A source group with no GroupUser list counts as having no members.
                 if ( memberUsersList == null )

@@ -135,7 +135,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
             IEntity entity = entityManager.FindEntity( findEntityData );
                 
-            byte[] Data = entityManager.ExportEntity( entity.GetEntityID(), ExportReportEnum.GroupsForm, format );
+            byte[] Data = entityManager.ExportEntity( entity.GetEntityID(), ExportReportEnum.AdministrationDesktop_Groups, format );
 
             return( Data );
         }
@@ -161,7 +161,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
         public void OnDataGridToolbarPrint( object sender, EventArgs e )
         {
-            byte[] Data = Export( ExportFormatTypeEnum.HTML.ToString() );
+            byte[] Data = Export( ExportFormatTypeEnum.HTML40.ToString() );
             ShowPrintPreviewPopup( "../CommonDialogs/", Data );
         }
 

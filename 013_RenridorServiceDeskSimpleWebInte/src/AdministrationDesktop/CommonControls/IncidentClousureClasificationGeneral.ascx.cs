@@ -191,7 +191,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			findData.EntityMask = entityMask;
 
 			byte[] buffer = entityManager.ExportEntity(findData,
-				ExportReportEnum.IncidentClosureClassification, format);
+				ExportReportEnum.AdministrationDesktop_IncidentData_IncidentClosureClassification, format);
 
 			return buffer;
 		}
@@ -228,7 +228,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Printing reuses the export path with the HTM format, and the result is shown in the
 			// print-preview dialog.
-			byte[] reportBody = Export(ExportFormatTypeEnum.HTM.ToString());
+			byte[] reportBody = Export(ExportFormatTypeEnum.HTML40.ToString());
 			ShowPrintPreviewPopup("../CommonDialogs/", reportBody);
 		}
 		#endregion

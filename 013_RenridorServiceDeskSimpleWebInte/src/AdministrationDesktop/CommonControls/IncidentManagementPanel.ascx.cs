@@ -274,7 +274,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// The entity found is exported by its id. If FindEntity returns null, calling
 			// GetEntityID throws.
 			byte[] buffer = entityManager.ExportEntity(entity.GetEntityID(), 
-				ExportReportEnum.IncidentStatus, format);
+				ExportReportEnum.AdministrationDesktop_IncidentData_IncidentStatus, format);
 
 			return buffer;
 		}
@@ -293,7 +293,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			
 			// Same find-then-export pattern as the status export, using the category report.
 			byte[] buffer = entityManager.ExportEntity(entity.GetEntityID(), 
-				ExportReportEnum.IncidentCategory, format);
+				ExportReportEnum.AdministrationDesktop_IncidentData_IncidentCategory, format);
 
 			return buffer;
 		}
@@ -312,7 +312,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			
 			// Same find-then-export pattern as the status export, using the origin report.
 			byte[] buffer = entityManager.ExportEntity(entity.GetEntityID(), 
-				ExportReportEnum.IncidentOrigin, format);
+				ExportReportEnum.AdministrationDesktop_IncidentData_IncidentOrigin, format);
 
 			return buffer;
 		}
@@ -332,7 +332,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// Same find-then-export pattern as the status export, using the closure classification
 			// report.
 			byte[] buffer = entityManager.ExportEntity(entity.GetEntityID(), 
-				ExportReportEnum.IncidentClosureClassification, format);
+				ExportReportEnum.AdministrationDesktop_IncidentData_IncidentClosureClassification, format);
 
 			return buffer;
 		}
@@ -411,7 +411,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public void OnIncidentStatusDataGridToolbarPrint(object sender, System.EventArgs e)
 		{
 			// Export document to HTML format.
-			byte[] reportBody = IncidentStatusExport(ExportFormatTypeEnum.HTM.ToString());
+			byte[] reportBody = IncidentStatusExport(ExportFormatTypeEnum.HTML40.ToString());
 
 			// Pass to PrintPreview popup buffer.
 			ShowPrintPreviewPopup("../CommonDialogs/", reportBody);
@@ -425,7 +425,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public void OnIncidentCategoryDataGridToolbarPrint(object sender, System.EventArgs e)
 		{
 			// Export document to HTML format.
-			byte[] reportBody = IncidentCategoryExport(ExportFormatTypeEnum.HTM.ToString());
+			byte[] reportBody = IncidentCategoryExport(ExportFormatTypeEnum.HTML40.ToString());
 
 			// Pass to PrintPreview popup buffer.
 			ShowPrintPreviewPopup("../CommonDialogs/", reportBody);
@@ -439,7 +439,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public void OnIncidentOriginDataGridToolbarPrint(object sender, System.EventArgs e)
 		{
 			// Export document to HTML format.
-			byte[] reportBody = IncidentOriginExport(ExportFormatTypeEnum.HTM.ToString());
+			byte[] reportBody = IncidentOriginExport(ExportFormatTypeEnum.HTML40.ToString());
 
 			// Pass to PrintPreview popup buffer.
 			ShowPrintPreviewPopup("../CommonDialogs/", reportBody);
@@ -453,7 +453,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public void OnIncidentClosureClassificationDataGridToolbarPrint(object sender, System.EventArgs e)
 		{
 			// Export document to HTML format.
-			byte[] reportBody = IncidentClosureClassificationExport(ExportFormatTypeEnum.HTM.ToString());
+			byte[] reportBody = IncidentClosureClassificationExport(ExportFormatTypeEnum.HTML40.ToString());
 
 			// Pass to PrintPreview popup buffer.
 			ShowPrintPreviewPopup("../CommonDialogs/", reportBody);

@@ -140,7 +140,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			findData.Entity						= Entity;
 			findData.EntityMask					= emptyMask;	
 
-			byte[] buffer							= rManager.ExportEntity(findData, ExportReportEnum.SingleItemExportReport, format);
+			byte[] buffer							= rManager.ExportEntity(findData, ExportReportEnum.AdministrationDesktop_IncidentData_IncidentOrigin, format);
 
 			return buffer;			
 		}
@@ -166,7 +166,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void Print()
 		{
 			// The print preview is always HTML, whatever export format was chosen.
-			byte[] buffer						= Export(ExportFormatTypeEnum.HTML.ToString());
+			byte[] buffer						= Export(ExportFormatTypeEnum.HTML40.ToString());
 
 			ShowPrintPreviewPopup(DOWNLOAD_FRAME, buffer);
 		}        

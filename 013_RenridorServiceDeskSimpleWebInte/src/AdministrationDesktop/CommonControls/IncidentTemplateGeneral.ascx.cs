@@ -85,7 +85,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				Permissions permissions=new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 				PermissionsEntry permissionsEntry=null;			
 
-				permissionsEntry=permissions.Get(ItemsEnum.RequestToGroup);
+				permissionsEntry=permissions.Get(ItemsEnum.AssigneeGroup);
 				if(true==permissionsEntry.Read)
 				{
 					if(true==permissionsEntry.Update)
@@ -100,7 +100,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					ToGroupLabel.Visible=true;
 				}
 
-				permissionsEntry=permissions.Get(ItemsEnum.RequestToPerson);
+				permissionsEntry=permissions.Get(ItemsEnum.AssigneePerson);
 				if(true==permissionsEntry.Read)
 				{
 					bool deleteAllowed=permissionsEntry.Delete;
@@ -116,7 +116,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					ToPersonLabel.Visible=true;
 				}
 
-				permissionsEntry=permissions.Get(ItemsEnum.RequestCategory);
+				permissionsEntry=permissions.Get(ItemsEnum.IncidentCategory);
 				IncidentCategoryEntityManager incidentCategoryEntityManagerRequestCategory=(IncidentCategoryEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentCategoryEntityManager);
 				IncidentCategoryEntity entityIncidentCategory=(IncidentCategoryEntity)incidentCategoryEntityManagerRequestCategory.CreateEmptyEntity();
 				// A row with ID 0 and empty name is seeded into the criteria entity passed to
@@ -153,7 +153,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					DropDownListHelper(IncidentCategoryDropdownList,EntityManagerEnum.IncidentCategoryEntityManager,findDataRequestCategory,"IncidentCategoryID","IncidentCategoryName",true);
 				}
 	
-				permissionsEntry=permissions.Get(ItemsEnum.LicenseService);
+				permissionsEntry=permissions.Get(ItemsEnum.Service);
 				ServiceEntityManager serviceManager=(ServiceEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ServiceEntityManager);
 				ServiceEntity serviceEntity=(ServiceEntity)serviceManager.CreateEmptyEntity();
 				serviceEntity.AddServiceRow(0,"",0,"",0,"","",true);
@@ -170,7 +170,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				}
 				// The service and business unit fields are shown only under a full licence, and
 				// then only with Read permission.
-				if(LicenseTypeEnum.Full==BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+				if(LicenseTypeEnum.Professional==BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 				{
 					if(true==permissionsEntry.Read)
 					{
@@ -192,14 +192,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				// The service list is bound with no blank item whatever the visibility.
 				DropDownListHelper(ServiceDropdownList,EntityManagerEnum.ServiceEntityManager,findDataRequestCategory,"ServiceID","ServiceName",false);
 
-				permissionsEntry=permissions.Get(ItemsEnum.LicenseBusinessUnit);
+				permissionsEntry=permissions.Get(ItemsEnum.BusinessUnit);
 				BusinessUnitEntityManager businessUnitEntityManager=(BusinessUnitEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 				BusinessUnitEntity entityBusinessUnit=(BusinessUnitEntity)businessUnitEntityManager.CreateEmptyEntity();
 				entityBusinessUnit.AddBusinessUnitRow(0,"","","","","","","","","","","",0,"", 0,"","",0,"",DateTime.MinValue,DateTime.MinValue, true);
 				BusinessUnitEntity entityAllBusinessUnit=(BusinessUnitEntity)businessUnitEntityManager.CreateEmptyEntity();
 				entityAllBusinessUnit.AddBusinessUnitRow(0,"","","","","","","","","","","",0,"",0,"","",0,"",DateTime.MinValue,DateTime.MinValue, true);
 				findDataRequestCategory=new FindEntityData(entityBusinessUnit,entityAllBusinessUnit);
-				if(LicenseTypeEnum.Full==BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+				if(LicenseTypeEnum.Professional==BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 				{
 					if(true==permissionsEntry.Read)
 						{
@@ -233,7 +233,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					DropDownListHelper(BusinessUnitDropdownList,EntityManagerEnum.BusinessUnitEntityManager,findDataRequestCategory,"BusinessUnitID","BusinessUnitName",true);
 				}
 
-				permissionsEntry=permissions.Get(ItemsEnum.RequestClosureClassification);
+				permissionsEntry=permissions.Get(ItemsEnum.ClosureClassification);
 				ClosureClassificationEntityManager closureClassificationEntityManager=(ClosureClassificationEntityManager)BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.ClosureClassificationEntityManager);
 				ClosureClassificationEntity entityClosureClassification=(ClosureClassificationEntity)closureClassificationEntityManager.CreateEmptyEntity();
 				entityClosureClassification.AddClosureClassificationRow(0,"",true);
@@ -297,7 +297,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					DropDownListHelper(OriginDropdownlist,EntityManagerEnum.IncidentOriginEntityManager,findDataRequestCategory,"IncidentOriginID","IncidentOriginName",true);
 				}
-				permissionsEntry=permissions.Get(ItemsEnum.RequestStatus);
+				permissionsEntry=permissions.Get(ItemsEnum.IncidentStatus);
 				if(true==permissionsEntry.Read)
 				{
 					if(true==permissionsEntry.Update)
@@ -311,7 +311,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					StatusLabel.Visible=true;
 					StatusDropDownList.Visible=true;
 				}
-				permissionsEntry=permissions.Get(ItemsEnum.RequestPriority);
+				permissionsEntry=permissions.Get(ItemsEnum.Priority);
 				if(true==permissionsEntry.Read)
 				{
 					if(true==permissionsEntry.Update)
@@ -326,7 +326,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					PriorityDropdownList.Visible=true;
 				}
 
-				permissionsEntry=permissions.Get(ItemsEnum.RequestUser);
+				permissionsEntry=permissions.Get(ItemsEnum.ServiceUser);
 				if(true==permissionsEntry.Read)
 				{
 					if(false==permissionsEntry.Update)
@@ -588,7 +588,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					ArrayList keys=new ArrayList() ;
 					keys.Add(ServiceUserFindSingleEntity.EntityID);
 					UserEntity userEntity=(UserEntity)userManager.FindEntity(keys);
-					ArrayList	userChildEntitys=userEntity.GetChildEntity(ChildEntityEnum.ManagerBusinessUnitEntity);
+					ArrayList	userChildEntitys=userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 					if(0!=userChildEntitys.Count)
 					{
 						IEntityManager businessManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
@@ -616,7 +616,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			//Description and resolution
 			DescriptionTextArea.Value=entity.IncidentTemplate[0].IncidentDescription;
 			ResolutionTextArea.Value=entity.IncidentTemplate[0].IncidentResolution;
-			ArrayList attachmentsList=entity.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachment);
+			ArrayList attachmentsList=entity.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
 			foreach(long attID in attachmentsList)
 			{
 				IncidentAttachementStrip.AttachmentsArrayList.Add(attID);
@@ -625,7 +625,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			PopupBase po=this.Page as PopupBase;
 			//if User is serviceUser - don't .Show "Resolution" textbox
 
-			if (UserEntityEnum.ServiceUser==type)
+			if (UserEntityEnum.Service==type)
 			{
 				// Service users never see the resolution, but ResolutionTextArea still takes part
 				// in the save.
@@ -690,7 +690,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			    {
 			     Hashtable htOrder; 
        				htOrder= new  System.Collections.Hashtable();
-       				htOrder.Add(strName, enumOrderBy.Ascending);
+       				htOrder.Add(strName, enumOrderBy.Asc);
        				// This adds the ordering to the caller's FindFilter, so reusing the same
        				// FindEntityData would add it again.
        				findEntityData.FindFilter.Add(enumFindEntity.OrderBy,htOrder);			        
@@ -781,7 +781,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			PopupBase page=(PopupBase)this.Page;
 			IEntityManager entityManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.IncidentTemplateEntityManager);
 			IncidentTemplateEntity entity=(IncidentTemplateEntity)entityManager.CreateEmptyEntity();
-			ArrayList	attachmentList=entity.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachment);
+			ArrayList	attachmentList=entity.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
 			foreach(long attID in IncidentAttachementStrip.AttachmentsArrayList)
 			{
 				attachmentList.Add(attID);
@@ -834,7 +834,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			keys.Add(businessUnitID);
 
 			BusinessUnitEntity entity=(BusinessUnitEntity)entityManager.FindEntity(keys);
-			ArrayList userIdList=entity.GetChildEntity(ChildEntityEnum.UserIdArrayList);
+			ArrayList userIdList=entity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_UserEntity_Member);
 			// A requester who is not a member of the newly chosen business unit is cleared, so
 			// requester and unit stay consistent.
 			if(false==userIdList.Contains(ServiceUserFindSingleEntity.EntityID))
@@ -858,7 +858,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			keys.Add(ServiceUserFindSingleEntity.EntityID);
 
 			UserEntity entity=(UserEntity)entityManager.FindEntity(keys);
-			ArrayList	userChildEntitys=entity.GetChildEntity(ChildEntityEnum.ManagerBusinessUnitEntity);
+			ArrayList	userChildEntitys=entity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 			if(0!=userChildEntitys.Count)
 			{
 					IEntityManager bEntitiManager=BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);

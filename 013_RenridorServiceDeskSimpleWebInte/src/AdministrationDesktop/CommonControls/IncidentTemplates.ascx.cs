@@ -94,7 +94,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             // Export covers the whole template list, not the current grid page or selection.
             entity = manager.FindEntity(findData);
             byte[] buff = manager.ExportEntity(entity.GetEntityID(),
-                                                    ExportReportEnum.IncidentTemplatesDesktopExport,
+                                                    ExportReportEnum.AdministrationDesktop_IncidentTemplates,
                                                     format);
             return buff;
         }
@@ -120,7 +120,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         public void OnDataGridToolbarPrint(object sender, EventArgs e) {
             // Print reuses the export path with HTML so the preview shows the same report as an
             // export.
-            byte[] buff = Export(ExportFormatTypeEnum.HTML.ToString());
+            byte[] buff = Export(ExportFormatTypeEnum.HTML40.ToString());
             ShowPrintPreviewPopup(CommonDialogsWebPath, buff);
         }
 

@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 // list directly until saved.
                 if (popup.PopupEntity != null) {
                     this.ViewState[ViewStateEnum.LicenseNamedUsers.ToString()] = 
-                        ((LicenseEntity)popup.PopupEntity).GetChildEntity(ChildEntityEnum.AssociatedUsersId);
+                        ((LicenseEntity)popup.PopupEntity).GetChildEntity(ChildEntityEnum.LicenseEntity_UserEntity_NamedUser);
                 }
                 else {
                     // New licence with no entity starts with an empty user list so later code
@@ -131,7 +131,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 // refused.
                 if (viewStateSelectedUsersId.Count <= numOfUsers) {
                     manager.RegisterLicenceKey(licenseKey);
-                    ArrayList licensingSelectedUserID = entity.GetChildEntity(ChildEntityEnum.AssociatedUsersId);
+                    ArrayList licensingSelectedUserID = entity.GetChildEntity(ChildEntityEnum.LicenseEntity_UserEntity_NamedUser);
                     // The selection is copied in place into the entity's existing list, so a
                     // licence without that child list keeps no users.
                     if (licensingSelectedUserID != null) {

@@ -213,7 +213,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         
         FindEntityData findReportData = new FindEntityData(reportEntityFilter,reportEntityMask);
         
-        byte[] bufer = reportEntityManager.ExportEntity(findReportData, ExportReportEnum.Report, format);
+        byte[] bufer = reportEntityManager.ExportEntity(findReportData, ExportReportEnum.AdministrationDesktop_ReportEdit, format);
         return bufer;
     }
 
@@ -239,7 +239,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
     private void Print()
     {
         // Printing always renders a Word document and shows it in the print preview popup.
-        byte[] bufer = Export(ExportFormatTypeEnum.WordDocument.ToString());
+        byte[] bufer = Export(ExportFormatTypeEnum.PDF.ToString());
         ShowPrintPreviewPopup(@"../CommonDialogs/", bufer);
     }
 

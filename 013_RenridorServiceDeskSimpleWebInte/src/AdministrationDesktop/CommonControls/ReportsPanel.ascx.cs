@@ -103,7 +103,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
   public void OnDataGridToolbarPrint(object sender,EventArgs e)
   {
-    byte[] bufer = Export(ExportFormatTypeEnum.WordDocument.ToString());
+    byte[] bufer = Export(ExportFormatTypeEnum.PDF.ToString());
     ShowPrintPreviewPopup(@"../CommonDialogs/",bufer);
     
   }
@@ -147,7 +147,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
     // The whole list is exported through the ID of the found entity using the ReportsListPage
     // layout, not one report.
-    byte[] bufer = reportEntityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.ReportsListPage, format);
+    byte[] bufer = reportEntityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.AdministrationDesktop_Reports, format);
     return bufer;
   }
 

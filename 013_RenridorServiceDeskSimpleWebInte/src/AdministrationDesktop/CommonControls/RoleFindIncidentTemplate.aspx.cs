@@ -374,12 +374,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			IncidentTemplateEntity findFilter = (IncidentTemplateEntity)entityManager.CreateEmptyEntity();
 			// The Contains mode gives a substring match on the template name.
-			findFilter.AddIncidentTemplateRow(StringSearchTypeEnum.Contains.ToString());
+			findFilter.AddIncidentTemplateRow(StringSearchTypeEnum.Substring.ToString());
 
 			FindEntityData findIncidentEntityData = new FindEntityData(findEntity,findFilter);
 			// StringSearchType is the only filter criterion, so no logical operator links it to
 			// another.
-			findIncidentEntityData.FindFilter.Add(enumFindEntity.StringSearchType,enumLogicalOperator.None);
+			findIncidentEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator,enumLogicalOperator.And);
 
 			IncidentTemplateEntity incidentTemplateEntity	= (IncidentTemplateEntity)entityManager.FindEntity(findIncidentEntityData);
 			return incidentTemplateEntity;

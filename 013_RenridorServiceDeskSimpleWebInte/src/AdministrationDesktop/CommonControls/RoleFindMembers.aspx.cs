@@ -173,7 +173,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				// matches, objAvailableUser stays null and the available grid binds empty.
 				if(1==objResultGroupEntity.Groups.Rows.Count)
 				{
-					ArrayList objArrayList = objResultGroupEntity.GetChildEntity(ChildEntityEnum.GetUsers);
+					ArrayList objArrayList = objResultGroupEntity.GetChildEntity(ChildEntityEnum.GroupEntity_UserEntity_Member);
 					// A group with no users leaves objAvailableUser null rather than creating an
 					// empty entity.
 					if(null!=objArrayList &&  0!=objArrayList.Count)
@@ -400,10 +400,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			FindEntityData objFindEntityData=new FindEntityData(objFilterEntity, objParseEntity);
 		
 			// With the OR join, a user matches when either name matches the text.
-			objFindEntityData.FindFilter.Add(enumFindEntity.LogicalJoin, enumLogicalOperator.OR);
+			objFindEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
 			// The search is further restricted to the group chosen in the dropdown.
 			// Convert.ToInt64 throws if no group is selected.
-			objFindEntityData.FindFilter.Add(enumFindEntity.GroupID, Convert.ToInt64(SelectGroupFilterDropDownList.SelectedValue));		
+			objFindEntityData.FindFilter.Add(enumFindEntity.GroupMembers, Convert.ToInt64(SelectGroupFilterDropDownList.SelectedValue));		
 
 			UserEntity objAvailableUser = (UserEntity) objUserEntityManager.FindEntity(objFindEntityData);
 

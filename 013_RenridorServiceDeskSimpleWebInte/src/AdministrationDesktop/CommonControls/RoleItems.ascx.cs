@@ -61,7 +61,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					// Keeps the permission child ids in view state so Display and the copy handler
 					// can reload or replace them on later postbacks.
-					ViewState[ViewStateEnum.RoleItems.ToString()] = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.Permission);
+					ViewState[ViewStateEnum.RoleItems.ToString()] = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
 				}
 				else
 				{
@@ -116,7 +116,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             // item id, item name, create, read, update, delete
 			string			s			= (null != RoleItemArrayData) ? RoleItemArrayData : string.Empty;
 			string[]		items		= s.Split(ItemSeparator);
-            PermissionEntity permissions = (PermissionEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.Permission);
+            PermissionEntity permissions = (PermissionEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
 
             // The stride of 56 is 6 fields per item plus the 50 child-id slots Display writes; for
             // example, the second item's id is at index 56 and its delete flag at 61. The guard
@@ -473,7 +473,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             if (null != popupBase.ImportingFromEntity) 
             {
                 RoleEntity roleEntity = (RoleEntity)popupBase.ImportingFromEntity;
-                System.Collections.ArrayList permissions = ((RoleEntity)roleEntity).GetChildEntity(ChildEntityEnum.Permission);
+                System.Collections.ArrayList permissions = ((RoleEntity)roleEntity).GetChildEntity(ChildEntityEnum.RoleEntity_PermissionEntity_Permission);
                 
                 if (null == permissions)
                 {

@@ -106,7 +106,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IEntity roles				= manager.FindEntity(findData);
 			// The export is built from all roles found, not only the rows shown on the current
 			// grid page.
-			byte[] resultData			= manager.ExportEntity(roles.GetEntityID(), ExportReportEnum.Roles, format);
+			byte[] resultData			= manager.ExportEntity(roles.GetEntityID(), ExportReportEnum.AdministrationDesktop_Roles, format);
 			return resultData;
 		}
 

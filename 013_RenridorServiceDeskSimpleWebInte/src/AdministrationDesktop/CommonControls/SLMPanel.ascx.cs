@@ -164,7 +164,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// The find result is only used for its entity ID, which the export call takes to
 			// select the list to report.
 			IEntity			 entity				= entityManager.FindEntity(findEntityData);
-			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.ExportServicesList, format);
+			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.AdministrationDesktop_Services, format);
 
 			return ret;
 		}
@@ -177,7 +177,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IBusinessService businessService	= BusinessFactory.CreateService();
 			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
 			IEntity			 entity				= entityManager.FindEntity(findEntityData);
-			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.ExportServiceLevelList, format);
+			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.AdministrationDesktop_ServiceLevels, format);
 
 			return ret;
 		}
@@ -190,7 +190,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IBusinessService businessService	= BusinessFactory.CreateService();
 			IEntityManager	 entityManager		= businessService.CreateEntityManager(EntityManagerEnum.SLAEntityManager);
 			IEntity			 entity				= entityManager.FindEntity(findEntityData);
-			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.ExportSLAList, format);
+			byte[]			 ret				= entityManager.ExportEntity(entity.GetEntityID(), ExportReportEnum.AdministrationDesktop_ServiceLevelAgreements, format);
 
 			return ret;
 		}
@@ -251,21 +251,21 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// Printing renders the same list export as WYSIWYG HTML and shows it in a preview
 			// popup instead of a download.
-			byte[] fileData = ServiceExport(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.WysiwygHtml));
+			byte[] fileData = ServiceExport(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.HTML40));
 
 			ShowPrintPreviewPopup("../CommonDialogs/", fileData);
 		}
 
 		public void OnServiceLevelDataGridToolbarPrint(object sender, System.EventArgs e)
 		{
-			byte[] fileData = ServiceLevelExport(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.WysiwygHtml));
+			byte[] fileData = ServiceLevelExport(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.HTML40));
 
 			ShowPrintPreviewPopup("../CommonDialogs/", fileData);
 		}
 
 		public void OnSLADataGridToolbarPrint(object sender, System.EventArgs e)
 		{
-			byte[] fileData = SLAExport(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.WysiwygHtml));
+			byte[] fileData = SLAExport(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.HTML40));
 
 			ShowPrintPreviewPopup("../CommonDialogs/", fileData);
 		}

@@ -153,7 +153,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if (popupBase.PopupEntity != null)
 				{
 					ServiceLevelEntity entity = (ServiceLevelEntity)popupBase.PopupEntity;
-					ArrayList array = entity.GetChildEntity(ChildEntityEnum.ServiceLevel_NotificationRule_UserToNotifyEntity);
+					ArrayList array = entity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelNotificationRuleUserEntity_NotificationRuleUser);
 					Display(array);
 				}
 			}
@@ -248,7 +248,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			PopupBase popupBase = (PopupBase)Page;
 			// New rows are added to the popup's full child entity. Row IDs are a local sequence
 			// starting at 0 across all events.
-			ServiceLevelNotificationRuleUserEntity entity = (ServiceLevelNotificationRuleUserEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevel_NotificationRule_UserToNotifyEntity);
+			ServiceLevelNotificationRuleUserEntity entity = (ServiceLevelNotificationRuleUserEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelNotificationRuleUserEntity_NotificationRuleUser);
 
 			long id = 0;
 
@@ -345,7 +345,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			findEntityData.Entity = entity;
 			findEntityData.EntityMask = groupEntity;
 
-			byte[] binary = entityManager.ExportEntity(findEntityData, ExportReportEnum.ReportGroupEdit, format);
+			byte[] binary = entityManager.ExportEntity(findEntityData, ExportReportEnum.AdministrationDesktop_ServiceLevels, format);
 			return binary;
 		}
 		private void ContinueExportProcess()
@@ -364,7 +364,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		}
 		private void Print()
 		{
-			byte[] binary = Export(ExportFormatTypeEnum.Print.ToString());
+			byte[] binary = Export(ExportFormatTypeEnum.PDF.ToString());
 			ShowPrintPreviewPopup(PopupBase.CommonDialogsPath, binary);
 		}
 		#endregion
@@ -402,7 +402,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			if (popupBase.ImportingFromEntity != null)
 			{
                 ServiceLevelEntity entity = (ServiceLevelEntity)popupBase.ImportingFromEntity;
-                ArrayList array = entity.GetChildEntity(ChildEntityEnum.ServiceLevel_NotificationRule_UserToNotifyEntity);
+                ArrayList array = entity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_ServiceLevelNotificationRuleUserEntity_NotificationRuleUser);
 
                 // With no child list, Display still runs with an empty list.
                 if(array == null)

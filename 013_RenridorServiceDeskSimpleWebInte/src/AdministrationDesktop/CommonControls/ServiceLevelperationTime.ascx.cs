@@ -107,8 +107,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 {
                     ServiceLevelEntity serviceLevelEntity = (ServiceLevelEntity)popupBase.PopupEntity;
 
-                    ArrayList blockedArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelBlockedDateChild);
-                    ArrayList workingHourArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelWorkingHourChild);
+                    ArrayList blockedArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_BlockedDateEntity_BlockedDate);
+                    ArrayList workingHourArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
                     Display(blockedArrayList, workingHourArrayList);
                 }
                 else
@@ -303,7 +303,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
             PopupBase popupBase = (PopupBase)Page;
 
-            WorkingHourEntity workingHourEntity = (WorkingHourEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelWorkingHourChild);
+            WorkingHourEntity workingHourEntity = (WorkingHourEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
 
             DateTime startTimeDateTime;
             DateTime endTimeDateTime;
@@ -352,7 +352,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
             // This step runs whether or not the working hours parsed, so blocked dates are still
             // added after a failed time entry.
-            BlockedDateEntity blockedDateEntity = (BlockedDateEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelBlockedDateChild);
+            BlockedDateEntity blockedDateEntity = (BlockedDateEntity)popupBase.PopupEntity.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_BlockedDateEntity_BlockedDate);
 
             // Blocked date rows get ids counting up from 0 in the order of the list box.
             long selectedRow = 0;
@@ -389,7 +389,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             findEntityData.Entity = serviceLevelEntity;
             findEntityData.EntityMask = groupEntity;
 
-            byte[] byteBuffer = securityGroupEntityManager.ExportEntity(findEntityData, ExportReportEnum.ServiceLevelReport, format);
+            byte[] byteBuffer = securityGroupEntityManager.ExportEntity(findEntityData, ExportReportEnum.AdministrationDesktop_ServiceLevels, format);
 
             return byteBuffer;
         }
@@ -492,8 +492,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             if (popupBase.ImportingFromEntity != null)
             {
                 ServiceLevelEntity serviceLevelEntity = (ServiceLevelEntity)popupBase.ImportingFromEntity;
-                ArrayList workingHourArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelWorkingHourChild);
-                ArrayList blockedArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelBlockedDateChild);
+                ArrayList workingHourArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
+                ArrayList blockedArrayList = serviceLevelEntity.GetChildEntity(ChildEntityEnum.ServiceLevelEntity_BlockedDateEntity_BlockedDate);
 
                 Display(blockedArrayList, workingHourArrayList);
             }

@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					// The list stored here is the entity's own child list, so it stays shared with
 					// the entity until view state round-trips it on the next postback.
 					ViewState[ViewStateEnum.SLAChild.ToString()] = thePopup.PopupEntity.
-						GetChildEntity(Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.SLAServiceSolutionChild);
+						GetChildEntity(Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.ServiceEntity_SLAEntity_SLA);
 				}
 				else
 				{
@@ -125,7 +125,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			PopupBase thePopup = (this.Page as PopupBase);
 			ArrayList willSaveParent = ((ArrayList)ViewState[ViewStateEnum.SLAChild.ToString()]);
-			ArrayList willSaveChildren = thePopup.PopupEntity.GetChildEntity(ChildEntityEnum.SLAServiceSolutionChild);
+			ArrayList willSaveChildren = thePopup.PopupEntity.GetChildEntity(ChildEntityEnum.ServiceEntity_SLAEntity_SLA);
 			if(null != willSaveParent)
 			{
 				// Clearing and refilling keeps the entity's own list instance rather than swapping
@@ -264,7 +264,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// Get the selected choice (they could have been any)
 			ArrayList choice = ((ArrayList)ViewState[ViewStateEnum.SLAChild.ToString()]);
 			byte [] buffer = manager.ExportEntity(choice,
-				Renridor.ServiceDesk.BusinessEntities.ExportReportEnum.MembersCHOICES,
+				Renridor.ServiceDesk.BusinessEntities.ExportReportEnum.AdministrationDesktop_ServiceLevelAgreements,
 				format);
 			return buffer;
 		}
@@ -316,7 +316,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			{
 				Renridor.ServiceDesk.BusinessEntities.GroupEntity importFromGroup = (Renridor.ServiceDesk.BusinessEntities.GroupEntity)thePopup.ImportingFromEntity;
 				ArrayList importParticipantBuList = importFromGroup.GetChildEntity(
-					Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.SLAServiceSolutionChild);
+					Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.ServiceEntity_SLAEntity_SLA);
 				if(null == importParticipantBuList)
 				{
 					importParticipantBuList = new ArrayList();

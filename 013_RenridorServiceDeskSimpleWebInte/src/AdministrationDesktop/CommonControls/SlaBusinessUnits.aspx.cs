@@ -61,7 +61,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					// Shares the entity's child list until the next view state round trip.
 					ViewState[ViewStateEnum.AssociatedBusinessUnits.ToString()] = thePopup.PopupEntity.
-						GetChildEntity(Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.SLABusinessUnitChild);
+						GetChildEntity(Renridor.ServiceDesk.BusinessEntities.ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
 				}
 				else
 				{
@@ -159,7 +159,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			PopupBase thePopup = (this.Page as PopupBase);
 			ArrayList willSaveParent = ((ArrayList)ViewState[ViewStateEnum.AssociatedBusinessUnits.ToString()]);
-			ArrayList willSaveChildren = thePopup.PopupEntity.GetChildEntity(ChildEntityEnum.SLABusinessUnitChild);
+			ArrayList willSaveChildren = thePopup.PopupEntity.GetChildEntity(ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
 			if(null != willSaveParent)
 			{
 				willSaveChildren.Clear();
@@ -292,7 +292,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// Get the selected choice (they could have been any)
 			ArrayList choice = ((ArrayList)ViewState[ViewStateEnum.AssociatedBusinessUnits.ToString()]);
 			byte [] buffer = manager.ExportEntity(choice,
-				Renridor.ServiceDesk.BusinessEntities.ExportReportEnum.MembersCHOICES,
+				Renridor.ServiceDesk.BusinessEntities.ExportReportEnum.AdministrationDesktop_BusinessUnits,
 				format);
 			return buffer;
 		}

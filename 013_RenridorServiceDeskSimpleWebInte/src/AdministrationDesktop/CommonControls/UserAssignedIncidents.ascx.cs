@@ -205,7 +205,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 		public override void OnGridToolbarPrint(object sender, System.EventArgs e)
 		{
-			byte[] fileData = Export(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.WysiwygHtml));
+			byte[] fileData = Export(Enum.GetName(typeof(ExportFormatTypeEnum),ExportFormatTypeEnum.HTML40));
 				
 			ShowPrintPreviewPopup("../CommonDialogs/", fileData);
 			base.OnGridToolbarPrint (sender, e);				
@@ -236,7 +236,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			ArrayList incidents	= (ArrayList) ViewState[ViewStateEnum.Incidents.ToString()];
 
 			// The export covers every stored incident ID, not just the rows on the current page.
-			byte[] ret = entityManager.ExportEntity((object)incidents, ExportReportEnum.ExportIncidentsOfUser, format);
+			byte[] ret = entityManager.ExportEntity((object)incidents, ExportReportEnum.AdministrationDesktop_UserEdit_UserIncidents, format);
 								
 			return ret;				
 		}

@@ -50,7 +50,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				if (0 != parent.PrimaryKey)
 				{
 					// An existing user starts from the business units already on its entity.
-					ViewState[ViewStateEnum.BusinessUnitChildren.ToString()] = parent.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitsUsers);
+					ViewState[ViewStateEnum.BusinessUnitChildren.ToString()] = parent.PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 				}
 				else
 				{
@@ -138,7 +138,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			ArrayList		businessUnitChildren = (ArrayList)ViewState[ViewStateEnum.BusinessUnitChildren.ToString()];
 
-			ArrayList		entityBusinessUnit = parent.PopupEntity.GetChildEntity(ChildEntityEnum.BusinessUnitsUsers);	
+			ArrayList		entityBusinessUnit = parent.PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);	
 			entityBusinessUnit.Clear();
 			foreach(long entityID in businessUnitChildren)
 			{
@@ -241,7 +241,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		/// </summary>
 		public override void OnGridToolbarPrint(object sender, System.EventArgs e)
 		{
-			byte[] buffer = Export(ExportFormatTypeEnum.Pdf.ToString());
+			byte[] buffer = Export(ExportFormatTypeEnum.PDF.ToString());
 			
 			this.ShowPrintPreviewPopup("../CommonDialogs/", buffer);
 			
@@ -276,7 +276,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IEntityManager		manager	= bs.CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
 			ArrayList			businessUnitChildren = (ArrayList)ViewState[ViewStateEnum.BusinessUnitChildren.ToString()];
 
-			byte[] buffer = manager.ExportEntity(businessUnitChildren, ExportReportEnum.OtherGroupMemberList, format);
+			byte[] buffer = manager.ExportEntity(businessUnitChildren, ExportReportEnum.AdministrationDesktop_BusinessUnits, format);
 			return buffer;
 		}
 

@@ -356,7 +356,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			filterTerm.Groups.AddGroupsRow(0, "parse", "parse");
 
 			FindEntityData	criteria = new FindEntityData(findEntity, filterTerm);
-			criteria.FindFilter.Add(enumFindEntity.Name, enumLogicalOperator.OR);
+			criteria.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
 			
 			GroupEntity		result = (GroupEntity)manager.FindEntity(criteria);
 

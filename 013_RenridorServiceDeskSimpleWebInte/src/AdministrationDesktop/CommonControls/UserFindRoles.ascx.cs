@@ -296,7 +296,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			originalRoleEntity.Role.AddRoleRow(0,"parse","");
 			// data filter
 			FindEntityData roleEntityDataSearch = new FindEntityData(modifiedRoleEntity, originalRoleEntity);
-			roleEntityDataSearch.FindFilter.Add(enumFindEntity.ConcatenateWithComma, enumLogicalOperator.Or);
+			roleEntityDataSearch.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
 			// find
 			RoleEntity tempRoleEntity = (RoleEntity)iem.FindEntity(roleEntityDataSearch);
 			return tempRoleEntity;

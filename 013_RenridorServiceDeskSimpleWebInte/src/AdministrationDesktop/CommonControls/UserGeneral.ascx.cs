@@ -138,13 +138,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// rebuilt for that user after the displayed user's role is read.
 			permissions = new Permissions(Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 			UserEntityEnum userEntityEnumLogedUser = permissions.GetUserType();
-			if (UserEntityEnum.GlobalAdministrator == userEntityEnumLogedUser)
+			if (UserEntityEnum.Administrator == userEntityEnumLogedUser)
 			{
 				this.ActiveCheckbox.Enabled = false;
 			}
-			else if (UserEntityEnum.UnitManager == userEntityEnumLogedUser)
+			else if (UserEntityEnum.Support == userEntityEnumLogedUser)
 			{
-				if (UserEntityEnum.GlobalAdministrator != userEntityEnumUserFound)
+				if (UserEntityEnum.Administrator != userEntityEnumUserFound)
 				{
 					this.ActiveCheckbox.Enabled = false;
 				}
@@ -198,7 +198,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			PopupBase popupBase = this.Page as PopupBase;
 			PasswordValidationResult passwordValidationResult = BusinessComponent.Authentication.ValidatePassword(strPassword);
-			if (PasswordValidationResult.PasswordToShort == passwordValidationResult)
+			if (PasswordValidationResult.PasswordTooShort == passwordValidationResult)
 			{
 				string strJavaScript = Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.MessagePopup.BuildShowPopup(GetLanguageLabel(LanguageLabelEnum.ErrorHead), 
 					string.Format(GetLanguageLabel(LanguageLabelEnum.UserGeneral_PasswordMessageVaildation), BusinessComponent.Authentication.MinPasswordLength.ToString()), 
@@ -206,7 +206,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				popupBase.ClientScriptingManager.AddGlobalScriptCode(strJavaScript);
 				return false;
 			}
-			else if (PasswordValidationResult.PasswordToLong == passwordValidationResult)
+			else if (PasswordValidationResult.PasswordTooLong == passwordValidationResult)
 			{
 				string strJavaScript = Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.MessagePopup.BuildShowPopup(GetLanguageLabel(LanguageLabelEnum.ErrorHead), 
 					string.Format(GetLanguageLabel(LanguageLabelEnum.UserGeneral_PasswordMessageVaildation1), BusinessComponent.Authentication.MaxPasswordLength.ToString()), 
@@ -322,7 +322,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			//Parte que se refere à edição das unidades de negócio do Utilizador
 			if (0 != this.BusinessUnitFindSingleEntity.EntityID)
 			{
-				ArrayList primaryKeysArray = userEntity.GetChildEntity(ChildEntityEnum.UserBusinessUnit);
+				ArrayList primaryKeysArray = userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 				primaryKeysArray.Add(this.BusinessUnitFindSingleEntity.EntityID);
 			}
 			else if (UserEditMode.RegisteringNewUser == this.EditMode)
@@ -352,7 +352,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					BusinessUnitEntity businessUnitEntityFound = (BusinessUnitEntity) businessUnitEntityManager.FindEntity(new FindEntityData(businessUnitEntityFind1, businessUnitEntityFind2));
 					if (1 == businessUnitEntityFound.BusinessUnit.Rows.Count)
 					{
-						primaryKeysArray = userEntity.GetChildEntity(ChildEntityEnum.UserBusinessUnit);
+						primaryKeysArray = userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 						primaryKeysArray.Add(businessUnitEntityFound.BusinessUnit[0].BusinessUnitID);
 					}
 					else
@@ -382,7 +382,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 						// user is saved with no unit.
 						if (1 == newEntityPrimaryKeysArray.Count)
 						{
-							primaryKeysArray = userEntity.GetChildEntity(ChildEntityEnum.UserBusinessUnit);
+							primaryKeysArray = userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 							primaryKeysArray.Add(newEntityPrimaryKeysArray[0]);
 						}
 					}

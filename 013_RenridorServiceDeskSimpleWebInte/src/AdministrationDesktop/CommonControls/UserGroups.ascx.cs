@@ -52,7 +52,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				// key 0) starts with group 1 alone.
 				if(0 != popupBase.PrimaryKey)
 				{					
-					ViewState[ViewStateEnum.AssociatedGroups.ToString()] = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.UserGroups);
+					ViewState[ViewStateEnum.AssociatedGroups.ToString()] = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
 				}
 				else
 				{
@@ -220,7 +220,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			{
 				ArrayList loopholeArray = (ArrayList)ViewState[ViewStateEnum.AssociatedGroups.ToString()];
 
-				ArrayList childEntity = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.UserGroups);
+				ArrayList childEntity = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
 				childEntity.Clear();
 				foreach(long childID in loopholeArray)
 				{
@@ -276,7 +276,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			if(null != popupBase.ImportingFromEntity)
 			{
 				UserEntity userEntity = (UserEntity)popupBase.ImportingFromEntity;
-				ArrayList groupList = userEntity.GetChildEntity(ChildEntityEnum.UserGroups);
+				ArrayList groupList = userEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
 				// A source user with no group list copies as an empty list.
 				if(null == groupList)
 				{
@@ -300,7 +300,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public override void OnGridToolbarPrint(object sender, System.EventArgs e)
 		{
 			// Print reuses the export path with HTML output and shows it as a preview.
-			byte[] byteArray = Export(ExportFormatTypeEnum.HTML.ToString());
+			byte[] byteArray = Export(ExportFormatTypeEnum.HTML40.ToString());
 			ShowPrintPreviewPopup("../CommonDialogs/", byteArray);
 			base.OnGridToolbarPrint (sender, e);
 		}
@@ -319,7 +319,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IBusinessService serviceBus = BusinessFactory.CreateService();
 			IEntityManager entityManager = serviceBus.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
 			ArrayList loopholesToExport = (ArrayList)ViewState[ViewStateEnum.AssociatedGroups.ToString()];
-			byte[] byteArray = entityManager.ExportEntity(loopholesToExport, ExportReportEnum.Groups, format);
+			byte[] byteArray = entityManager.ExportEntity(loopholesToExport, ExportReportEnum.AdministrationDesktop_UserEdit_UserGroups, format);
 			return byteArray; 
 		}
 

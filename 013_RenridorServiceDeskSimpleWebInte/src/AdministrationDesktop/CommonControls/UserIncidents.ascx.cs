@@ -185,7 +185,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 		public override void OnGridToolbarPrint(object sender, EventArgs e)
 		{
-			byte[] buffer = Export(ExportFormatTypeEnum.PreviewHtml.ToString());
+			byte[] buffer = Export(ExportFormatTypeEnum.HTML40.ToString());
 			ShowPrintPreviewPopup("../CommonDialogs/", buffer);
 			base.OnGridToolbarPrint(sender, e);
 		}
@@ -211,7 +211,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// Export uses the stored ID list, not the grid rows, so the file holds every incident
 			// regardless of current page and sort.
 			ArrayList incidentIDList = (ArrayList)ViewState[ViewStateEnum.Incidents.ToString()];
-			byte[] buffer = entityManager.ExportEntity(incidentIDList, ExportReportEnum.IncidentList, format);
+			byte[] buffer = entityManager.ExportEntity(incidentIDList, ExportReportEnum.AdministrationDesktop_UserEdit_UserIncidents, format);
 
 			return buffer;
 		}

@@ -96,7 +96,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 {
                     // The role list lives in ViewState, so it must stay serializable and survives
                     // postbacks without touching the entity until SaveData copies it back.
-                    ViewState[ViewStateEnum.MemberRoles.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.UserRoles);
+                    ViewState[ViewStateEnum.MemberRoles.ToString()] = popup.PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
                 }
                 else
                 {
@@ -190,7 +190,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             {
                 // Get MemberRoles list first.
                 ArrayList roleList = (ArrayList)ViewState[ViewStateEnum.MemberRoles.ToString()];
-                ArrayList userRoleList = popup.PopupEntity.GetChildEntity(ChildEntityEnum.UserRoles);
+                ArrayList userRoleList = popup.PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
                 // The entity's role list is cleared and refilled rather than replaced, so the
                 // entity keeps its own list object and ends with exactly the roles shown here.
                 userRoleList.Clear();
@@ -316,7 +316,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             object sender, EventArgs e)
         {
             // Printing always renders HTML, whatever format export would use.
-            byte[] buffer = Export(ExportFormatTypeEnum.HTML.ToString());
+            byte[] buffer = Export(ExportFormatTypeEnum.HTML40.ToString());
             ShowPrintPreviewPopup("../CommonDialogs/", buffer);
             base.OnGridToolbarPrint (sender, e);
         }
@@ -355,7 +355,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             ArrayList roleList = (ArrayList)ViewState[ViewStateEnum.MemberRoles.ToString()];
             // Export works from the unsaved roles in ViewState, so the file shows what is on
             // screen rather than what is stored.
-            byte[] buffer = entityManager.ExportEntity(roleList, ExportReportEnum.Roles, format);
+            byte[] buffer = entityManager.ExportEntity(roleList, ExportReportEnum.AdministrationDesktop_UserEdit_UserRoles, format);
             return buffer;     
         }
 
@@ -421,7 +421,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             if (popup.ImportingFromEntity != null)
             {
                 UserEntity user = (UserEntity)popup.ImportingFromEntity;
-                ArrayList userRolesList = user.GetChildEntity(ChildEntityEnum.UserRoles);
+                ArrayList userRolesList = user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
                 // A source user with no role list is treated as having none, which clears every
                 // role here.
                 if (userRolesList == null)

@@ -377,10 +377,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			findTextBoxFilter.Entity = em.CreateEmptyEntity();
 			(findTextBoxFilter.Entity as UserEntity).AddUsersRow(0, e.ContentOfTextBox, e.ContentOfTextBox, e.ContentOfTextBox, 0, "", e.ContentOfTextBox, false);
 			findTextBoxFilter.EntityMask = em.CreateEmptyEntity();
-			(findTextBoxFilter.EntityMask as UserEntity).AddUsersRow(0, StringSearchTypeEnum.Like.ToString(), StringSearchTypeEnum.Like.ToString(), StringSearchTypeEnum.Like.ToString(), 0, false.ToString(), StringSearchTypeEnum.Like.ToString(), false);
+			(findTextBoxFilter.EntityMask as UserEntity).AddUsersRow(0, StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), 0, false.ToString(), StringSearchTypeEnum.Substring.ToString(), false);
 			// The row fields are combined with OR, so a user matches when the search text is like
 			// any one of the masked name or email columns.
-			findTextBoxFilter.FindFilter.Add(enumFindEntity.OR, enumLogicalOperator.NONE);
+			findTextBoxFilter.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
 			FilterData findTextBoxFilterData = new FilterData();
 			findTextBoxFilterData.FilterFindEntityData	= findTextBoxFilter;
 			findTextBoxFilterData.FilterName		= GetLanguageLabel(LanguageLabelEnum.FilterTextBoxLabel);
@@ -398,12 +398,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// the text match.
 			findTextBoxFilter.AddUserLoginLogRow(0, 0, e.ContentOfTextBox, e.ContentOfTextBox, e.ContentOfTextBox, 0, "", DateTime.MinValue);			
 			UserLoginLogEntity findTextBoxFilterMask = em.CreateEmptyEntity() as UserLoginLogEntity;
-			findTextBoxFilterMask.AddUserLoginLogRow(0, 0, StringSearchTypeEnum.Like.ToString(), StringSearchTypeEnum.Like.ToString(), StringSearchTypeEnum.Like.ToString(), 0, "false", DateTime.MinValue);			
+			findTextBoxFilterMask.AddUserLoginLogRow(0, 0, StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), 0, "false", DateTime.MinValue);			
 			FilterData findTextBoxFilterData = new FilterData();
 			findTextBoxFilterData.FilterFindEntityData	= new FindEntityData(findTextBoxFilter, findTextBoxFilterMask);			
 			// The row fields are combined with OR, so a login entry matches when the text is like
 			// any one of the three name fields.
-			findTextBoxFilterData.FilterFindEntityData.FindFilter.Add(enumFindEntity.OR, enumLogicalOperator.NONE);			
+			findTextBoxFilterData.FilterFindEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);			
 			findTextBoxFilterData.FilterName		= GetLanguageLabel(LanguageLabelEnum.FilterTextBoxLabel);
 			// As for the user grid, the search replaces only the text-box filter of the login log.
 			// The selected time-period entry remains in the list.

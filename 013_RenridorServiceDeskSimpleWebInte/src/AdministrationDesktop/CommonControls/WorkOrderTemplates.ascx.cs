@@ -94,7 +94,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			IEntity entity				= manager.FindEntity(findEntityData);
  
 			byte[] export = manager.ExportEntity(entity.GetEntityID(), 
-				ExportReportEnum.WorkOrderTemplateDesktopGrid, 
+				ExportReportEnum.AdministrationDesktop_WorkOrderTemplates, 
 				format);
 
 			return export;

@@ -131,14 +131,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			EmailEntity statusEmailEntity = (EmailEntity)emailEntityManager.CreateEmptyEntity();
 
 			filterEmailEntity.AddEmailRow((long)Convert.ToInt64(ViewFilterDropDownList.SelectedValue));
-			statusEmailEntity.AddEmailRow((long)EmailStatusEnum.Waiting);
+			statusEmailEntity.AddEmailRow((long)EmailStatusEnum.Normal);
 					
 			FindEntityData findEntityData = new FindEntityData(filterEmailEntity, statusEmailEntity);
 
 			Hashtable orderByHashTable = new Hashtable();
-			orderByHashTable.Add("ReceivedOn", enumOrderBy.DESC);
+			orderByHashTable.Add("ReceivedOn", enumOrderBy.Desc);
 			
-			findEntityData.FindFilter.Add(enumFindEntity.ColumnOrderFilter, orderByHashTable);
+			findEntityData.FindFilter.Add(enumFindEntity.OrderBy, orderByHashTable);
 
 			PageBase pageBase = Page as PageBase;
 			EmailsDataGridBase.PageSize = pageBase.Options.NumberOfRowInDesktop;

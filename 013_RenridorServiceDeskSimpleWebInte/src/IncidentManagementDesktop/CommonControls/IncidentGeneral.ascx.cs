@@ -124,7 +124,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				// One Permissions object serves every check below. Read controls visibility,
 				// Update controls Enabled, and Delete decides whether a blank item is offered.
 				Permissions permissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
-				PermissionsEntry permission = permissions.Get( ItemsEnum.ReferTo_Group );
+				PermissionsEntry permission = permissions.Get( ItemsEnum.AssigneeGroup );
 
 				if ( permission.Read )
 				{
@@ -138,7 +138,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					ToGroupLabel.Visible = true;
 				}
 
-				permission = permissions.Get( ItemsEnum.ReferTo_Person );
+				permission = permissions.Get( ItemsEnum.AssigneePerson );
 
 				if ( permission.Read )
 				{
@@ -156,11 +156,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					ToPersonLabel.Visible = true;
 				}
 
-				permission = permissions.Get(ItemsEnum.ServiceLevelAgreement);
+				permission = permissions.Get(ItemsEnum.SLA);
 
 				// The SLA field needs both a Full licence and SLA read permission. There is no
 				// else branch, so without them the field keeps the hidden state set above.
-				if( LicenseTypeEnum.Full == BusinessFactory.CreateService().GetLicenceManager().LicenseType )
+				if( LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType )
 				{
 					if( permission.Read )
 					{
@@ -175,7 +175,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 				// Service level, time to resolve and service fields also need a Full licence. Any
 				// other licence type hides them whatever the permissions are.
-				if(LicenseTypeEnum.Full == BusinessFactory.CreateService().GetLicenceManager().LicenseType && permission.Read)
+				if(LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType && permission.Read)
 				{
 					ServiceLevelFindSingleEntity.SetEntityType( GeneralFindSingleEntity.DisplayTypeEnum.None, "../AdministrationDesktop/ServiceLevelEdit.aspx", false, false);
 					ServiceLevelFindSingleEntity.Visible = true;
@@ -188,7 +188,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					ServiceLevelLabel.Visible = false;
 				}
 
-				if(LicenseTypeEnum.Full == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+				if(LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 				{
 					TimeToResolveTextBox.Visible = true;
 					TimeToResolveLabel.Visible = true;
@@ -256,7 +256,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				else
 					ServiceDropdownList.Enabled = false;
 
-				if(LicenseTypeEnum.Full == BusinessFactory.CreateService().GetLicenceManager().LicenseType && permission.Read)
+				if(LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType && permission.Read)
 				{
 					ServiceDropdownList.Visible = true;
 					ServiceLabel.Visible = true;
@@ -374,7 +374,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					StatusDropDownList.Visible = true;
 				}
 
-				permission = permissions.Get(ItemsEnum.IncidentPriority);
+				permission = permissions.Get(ItemsEnum.Priority);
 
 				if (permission.Read)
 				{
@@ -499,7 +499,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				if (null != popupBase.PopupEntity)
 				{
 					ResolutionLabel.Text = GetLanguageLabel(LanguageLabelEnum.IncidentResolutionLabel);
-					permission = permissions.Get(ItemsEnum.IncidentResolution);
+					permission = permissions.Get(ItemsEnum.Incident_GeneralTab_Resolution);
 
 					if (permission.Read)
 					{	
@@ -584,7 +584,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					DescriptionTextArea.Value = incidentTemplateEntity.IncidentTemplate[0].IncidentDescription;
 					
 					// Load IncidentAttachment
-					ArrayList incidentAttachmentIDs = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateAttachmentEntityArrayList);
+					ArrayList incidentAttachmentIDs = incidentTemplateEntity.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
 
 					foreach(long lIncidentAttachmentID in incidentAttachmentIDs)
 					{
@@ -856,11 +856,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 			// The history panel depends on the KnowledgeBase permission, not an incident
 			// permission.
-			PermissionsEntry permission = permissions.Get(ItemsEnum.KnowledgeBase);
+			PermissionsEntry permission = permissions.Get(ItemsEnum.KnowledgeBaseDesktop_Editing);
 
 			// Service users do not see the resolution area. Focus goes to the title while it is
 			// empty, otherwise to the next field the user can edit.
-			if(UserEntityEnum.ServiceUser == userTypeEnum)
+			if(UserEntityEnum.Service == userTypeEnum)
 			{
 				ResolutionDiv.Visible = false;
 
@@ -880,7 +880,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			}
 
 			// History Conversation Control
-			entity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntityArrayList);
+			entity.GetChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory);
 
 			// Without KnowledgeBase read the history label keeps its Page_Load state, which is
 			// hidden. When SetDataSource returns false the label is hidden.
@@ -918,8 +918,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			if (orderByName)
 			{
 				Hashtable orderByInfo = new Hashtable();
-				orderByInfo.Add(strName, enumOrderBy.Ascending);
-				findEntityData.FindFilter.Add(enumFindEntity.OrderByInfo, orderByInfo);
+				orderByInfo.Add(strName, enumOrderBy.Asc);
+				findEntityData.FindFilter.Add(enumFindEntity.OrderBy, orderByInfo);
 			}
 
 			IEntity entity = entityManager.FindEntity(findEntityData);
@@ -1023,7 +1023,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 			// Every save adds one history row holding this entry's description, resolution and
 			// attachments.
-			IncidentHistoryEntity incidentHistoryEntity = (IncidentHistoryEntity)popupEntity.GetFullChildEntity(ChildEntityEnum.IncidentHistoryEntityArrayList);
+			IncidentHistoryEntity incidentHistoryEntity = (IncidentHistoryEntity)popupEntity.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory);
 
 			long lFromID = BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID;
 
@@ -1037,7 +1037,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			string strIncidentStatus = StatusDropDownList.SelectedItem.Text;
 
 			// A service user always files as themselves, whatever the picker shows.
-			if(UserEntityEnum.ServiceUser == userTypeEnum)
+			if(UserEntityEnum.Service == userTypeEnum)
 			{
 				lServiceUserID			= lFromID;
 				PermissionsEntry perID  = permissions.Get(ItemsEnum.IncidentStatus);
@@ -1052,7 +1052,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					arrayAtt.Add(lIncidentStatusID);
 					IncidentStatusEntity incistatus = incidentStatusEntityManager.FindEntity(arrayAtt) as IncidentStatusEntity;
 
-					if(incistatus.IncidentStatus[0].IncidentStatusCategoryID == Convert.ToInt64(IncidentStatusCategoryEnum.Close))
+					if(incistatus.IncidentStatus[0].IncidentStatusCategoryID == Convert.ToInt64(IncidentStatusCategoryEnum.Closed))
 					{
 						lIncidentStatusID = 1;//For Open Status Entities And Its ID 1
 
@@ -1072,7 +1072,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			string resolution  = ResolutionTextArea.Value.Trim();
 
 			incidentHistoryEntity.AddIncidentHistoryRow(lFromID, description, resolution, "");
-			ArrayList IncidentAttachementsArrayList									  = incidentHistoryEntity.GetChildEntity(ChildEntityEnum.IncidentAttachmentEntityArrayList);
+			ArrayList IncidentAttachementsArrayList									  = incidentHistoryEntity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
 
 			foreach (long AttachementID in IncidentAttachementStrip.AttachmentsArrayList)
 			{
@@ -1164,7 +1164,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				ArrayList arrayAtt = new ArrayList();
 				arrayAtt.Add(lServiceID);
 				ServiceEntity serviceEntity	 = serviceManager.FindEntity(arrayAtt) as ServiceEntity;
-				ArrayList servicelevelarray = serviceEntity.GetChildEntity(ChildEntityEnum.ServiceLevelAgreementEntityArrayList);
+				ArrayList servicelevelarray = serviceEntity.GetChildEntity(ChildEntityEnum.ServiceEntity_SLAEntity_SLA);
 				long lSLA = 0;
 
 				if(servicelevelarray.Count > 0)
@@ -1177,7 +1177,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 						arrayAtt.Add(lSLAID);
 						SLAEntity slaEntity = serviceLevelAgreementManager.FindEntity(arrayAtt) as SLAEntity;
 
-						ArrayList businessUnitArray = slaEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntityArrayList);
+						ArrayList businessUnitArray = slaEntity.GetChildEntity(ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
 
 						foreach(long lBusinessUnitIDFromSLA in businessUnitArray)
 						{				
@@ -1260,7 +1260,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				ArrayList arrayAtt = new ArrayList();
 				arrayAtt.Add(lBusinessUnitID);
 				BusinessUnitEntity businessUnitEntity	 = businessUnitManager.FindEntity(arrayAtt) as BusinessUnitEntity;
-				ArrayList businessUnitArray = businessUnitEntity.GetChildEntity(ChildEntityEnum.UserEntityArrayList);
+				ArrayList businessUnitArray = businessUnitEntity.GetChildEntity(ChildEntityEnum.BusinessUnitEntity_UserEntity_Member);
 
 				if(!businessUnitArray.Contains(ServiceUserFindSingleEntity.EntityID))
 				{					
@@ -1309,7 +1309,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				ArrayList arrayAtt = new ArrayList();
 				arrayAtt.Add(ServiceUserFindSingleEntity.EntityID);
 				UserEntity userEntity				= userManager.FindEntity(arrayAtt) as UserEntity;
-				ArrayList userEntityArray			= userEntity.GetChildEntity(ChildEntityEnum.UserBusinessUnitEntityArrayList);
+				ArrayList userEntityArray			= userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 
 				if(userEntityArray.Count != 0)
 				{

@@ -51,7 +51,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				{
 					// The keys live in ViewState so later postbacks (paging, sorting, export)
 					// reuse them without asking the popup entity again.
-					ViewState[ViewStateEnum.RoleUsers.ToString()] = PrntPage.PopupEntity.GetChildEntity(ChildEntityEnum.HistoryRoleUsers);
+					ViewState[ViewStateEnum.RoleUsers.ToString()] = PrntPage.PopupEntity.GetChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory);
 				}
 				else
 				{
@@ -84,7 +84,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			// set permissions for views secirity areas
 			Permissions _permissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 			// view Resolution
-			PermissionsEntry _oViewResolution = _permissions.Get(ItemsEnum.ViewResolution);
+			PermissionsEntry _oViewResolution = _permissions.Get(ItemsEnum.Incident_GeneralTab_Resolution);
 			// Columns are removed from the highest index down (6, 5, 4, then 2), so each RemoveAt
 			// still hits the intended column; removing a lower index first would shift the later
 			// ones and drop the wrong column.
@@ -94,20 +94,20 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				HistoryDataGridBase.Columns.RemoveAt(6);
 			}
 			// view ResolutionTimeStamp
-			PermissionsEntry _oViewResolutionTimeStamp = _permissions.Get(ItemsEnum.ViewResolutionTimeStamp);
+			PermissionsEntry _oViewResolutionTimeStamp = _permissions.Get(ItemsEnum.Incident_GeneralTab_Resolution);
 			if (!_oViewResolutionTimeStamp.Read)
 			{
 				// remove this column from gridview
 				HistoryDataGridBase.Columns.RemoveAt(5);
 			}
-			PermissionsEntry _oViewIncidentStatus = _permissions.Get(ItemsEnum.IncidentStatusName);
+			PermissionsEntry _oViewIncidentStatus = _permissions.Get(ItemsEnum.IncidentStatus);
 			if (!_oViewIncidentStatus.Read)
 			{
 				// remove this column from gridview
 				HistoryDataGridBase.Columns.RemoveAt(4);
 			}
 			// view worknode
-			PermissionsEntry _oViewDestinationWorkNode = _permissions.Get(ItemsEnum.IncidentWorkNodeName);
+			PermissionsEntry _oViewDestinationWorkNode = _permissions.Get(ItemsEnum.AssigneeGroup);
 			// Removed last because index 2 sits below the others; moving this check earlier would
 			// shift columns 4 to 6 and break the removals above.
 			if (!_oViewDestinationWorkNode.Read)
@@ -264,7 +264,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		public override void	OnGridToolbarPrint(object sender, System.EventArgs e)
 		{
 			// Printing always renders HTML, whatever export format was chosen last.
-			byte[] btBuffer = Export(ExportFormatTypeEnum.HTML.ToString());
+			byte[] btBuffer = Export(ExportFormatTypeEnum.HTML40.ToString());
 			ShowPrintPreviewPopup("../CommonDialogs/",btBuffer);
 
 			base.OnGridToolbarPrint (sender, e);
@@ -281,7 +281,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			// history, not only the current page or sort.
 			ArrayList alIncidentHistoryPK = (ArrayList)ViewState[ViewStateEnum.RoleUsers.ToString()];
 			
-			byte [] oOut = oIncidentsManager.ExportEntity(alIncidentHistoryPK, ExportReportEnum.IncidentHistory, format);
+			byte [] oOut = oIncidentsManager.ExportEntity(alIncidentHistoryPK, ExportReportEnum.IncidentManagementDesktop_IncidentDetails_IncidentHistory, format);
 
 			return oOut;
 		}
@@ -316,7 +316,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			ArrayList alRoleUsersPKs = new ArrayList();
 			alRoleUsersPKs.Add((long)lEntityID);
 			IEntity oEntity = oMan.FindEntity(alRoleUsersPKs);
-			ViewState[ViewStateEnum.RoleUsers.ToString()] = oEntity.GetChildEntity(ChildEntityEnum.RoleUsersHistoryRoleUsers);
+			ViewState[ViewStateEnum.RoleUsers.ToString()] = oEntity.GetChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory);
 			Display(null,null);
 		}
 

@@ -119,7 +119,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//**************
 				//* Group		*
 				//**************
-				PermissionsEntry PermissionsEntry = permissions.Get(ItemsEnum.Group);
+				PermissionsEntry PermissionsEntry = permissions.Get(ItemsEnum.AssigneeGroup);
 				if (PermissionsEntry.Read)
 				{
 					if (PermissionsEntry.Update)
@@ -139,7 +139,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//********************
 				//* Support  Representative		*
 				//********************
-				PermissionsEntry = permissions.Get(ItemsEnum.SupportRepresentative);
+				PermissionsEntry = permissions.Get(ItemsEnum.AssigneePerson);
 				if (PermissionsEntry.Read)
 				{
 					this.SupportRepresentativeFindSingleEntity.SetEntityType(Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralFindSingleEntity.DisplayTypeEnum.None, "../AdministrationDesktop/UserEdit.aspx", false, false);
@@ -154,7 +154,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				PermissionsEntry = permissions.Get(ItemsEnum.SLA);
 				// SLA and service level fields appear only under the
 				// PrimaryIncidentTicketingPackage licence, and then only with read permission.
-				if (LicenseTypeEnum.PrimaryIncidentTicketingPackage == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
+				if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType)
 				{
 					if (PermissionsEntry.Read)
 					{
@@ -169,7 +169,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//* ServiceLevel		*
 				//********************
 				PermissionsEntry = permissions.Get(ItemsEnum.ServiceLevel);
-				if (LicenseTypeEnum.PrimaryIncidentTicketingPackage == BusinessFactory.CreateService().GetLicenceManager().LicenseType && PermissionsEntry.Read)
+				if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType && PermissionsEntry.Read)
 				{
 					this.ServiceLevelFindSingleEntity.SetEntityType(Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralFindSingleEntity.DisplayTypeEnum.None, "../AdministrationDesktop/ServiceLevelEdit.aspx", false, false);
 					ServiceLevelFindSingleEntity.Visible	=	true;
@@ -254,7 +254,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 				// Service visibility depends on both the licence and read permission. When both
 				// hold, the list's Visible is left as the markup sets it.
-				if (LicenseTypeEnum.PrimaryIncidentTicketingPackage == BusinessFactory.CreateService().GetLicenceManager().LicenseType && PermissionsEntry.Read)
+				if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType && PermissionsEntry.Read)
 				{
 					if (PermissionsEntry.Update)
 					{
@@ -288,7 +288,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				SourceBusinessUnitEntity.AddBusinessUnitRow(0, "", "", "", "", "", "", "", "", "", "", "", 0, "", 0,"", "", 0, "", DateTime.MinValue, DateTime.MinValue, true);
 
 				findEntityData = new FindEntityData(KeyBusinessUnitEntity, SourceBusinessUnitEntity);
-				if (LicenseTypeEnum.PrimaryIncidentTicketingPackage == BusinessFactory.CreateService().GetLicenceManager().LicenseType && PermissionsEntry.Read)
+				if (LicenseTypeEnum.Professional == BusinessFactory.CreateService().GetLicenceManager().LicenseType && PermissionsEntry.Read)
 				{
 					if (PermissionsEntry.Update)
 					{
@@ -415,7 +415,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				//* Status			*
 				//********************
 
-				PermissionsEntry = permissions.Get(ItemsEnum.Status);
+				PermissionsEntry = permissions.Get(ItemsEnum.IncidentStatus);
 				if (PermissionsEntry.Read)
 				{
 					if (PermissionsEntry.Update)
@@ -642,7 +642,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			int intUserType = permissions.GetUserType();
 
 			// *** Set up attachments ***
-			ArrayList arrayList = entity.GetChildEntity(ChildEntityEnum.IncidentAttachment);
+			ArrayList arrayList = entity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);
 			// The strip is cleared before the IDs are copied in, so attachments never carry over
 			// from an earlier fill.
 			this.IncidentAttachementStrip.AttachmentsArrayList.Clear();
@@ -757,7 +757,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					arrayUserSearchCondiction.Add(ServiceUserFindSingleEntity.EntityID);
 					UserEntity userEntity = (UserEntity)userEntityManager.FindEntity(arrayUserSearchCondiction);
 				
-					ArrayList arrayBusinessUnitList = userEntity.GetChildEntity(ChildEntityEnum.BelongstoBusinessUnit);
+					ArrayList arrayBusinessUnitList = userEntity.GetChildEntity(ChildEntityEnum.UserEntity_BusinessUnitEntity_Member);
 					if (arrayBusinessUnitList.Count != 0)
 					{
 						IEntityManager	businessUnitEntityManager	=	BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.BusinessUnitEntityManager);
@@ -941,7 +941,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				arrayServiceSearchCondiction.Add(lServiceID);
 			
 				ServiceEntity serviceEntityManagerIn = (ServiceEntity) serviceEntityManager.FindEntity(arrayServiceSearchCondiction);
-				ArrayList arrayArraySLA = serviceEntityManagerIn.GetChildEntity(ChildEntityEnum.SLA);
+				ArrayList arrayArraySLA = serviceEntityManagerIn.GetChildEntity(ChildEntityEnum.ServiceEntity_SLAEntity_SLA);
 				long lSLAID = 0;
 				// The loop variable holds SLA IDs from the service's SLA children, despite its
 				// name. Within a matching SLA, the last matching business unit entry wins.
@@ -950,7 +950,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					arrayServiceSearchCondiction.Clear();
 					arrayServiceSearchCondiction.Add(lService);
 					SLAEntity entityManagerIn = (SLAEntity) SLAEntityManager.FindEntity(arrayServiceSearchCondiction);
-					ArrayList arrayArrayBusinessUnit = entityManagerIn.GetChildEntity(ChildEntityEnum.SLA_BusinessUnit);
+					ArrayList arrayArrayBusinessUnit = entityManagerIn.GetChildEntity(ChildEntityEnum.SLAEntity_BusinessUnitEntity_SLABusinessUnit);
 					foreach (long lBusinessUnit in arrayArrayBusinessUnit)
 					{
 						if (lBusinessUnitID == lBusinessUnit)

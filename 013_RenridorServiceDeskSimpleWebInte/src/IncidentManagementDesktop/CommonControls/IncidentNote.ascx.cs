@@ -41,7 +41,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
       if ( !IsPostBack )
 			{
         Permissions pr = new Permissions( BusinessFactory.CreateService().GetIdentificationManager().LoggedUser );
-				PermissionsEntry pe = pr.Get( ItemsEnum.Incidents );
+				PermissionsEntry pe = pr.Get( ItemsEnum.Incident );
 
         // Without read permission on incidents, the note input and the history are all hidden.
         if ( !pe.Read )
@@ -75,7 +75,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
       IEntityManager em = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.IncidentHistoryEntityManager );
       
-      ArrayList al = incidentEntity.GetChildEntity( ChildEntityEnum.IncidentHistoryIncidentHistory );
+      ArrayList al = incidentEntity.GetChildEntity( ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory );
 
       IncidentHistoryEntity incd = em.FindEntity( al ) as IncidentHistoryEntity;
 
@@ -184,7 +184,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
       IncidentEntity incident = (IncidentEntity)page.PopupEntity;
 
-      IncidentHistoryEntity incd = (IncidentHistoryEntity)incident.GetFullChildEntity( ChildEntityEnum.IncidentHistoryIncidentHistory );
+      IncidentHistoryEntity incd = (IncidentHistoryEntity)incident.GetFullChildEntity( ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory );
 
       if ( incd.IncidentHistory.Rows.Count > 0 )
       {
@@ -228,7 +228,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
       findEntity.Entity = entity;
       findEntity.EntityMask = groupMask;
 
-      byte[] outputContent = em.ExportEntity( findEntity, ExportReportEnum.GroupEdit, format );
+      byte[] outputContent = em.ExportEntity( findEntity, ExportReportEnum.IncidentManagementDesktop_IncidentDetails_IncidentHistory, format );
 
       return outputContent;
     }
@@ -259,7 +259,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
     private void Print()
     {
-      byte[] outputContent = Export( ExportFormatTypeEnum.HTML.ToString() );
+      byte[] outputContent = Export( ExportFormatTypeEnum.HTML40.ToString() );
 
       ShowPrintPreviewPopup( "../CommonDialogs/", outputContent );
     }

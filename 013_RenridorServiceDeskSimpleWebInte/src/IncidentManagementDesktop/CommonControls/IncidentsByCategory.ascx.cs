@@ -157,7 +157,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
       IEntityManager em = bs.CreateEntityManager( EntityManagerEnum.IncidentEntityManager );
 
-      byte[] outputContent = em.ExportEntity( findEntity, ExportReportEnum.IncidentDesktop, format );
+      byte[] outputContent = em.ExportEntity( findEntity, ExportReportEnum.IncidentManagementDesktop_Incidents, format );
 
       return outputContent;
     }
@@ -188,7 +188,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
     public void OnDataGridToolbarPrint( object sender, EventArgs e )
     {
-      byte[] outputContent = Export( ExportFormatTypeEnum.HTML.ToString() );
+      byte[] outputContent = Export( ExportFormatTypeEnum.HTML40.ToString() );
 
       ShowPrintPreviewPopup( "../CommonDialogs/", outputContent );
     }
@@ -348,11 +348,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
       ( fed.EntityMask as IncidentEntity ).AddIncidentRow( findOnlyActive, 0, "", false.ToString(), 0, false.ToString(), 0, false.ToString(), 0, false.ToString(), 0, false.ToString(), 0, false.ToString(), 0, false.ToString(), 0, false.ToString(), 1, false.ToString(), 0, false.ToString(), 0, "", 0, "", 0, "", "", "", "", creationDateTo, infinityDateTime );
       
 
-      fed.FindFilter.Add( enumFindEntity.UserID, enumLogicalOperator.And );
+      fed.FindFilter.Add( enumFindEntity.InnerEntityOperator, enumLogicalOperator.And );
 
       if ( isFreeTextSearch != false.ToString() )
       {
-        fed.FindFilter.Add( enumFindEntity.Text, uc_data.FindText );
+        fed.FindFilter.Add( enumFindEntity.IncidentDesktopSearch, uc_data.FindText );
       }
 
       UserEntity user = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
@@ -364,7 +364,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
       
       Hashtable orderByHashtable = new Hashtable();
       
-      orderByHashtable.Add( "ModifiedOn", enumOrderBy.DESC );
+      orderByHashtable.Add( "ModifiedOn", enumOrderBy.Desc );
 
       fed.FindFilter.Add( enumFindEntity.OrderBy, orderByHashtable );
 

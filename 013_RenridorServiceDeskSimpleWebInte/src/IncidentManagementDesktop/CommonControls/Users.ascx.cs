@@ -199,10 +199,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			FilterFindEntityData.Entity = EntityManagerInstance.CreateEmptyEntity();
 			((UserEntity)FilterFindEntityData.Entity).AddUsersRow ((long)0, e.ContentOfTextBox, e.ContentOfTextBox, e.ContentOfTextBox, 0, "", e.ContentOfTextBox, false);
             FilterFindEntityData.EntityMask = EntityManagerInstance.CreateEmptyEntity();
-			((UserEntity)FilterFindEntityData.EntityMask).AddUsersRow ((long)0, StringSearchTypeEnum.StartsWith.ToString(), StringSearchTypeEnum.StartsWith.ToString(), StringSearchTypeEnum.StartWordInContet.ToString(), 0, false.ToString(), StringSearchTypeEnum.StartWordInContet.ToString(), false);
+			((UserEntity)FilterFindEntityData.EntityMask).AddUsersRow ((long)0, StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), 0, false.ToString(), StringSearchTypeEnum.Substring.ToString(), false);
 			// Without OR the four field conditions would have to hold together, so a name would
 			// have to match every field at once.
-			FilterFindEntityData.FindFilter.Add(enumFindEntity.OR, enumLogicalOperator.None);
+			FilterFindEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
 			FilterData FilterDataInstance = new FilterData();
 			FilterDataInstance.FilterFindEntityData = FilterFindEntityData;
 			FilterDataInstance.FilterName = GetLanguageLabel(LanguageLabelEnum.NameContains_362);
@@ -244,7 +244,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			IEntityManager EntityManagerInstance = BusinessServiceInstance.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 			IEntity EntityInstance = EntityManagerInstance.FindEntity(FindEntityDataInstance);
 
-			byte [] Buffer = EntityManagerInstance.ExportEntity (EntityInstance.GetEntityID (), ExportReportEnum.DataGrid, format);
+			byte [] Buffer = EntityManagerInstance.ExportEntity (EntityInstance.GetEntityID (), ExportReportEnum.AdministrationDesktop_Users, format);
 
 			return Buffer;
 		}
@@ -285,7 +285,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		{
 			// Printing reuses the export path with HTML output and shows it in a preview popup
 			// instead of a file download.
-			byte [] Buffer = Export (ExportFormatTypeEnum.HTML.ToString ());
+			byte [] Buffer = Export (ExportFormatTypeEnum.HTML40.ToString ());
 
 			ShowPrintPreviewPopup ("../CommonDialogs/", Buffer);
 		}

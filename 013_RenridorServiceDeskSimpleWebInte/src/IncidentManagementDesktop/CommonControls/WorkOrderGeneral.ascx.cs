@@ -258,7 +258,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             IEntityManager entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
             // The resolution text comes from the last history key in the list, taken as the latest
             // entry.
-            System.Collections.ArrayList alFind = entity.GetChildEntity(ChildEntityEnum.WorkOrderHistory);
+            System.Collections.ArrayList alFind = entity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
             if (0 != alFind.Count)
             {
                 System.Collections.ArrayList historyKey = new System.Collections.ArrayList();
@@ -408,7 +408,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             }
             // Each save adds one history row holding the full state of the order, including the
             // resolution text, so Display can read the latest one back.
-            WorkOrderHistoryEntity entityHistory = (WorkOrderHistoryEntity)entity.GetFullChildEntity(ChildEntityEnum.WorkOrderHistory);
+            WorkOrderHistoryEntity entityHistory = (WorkOrderHistoryEntity)entity.GetFullChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
             // SelectedItem is read directly for the list texts, so an empty list throws here even
             // though the ID helper returns 0.
             entityHistory.AddWorkOrderHistoryRow(0

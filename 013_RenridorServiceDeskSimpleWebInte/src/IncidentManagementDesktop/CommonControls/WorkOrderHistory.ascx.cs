@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				// copy until a save refreshes it.
 				if (null != popupBase.PopupEntity)
 				{
-					this.ViewState[ViewStateEnum.HistoryEntry.ToString()] = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.WorkOrderHistory);
+					this.ViewState[ViewStateEnum.HistoryEntry.ToString()] = popupBase.PopupEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 				}
 				else
 				{
@@ -188,7 +188,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             IEntityManager historyEntityMngr = bs.CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
 
 			System.Collections.ArrayList alFind = (System.Collections.ArrayList)this.ViewState[ViewStateEnum.HistoryEntry.ToString()];
-			byte[] buffer = historyEntityMngr.ExportEntity(alFind, ExportReportEnum.IncidentFullHistory, format);
+			byte[] buffer = historyEntityMngr.ExportEntity(alFind, ExportReportEnum.IncidentManagementDesktop_WorkOrders, format);
 			return buffer;
         }
 
@@ -220,7 +220,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             System.Collections.ArrayList alFind = new System.Collections.ArrayList();
             alFind.Add(lEntityID);
             IEntity entity = entityManager.FindEntity(alFind);
-            this.ViewState[ViewStateEnum.HistoryEntry.ToString()] = entity.GetChildEntity(ChildEntityEnum.WorkOrderHistory);
+            this.ViewState[ViewStateEnum.HistoryEntry.ToString()] = entity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 
             Display(null, null);
         }

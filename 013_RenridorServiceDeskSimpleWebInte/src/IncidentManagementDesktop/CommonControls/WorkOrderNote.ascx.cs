@@ -33,7 +33,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				// Configuring note controls based on permissions
 				Permissions permissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 				PermissionsEntry permissionsEntry;
-				permissionsEntry = permissions.Get(ItemsEnum.WorkOrder_Note);
+				permissionsEntry = permissions.Get(ItemsEnum.WorkOrder_NotesTab_Note);
 				if(permissionsEntry.Read==false)
 				{
 					NoteTextBox.Visible = false;
@@ -55,7 +55,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		{
 			WorkOrderEntity workOrderEntity = entity as WorkOrderEntity;
 			IEntityManager  entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
-			ArrayList alFindEntityData = workOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistory);
+			ArrayList alFindEntityData = workOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
 			// The casts assume a WorkOrderEntity is passed in and a WorkOrderHistoryEntity comes
 			// back; if either is something else, the next access throws.
 			WorkOrderHistoryEntity workOrderHistoryEntity = entityManager.FindEntity(alFindEntityData) as WorkOrderHistoryEntity;
@@ -115,7 +115,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			PopupBase popupBase = this.Page as PopupBase;
 			WorkOrderEntity workOrderEntity = popupBase.PopupEntity as WorkOrderEntity;
 
-			WorkOrderHistoryEntity workOrderHistoryEntity = workOrderEntity.GetFullChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistory) as WorkOrderHistoryEntity;
+			WorkOrderHistoryEntity workOrderHistoryEntity = workOrderEntity.GetFullChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory) as WorkOrderHistoryEntity;
 
 			// The typed note goes onto history row 0 only; with no rows the text is dropped, and
 			// the page still saves.

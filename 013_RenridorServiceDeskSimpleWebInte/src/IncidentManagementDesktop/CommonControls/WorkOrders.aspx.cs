@@ -220,12 +220,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             BusinessEntities.WorkOrderEntity workOrderEntityMask = em.CreateEmptyEntity() as BusinessEntities.WorkOrderEntity;
             // The mask puts the search mode name "Contains" in the same column where the value row
             // holds the search text.
-            workOrderEntityMask.AddWorkOrderRow(0, 0, BusinessEntities.StringSearchTypeEnum.Contains.ToString(), 0, 0, DateTime.MinValue,
+            workOrderEntityMask.AddWorkOrderRow(0, 0, BusinessEntities.StringSearchTypeEnum.Substring.ToString(), 0, 0, DateTime.MinValue,
                 0, 0, 0, "", "", DateTime.MinValue, DateTime.MinValue);    // last modified
 
 			BusinessEntities.FindEntityData findEntityData = new BusinessEntities.FindEntityData(workOrderEntity, workOrderEntityMask);
 			// Adds the title as a search field, combined with OR.
-			findEntityData.FindFilter.Add( BusinessEntities.enumFindEntity.enumFindEntity_Title, BusinessEntities.enumLogicalOperator.enumLogicalOperator_OR );
+			findEntityData.FindFilter.Add( BusinessEntities.enumFindEntity.InnerEntityOperator, BusinessEntities.enumLogicalOperator.Or );
 
             DGDG.FilterFindEntityData = findEntityData;
 
@@ -266,7 +266,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
             IBusinessService bs = BusinessFactory.CreateService();
             IEntityManager em = bs.CreateEntityManager(BusinessEntities.EntityManagerEnum.WorkOrderEntityManager);
             BusinessEntities.IEntity entity = em.FindEntity(findEntityData);
-            byte[] output = em.ExportEntity(entity.GetEntityID(), BusinessEntities.ExportReportEnum.WorkOrderReport, format);
+            byte[] output = em.ExportEntity(entity.GetEntityID(), BusinessEntities.ExportReportEnum.IncidentManagementDesktop_WorkOrders, format);
             return output;
         }
 
@@ -289,7 +289,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
         public void OnDataGridToolbarPrint(Object sender, EventArgs e)
         {
-            byte[] output = Export(BusinessEntities.ExportFormatTypeEnum.Printer.ToString());
+            byte[] output = Export(BusinessEntities.ExportFormatTypeEnum.PDF.ToString());
             ShowPrintPreviewPopup("../CommonDialogs/", output);
         }
 

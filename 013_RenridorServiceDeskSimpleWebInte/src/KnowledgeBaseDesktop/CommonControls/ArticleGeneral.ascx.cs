@@ -145,7 +145,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
                 }
             }
 
-            ArrayList attachmentsArrayList = entity.GetChildEntity(ChildEntityEnum.Attachments);
+            ArrayList attachmentsArrayList = entity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment);
             foreach (long attachmentID in (attachmentsArrayList))
             {
                 KnowledgeBaseItemAttachementStrip.AttachmentsArrayList.Add(attachmentID);
@@ -184,7 +184,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
 			if(true == orderByName)
 			{
 				Hashtable orderByNameHashtable = new Hashtable();
-				orderByNameHashtable.Add(strName, enumOrderBy.ASCENDING);
+				orderByNameHashtable.Add(strName, enumOrderBy.Asc);
 				findEntityData.FindFilter.Add(enumFindEntity.OrderBy, orderByNameHashtable);
 			}
 			IEntity entity = entityManager.FindEntity(findEntityData);
@@ -268,7 +268,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
             long KnowledgeBaseItemStatus = HelperForGetIDFormDropDownList(StatusDropDownList);
             long KnowledgeBaseItemType = HelperForGetIDFormDropDownList(TypeDropDownList);
 
-            ArrayList attachmentsArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.Attachments);
+            ArrayList attachmentsArrayList = knowledgeBaseItemEntity.GetChildEntity(ChildEntityEnum.KnowledgeBaseItemEntity_AttachmentEntity_Attachment);
             foreach (long attachmentID in (KnowledgeBaseItemAttachementStrip.AttachmentsArrayList))
             {
 				attachmentsArrayList.Add(attachmentID);
@@ -306,8 +306,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
                 KnowledgeBaseItemAttachementStrip.Visible = false;
                 StatusLabel.Visible = false;
                 StatusDropDownList.Visible = false;
-                StatusDropDownList.SelectedValue = ((long)KnowledgeBaseItemStatusEnum.New).ToString();
-                TypeDropDownList.SelectedValue = ((long)KnowledgeBaseItemTypeEnum.Forum).ToString();
+                StatusDropDownList.SelectedValue = ((long)KnowledgeBaseItemStatusEnum.Draft).ToString();
+                TypeDropDownList.SelectedValue = ((long)KnowledgeBaseItemTypeEnum.Folder).ToString();
             }
         }
 
