@@ -53,11 +53,11 @@ namespace nsoftware.BribeNex
 		public void DecodeFromString()
 		{
 			parts.Clear();
-			string headers = messageHeaders;
-			string body = message;
+			string headers = Crlf(messageHeaders);
+			string body = Crlf(message);
 			if (headers.Trim().Length == 0) {
-				headers = HeaderBlock(message);
-				body = Body(message);
+				headers = HeaderBlock(body);
+				body = Body(body);
 			}
 			Part top = new Part(headers, body);
 			if (!top.ContentType.ToLower().StartsWith("multipart/")) {
@@ -68,7 +68,7 @@ namespace nsoftware.BribeNex
 			if (boundary.Length == 0)
 				throw new BribeNexMimeException(new ipw61z(ipw61z.IPW_ERR_MIME_NOBOUNDARY));
 			string delimiter = "--" + boundary;
-			string text = body.Replace("\r\n", "\n").Replace("\n", "\r\n");
+			string text = body;
 			int pos = FindDelimiter(text, delimiter, 0);
 			while (pos >= 0) {
 				int start = text.IndexOf("\r\n", pos);
@@ -83,6 +83,12 @@ namespace nsoftware.BribeNex
 				parts.Add(new Part(HeaderBlock(raw), Body(raw)));
 				pos = next;
 			}
+		}
+
+		// Line ends as CRLF.
+		private static string Crlf(string text)
+		{
+			return text.Replace("\r\n", "\n").Replace("\n", "\r\n");
 		}
 
 		// The position of the next delimiter line at or after from.
