@@ -26,7 +26,7 @@ public class Icmpport : Control, ipw61dv {
 	public delegate void OnErrorHandler(Object sender, IcmpportErrorEventArgs e);
 	public delegate void OnReadyToSendHandler(Object sender, IcmpportReadyToSendEventArgs e);
 
-	internal ipw61w obj;
+	internal nsoftware.core.ipw61w obj;
 	private License licence = null;
 
 	/// <summary>
@@ -97,11 +97,11 @@ public class Icmpport : Control, ipw61dv {
 		// create the native class and set some values
 		try {
 			// The native object calls back into this instance through ipw61dv to raise events.
-			obj = new ipw61w(this, this);
-			((ipw61w) obj).h(0);
-			((ipw61w) obj).i(0);
+			obj = new nsoftware.core.ipw61w(this, this);
+			((nsoftware.core.ipw61w) obj).h(0);
+			((nsoftware.core.ipw61w) obj).i(0);
 			// end initializing native class
-			((ipw61w) obj).f(ipw61aa.a(""));
+			((nsoftware.core.ipw61w) obj).f(ipw61aa.a(""));
 		}
 		catch (ipw61cs e) { }
 		// Licensing runs only when no initstr is given and the request is not local.
@@ -149,7 +149,7 @@ public class Icmpport : Control, ipw61dv {
 			licence.Dispose();
 			licence = null;
 		}
-		((ipw61w) obj).Dispose();
+		((nsoftware.core.ipw61w) obj).Dispose();
 	}
 	
 	/// <summary>
@@ -271,7 +271,7 @@ public bool AcceptData {
 		bool value;
 		
 		
-		value = ((ipw61w) obj).a4();
+		value = ((nsoftware.core.ipw61w) obj).a4();
 		return value;
 		
 	}
@@ -298,7 +298,7 @@ public bool Active {
 		bool value;
 		
 		
-		value = ((ipw61w) obj).z();
+		value = ((nsoftware.core.ipw61w) obj).z();
 		return value;
 		
 	}
@@ -310,7 +310,7 @@ public bool Active {
 		// Setting true activates the component, and false deactivates it. Native failures surface
 		// as BribeNexIcmpportException.
 		try {
-			((ipw61w) obj).c(Convert.ToBoolean(value));
+			((nsoftware.core.ipw61w) obj).c(Convert.ToBoolean(value));
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 		
 	}
@@ -325,7 +325,7 @@ public byte[] DataToSendB {
 		
 		
 		try {
-			((ipw61w) obj).a(value);
+			((nsoftware.core.ipw61w) obj).a(value);
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 		
 	}
@@ -341,7 +341,7 @@ public string DataToSend {
 		byte[] bvalue = nsoftware.core.j2cs.ipw61i.a(value);
 		
 		try {
-			((ipw61w) obj).a(bvalue);
+			((nsoftware.core.ipw61w) obj).a(bvalue);
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 		
 	}
@@ -356,7 +356,7 @@ public void SetDataToSend(byte[] value, int offset, int length) {
 	// Sends only value[offset .. offset+length). The range is checked by the native layer, not
 	// here.
 	try {
-		((ipw61w) obj).c(value, offset, length);
+		((nsoftware.core.ipw61w) obj).c(value, offset, length);
 	} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 	
 }
@@ -370,7 +370,7 @@ public bool DontRoute {
 		bool value;
 		
 		
-		value = ((ipw61w) obj).a8();
+		value = ((nsoftware.core.ipw61w) obj).a8();
 		return value;
 		
 	}
@@ -403,7 +403,7 @@ public string LocalHost {
 		string value;
 		
 		
-		value = ((ipw61w) obj).a5();
+		value = ((nsoftware.core.ipw61w) obj).a5();
 		return value;
 		
 		
@@ -414,7 +414,7 @@ public string LocalHost {
 		
 		
 		try {
-			((ipw61w) obj).c(value);
+			((nsoftware.core.ipw61w) obj).c(value);
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 	}
 }
@@ -429,7 +429,7 @@ public int MessageSubType {
 		int value;
 		
 		
-		value = ((ipw61w) obj).m();
+		value = ((nsoftware.core.ipw61w) obj).m();
 		return value;
 		
 		
@@ -439,7 +439,7 @@ public int MessageSubType {
 		
 		
 		try {
-			((ipw61w) obj).h(value);
+			((nsoftware.core.ipw61w) obj).h(value);
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 	}
 }
@@ -456,7 +456,7 @@ public int MessageType {
 		int value;
 		
 		
-		value = ((ipw61w) obj).l();
+		value = ((nsoftware.core.ipw61w) obj).l();
 		return value;
 		
 		
@@ -466,7 +466,7 @@ public int MessageType {
 		
 		
 		try {
-			((ipw61w) obj).i(value);
+			((nsoftware.core.ipw61w) obj).i(value);
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 	}
 }
@@ -484,7 +484,7 @@ public string RemoteHost {
 		string value;
 		
 		
-		value = ((ipw61w) obj).bb();
+		value = ((nsoftware.core.ipw61w) obj).bb();
 		return value;
 		
 		
@@ -495,7 +495,7 @@ public string RemoteHost {
 		ipw61aa bvalue = ipw61aa.a(value);
 		
 		try {
-			((ipw61w) obj).f(bvalue);
+			((nsoftware.core.ipw61w) obj).f(bvalue);
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 	}
 }
@@ -509,7 +509,7 @@ public int TimeToLive {
 		int value;
 		
 		
-		value = ((ipw61w) obj).bi();
+		value = ((nsoftware.core.ipw61w) obj).bi();
 		return value;
 		
 	}
@@ -519,7 +519,7 @@ public int TimeToLive {
 		
 		
 		try {
-			((ipw61w) obj).aj(value);
+			((nsoftware.core.ipw61w) obj).aj(value);
 		} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 		
 	}
@@ -534,7 +534,7 @@ public string Config(string configurationString) {
 	try {
 		// The string goes in, and the reply is converted back. An unknown setting surfaces as
 		// BribeNexIcmpportException.
-		string str = ipw61aa.a(((ipw61w) obj).bi(ipw61aa.a(configurationString)));
+		string str = ipw61aa.a(((nsoftware.core.ipw61w) obj).bi(ipw61aa.a(configurationString)));
 		return str;
 	} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 }
@@ -546,7 +546,7 @@ public string Config(string configurationString) {
 public void DoEvents() {
 	// Pumps queued native events, so handlers fire on the calling thread.
 	try {
-		((ipw61w) obj).cx();
+		((nsoftware.core.ipw61w) obj).cx();
 	} catch (ipw61cs e) { throw new BribeNexIcmpportException(e); }
 }
 #endregion

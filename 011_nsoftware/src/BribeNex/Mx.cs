@@ -19,7 +19,7 @@ namespace nsoftware.BribeNex {
     /// context only this class can change or unlock that context.
     /// </summary>
     private static readonly object licenseManagerLock = new object();
-    internal ipw61p obj;
+    internal nsoftware.core.ipw61p obj;
     private System.ComponentModel.License lob;
 
     // Workaround for partially-trusted hosts
@@ -74,7 +74,7 @@ namespace nsoftware.BribeNex {
       if (container != null)
         container.Add(this);
       try {
-        obj = new ipw61p(this, this);
+        obj = new nsoftware.core.ipw61p(this, this);
         // 60 matches the DefaultValue declared on Timeout.
         obj.al(60);
       }  catch (ipw61cs)  {

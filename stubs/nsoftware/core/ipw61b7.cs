@@ -17,6 +17,7 @@ namespace nsoftware.core
 		protected internal ipw61cs fp;
 		protected internal bool fr;
 		private bool absoluteTimeout;
+		protected System.Threading.Thread pumpThread;
 		private readonly Hashtable settings = new Hashtable();
 
 		internal ipw61b7(object owner)
@@ -58,13 +59,13 @@ namespace nsoftware.core
 		internal void ap()
 		{
 			lock (ah) {
-				e = ipw61c.a();
+				e = nsoftware.core.j2cs.ipw61c.a();
 				fr = true;
 				fp = null;
 			}
 		}
 
-		internal void bv()
+		internal virtual void bv()
 		{
 			ap();
 		}
@@ -83,7 +84,7 @@ namespace nsoftware.core
 		internal void au(int count)
 		{
 			if (!absoluteTimeout && e != 0)
-				e = ipw61c.a();
+				e = nsoftware.core.j2cs.ipw61c.a();
 		}
 
 		// Waits (holding the lock) at most the given milliseconds for a notification.
@@ -100,11 +101,23 @@ namespace nsoftware.core
 			if (c == 0) {
 				Monitor.Wait(ah);
 			} else {
-				long left = e + c * 1000L - ipw61c.a();
+				long left = e + c * 1000L - nsoftware.core.j2cs.ipw61c.a();
 				if (left <= 0)
 					throw new ipw61cs(201, ipw61aa.a("Timeout."));
 				Monitor.Wait(ah, (int)left);
 			}
+		}
+
+		// The thread that drives this engine's socket (it reads the data when AcceptData is set).
+		internal void a(Thread thread)
+		{
+			pumpThread = thread;
+		}
+
+		// End of an action: no thread drives the socket any more.
+		internal void bw()
+		{
+			pumpThread = null;
 		}
 
 		// Reports an error through the component's Error event.

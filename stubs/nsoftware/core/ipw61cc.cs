@@ -28,9 +28,165 @@ namespace nsoftware.core
 		private int firewallPort;
 		private int firewallType;
 
+		private byte[] eol = new byte[0];
+		private bool singleLineMode;
+		private bool acceptData = true;
+		private int maxLineLength = 2048;
+		private int inBufferSize = 8192;
+		private int outBufferSize = 8192;
+
 		internal ipw61cc(object owner, object context) : base(owner)
 		{
 			this.context = context;
+			// A plain lock object given as context (a data connection gets its owner's) is shared.
+			if (context != null && context.GetType() == typeof(object))
+				ah = context;
+		}
+
+		// Takes over a socket that is already connected (an accepted connection).
+		protected void Adopt(Socket accepted)
+		{
+			socket = accepted;
+			stream = new NetworkStream(accepted, false);
+			inStart = inEnd = 0;
+		}
+
+		// Connect (or disconnect; force: at once, without a clean shutdown). When the connection
+		// is made, a(null) is called; a failure is thrown.
+		internal void a(bool connect, bool force)
+		{
+			if (connect) {
+				if (!bs())
+					OpenConnection(remoteHost, remotePort);
+				a((ipw61cs)null);
+			} else if (force) {
+				if (socket != null)
+					socket.LingerState = new LingerOption(true, 0);
+				CloseConnection();
+			} else {
+				CloseConnection();
+			}
+		}
+
+		// Called when a connection attempt has ended (null: connected).
+		public virtual void a(ipw61cs error)
+		{
+		}
+
+		// Connects to RemoteHost:RemotePort unless already connected.
+		internal void ca()
+		{
+			if (!bs())
+				OpenConnection(remoteHost, remotePort);
+		}
+
+		// AcceptData. Set on the thread that drives the connection (a(Thread)), it reads and hands
+		// on all data until the other side closes.
+		internal void g(bool value)
+		{
+			acceptData = value;
+			if (value && pumpThread == System.Threading.Thread.CurrentThread && bs())
+				Pump();
+		}
+
+		internal bool cb()
+		{
+			return acceptData;
+		}
+
+		// EOL: the line end at which incoming data is split (none: data as it comes).
+		internal void j(byte[] value)
+		{
+			eol = value == null ? new byte[0] : value;
+		}
+
+		internal byte[] ci()
+		{
+			return eol;
+		}
+
+		internal void j(bool value)
+		{
+			singleLineMode = value;
+		}
+
+		internal bool cu()
+		{
+			return singleLineMode;
+		}
+
+		// MaxLineLength and the buffer sizes (kept).
+		internal void k(int value) { maxLineLength = value; }
+		internal int cz() { return maxLineLength; }
+		internal void aq(int value) { maxLineLength = value; }
+		public virtual void u(int size) { inBufferSize = size; }
+		internal int ce() { return inBufferSize; }
+		public virtual void v(int size) { outBufferSize = size; }
+		internal int cp() { return outBufferSize; }
+
+		// Timeout (seconds).
+		internal void n(int seconds)
+		{
+			c = seconds;
+		}
+
+		// Data received: a line (eol true) or a piece of data.
+		public virtual void b(byte[] data, bool eol)
+		{
+		}
+
+		// Reads until the other side closes, handing on lines (when EOL is set) or pieces.
+		private void Pump()
+		{
+			System.IO.MemoryStream pending = new System.IO.MemoryStream();
+			try {
+				while (stream != null) {
+					int n;
+					if (inStart < inEnd) {
+						n = inEnd - inStart;
+					} else {
+						try {
+							n = stream.Read(inBuffer, 0, inBuffer.Length);
+						} catch (IOException ex) {
+							throw new ipw61cs(10060, ipw61aa.a("Error reading from the server: " + ex.Message));
+						}
+						if (n <= 0)
+							break;
+						inStart = 0;
+						inEnd = n;
+					}
+					byte[] chunk = new byte[n];
+					Array.Copy(inBuffer, inStart, chunk, 0, n);
+					inStart = inEnd;
+					au(n);
+					if (eol.Length == 0) {
+						b(chunk, false);
+						continue;
+					}
+					pending.Write(chunk, 0, chunk.Length);
+					byte[] data = pending.ToArray();
+					int start = 0;
+					int at;
+					while ((at = ipw61ap.b(data, eol, start, data.Length)) >= 0) {
+						byte[] line = new byte[at - start];
+						Array.Copy(data, start, line, 0, line.Length);
+						b(line, true);
+						start = at + eol.Length;
+					}
+					pending = new System.IO.MemoryStream();
+					pending.Write(data, start, data.Length - start);
+				}
+				if (pending.Length > 0)
+					b(pending.ToArray(), false);
+			} finally {
+				CloseConnection();
+			}
+		}
+
+		// Whether a line or data can be read without waiting.
+		protected bool DataAvailable()
+		{
+			return inStart < inEnd || (socket != null && socket.Available > 0);
 		}
 
 		// Connected: true opens the connection, false closes it.

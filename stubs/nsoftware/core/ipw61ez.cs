@@ -17,7 +17,10 @@ namespace nsoftware.core
 		internal static readonly byte[] y = new byte[] { 13, 10 };
 		internal static readonly ipw61aa u = ipw61aa.a("\r\n");
 
-		// Lock object of this instance.
-		internal readonly object ah = new object();
+		// The local line end as bytes.
+		internal static readonly byte[] ab = System.Text.Encoding.ASCII.GetBytes(Environment.NewLine);
+
+		// Lock object of this instance (an engine may share its owner's).
+		internal object ah = new object();
 	}
 }

@@ -117,6 +117,12 @@ namespace nsoftware.core.j2cs
 			return nsoftware.core.j2cs.ipw61i.a(s);
 		}
 
+		// Without leading and trailing blanks.
+		internal ipw61aa b()
+		{
+			return new ipw61aa(s.Trim());
+		}
+
 		// Comparisons.
 		internal bool g(string prefix)
 		{
