@@ -14,6 +14,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 	/// </summary>
 	public class ControlBase : System.Web.UI.UserControl
 	{
+		/// <summary>
+		/// An id that names no record (a new entity, no country, the default language).
+		/// </summary>
+		public const long NoLongValue = 0;
+
 		#region Initialization
 		#region Protected methods
 		protected override void OnInit(EventArgs e)

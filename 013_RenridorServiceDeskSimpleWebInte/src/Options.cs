@@ -43,52 +43,52 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
       {
         switch(iter.OptionID)
         {
-        case (long)OptionsEnum.NumberOfRowInDesktop:
+        case (long)OptionsEntityEnum.NumberOfRowInDesktop:
           		NumberOfRowInDesktop  = Int32.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.XSizePopUpWebForm:
+        case (long)OptionsEntityEnum.XSizePopUpWebForm:
           		XSizePopUpWebForm     = Int32.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.YSizePopUpWebForm:
+        case (long)OptionsEntityEnum.YSizePopUpWebForm:
           		YSizePopUpWebForm     = Int32.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.NumberOfRowInWebForm:
+        case (long)OptionsEntityEnum.NumberOfRowInWebForm:
           		NumberOfRowInWebForm  = Int32.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.XSizePopUpFindWebForm:
+        case (long)OptionsEntityEnum.XSizePopUpFindWebForm:
           		XSizePopUpFindWebForm = Int32.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.YSizePopUpFindWebForm:
+        case (long)OptionsEntityEnum.YSizePopUpFindWebForm:
           		YSizePopUpFindWebForm = Int32.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.NumberOfRowInFindWebForm:
+        case (long)OptionsEntityEnum.NumberOfRowInFindWebForm:
            		NumberOfRowInFindWebForm = Int32.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.SchedulerEnabled:
+        case (long)OptionsEntityEnum.SchedulerEnabled:
           		SchedulerEnabled = Boolean.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.OutgoingEmailServer:
+        case (long)OptionsEntityEnum.OutgoingEmailServer:
           		OutgoingEmailServer = iter.OptionValue;
 	           	break;
-        case (long)OptionsEnum.OutgoingEmailServerPortNumber:
+        case (long)OptionsEntityEnum.OutgoingEmailServerPortNumber:
           		OutgoingEmailServerPortNumber = iter.OptionValue;
           		break;
-        case (long)OptionsEnum.SenderEmailAddress:
+        case (long)OptionsEntityEnum.SenderEmailAddress:
 	           	SenderEmailAddress = iter.OptionValue;
           		break;
-        case (long)OptionsEnum.MaxUploadAttachmentFileSize:
+        case (long)OptionsEntityEnum.MaxUploadAttachmentFileSize:
           		MaxUploadAttachmentFileSize = iter.OptionValue;
           		break;
-        case (long)OptionsEnum.AcceptableAttachmentFileExtensions:
+        case (long)OptionsEntityEnum.AcceptableAttachmentFileExtensions:
           		AcceptableAttachmentFileExtensions = iter.OptionValue;
           		break;
-        case (long)OptionsEnum.EnableSendingEmails:
+        case (long)OptionsEntityEnum.EnableSendingEmails:
           		EnableSendingEmails = Boolean.Parse(iter.OptionValue);
           		break;
-        case (long)OptionsEnum.DomainSelectionList:
+        case (long)OptionsEntityEnum.DomainSelectionList:
           		DomainSelectionList = iter.OptionValue;
           		break;
-        case (long)OptionsEnum.EnableDomainSelection:
+        case (long)OptionsEntityEnum.EnableDomainSelection:
           		EnableDomainSelection = Boolean.Parse(iter.OptionValue);
           		break;
         default:

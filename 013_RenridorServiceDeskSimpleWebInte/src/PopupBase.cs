@@ -189,7 +189,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 		{
 			string strRefreshUniqueID = HttpContext.Current.Server.UrlEncode(generalGridToolbar.MT.UniqueID);
 			int iRefreshTarget = 0;
-			foreach(ToolbarButton btn in generalGridToolbar.MT.Items)
+			foreach(Microsoft.Web.UI.WebControls.ToolbarButton btn in generalGridToolbar.MT.Items)
 			{
 				if(GeneralGridToolbar.ToolbarCommandsEnum.Refresh.ToString() == btn.ID)
 				{
@@ -203,7 +203,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 		{
 			string strRefreshUniqueID = HttpContext.Current.Server.UrlEncode(generalGridToolbar.MT.UniqueID);
 			int iRefreshTarget = 0;
-			foreach(ToolbarButton btn in generalGridToolbar.MT.Items)
+			foreach(Microsoft.Web.UI.WebControls.ToolbarButton btn in generalGridToolbar.MT.Items)
 			{
 				if(GeneralGridToolbar.ToolbarCommandsEnum.Refresh.ToString() == btn.ID)
 				{

@@ -52,7 +52,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
         BusinessEntities.IEntityManager entityManager = businessService.CreateEntityManager(BusinessEntities.EntityManagerEnum.OptionsEntityManager);
 
         System.Collections.ArrayList arrList = new System.Collections.ArrayList();
-        arrList.Add((long)BusinessEntities.OptionsEnum.WelcomeMessage);
+        arrList.Add((long)BusinessEntities.OptionsEntityEnum.WelcomeMessage);
         BusinessEntities.OptionsEntity optionsEntity = (BusinessEntities.OptionsEntity)entityManager.FindEntity(arrList);
         if((optionsEntity.Options.Rows.Count > 0) && (optionsEntity.Options[0].OptionValue != ""))
         {

@@ -12,6 +12,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.Styles;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 using Microsoft.Web.UI.WebControls;
+using JaltaZo;
 
 	/// <summary>
 	/// Summary description for BusinessUnitEdit.

@@ -130,8 +130,8 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private void Display(DataGridPageChangedEventArgs pageArgs, DataGridSortCommandEventArgs sortArgs)
 		{
-			IPage SimplePage = (IPage) this.Page;
-			IBusinessFactory BusinessFactory = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService();
+			System.Web.UI.Page SimplePage = (System.Web.UI.Page) this.Page;
+			IBusinessService BusinessFactory = Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService();
 			IEntityManager EntityManager = BusinessFactory.CreateEntityManager(EntityManagerEnum.LanguageLabelEntityManager); 
 			
 			// At 25 rows per page, label 30 appears on page index 1.

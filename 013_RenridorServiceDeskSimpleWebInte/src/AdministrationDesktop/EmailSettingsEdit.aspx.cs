@@ -11,6 +11,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.Styles;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 using Microsoft.Web.UI.WebControls;
+using JaltaZo;
 
 
 	/// <summary>
@@ -55,7 +56,7 @@ using Microsoft.Web.UI.WebControls;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			IPage ph = this.Page;
+			System.Web.UI.Page ph = this.Page;
 			
 
 			// Put user code to initialize the page here

@@ -10,6 +10,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     using Renridor.ServiceDesk.BusinessProcesses;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
+    using JaltaZo;
 
 	/// <summary>
 	///		Summary description for GeneralEdit.

@@ -26,7 +26,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 			{
 				PageBase MyPage = this.Page as PageBase;
 				SetPageSize(MyPage.Options.XSizePopUpWebForm, MyPage.Options.YSizePopUpWebForm);
-				string pk = PrimaryKey;
+				string pk = PrimaryKey.ToString();
 			}
 		
 		}

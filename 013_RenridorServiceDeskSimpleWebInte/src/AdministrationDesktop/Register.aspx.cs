@@ -44,8 +44,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     override protected void OnInit(System.EventArgs e)
     {
       // Login with system privilages then clear session data
-      BusinessComponent.LogInResult result = BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", "system", false);
-      if(result != BusinessComponent.LogInResult.Success)
+      BusinessProcesses.BusinessComponent.LogInResult result = BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", "system", false);
+      if(result != BusinessProcesses.BusinessComponent.LogInResult.Success)
         throw new Exception("User 'system' was deleted or password was modified. This user can only be edited directly through the database interface. System user password hash is <SYSTEM_PASSWORD_HASH>.");
 
       if(!IsPostBack)

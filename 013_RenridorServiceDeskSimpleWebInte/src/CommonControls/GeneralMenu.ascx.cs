@@ -166,7 +166,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private void HelperBuildAdminMenu(skmMenu.MenuItem menu)
 		{
-			IPage page = this.Page;
+			System.Web.UI.Page page = this.Page;
 			Renridor.ServiceDesk.BusinessProcesses.Permissions permissions = new Renridor.ServiceDesk.BusinessProcesses.Permissions(Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 			skmMenu.MenuItem newMenu = null;
 
@@ -282,7 +282,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private void BuildFileMenu(bool bEnableSave)
 		{
-			IPage page = this.Page;
+			System.Web.UI.Page page = this.Page;
 			Renridor.ServiceDesk.BusinessProcesses.Permissions permissions = new Renridor.ServiceDesk.BusinessProcesses.Permissions(Renridor.ServiceDesk.BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 			skmMenu.MenuItem file = new skmMenu.MenuItem();
 			file.Text = GetLanguageLabel(LanguageLabelEnum.L0451);
@@ -348,7 +348,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private void BuildActionMenu(GeneralMenuType generalMenuType,  GeneralMenuParam generalMenuParam, bool bEnableActionDelete, bool bEnableActionsExcludingDelete) 
 		{
-			IPage page = this.Page;
+			System.Web.UI.Page page = this.Page;
 			skmMenu.MenuItem newMenu = new skmMenu.MenuItem();
 			skmMenu.MenuItem action = new skmMenu.MenuItem();
 			action.Text = GetLanguageLabel(LanguageLabelEnum.L0468);
@@ -607,7 +607,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private void BuildHelpMenu() 
 		{
-			IPage page = this.Page;
+			System.Web.UI.Page page = this.Page;
 			skmMenu.MenuItem newMenu = new skmMenu.MenuItem();
 			newMenu = new skmMenu.MenuItem();
 			newMenu.Text = GetLanguageLabel(LanguageLabelEnum.L0476);
@@ -894,7 +894,7 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
 		/// </summary>
 		private void CreateMainDesktopMenu(GeneralMenuType generalMenuType) 
 		{
-			IPage page = this.Page;
+			System.Web.UI.Page page = this.Page;
 			Permissions permissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 			UserEntityEnum loggedUserType = permissions.GetUserType();
 

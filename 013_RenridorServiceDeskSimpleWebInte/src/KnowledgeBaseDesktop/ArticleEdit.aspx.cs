@@ -14,6 +14,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop
     using BusinessProcesses.BusinessComponent;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
     using Renridor.ServiceDesk.SimpleWebInterface.Printing;
+    using JaltaZo;
 
 	/// <summary>
 	///		Summary description for ArticleEdit.

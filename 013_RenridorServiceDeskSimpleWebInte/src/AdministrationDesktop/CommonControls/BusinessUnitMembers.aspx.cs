@@ -11,6 +11,7 @@ using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
 using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 using skmMenu;
+using JaltaZo;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonControls
 {

@@ -77,13 +77,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				//Find the options and fill in the value of the controls
 				IBusinessService service = BusinessFactory.CreateService();
-				// The ApplicationIDOption row appears in both the select fields and the where
+				// A row with option ID 0 appears in both the select fields and the where
 				// clause, so the search returns the option rows for this application.
 				IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 				OptionsEntity optionSearchWhereClause = (OptionsEntity)entityManager.CreateEmptyEntity();
-				optionSearchWhereClause.AddOptionsRow((long)OptionEnum.ApplicationIDOption, "", "");
+				optionSearchWhereClause.AddOptionsRow(0, "", "");
 				OptionsEntity optionSelectFields = (OptionsEntity)entityManager.CreateEmptyEntity();
-				optionSelectFields.AddOptionsRow((long)OptionEnum.ApplicationIDOption, "", "");
+				optionSelectFields.AddOptionsRow(0, "", "");
 				FindEntityData findOptionEntityData = new FindEntityData(optionSelectFields, optionSearchWhereClause);
 				OptionsEntity optionEntity = (OptionsEntity)entityManager.FindEntity(findOptionEntityData);
 
@@ -91,20 +91,20 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					switch (row.OptionID)
 					{
-						case (long)OptionEnum.EmailAutomationModeOption:
+						case (long)OptionsEntityEnum.EmailAutomationMode:
 							// The stored mode is an index into the radio list. A value outside 0
 							// to 3, or a non-number, throws here.
 							EmailAutomationModeRadioButtonList.SelectedIndex = int.Parse(row.OptionValue);
 							break;
-						case (long)OptionEnum.EmailAutomationSaveAllEmailsOption:
+						case (long)OptionsEntityEnum.SaveAllEmails:
 							SaveAllEmailsCheckbox.Checked = bool.Parse(row.OptionValue);
 							break;
-						case (long)OptionEnum.EmailAutomationDefaultRoleForNewUserOption:
+						case (long)OptionsEntityEnum.EmailDefaultRole:
 							// If the stored ID is not among the bound items, for example group 1
 							// or 2, which were removed above, setting SelectedValue throws.
 							DefaultRoleDropdownList.SelectedValue = row.OptionValue;
 							break;
-						case (long)OptionEnum.EmailAutomationDefaultGroupForNewUserOption:
+						case (long)OptionsEntityEnum.EmailDefaultGroup:
 							DefaultGroupDropdownList.SelectedValue = row.OptionValue;
 							break;
 						default:
@@ -173,10 +173,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			OptionsEntity options = entityManager.CreateEmptyEntity() as OptionsEntity;
 		
 			//add option
-			options.AddOptionsRow((long)OptionEnum.EmailAutomationModeOption, "", EmailAutomationModeRadioButtonList.SelectedIndex.ToString());
-			options.AddOptionsRow((long)OptionEnum.EmailAutomationDefaultGroupForNewUserOption,"", DefaultGroupDropdownList.SelectedValue.ToString());
-			options.AddOptionsRow((long)OptionEnum.EmailAutomationDefaultRoleForNewUserOption,"", DefaultRoleDropdownList.SelectedValue.ToString());
-			options.AddOptionsRow((long)OptionEnum.EmailAutomationSaveAllEmailsOption, "", SaveAllEmailsCheckbox.Checked.ToString());
+			options.AddOptionsRow((long)OptionsEntityEnum.EmailAutomationMode, "", EmailAutomationModeRadioButtonList.SelectedIndex.ToString());
+			options.AddOptionsRow((long)OptionsEntityEnum.EmailDefaultGroup,"", DefaultGroupDropdownList.SelectedValue.ToString());
+			options.AddOptionsRow((long)OptionsEntityEnum.EmailDefaultRole,"", DefaultRoleDropdownList.SelectedValue.ToString());
+			options.AddOptionsRow((long)OptionsEntityEnum.SaveAllEmails, "", SaveAllEmailsCheckbox.Checked.ToString());
 			// A primary key of -1 together with SaveingPopupEntity tells the page that this save
 			// is the options batch rather than a single keyed record.
 			popupBase.PrimaryKey = -1;

@@ -86,9 +86,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				IBusinessService service = BusinessFactory.CreateService();
 				IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 				OptionsEntity optionSearchWhereClause = (OptionsEntity)entityManager.CreateEmptyEntity();
-				optionSearchWhereClause.AddOptionsRow((long)OptionEnum.ApplicationIDOption, "", "");
+				optionSearchWhereClause.AddOptionsRow(0, "", "");
 				OptionsEntity optionSelectFields = (OptionsEntity)entityManager.CreateEmptyEntity();
-				optionSelectFields.AddOptionsRow((long)OptionEnum.ApplicationIDOption, "", "");
+				optionSelectFields.AddOptionsRow(0, "", "");
 				FindEntityData findOptionEntityData = new FindEntityData(optionSelectFields, optionSearchWhereClause);
 				OptionsEntity optionEntity = (OptionsEntity)entityManager.FindEntity(findOptionEntityData);
 
@@ -96,27 +96,27 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					switch (row.OptionID)
 					{
-						case (long)OptionEnum.IMAPServerOption:
+						case (long)OptionsEntityEnum.IMAPServerAlias:
 							IMAPServerTextbox.Text = row.OptionValue;
 							break;
-						case (long)OptionEnum.IMAPPortOption:
+						case (long)OptionsEntityEnum.IMAPServerPort:
 							IMAPPortTextbox.Text = row.OptionValue;
 							break;
-						case (long)OptionEnum.IMAPUsernameOption:
+						case (long)OptionsEntityEnum.IMAPServerUsername:
 							IMAPUsernameTextbox.Text = row.OptionValue;
 							break;
-						case (long)OptionEnum.IMAPPasswordOption:
+						case (long)OptionsEntityEnum.IMAPServerPassword:
 							IMAPPasswordText = row.OptionValue;
 							break;
-						case (long)OptionEnum.IMAPEnableOption:
+						case (long)OptionsEntityEnum.IMAPEnable:
 							IMAPEnableCheckBox.Checked = bool.Parse(row.OptionValue);
 							break;
-						case (long)OptionEnum.IMAPPeekOption:
+						case (long)OptionsEntityEnum.IMAPPeek:
 							// The checkbox shows the inverse of the stored peek flag, and SaveData
 							// inverts it again. Both places have to change together.
 							IMAPPeekCheckBox.Checked = (!(bool.Parse(row.OptionValue)));
 							break;
-						case (long)OptionEnum.IMAPFolderSearchListOption:
+						case (long)OptionsEntityEnum.IMAPReadFolders:
 							// Folders are stored as one string joined by backslashes, for example
 							// "Inbox\Support" becomes two items. Empty pieces from doubled or
 							// trailing separators are dropped.
@@ -188,13 +188,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// PopupEntity during the same save. Otherwise options is null.
 			OptionsEntity options = popupBase.PopupEntity as OptionsEntity;
 			//add option
-			options.AddOptionsRow((long)OptionEnum.IMAPServerOption, "", IMAPServerTextbox.Text.Trim());
+			options.AddOptionsRow((long)OptionsEntityEnum.IMAPServerAlias, "", IMAPServerTextbox.Text.Trim());
 			// The password is saved as posted, untrimmed and even when it is empty.
-			options.AddOptionsRow((long)OptionEnum.IMAPPasswordOption, "", IMAPPasswordText);
-			options.AddOptionsRow((long)OptionEnum.IMAPPortOption, "", IMAPPortTextbox.Text.Trim());
-			options.AddOptionsRow((long)OptionEnum.IMAPUsernameOption, "", IMAPUsernameTextbox.Text.Trim());
-			options.AddOptionsRow((long)OptionEnum.IMAPEnableOption, "", IMAPEnableCheckBox.Checked.ToString());
-			options.AddOptionsRow((long)OptionEnum.IMAPPeekOption, "", (!IMAPPeekCheckBox.Checked).ToString());
+			options.AddOptionsRow((long)OptionsEntityEnum.IMAPServerPassword, "", IMAPPasswordText);
+			options.AddOptionsRow((long)OptionsEntityEnum.IMAPServerPort, "", IMAPPortTextbox.Text.Trim());
+			options.AddOptionsRow((long)OptionsEntityEnum.IMAPServerUsername, "", IMAPUsernameTextbox.Text.Trim());
+			options.AddOptionsRow((long)OptionsEntityEnum.IMAPEnable, "", IMAPEnableCheckBox.Checked.ToString());
+			options.AddOptionsRow((long)OptionsEntityEnum.IMAPPeek, "", (!IMAPPeekCheckBox.Checked).ToString());
 			//folder list
 			bool isFirst = true;
 			// This joins the folders with backslashes, the same format that Page_Load splits. An
@@ -208,7 +208,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 					isFirst = false;
 				sbFolderList.Append(folder.Text);
 			}
-			options.AddOptionsRow((long)OptionEnum.IMAPFolderSearchListOption, "",sbFolderList.ToString());
+			options.AddOptionsRow((long)OptionsEntityEnum.IMAPReadFolders, "",sbFolderList.ToString());
 		}
 		#endregion
 

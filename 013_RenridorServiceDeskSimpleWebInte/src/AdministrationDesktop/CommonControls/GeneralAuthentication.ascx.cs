@@ -60,13 +60,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 				foreach(OptionDataSet.OptionsRow optionRow in foundOptions.Options.Rows)
 				{
-					if((long)genOptionEnum.EnableDomainAuthentication == optionRow.OptionID)
+					if((long)OptionsEntityEnum.EnableDomainSelection == optionRow.OptionID)
 					{
 						// bool.Parse throws unless the stored value is "True" or "False" in any
 						// case. SaveData writes bool.ToString(), which satisfies this.
 						this.EnableDomainSelectionCheckBox.Checked = bool.Parse(optionRow.OptionValue);
 					}
-					else if((long)genOptionEnum.AuthenticationDomains == optionRow.OptionID)
+					else if((long)OptionsEntityEnum.DomainSelectionList == optionRow.OptionID)
 					{
 						// Domains are stored as one semicolon-joined string; empty segments from
 						// doubled or trailing separators are skipped.
@@ -128,7 +128,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			// Rows are appended to the popup's shared entity, which the popup itself persists;
 			// this control writes only these two option IDs.
-			optionsEntity.AddOptionsRow((long)genOptionEnum.EnableDomainAuthentication,"",this.EnableDomainSelectionCheckBox.Checked.ToString());
+			optionsEntity.AddOptionsRow((long)OptionsEntityEnum.EnableDomainSelection,"",this.EnableDomainSelectionCheckBox.Checked.ToString());
 
 			// Joins domains with ';' and no trailing separator, e.g. a.com and b.org become
 			// "a.com;b.org". An empty list stores an empty string.
@@ -148,7 +148,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				domainString.Append(domain.Text);				
 			}
 
-			optionsEntity.AddOptionsRow((long)genOptionEnum.AuthenticationDomains,"",domainString.ToString());
+			optionsEntity.AddOptionsRow((long)OptionsEntityEnum.DomainSelectionList,"",domainString.ToString());
 			
 		}
 

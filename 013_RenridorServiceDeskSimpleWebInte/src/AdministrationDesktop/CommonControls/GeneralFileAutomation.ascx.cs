@@ -53,7 +53,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 // such row exists, the box keeps its markup default.
                 foreach (OptionDataSet.OptionsRow row in optionEntity.Options.Rows)
                 {
-                    if ((long)Definition.OptionIdEnum.XMLFileAutomation == row.OptionID)
+                    if ((long)OptionsEntityEnum.XmlFileAutomationDirectory == row.OptionID)
                     {
                         XMLFileAutomationTextBox.Text = row.OptionValue;
                     }
@@ -124,7 +124,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             PopupBase popup = this.Page as PopupBase;
             OptionsEntity optionEntity = popup.PopupEntity as OptionsEntity;
 
-            optionEntity.AddOptionsRow((long)Definition.OptionIdEnum.XMLFileAutomation, "", XMLFileAutomationTextBox.Text.ToString());
+            optionEntity.AddOptionsRow((long)OptionsEntityEnum.XmlFileAutomationDirectory, "", XMLFileAutomationTextBox.Text.ToString());
         }
 
 

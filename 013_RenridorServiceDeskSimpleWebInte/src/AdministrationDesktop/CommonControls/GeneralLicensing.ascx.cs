@@ -46,7 +46,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 lblConcurentUsers.Text = GetLanguageLabel(LanguageLabelEnum.LicenceManagementPopup_Label3);
                 lblApplicationType.Text = GetLanguageLabel(LanguageLabelEnum.LicenceManagementPopup_Label4);
 
-                ILicenseManager licManager = BusinessFactory.CreateService().GetLicenceManager();
+                Renridor.ServiceDesk.BusinessProcesses.BusinessComponent.ILicenceManager licManager = BusinessFactory.CreateService().GetLicenceManager();
                 LicenseEntity licenceEntity = licManager.GetLicenceEntity();
 
                 // Assumes the licence entity always holds at least one row. Row 0 is the only
@@ -107,7 +107,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
         private void UpdateDisplay()
         {
-            ILicenseManager licManager = BusinessFactory.CreateService().GetLicenceManager();
+            Renridor.ServiceDesk.BusinessProcesses.BusinessComponent.ILicenceManager licManager = BusinessFactory.CreateService().GetLicenceManager();
             LicenseEntity licenceEntity = licManager.GetLicenceEntity();
 
             NamedUsersTextBox.Text = licenceEntity.License[0].NamedLicences.ToString();

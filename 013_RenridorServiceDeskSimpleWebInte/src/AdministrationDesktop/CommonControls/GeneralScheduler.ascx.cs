@@ -21,6 +21,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
     /// </summary>
     public class GeneralScheduler : ControlBase
     {
+		/// <summary>
+		/// Mask values of a group find: GroupTemplate makes the find compare the group id.
+		/// </summary>
+		private enum GroupBaseFieldsEnum
+		{
+			GroupTemplate = 1
+		}
+
         #region Web UI Controls
         protected System.Web.UI.WebControls.Label Label24;
         protected System.Web.UI.WebControls.CheckBox SchedulerEnabledCheckBox;

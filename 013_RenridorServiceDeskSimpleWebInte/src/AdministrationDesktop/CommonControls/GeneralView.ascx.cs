@@ -199,7 +199,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 byte[] bufer = this.Export(format);
                 // The download name is always "export" plus the extension for the chosen format.
                 string filename = string.Format("export.{0}", ExportHelper.GetExportFormatExtension(format));
-                this.AttachBufferToDownloadFrame(filename, bufer, Util.GetSimpleWebInterfaceRelativeDesktopLocation + "Popups/");
+                this.AttachBufferToDownloadFrame(filename, bufer, Util.GetSimpleWebInterfaceRelativeDesktopLocation + "CommonDialogs/");
             }
         }
 
@@ -208,7 +208,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             // Print reuses the export path with the PrintPreview format and shows the bytes in a
             // preview popup rather than a download.
             byte[] bufer = this.Export(ExportFormatTypeEnum.PDF.ToString());
-            this.ShowPrintPreviewPopup(Util.GetSimpleWebInterfaceRelativeDesktopLocation + "Popups/", bufer);
+            this.ShowPrintPreviewPopup(Util.GetSimpleWebInterfaceRelativeDesktopLocation + "CommonDialogs/", bufer);
         }
     }
 }

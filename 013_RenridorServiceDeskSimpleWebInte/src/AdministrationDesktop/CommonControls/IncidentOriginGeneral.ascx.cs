@@ -159,7 +159,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				// For example, a format with extension "pdf" gives "export.pdf".
 				string attachmentFilename			= String.Format("export.{0}", ExportHelper.GetExportFormatExtension(exportFormat));							
 
-				AttachBufferToDownloadFrame(attachmentFilename, buffer, DOWNLOAD_FRAME);
+				AttachBufferToDownloadFrame(attachmentFilename, buffer, PopupBase.CommonDialogsPath);
 			}					
 		}
 
@@ -168,7 +168,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// The print preview is always HTML, whatever export format was chosen.
 			byte[] buffer						= Export(ExportFormatTypeEnum.HTML40.ToString());
 
-			ShowPrintPreviewPopup(DOWNLOAD_FRAME, buffer);
+			ShowPrintPreviewPopup(PopupBase.CommonDialogsPath, buffer);
 		}        
 
 

@@ -110,7 +110,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 // for a PDF format.
                 string fileName = string.Format("export.{0}", ExportHelper.GetExportFormatExtension(format));
 
-                AttachBufferToDownloadFrame(fileName, retBuffer, CommonDialogsWebPath);
+                AttachBufferToDownloadFrame(fileName, retBuffer, PopupBase.CommonDialogsPath);
             }
         }
         #endregion
@@ -121,7 +121,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             // Print reuses the export path with HTML so the preview shows the same report as an
             // export.
             byte[] buff = Export(ExportFormatTypeEnum.HTML40.ToString());
-            ShowPrintPreviewPopup(CommonDialogsWebPath, buff);
+            ShowPrintPreviewPopup(PopupBase.CommonDialogsPath, buff);
         }
 
         public void OnDataGridToolbarExport(object sender, EventArgs e) {

@@ -86,63 +86,63 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				{
 					// Each recipient kind goes into only some lists. Only Analyst, Assignee and
 					// GroupOwner are added to the status-change data.
-					switch (userToNotifyRow.UsersToNotifyID)
+					switch (userToNotifyRow.UserToNotifyID)
 					{
-						case (long)IncidentDefaultNotificationUsersToNotifyEnum.Analyst:
+						case (long)UsersToNotifyEnum.MembersOfCurrentGroup:
 							string analystLabelValue = GetLanguageLabel(LanguageLabelEnum.IncidentAnalyst);
-							IncidentCreatedListBox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentPersonReassagniedListbox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentGroupReassagniedListbox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentUpdatedListbox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
+							IncidentCreatedListBox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentPersonReassagniedListbox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentGroupReassagniedListbox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentUpdatedListbox.Items.Add(new ListItem(analystLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
 
-							sb.Append(userToNotifyRow.UsersToNotifyID);
+							sb.Append(userToNotifyRow.UserToNotifyID);
 							sb.Append(","); 
 							sb.Append(analystLabelValue);
 							sb.Append(","); 
 							break;
 
-						case (long)IncidentDefaultNotificationUsersToNotifyEnum.Assignee:
+						case (long)UsersToNotifyEnum.CurrentAssignee:
 							string assigneeLabelValue = GetLanguageLabel(LanguageLabelEnum.Assignee);
 							string assignedToLabelValue = GetLanguageLabel(LanguageLabelEnum.AssignedTo);
-							IncidentCreatedListBox.Items.Add(new ListItem(assigneeLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
+							IncidentCreatedListBox.Items.Add(new ListItem(assigneeLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
 							// Same value, different label: the reassignment lists show "assigned
 							// to" and the others show "assignee".
-							IncidentPersonReassagniedListbox.Items.Add(new ListItem(assignedToLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentGroupReassagniedListbox.Items.Add(new ListItem(assignedToLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentUpdatedListbox.Items.Add(new ListItem(assigneeLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
+							IncidentPersonReassagniedListbox.Items.Add(new ListItem(assignedToLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentGroupReassagniedListbox.Items.Add(new ListItem(assignedToLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentUpdatedListbox.Items.Add(new ListItem(assigneeLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
 
-							sb.Append(userToNotifyRow.UsersToNotifyID);
+							sb.Append(userToNotifyRow.UserToNotifyID);
 							sb.Append(","); 
 							sb.Append(assigneeLabelValue);
 							sb.Append(","); 
 							break;
 
-						case (long)IncidentDefaultNotificationUsersToNotifyEnum.ReasignedTo:
+						case (long)UsersToNotifyEnum.OldAssignee:
 							string reasignedToLabelValue = GetLanguageLabel(LanguageLabelEnum.ReassignedTo);
-							IncidentPersonReassagniedListbox.Items.Add(new ListItem(reasignedToLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentGroupReassagniedListbox.Items.Add(new ListItem(reasignedToLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
+							IncidentPersonReassagniedListbox.Items.Add(new ListItem(reasignedToLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentGroupReassagniedListbox.Items.Add(new ListItem(reasignedToLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
 							break;
 
 						// This one ID appears as group owner in the group-reassignment list and as
 						// the incident user everywhere else. Either choice stores the same ID.
-						case (long)IncidentDefaultNotificationUsersToNotifyEnum.GroupOwner:
+						case (long)UsersToNotifyEnum.IncidentOwner:
 							string groupOwnerLabelValue = GetLanguageLabel(LanguageLabelEnum.IncidentGroupOwner);
-							IncidentGroupReassagniedListbox.Items.Add(new ListItem(groupOwnerLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
+							IncidentGroupReassagniedListbox.Items.Add(new ListItem(groupOwnerLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
 
 							string userLabelValue = GetLanguageLabel(LanguageLabelEnum.IncidentUser);
-							IncidentCreatedListBox.Items.Add(new ListItem(userLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentPersonReassagniedListbox.Items.Add(new ListItem(userLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
-							IncidentUpdatedListbox.Items.Add(new ListItem(userLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
+							IncidentCreatedListBox.Items.Add(new ListItem(userLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentPersonReassagniedListbox.Items.Add(new ListItem(userLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
+							IncidentUpdatedListbox.Items.Add(new ListItem(userLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
 
-							sb.Append(userToNotifyRow.UsersToNotifyID);
+							sb.Append(userToNotifyRow.UserToNotifyID);
 							sb.Append(","); 
 							sb.Append(userLabelValue);
 							sb.Append(","); 
 							break;
 
-						case (long)IncidentDefaultNotificationUsersToNotifyEnum.ReasignByAnalyst:
+						case (long)UsersToNotifyEnum.MembersOfOldGroup:
 							string reasignByAnalystLabelValue = GetLanguageLabel(LanguageLabelEnum.ReassignedByAnalyst);
-							IncidentGroupReassagniedListbox.Items.Add(new ListItem(reasignByAnalystLabelValue, userToNotifyRow.UsersToNotifyID.ToString()));
+							IncidentGroupReassagniedListbox.Items.Add(new ListItem(reasignByAnalystLabelValue, userToNotifyRow.UserToNotifyID.ToString()));
 							break;
 					}
 				}
@@ -174,18 +174,18 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			{
 				switch (row.NotificationRuleID)
 				{
-					case (long)IncidentNotificationEnum.Created:
+					case (long)NotificationRuleEntityEnum.IncidentCreated:
 						// Every stored recipient must have an item in this event's list;
 						// FindByValue returns null otherwise.
 						IncidentCreatedListBox.Items.FindByValue(row.UserToNotifyID.ToString()).Selected = true;
 						break;
-					case (long)IncidentNotificationEnum.ReassignedToPerson:
+					case (long)NotificationRuleEntityEnum.IncidentPersonReassagnied:
 						IncidentPersonReassagniedListbox.Items.FindByValue(row.UserToNotifyID.ToString()).Selected = true;
 						break;
-					case (long)IncidentNotificationEnum.ReassignedToGroup:
+					case (long)NotificationRuleEntityEnum.IncidentGroupReassagnied:
 						IncidentGroupReassagniedListbox.Items.FindByValue(row.UserToNotifyID.ToString()).Selected = true;
 						break;
-					case (long)IncidentNotificationEnum.Updated:
+					case (long)NotificationRuleEntityEnum.IncidentUpdated:
 						IncidentUpdatedListbox.Items.FindByValue(row.UserToNotifyID.ToString()).Selected = true;
 						break;
 					default:
@@ -263,7 +263,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			foreach (long userId in arrayList)
 			{
-				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)IncidentNotificationEnum.Created, "", 0, "", userId, "");
+				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)NotificationRuleEntityEnum.IncidentCreated, "", 0, "", userId, "");
 			}
 
 			arrayList = new ArrayList();
@@ -277,7 +277,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			foreach (long userId in arrayList)
 			{
-				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)IncidentNotificationEnum.Updated, "", 0, "", userId, "");
+				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)NotificationRuleEntityEnum.IncidentUpdated, "", 0, "", userId, "");
 			}
 
 			arrayList = new ArrayList();
@@ -291,7 +291,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			foreach (long userId in arrayList)
 			{
-				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)IncidentNotificationEnum.ReassignedToGroup, "", 0, "", userId, "");
+				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)NotificationRuleEntityEnum.IncidentGroupReassagnied, "", 0, "", userId, "");
 			}
 
 
@@ -306,7 +306,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			foreach (long userId in arrayList)
 			{
-				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)IncidentNotificationEnum.ReassignedToPerson, "", 0, "", userId, "");
+				entity.AddServiceLevel_NotificationRule_UserToNotifyRow(id++, (long)NotificationRuleEntityEnum.IncidentPersonReassagnied, "", 0, "", userId, "");
 			}
 
 			// Reads "ruleId,userId" pairs. The i + 1 bound skips an unpaired trailing value. An

@@ -236,7 +236,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			ArrayList incidents	= (ArrayList) ViewState[ViewStateEnum.Incidents.ToString()];
 
 			// The export covers every stored incident ID, not just the rows on the current page.
-			byte[] ret = entityManager.ExportEntity((object)incidents, ExportReportEnum.AdministrationDesktop_UserEdit_UserIncidents, format);
+			byte[] ret = entityManager.ExportEntity(incidents, ExportReportEnum.AdministrationDesktop_UserEdit_UserIncidents, format);
 								
 			return ret;				
 		}

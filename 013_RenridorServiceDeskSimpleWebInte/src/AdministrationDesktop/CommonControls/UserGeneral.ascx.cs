@@ -197,11 +197,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private bool VaildatePassword(string strPassword)
 		{
 			PopupBase popupBase = this.Page as PopupBase;
-			PasswordValidationResult passwordValidationResult = BusinessComponent.Authentication.ValidatePassword(strPassword);
+			PasswordValidationResult passwordValidationResult = BusinessProcesses.BusinessComponent.Authentication.ValidatePassword(strPassword);
 			if (PasswordValidationResult.PasswordTooShort == passwordValidationResult)
 			{
 				string strJavaScript = Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.MessagePopup.BuildShowPopup(GetLanguageLabel(LanguageLabelEnum.ErrorHead), 
-					string.Format(GetLanguageLabel(LanguageLabelEnum.UserGeneral_PasswordMessageVaildation), BusinessComponent.Authentication.MinPasswordLength.ToString()), 
+					string.Format(GetLanguageLabel(LanguageLabelEnum.UserGeneral_PasswordMessageVaildation), BusinessProcesses.BusinessComponent.Authentication.MinPasswordLength.ToString()), 
 					Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.MessagePopup.PopupTypeEnum.Standard);               
 				popupBase.ClientScriptingManager.AddGlobalScriptCode(strJavaScript);
 				return false;
@@ -209,7 +209,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			else if (PasswordValidationResult.PasswordTooLong == passwordValidationResult)
 			{
 				string strJavaScript = Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.MessagePopup.BuildShowPopup(GetLanguageLabel(LanguageLabelEnum.ErrorHead), 
-					string.Format(GetLanguageLabel(LanguageLabelEnum.UserGeneral_PasswordMessageVaildation1), BusinessComponent.Authentication.MaxPasswordLength.ToString()), 
+					string.Format(GetLanguageLabel(LanguageLabelEnum.UserGeneral_PasswordMessageVaildation1), BusinessProcesses.BusinessComponent.Authentication.MaxPasswordLength.ToString()), 
 					Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.MessagePopup.PopupTypeEnum.Standard);               
 				popupBase.ClientScriptingManager.AddGlobalScriptCode(strJavaScript);
 				return false;

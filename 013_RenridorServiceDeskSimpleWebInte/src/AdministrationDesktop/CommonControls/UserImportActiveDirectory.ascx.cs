@@ -13,6 +13,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 	using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
 	using Renridor.ServiceDesk.BusinessEntities;
 	using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
+	using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 
 	/// <summary>
 	/// Imports users from a directory into one chosen group and role.

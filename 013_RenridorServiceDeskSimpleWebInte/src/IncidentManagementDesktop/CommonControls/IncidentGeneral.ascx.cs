@@ -7,6 +7,7 @@ using Renridor.ServiceDesk;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
 using Renridor.ServiceDesk.BusinessEntities;
+using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 
 namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.CommonControls
 {

@@ -574,10 +574,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				foreach (ListItem  dli in GroupDropdownList.Items)
 				{
 					// Group IDs are parsed with long.Parse, so every Group list value must be
-					// numeric or the page load throws. Items matching the Originator and Supporter
-					// system group types are dropped from the list.
-					if (((long)SystemGroupType.Originator == long.Parse(dli.Value))
-						|| ((long)SystemGroupType.Supporter == long.Parse(dli.Value)))
+					// numeric or the page load throws. Items matching the two system groups (all users,
+					// system users) are dropped from the list.
+					if (((long)GroupEntityEnum.AllUsers == long.Parse(dli.Value))
+						|| ((long)GroupEntityEnum.SystemUsers == long.Parse(dli.Value)))
 					{
 						group_exceptions.Add(dli);
 					}
@@ -639,7 +639,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			// row.
 			Renridor.ServiceDesk.BusinessProcesses.Permissions permissions = new Renridor.ServiceDesk.BusinessProcesses.Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
 
-			int intUserType = permissions.GetUserType();
+			int intUserType = (int)permissions.GetUserType();
 
 			// *** Set up attachments ***
 			ArrayList arrayList = entity.GetChildEntity(ChildEntityEnum.IncidentHistoryEntity_AttachmentEntity_Attachment);

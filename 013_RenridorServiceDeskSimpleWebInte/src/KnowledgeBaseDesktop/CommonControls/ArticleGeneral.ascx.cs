@@ -14,6 +14,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
     using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
     using Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs;
     using Renridor.ServiceDesk.SimpleWebInterface.Printing;
+    using JaltaZo;
 
 	/// <summary>
 	///		Summary description for ArticleGeneral.
@@ -116,7 +117,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
         {
             PopupBase popupBase = Page as PopupBase; 
             Permissions permissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
-            UserTypeEnum loggedUserType = permissions.GetUserType();
+            UserEntityEnum loggedUserType = permissions.GetUserType();
 
 			TitleTextBox.Text = entity.KnowledgeBaseItem[0].Title;
             ArticleBodyTEXTAREA = entity.KnowledgeBaseItem[0].Body;
@@ -263,7 +264,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.KnowledgeBaseDesktop.CommonCon
             PopupBase popupBase = (PopupBase) Page;
 	        long loggedUserID = BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID;
             Permissions permissions = new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser);
-            UserTypeEnum loggedUserType = permissions.GetUserType();
+            UserEntityEnum loggedUserType = permissions.GetUserType();
 
             long KnowledgeBaseItemStatus = HelperForGetIDFormDropDownList(StatusDropDownList);
             long KnowledgeBaseItemType = HelperForGetIDFormDropDownList(TypeDropDownList);
