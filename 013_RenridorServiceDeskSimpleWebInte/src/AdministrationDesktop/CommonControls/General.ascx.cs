@@ -67,10 +67,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			IBusinessService service = BusinessFactory.CreateService();
 
-			// The Frontline licence hides the file-automation and Active Directory entries. Its
+			// The Standard licence (whose settings popup has no directory or file-automation tab) hides the file-automation and Active Directory entries. Its
 			// schedule button opens the Schedule popup, while other licences open
 			// ScheduledServices.
-			if(LicenseTypeEnum.Frontline == service.GetLicenceManager().LicenseType)
+			if(LicenseTypeEnum.Standard == service.GetLicenceManager().LicenseType)
 			{
 				this.FileAutomationPropertiesButton.Visible = false;
 				this.FileAutomationPropertiesLabel.Visible = false;

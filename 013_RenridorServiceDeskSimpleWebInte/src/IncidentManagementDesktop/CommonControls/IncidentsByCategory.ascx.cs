@@ -357,10 +357,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
       UserEntity user = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
 
-      // The list is limited to incidents of the users the signed-in user manages.
-      ArrayList alUsers = user.GetChildEntity( ChildEntityEnum.UserViewStructureStructureUserUser );
+      // The list is limited to incidents of the signed-in user's groups, as the tree counts them.
+      ArrayList alUsers = user.GetChildEntity( ChildEntityEnum.UserEntity_GroupEntity_Member );
 
-      fed.FindFilter.Add( enumFindEntity.fkManagedPersonID_UserList, alUsers );
+      fed.FindFilter.Add( enumFindEntity.IncidentsOfMyGroups, alUsers );
       
       Hashtable orderByHashtable = new Hashtable();
       
