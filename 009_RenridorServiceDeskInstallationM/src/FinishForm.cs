@@ -212,7 +212,7 @@ namespace Renridor.ServiceDesk.InstallationManager
 			this._activetedOnSegmentRun = true;
 
 			// Any procedure type other than Install is run as an uninstall.
-			if(InstallationManager.InstallationProcedureType!=InstallationProcedureType.Install)
+			if(InstallationManager.InstallationProcedureType!=InstallProcedureTypeEnum.Install)
 			{
 				this.labelTitle.Text="Uninstalling Renridor Help Desk";
 			}
@@ -236,7 +236,7 @@ namespace Renridor.ServiceDesk.InstallationManager
 			{
 				
 
-				if(InstallationManager.InstallationProcedureType==InstallationProcedureType.Install)
+				if(InstallationManager.InstallationProcedureType==InstallProcedureTypeEnum.Install)
 				{
 					InstallInstance();
 				}

@@ -1,7 +1,7 @@
 using System.Configuration.Install;
 
 using Renridor.ServiceDesk.Installer;
-using Renridor.ServiceDesk.Installer.Constants;
+using static Renridor.ServiceDesk.Installer.Constants;
 
 namespace Renridor.ServiceDesk.InstallationManager
 {

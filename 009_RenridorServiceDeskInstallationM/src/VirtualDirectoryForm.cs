@@ -5,7 +5,7 @@ using System.IO;
 
 using Renridor.ServiceDesk.Installer;
 using Renridor.ServiceDesk.Installer.Tools;
-using Renridor.ServiceDesk.Installer.Constants;
+using static Renridor.ServiceDesk.Installer.Constants;
 
 namespace Renridor.ServiceDesk.InstallationManager
 {
