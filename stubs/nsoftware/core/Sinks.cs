@@ -48,4 +48,22 @@ namespace nsoftware.core
 		void a(int errorCode, ipw61aa description);
 		void a(int requestId, ipw61aa responseSource, ipw61aa responseStatus, int responseTime);
 	}
+
+	// The telnet engine ipw61dw, which no component wraps: Command, Connected, ConnectionStatus,
+	// Disconnected, SubOption, Do, Dont, Error, ReadyToSend, DataIn, Will, Wont.
+	internal interface ipw61b3
+	{
+		void a(int command);
+		void a(int code, ipw61aa description);
+		void a(ipw61aa connectionEvent, int code, ipw61aa description);
+		void b(int code, ipw61aa description);
+		void a(byte[] subOption);
+		void b(int option);
+		void c(int option);
+		void c(int code, ipw61aa description);
+		void a();
+		void b(byte[] data);
+		void d(int option);
+		void e(int option);
+	}
 }

@@ -127,7 +127,43 @@ namespace nsoftware.core
 		// Timeout (seconds).
 		internal void n(int seconds)
 		{
-			c = seconds;
+			((ipw61b7)this).c = seconds;
+		}
+
+		// DataToSend and SetDataToSend: sends bytes.
+		internal void h(byte[] data)
+		{
+			WriteBytes(data);
+			au(data.Length);
+		}
+
+		internal void c(byte[] data)
+		{
+			h(data);
+		}
+
+		internal void c(byte[] data, int offset, int length)
+		{
+			byte[] part = new byte[length];
+			Array.Copy(data, offset, part, 0, length);
+			h(part);
+		}
+
+		// Connection events: status, connected, disconnected, ready to send.
+		public virtual void a(ipw61aa connectionEvent, int code, ipw61aa description, ipw61aa detail)
+		{
+		}
+
+		public virtual void d(int code, ipw61aa description)
+		{
+		}
+
+		public virtual void b(int code, ipw61aa description)
+		{
+		}
+
+		public virtual void bu()
+		{
 		}
 
 		// Data received: a line (eol true) or a piece of data.
@@ -286,6 +322,9 @@ namespace nsoftware.core
 			socket = s;
 			stream = new NetworkStream(s, false);
 			inStart = inEnd = 0;
+			a(ipw61aa.a("Remote host connected"), 0, ipw61aa.a("Connected to " + host + ":" + port), null);
+			d(0, ipw61aa.a("OK"));
+			bu();
 		}
 
 		internal static IPAddress ResolveHost(string host)
@@ -305,6 +344,7 @@ namespace nsoftware.core
 		protected void CloseConnection()
 		{
 			Socket s = socket;
+			bool wasConnected = s != null;
 			socket = null;
 			if (stream != null) {
 				stream.Close();
@@ -317,6 +357,8 @@ namespace nsoftware.core
 				}
 				s.Close();
 			}
+			if (wasConnected)
+				b(0, ipw61aa.a("OK"));
 		}
 
 		private void Fill()

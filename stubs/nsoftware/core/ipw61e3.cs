@@ -171,10 +171,6 @@ namespace nsoftware.core
 		{
 		}
 
-		public virtual void a(ipw61aa source, int code, ipw61aa description, ipw61aa detail)
-		{
-		}
-
 		internal override void Dispose()
 		{
 			b8();

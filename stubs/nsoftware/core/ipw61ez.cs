@@ -16,6 +16,8 @@ namespace nsoftware.core
 		// Line end as bytes and as text.
 		internal static readonly byte[] y = new byte[] { 13, 10 };
 		internal static readonly ipw61aa u = ipw61aa.a("\r\n");
+		// A bare line feed as bytes.
+		internal static readonly byte[] x = new byte[] { 10 };
 
 		// The local line end as bytes.
 		internal static readonly byte[] ab = System.Text.Encoding.ASCII.GetBytes(Environment.NewLine);

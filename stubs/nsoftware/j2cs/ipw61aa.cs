@@ -123,6 +123,12 @@ namespace nsoftware.core.j2cs
 			return new ipw61aa(s.Trim());
 		}
 
+		// In lower case (as a .NET string).
+		internal string e()
+		{
+			return s.ToLower();
+		}
+
 		// Comparisons.
 		internal bool g(string prefix)
 		{
