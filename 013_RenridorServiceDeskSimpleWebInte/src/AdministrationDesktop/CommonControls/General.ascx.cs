@@ -67,9 +67,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 			IBusinessService service = BusinessFactory.CreateService();
 
-			// The Standard licence (whose settings popup has no directory or file-automation tab) hides the file-automation and Active Directory entries. Its
-			// schedule button opens the Schedule popup, while other licences open
-			// ScheduledServices.
+			// The Standard licence, whose settings popup has no directory or file-automation tab,
+			// hides the file-automation and Active Directory entries. Its schedule button opens the
+			// Schedule popup, while other licences open ScheduledServices.
 			if(LicenseTypeEnum.Standard == service.GetLicenceManager().LicenseType)
 			{
 				this.FileAutomationPropertiesButton.Visible = false;
