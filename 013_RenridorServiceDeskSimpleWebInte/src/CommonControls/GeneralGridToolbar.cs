@@ -235,7 +235,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Only Technician and TechnicianGroup users keep the buttons here, and inside a
                 // popup only a TechnicianGroup does.
-                if(UserEntityEnum.Support != loggedUserType && UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType && UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -248,7 +248,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     //if for admin or bissnes unit - hide
                         hideToolbar = true;
                     }
-                    else if(UserEntityEnum.Support != loggedUserType)
+                    else if(UserEntityEnum.Administrator != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -373,14 +373,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Inside a PopupBase, only a TechnicianGroup keeps Add and Remove. Elsewhere a
                 // Technician also keeps them.
-                if(UserEntityEnum.Support != loggedUserType && UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType && UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
 
                 if(this.Page is PopupBase)
                 {
-                    if(UserEntityEnum.Support != loggedUserType)
+                    if(UserEntityEnum.Administrator != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -436,7 +436,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Anyone other than a TechnicianGroup loses both buttons. No page or key check is
                 // made here.
-                if(UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType)
                 {
                     MT.Items.RemoveAt(0);
                     MT.Items.RemoveAt(0);
@@ -512,7 +512,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 bool hideToolbar = false;
 
                 // Non-technicians, and any popup whose PrimaryKey is 1, lose both buttons.
-                if(UserEntityEnum.Support != loggedUserType && UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType && UserEntityEnum.Support != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -598,7 +598,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // Only a TechnicianGroup keeps the buttons, and even then not when the popup key
                 // is 1.
-                if(UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -610,7 +610,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         hideToolbar = true;
                     }
-                    else if(UserEntityEnum.Support != loggedUserType)
+                    else if(UserEntityEnum.Administrator != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -653,7 +653,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 // This is the same rule as for incident templates: TechnicianGroup only, and never
                 // when the popup key is 1.
-                if(UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType)
                 {
                     hideToolbar = true;
                 }
@@ -665,7 +665,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     {
                         hideToolbar = true;
                     }
-                    else if(UserEntityEnum.Support != loggedUserType)
+                    else if(UserEntityEnum.Administrator != loggedUserType)
                     {
                         hideToolbar = true;
                     }
@@ -726,7 +726,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 // where the key is 0 or the target user's type is User.
                 bool hideToolbar = true;
 
-                if(UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType)
                 {
                     if(UserEntityEnum.Support != loggedUserType)
                     {
@@ -799,7 +799,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 // permission viewing another profile whose key is 0 or whose target type is User.
                 bool hideToolbar = true;
 
-                if(UserEntityEnum.Support != loggedUserType)
+                if(UserEntityEnum.Administrator != loggedUserType)
                 {
                     if(UserEntityEnum.Support != loggedUserType)
                     {
