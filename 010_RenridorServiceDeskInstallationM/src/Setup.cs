@@ -10,6 +10,7 @@ using System.Security.Permissions;
 using System.Security.Policy;
 
 using Renridor.ServiceDesk.Installer;
+using Renridor.ServiceDesk.Installer.Tools;
 
 namespace Renridor.ServiceDesk.InstallationManagerConsole
 {
@@ -31,6 +32,12 @@ namespace Renridor.ServiceDesk.InstallationManagerConsole
 		public void InstallInstance(InstallContext installerContext)
 		{
 			_activeInstallation = GetInstallationData(installerContext);
+
+			// The web site the instance goes to, as the setup wizard chooses it: its root folder is
+			// where the web application step puts the shared client scripts.
+			IISManager.ListAllWebSites();
+			IISManager.WebSiteName = IISManager.FindWebSiteNameUsingServerCommentProperty(_activeInstallation.WebApplication.WebSite);
+			IISManager.Connect();
 
 			JalroRioInstaller installer = new JalroRioInstaller();
 			// The instance is recorded in the config file only after a successful install, through
