@@ -37,7 +37,7 @@ namespace nsoftware.BribeNex {
     /// new string.
     /// </summary>
     public string Text {
-      get { return ipw61i.a(TextB); }
+      get { return nsoftware.core.j2cs.ipw61i.a(TextB); }
     }
 
     internal bool _EOL;
@@ -59,7 +59,7 @@ namespace nsoftware.BribeNex {
     /// Decoded from TextB on every read, like the stderr variant.
     /// </summary>
     public string Text {
-      get { return ipw61i.a(TextB); }
+      get { return nsoftware.core.j2cs.ipw61i.a(TextB); }
     }
 
     internal bool _EOL;
@@ -601,8 +601,8 @@ namespace nsoftware.BribeNex {
   [DescriptionAttribute("Used to break the stdout data stream into chunks separated by its value.")]
   public string EOL
   {
-    get { return ipw61i.a(obj.ci()); }
-    set { try { byte[] r_1 = ipw61i.a(value); obj.j(r_1); } catch (nsoftware.core.ipw61cs e) { throw new BribeNexRexecException(e); } }
+    get { return nsoftware.core.j2cs.ipw61i.a(obj.ci()); }
+    set { try { byte[] r_1 = nsoftware.core.j2cs.ipw61i.a(value); obj.j(r_1); } catch (nsoftware.core.ipw61cs e) { throw new BribeNexRexecException(e); } }
   }
 
   public void SetEOL(byte[] value, int offset, int length) {
@@ -634,8 +634,8 @@ namespace nsoftware.BribeNex {
   [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
   public string ErrEOL
   {
-    get { return ipw61i.a(obj.r()); }
-    set { try { byte[] r_1 = ipw61i.a(value); ((ipw61dh)obj).b(r_1); } catch (nsoftware.core.ipw61cs e) { throw new BribeNexRexecException(e); } }
+    get { return nsoftware.core.j2cs.ipw61i.a(obj.r()); }
+    set { try { byte[] r_1 = nsoftware.core.j2cs.ipw61i.a(value); ((ipw61dh)obj).b(r_1); } catch (nsoftware.core.ipw61cs e) { throw new BribeNexRexecException(e); } }
   }
 
   public void SetErrEOL(byte[] value, int offset, int length) {
@@ -666,7 +666,7 @@ namespace nsoftware.BribeNex {
   [BrowsableAttribute(false)]
   public string Stdin
   {
-    set { try { ((ipw61dh)obj).a(ipw61i.a(value)); } catch (nsoftware.core.ipw61cs e) { throw new BribeNexRexecException(e); } }
+    set { try { ((ipw61dh)obj).a(nsoftware.core.j2cs.ipw61i.a(value)); } catch (nsoftware.core.ipw61cs e) { throw new BribeNexRexecException(e); } }
   }
 
   public void SetStdin(byte[] value, int offset, int length) {

@@ -66,4 +66,15 @@ namespace nsoftware.core
 		void d(int option);
 		void e(int option);
 	}
+
+	// Rexec: Connected, ConnectionStatus, Disconnected, Error, Stderr, Stdout.
+	internal interface ipw61c2
+	{
+		void a(int code, ipw61aa description);
+		void a(ipw61aa connectionEvent, int code, ipw61aa description);
+		void b(int code, ipw61aa description);
+		void c(int code, ipw61aa description);
+		void a(byte[] text, bool eol);
+		void b(byte[] text, bool eol);
+	}
 }

@@ -28,6 +28,8 @@ namespace nsoftware.core
 		private int firewallPort;
 		private int firewallType;
 
+		// The local port to connect from (0: any; -1: one below 1024).
+		protected int LocalPort;
 		private byte[] eol = new byte[0];
 		private bool singleLineMode;
 		private bool acceptData = true;
@@ -302,8 +304,21 @@ namespace nsoftware.core
 			}
 			Socket s = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 			try {
-				if (localHost.Length > 0)
-					s.Bind(new IPEndPoint(ResolveHost(localHost), 0));
+				IPAddress local = localHost.Length > 0 ? ResolveHost(localHost) : IPAddress.Any;
+				if (LocalPort > 0) {
+					s.Bind(new IPEndPoint(local, LocalPort));
+				} else if (LocalPort < 0) {
+					// A port below 1024, as rsh servers require of their clients.
+					for (int p = 1023; p >= 512; p--) {
+						try {
+							s.Bind(new IPEndPoint(local, p));
+							break;
+						} catch (SocketException) {
+						}
+					}
+				} else if (localHost.Length > 0) {
+					s.Bind(new IPEndPoint(local, 0));
+				}
 				IAsyncResult ar = s.BeginConnect(new IPEndPoint(address, port), null, null);
 				int ms = cy() > 0 ? cy() * 1000 : -1;
 				if (!ar.AsyncWaitHandle.WaitOne(ms, false)) {

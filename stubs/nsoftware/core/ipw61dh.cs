@@ -1,0 +1,132 @@
+// Stand-in for nsoftware.core.ipw61dh (missing): the remote-execution client under the rexec
+// engine (ipw61eo, port 512) and the rsh engine (ipw61d1, port 514). Execute connects, sends the
+// request of the protocol (stderr port "0", then user and password for rexec or local and
+// remote user for rsh, then the command, each ended by a zero byte), reads the server's status byte and then hands on the command's
+// output until the server closes the connection. The output comes on this one connection.
+using System;
+using System.Net;
+using System.Net.Sockets;
+using nsoftware.core.j2cs;
+
+namespace nsoftware.core
+{
+	internal class ipw61dh : ipw61e3
+	{
+		// Status bytes of the protocol: success, and the start of an error message.
+		internal static readonly byte[] mm = new byte[] { 0 };
+		internal static readonly ipw61aa ml = ipw61aa.a("\u0001");
+
+		private ipw61aa command = ipw61ez.r;
+		private ipw61aa firstUser = ipw61ez.r;
+		private ipw61aa remoteUser = ipw61ez.r;
+		private ipw61aa errorMessage = ipw61ez.r;
+		private byte[] errEol = new byte[0];
+		private int localPort;
+		private int bytesSent;
+
+		internal ipw61dh(object context) : base(null, context)
+		{
+		}
+
+		// Command.
+		internal void g(ipw61aa value) { command = value == null ? ipw61ez.r : value; }
+		internal ipw61aa s() { return command; }
+		// The password (rexec) or the local user (rsh), and the remote user.
+		internal void f(ipw61aa value) { firstUser = value == null ? ipw61ez.r : value; }
+		internal ipw61aa n() { return firstUser; }
+		internal void h(ipw61aa value) { remoteUser = value == null ? ipw61ez.r : value; }
+		internal ipw61aa q() { return remoteUser; }
+		// The server's error message.
+		internal ipw61aa p() { return errorMessage; }
+		// ErrEOL.
+		internal void b(byte[] value) { errEol = value == null ? new byte[0] : value; }
+		internal byte[] r() { return errEol; }
+		internal void b(byte[] value, int offset, int length) { b(Part(value, offset, length)); }
+		// EOL.
+		internal void f(byte[] value, int offset, int length) { j(Part(value, offset, length)); }
+		// LocalPort (0: any; rsh needs a port below 1024 and takes one when this is 0).
+		internal void at(int port) { localPort = port; }
+		internal int co() { return localPort; }
+		// BytesSent.
+		internal int cj() { return bytesSent; }
+
+		// Stdin: sends data to the command.
+		internal void a(byte[] data)
+		{
+			h(data);
+			bytesSent += data.Length;
+		}
+
+		internal void a(byte[] data, int offset, int length)
+		{
+			a(Part(data, offset, length));
+		}
+
+		private static byte[] Part(byte[] data, int offset, int length)
+		{
+			byte[] part = new byte[length];
+			Array.Copy(data, offset, part, 0, length);
+			return part;
+		}
+
+		// Disconnect.
+		internal void aj()
+		{
+			a(false, false);
+		}
+
+		// Execute: runs the command and hands on its output until the server closes.
+		internal void e(ipw61aa value)
+		{
+			g(value);
+			if (bs())
+				a(false, true);
+			bool rsh = bq() == 514;
+			if (rsh || localPort != 0)
+				BindLocalPort(rsh);
+			a(true, false);
+			// rexec: user, password; rsh: local user, remote user.
+			string first = rsh ? ipw61aa.a(firstUser) : ipw61aa.a(remoteUser);
+			string second = rsh ? ipw61aa.a(remoteUser) : ipw61aa.a(firstUser);
+			string request = "0\0" + first + "\0" + second + "\0" + ipw61aa.a(command) + "\0";
+			h(ipw61em.c(ipw61aa.a(request)));
+			byte[] status = ReadBytes(1);
+			if (status[0] != 0) {
+				errorMessage = ipw61aa.a(ReadLine());
+				a(false, true);
+				throw new ipw61cs(700, ipw61aa.a("Server error: " + ipw61aa.a(errorMessage)));
+			}
+			System.Threading.Thread previous = pumpThread;
+			a(System.Threading.Thread.CurrentThread);
+			try {
+				g(true);
+			} finally {
+				a(previous);
+			}
+		}
+
+		private void BindLocalPort(bool privileged)
+		{
+			if (!privileged || localPort != 0) {
+				LocalPort = localPort;
+				return;
+			}
+			LocalPort = -1;
+		}
+
+		// The command's output: lines (or pieces) are handed on as Stdout.
+		public override void b(byte[] data, bool eol)
+		{
+			c(data, eol);
+		}
+
+		// Hooks: Stdout, Stderr.
+		public virtual void c(byte[] data, bool eol)
+		{
+		}
+
+		public virtual void a(byte[] data, bool eol)
+		{
+		}
+	}
+}
