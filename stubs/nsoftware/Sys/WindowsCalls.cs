@@ -92,7 +92,7 @@ namespace nsoftware.Sys.Internal.Private
 
 	internal class CSystemException : Exception
 	{
-		internal CSystemException(int code) : base("System error " + code + ".")
+		internal CSystemException(int code) : base(code == CSystem.NotSupported ? "Not supported on this system (error 50)." : "System error " + code + ".")
 		{
 		}
 	}
