@@ -505,7 +505,20 @@ namespace Renridor.ServiceDesk.BusinessEntities
     public enum LicenseTypeEnum
     {
         Standard = 1,
-        Professional = 2
+        Professional = 2,
+        /// <summary>
+        /// The editions below are named by the web pages only. No licence row of this product has
+        /// them, and LicenceManager reads the type from that row, so their branches do not run.
+        /// None is the row without a type.
+        /// </summary>
+        None = 0,
+        Free = 3,
+        FreeWare = 4,
+        Home = 5,
+        Desk = 6,
+        Server = 7,
+        Reporting = 8,
+        ClientPack = 9
     }
 	
 	/// <summary>
@@ -840,7 +853,12 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		UserEntity_BusinessUnitEntity_Member,
 		UserEntity_GroupEntity_Member,
 		UserEntity_RoleEntity_Member,
-		WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory
+		WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory,
+		/// <summary>
+		/// Business units of a group, asked for by the SLA business-unit import. No relation holds
+		/// them, so GroupEntity answers null.
+		/// </summary>
+		BusinessUnitChild
 	}
 
 	/// <summary>
