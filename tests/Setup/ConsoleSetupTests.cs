@@ -93,8 +93,8 @@ namespace Renridor.ServiceDesk.Tests.SetupTests
 			all.Add("/IntegratedSecurity=false");
 			all.Add("/SqlServerLogin=sa");
 			all.Add("/SqlServerPass=" + Setting("RENRIDOR_SQL_SA_PASSWORD", "renridor"));
-			all.Add("/NewUserLogin=helpdesk");
-			all.Add("/NewUserPass=helpdesk");
+			all.Add("/NewUserLogin=setuptest");
+			all.Add("/NewUserPass=setuptest");
 			all.Add("/WebSitePort=:8080");
 			all.AddRange(arguments);
 			Run((string[])all.ToArray(typeof(string)));
