@@ -27,11 +27,6 @@ namespace Microsoft.Win32.Security
 		{
 			_accountName = accountName;
 		}
-
-		public string AccountName
-		{
-			get { return _accountName; }
-		}
 	}
 
 	public class Ace
