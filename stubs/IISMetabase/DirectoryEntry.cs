@@ -15,7 +15,7 @@ using System.Xml;
 
 namespace System.DirectoryServices
 {
-	public class DirectoryEntry : IDisposable
+	public class DirectoryEntry
 	{
 		private static XmlDocument _metabase;
 		private static string _metabaseFile;
@@ -89,10 +89,6 @@ namespace System.DirectoryServices
 		}
 
 		public void Close()
-		{
-		}
-
-		public void Dispose()
 		{
 		}
 
