@@ -1,6 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
-using System.Web;
+using System.Net;
 
 namespace JaltaZo
 {
@@ -33,7 +33,7 @@ namespace JaltaZo
 		/// </summary>
 		public static string HtmlDecode(string text)
 		{
-			return HttpUtility.HtmlDecode(text);
+			return WebUtility.HtmlDecode(text);
 		}
 
 		/// <summary>

@@ -1,0 +1,250 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text;
+using System.Xml;
+using JaltaZo;
+using Renridor.ServiceDesk.BusinessEntities;
+using Renridor.ServiceDesk.BusinessProcesses;
+using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
+using Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow;
+using Xunit;
+
+namespace Renridor.ServiceDesk.Tests.Business
+{
+	// Through the business layer (002) against the seeded database, behind the SQL Server stand-in.
+	[Collection("Business")]
+	public class BusinessLayerTests
+	{
+		readonly BusinessDomain business;
+
+		public BusinessLayerTests(BusinessDomain business)
+		{
+			this.business = business;
+		}
+
+		[Fact]
+		public void AdministratorLogsInAndAWrongPasswordIsRefused()
+		{
+			business.Run(AdministratorLogsInAndAWrongPasswordIsRefusedIn);
+		}
+
+		static void AdministratorLogsInAndAWrongPasswordIsRefusedIn()
+		{
+			IIdentificationManager identification = BusinessTestHost.NewSession().GetIdentificationManager();
+			Assert.Equal(LogInResult.WrongUserNameOrPassword, identification.LogIn("", BusinessTestHost.AdministratorName, "wrong" + BusinessTestHost.AdministratorPassword, false));
+			Assert.False(identification.IsUserLogged);
+
+			Assert.Equal(LogInResult.Success, identification.LogIn("", BusinessTestHost.AdministratorName, BusinessTestHost.AdministratorPassword, false));
+			Assert.Equal(2L, identification.LoggedUserID);
+		}
+
+		[Fact]
+		public void UserWhoIsNotAnAdministratorIsRefusedByTheLicenceCheck()
+		{
+			business.Run(UserWhoIsNotAnAdministratorIsRefusedByTheLicenceCheckIn);
+		}
+
+		static void UserWhoIsNotAnAdministratorIsRefusedByTheLicenceCheckIn()
+		{
+			string userName = BusinessTestHost.Unique("user");
+			BusinessTestHost.NewUser(BusinessTestHost.LoggedInAdministrator(), userName, "secret1", userName + "@example.org");
+
+			// The placeholder public key lets no licence key in, so the stored licence data does not verify.
+			IIdentificationManager identification = BusinessTestHost.NewSession().GetIdentificationManager();
+			Assert.Equal(LogInResult.InvalidLicenseData, identification.LogIn("", userName, "secret1", false));
+			Assert.False(identification.IsUserLogged);
+		}
+
+		[Fact]
+		public void AdministratorHasTheAdministratorPermissions()
+		{
+			business.Run(AdministratorHasTheAdministratorPermissionsIn);
+		}
+
+		static void AdministratorHasTheAdministratorPermissionsIn()
+		{
+			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
+			Permissions permissions = new Permissions(service.GetIdentificationManager().LoggedUser);
+
+			Assert.Equal(UserEntityEnum.Administrator, permissions.GetUserType());
+			Assert.True(permissions.Get(ItemsEnum.AdministratorDesktop).Read);
+			Assert.True(permissions.Get(ItemsEnum.Incident).Create);
+		}
+
+		[Fact]
+		public void IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotification()
+		{
+			business.Run(IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotificationIn);
+		}
+
+		static void IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotificationIn()
+		{
+			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
+			string userName = BusinessTestHost.Unique("owner");
+			long ownerID = BusinessTestHost.NewUser(service, userName, "secret1", userName + "@example.org");
+
+			// The incident owner of the default service level is told of new incidents.
+			IEntityManager ruleManager = service.CreateEntityManager(EntityManagerEnum.ServiceLevelNotificationRuleUserEntityManager);
+			ServiceLevelNotificationRuleUserEntity rule = (ServiceLevelNotificationRuleUserEntity)ruleManager.CreateEmptyEntity();
+			rule.AddServiceLevel_NotificationRule_UserToNotifyRow(0, (long)NotificationRuleEntityEnum.IncidentCreated, "",
+				(long)ServiceLevelEntityEnum.DefaultServiceLevel, "", (long)UsersToNotifyEnum.IncidentOwner, "");
+			ArrayList ruleIDs = ruleManager.CreateEntity(rule);
+
+			using (SmtpSink smtp = new SmtpSink())
+			{
+				string server = BusinessTestHost.SetOption(service, OptionsEntityEnum.OutgoingEmailServer, "127.0.0.1");
+				string port = BusinessTestHost.SetOption(service, OptionsEntityEnum.OutgoingEmailServerPortNumber, smtp.Port.ToString());
+				string sending = BusinessTestHost.SetOption(service, OptionsEntityEnum.EnableSendingEmails, "true");
+				long incidentID;
+				try
+				{
+					incidentID = CreateIncident(service, ownerID, "Printer on fire");
+				}
+				finally
+				{
+					BusinessTestHost.SetOption(service, OptionsEntityEnum.EnableSendingEmails, sending);
+					BusinessTestHost.SetOption(service, OptionsEntityEnum.OutgoingEmailServerPortNumber, port);
+					BusinessTestHost.SetOption(service, OptionsEntityEnum.OutgoingEmailServer, server);
+					ruleManager.DeleteEntity(ruleIDs);
+				}
+
+				IncidentHistoryEntity history = FindHistory(service, incidentID);
+				Assert.Equal(1, history.IncidentHistory.Count);
+				Assert.Equal("Printer on fire", history.IncidentHistory[0].Title);
+
+				string[] mails = smtp.Messages;
+				Assert.Single(mails);
+				Assert.Contains(userName + "@example.org", mails[0]);
+				Assert.Contains("[ID: " + incidentID + "]", mails[0]);
+			}
+		}
+
+		[Fact]
+		public void SchedulerRunRaisesSchedulerExecutedAndTheFileAutomationMakesTheIncident()
+		{
+			business.Run(SchedulerRunRaisesSchedulerExecutedAndTheFileAutomationMakesTheIncidentIn);
+		}
+
+		static void SchedulerRunRaisesSchedulerExecutedAndTheFileAutomationMakesTheIncidentIn()
+		{
+			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
+			string directory = Path.Combine(Path.GetTempPath(), BusinessTestHost.Unique("automation"));
+			Directory.CreateDirectory(directory);
+			string title = BusinessTestHost.Unique("From file ");
+			IncidentEntity incident = new IncidentEntity();
+			AddIncidentRow(incident, 2, title);
+			incident.WriteXml(Path.Combine(directory, "incident.xml"));
+
+			int executed = 0;
+			string enabled = BusinessTestHost.SetOption(service, OptionsEntityEnum.SchedulerEnabled, "true");
+			string folder = BusinessTestHost.SetOption(service, OptionsEntityEnum.XmlFileAutomationDirectory, directory);
+			try
+			{
+				// As the scheduler service and the "run now" button start it: nobody logged in,
+				// the scheduler logs in as the system account.
+				IBusinessService scheduled = BusinessTestHost.NewSession();
+				scheduled.GetBusinessWorkFlowManager().OnBusinessEvent += delegate(BusinessMessage message)
+				{
+					if (BusinessEventEnum.SchedulerExecuted == message.BusinessEvent)
+					{
+						executed++;
+					}
+				};
+				new SchedulerEntryPoint().ExecuteSchedulerTask();
+				new SchedulerEntryPoint().ExecuteSchedulerTask();
+				Assert.False(scheduled.GetIdentificationManager().IsUserLogged);
+			}
+			finally
+			{
+				BusinessTestHost.SetOption(service, OptionsEntityEnum.XmlFileAutomationDirectory, folder);
+				BusinessTestHost.SetOption(service, OptionsEntityEnum.SchedulerEnabled, enabled);
+				Directory.Delete(directory, true);
+			}
+
+			Assert.Equal(2, executed);
+			IEntityManager automationFiles = service.CreateEntityManager(EntityManagerEnum.AutomationFileEntityManager);
+			AutomationFileEntity key = (AutomationFileEntity)automationFiles.CreateEmptyEntity();
+			key.AutomationFile.AddAutomationFileRow(0, "incident.xml", 0, DateTime.MinValue);
+			AutomationFileEntity mask = (AutomationFileEntity)automationFiles.CreateEmptyEntity();
+			mask.AutomationFile.AddAutomationFileRow(0, "true", 0, DateTime.MinValue);
+			AutomationFileEntity processed = (AutomationFileEntity)automationFiles.FindEntity(new FindEntityData(key, mask));
+			// Made once, though the scheduler ran twice.
+			Assert.Equal(1, processed.AutomationFile.Count);
+
+			IncidentEntity made = (IncidentEntity)service.CreateEntityManager(EntityManagerEnum.IncidentEntityManager)
+				.FindEntity(new ArrayList(new object[] { processed.AutomationFile[0].IncidentID }));
+			Assert.Equal(title, made.Incident[0].Title);
+			automationFiles.DeleteEntity(processed.GetEntityID());
+		}
+
+		[Fact]
+		public void LanguageExportedAndImportedUnderAnotherNameBecomesACustomLanguage()
+		{
+			business.Run(LanguageExportedAndImportedUnderAnotherNameBecomesACustomLanguageIn);
+		}
+
+		static void LanguageExportedAndImportedUnderAnotherNameBecomesACustomLanguageIn()
+		{
+			ILanguageManager languages = BusinessTestHost.LoggedInAdministrator().GetLanguageManager();
+			// As the setup does: the English language file gives the seeded language its texts.
+			LanguageInfo english;
+			using (FileStream file = File.OpenRead(Path.Combine(BusinessDomain.Checkout, "013_RenridorServiceDeskSimpleWebInte/src/english.xml")))
+			{
+				english = languages.Import(null, file);
+			}
+			Assert.Equal(LanguageResourceManager.DefaultLanguageID, english.LanguageID);
+			Assert.True(english.AllLabelsPresent);
+
+			string name = BusinessTestHost.Unique("Copy of English ");
+			MemoryStream exported = new MemoryStream();
+			Assert.True(languages.Export(english.LanguageID, name, exported));
+			XmlDocument document = new XmlDocument();
+			document.Load(new MemoryStream(exported.ToArray()));
+			Assert.Equal(name, document.DocumentElement.GetAttribute("name"));
+			Assert.Equal(Enum.GetValues(typeof(LanguageLabelEnum)).Length, document.DocumentElement.SelectNodes("data").Count);
+
+			LanguageInfo copy = languages.Import(null, exported);
+			Assert.NotEqual(english.LanguageID, copy.LanguageID);
+			Assert.Equal(name, copy.LanguageName);
+			Assert.Equal(LanguageType.CustomLanguage, copy.LanguageType);
+			Assert.True(copy.Enabled);
+			Assert.Equal("Renridor Help Desk", languages.ReadLanguage(copy.LanguageID).Get(LanguageLabelEnum.ApplicationName));
+
+			// A file that is no language file is refused with a message, and nothing is made.
+			Assert.Null(languages.Import("Broken", new MemoryStream(Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><other/>"))));
+			Assert.NotEmpty(languages.GetLastError().Messages);
+		}
+
+		static void AddIncidentRow(IncidentEntity incident, long serviceUserID, string title)
+		{
+			incident.AddIncidentRow(0, 2, "", title, serviceUserID, "", (long)IncidentStatusEnum.New, "", (long)PriorityEnum.Medium, "",
+				(long)GroupEntityEnum.SupportRepresent, "", 0, "", 0, "", (long)ServiceLevelEntityEnum.DefaultServiceLevel, "", 0, "", 0, "",
+				0, "", (long)ServiceEntityEnum.DefaultService, "", 0, "", "It smokes.", "", "", DateTime.Now, DateTime.Now);
+		}
+
+		static long CreateIncident(IBusinessService service, long serviceUserID, string title)
+		{
+			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
+			IncidentEntity incident = (IncidentEntity)manager.CreateEmptyEntity();
+			AddIncidentRow(incident, serviceUserID, title);
+			IncidentDataSet.IncidentRow row = incident.Incident[0];
+			((IncidentHistoryEntity)incident.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory))
+				.AddIncidentHistoryRow(0, 0, 2, title, serviceUserID, row.IncidentStatusID, row.PriorityID, row.GroupID, 0, 0,
+					row.ServiceLevelID, 0, 0, 0, row.ServiceID, 0, row.Description, "");
+			ArrayList ids = manager.CreateEntity(incident);
+			Assert.True(1 == ids.Count, manager.GetLastError().ToString());
+			return (long)ids[0];
+		}
+
+		static IncidentHistoryEntity FindHistory(IBusinessService service, long incidentID)
+		{
+			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentHistoryEntityManager);
+			IncidentHistoryEntity key = (IncidentHistoryEntity)manager.CreateEmptyEntity();
+			key.AddIncidentHistoryRow(incidentID);
+			IncidentHistoryEntity mask = (IncidentHistoryEntity)manager.CreateEmptyEntity();
+			mask.AddIncidentHistoryRow(1);
+			return (IncidentHistoryEntity)manager.FindEntity(new FindEntityData(key, mask));
+		}
+	}
+}
