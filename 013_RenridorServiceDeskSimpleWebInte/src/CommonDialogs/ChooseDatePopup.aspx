@@ -1,0 +1,25 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.ChooseDatePopup" %>
+<%@ Register TagPrefix="hc" Namespace="System.Web.UI.HtmlControls" Assembly="System.Web" %>
+<!DOCTYPE html>
+<html>
+<head>
+	<hc:HtmlGenericControl id="PageTitle" TagName="title" runat="server" />
+	<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+	<link rel="stylesheet" type="text/css" href="../Styles/Styles.css" />
+	<script type="text/javascript" src="../Javascript/ModalDialog.js"></script>
+</head>
+<body class="psDialog">
+	<form id="ChooseDatePopupForm" method="post" runat="server">
+		<table class="psDialogBox" cellspacing="0" cellpadding="6" width="100%">
+			<tr><td class="psDialogTitle"><asp:Label id="TitleLabel" runat="server" /></td></tr>
+			<tr><td align="center"><asp:Calendar id="DateCalendar" runat="server" /></td></tr>
+			<tr>
+				<td class="psDialogButtons" align="center">
+					<asp:Button id="OkButton" runat="server" CssClass="psButton" />
+					<asp:Button id="CancelButton" runat="server" CssClass="psButton" />
+				</td>
+			</tr>
+		</table>
+	</form>
+</body>
+</html>
