@@ -210,7 +210,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				// The mask marks only the name column as a search criterion; the other values are
 				// placeholders.
 				objMask.AddBusinessUnitRow(
-					0, "true", "", "", "", "", "", "", "", "", "", "", 0, "", 0, "", "", Convert.ToInt64(LanguageEnum.EnglishUnitedStates), "", DateTime.MinValue, DateTime.MinValue, true );
+					0, "true", "", "", "", "", "", "", "", "", "", "", 0, "", 0, "", "", Convert.ToInt64(LanguageEnum.DefaultLanguage), "", DateTime.MinValue, DateTime.MinValue, true );
 
 				// Find all entities.
 				BusinessUnitEntity objCheckEntity = (BusinessUnitEntity)FindEntity( new FindEntityData( entity, objMask ) );
