@@ -18,11 +18,22 @@ namespace Renridor.ServiceDesk.DataAccessHelper
 		}
 
 		/// <summary>
-		/// The connection string from the "connectionString" key of appSettings
+		/// The connection string from the "connectionString" key of appSettings; a program without
+		/// that setting (the setup's language import) reads it from the web.config that the setup
+		/// copies beside the assemblies.
 		/// </summary>
 		public static string GetConnectionString()
 		{
-			return ConfigurationSettings.AppSettings["connectionString"];
+			string connectionString = ConfigurationSettings.AppSettings["connectionString"];
+			string webConfig = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(SqlHelper).Assembly.Location), "web.config");
+			if (null == connectionString && System.IO.File.Exists(webConfig))
+			{
+				System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+				document.Load(webConfig);
+				System.Xml.XmlNode value = document.SelectSingleNode("/configuration/appSettings/add[@key='connectionString']/@value");
+				connectionString = (null == value) ? null : value.Value;
+			}
+			return connectionString;
 		}
 
 		/// <summary>
