@@ -193,6 +193,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 			{
 				english = languages.Import(null, file);
 			}
+			Assert.True(null != english, languages.GetLastError().ToString());
 			Assert.Equal(LanguageResourceManager.DefaultLanguageID, english.LanguageID);
 			Assert.True(english.AllLabelsPresent);
 
@@ -205,6 +206,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 			Assert.Equal(Enum.GetValues(typeof(LanguageLabelEnum)).Length, document.DocumentElement.SelectNodes("data").Count);
 
 			LanguageInfo copy = languages.Import(null, exported);
+			Assert.True(null != copy, languages.GetLastError().ToString());
 			Assert.NotEqual(english.LanguageID, copy.LanguageID);
 			Assert.Equal(name, copy.LanguageName);
 			Assert.Equal(LanguageType.CustomLanguage, copy.LanguageType);

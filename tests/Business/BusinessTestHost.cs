@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
@@ -8,6 +10,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Web;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.BusinessProcesses.BusinessComponent;
@@ -94,8 +97,21 @@ namespace Renridor.ServiceDesk.Tests.Business
 
 		class Runner : MarshalByRefObject
 		{
+			static bool webConfiguration = false;
+
 			public void Run(CrossAppDomainDelegate test)
 			{
+				if (!webConfiguration)
+				{
+					// Outside a web host the first use of System.Web (HttpUtility, the mail components,
+					// which are web controls) puts System.Web's configuration in place of the domain's,
+					// and its appSettings are empty: they are given the settings here, as a web
+					// application's web.config gives them.
+					NameValueCollection settings = new NameValueCollection(ConfigurationSettings.AppSettings);
+					new HttpRuntime();
+					ConfigurationSettings.AppSettings.Add(settings);
+					webConfiguration = true;
+				}
 				try
 				{
 					test();
