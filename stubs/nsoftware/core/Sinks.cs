@@ -77,4 +77,14 @@ namespace nsoftware.core
 		void a(byte[] text, bool eol);
 		void b(byte[] text, bool eol);
 	}
+
+	// Netdial: ConnectedEntry, Device, Error, PhonebookEntry, Status.
+	internal interface ipw61cf
+	{
+		void a(object handle, ipw61aa entry, ipw61aa deviceName, ipw61aa deviceType, ipw61aa statusDescription);
+		void a(ipw61aa deviceName, ipw61aa deviceType);
+		void a(int errorCode, ipw61aa description);
+		void a(ipw61aa entry);
+		void a(int operation, int statusCode, ipw61aa operationDescription, ipw61aa statusDescription);
+	}
 }

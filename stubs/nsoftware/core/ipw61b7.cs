@@ -158,9 +158,43 @@ namespace nsoftware.core
 			return ipw61ez.r;
 		}
 
-		internal virtual void Dispose()
+		// Action: runs an engine's action code through the system's own services. Its caller is
+		// the dial-up engine ipw61bj, with the codes its component hands on (0 Interrupt,
+		// 1 Connect, 2 Disconnect, 3 ListPhonebook, 4 ListConnections, 5 ListDevices,
+		// 6 CreateEntry, 7 DeleteEntry; the engine's own constant names number them otherwise).
+		// This system has no dial-up networking (see nsoftware.Sys.Internal.Private.Ras): there
+		// is nothing to hang up or list, no entry to delete, and dialing or creating an entry is
+		// refused.
+		internal void b(int action)
+		{
+			int error = 0;
+			switch (action) {
+			case 1:
+			case 6:
+				error = nsoftware.Sys.Internal.Private.CSystem.NotSupported;
+				break;
+			case 7:
+				error = nsoftware.Sys.Internal.Private.Ras.CannotFindPhonebookEntry;
+				break;
+			}
+			if (error != 0)
+				throw new ipw61cs(error, ipw61aa.a(ipw61dp.a(error)));
+		}
+
+		// Teardown: an engine that holds more (a connection) releases it, then calls n.
+		internal virtual void d(bool vdel)
+		{
+			n(vdel);
+		}
+
+		internal void n(bool vdel)
 		{
 			bx();
+		}
+
+		internal virtual void Dispose()
+		{
+			d(true);
 		}
 	}
 }
