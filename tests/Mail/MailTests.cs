@@ -21,7 +21,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 	/// database. Each test runs in a request from this machine, as the scheduler service's trigger
 	/// and the administrator's pages run (the POP component takes no licence check only there).
 	/// </summary>
-	public class MailWebApplication : IDisposable
+	public class MailWebApplication
 	{
 		readonly LocalRequest host;
 
@@ -42,10 +42,6 @@ namespace Renridor.ServiceDesk.Tests.Mail
 		public void Run(CrossAppDomainDelegate test)
 		{
 			host.Run(test);
-		}
-
-		public void Dispose()
-		{
 		}
 
 		// Runs scripts/mailserver with each command in turn (start is idempotent); gives back the last one's output.
@@ -140,7 +136,8 @@ namespace Renridor.ServiceDesk.Tests.Mail
 			Assert.False(mail.TestIMAPServerSettings("127.0.0.1", Port("RENRIDOR_IMAP_PORT", 10143), "helpdesk", "wrong"));
 		}
 
-		// Normal automation mode, POP3: each message becomes an entry of the incoming e-mail queue.
+		// Normal automation mode, POP3: each message becomes an entry of the incoming e-mail queue,
+		// once (the messages stay on the server: a second run takes none of them again).
 		[Fact]
 		public void SchedulerRunQueuesThePOPMailboxsMessagesDecoded()
 		{
@@ -152,7 +149,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 			string tag = BusinessTestHost.Unique("pop");
 			FillMailbox(tag, "Ann Example <ann@example.org>", true);
 
-			RunScheduler(1, new string[] { "POPEnable", "true", "IncomingEmailServer", "127.0.0.1",
+			RunScheduler(2, new string[] { "POPEnable", "true", "IncomingEmailServer", "127.0.0.1",
 				"IncomingEmailServerPortNumber", Port("RENRIDOR_POP3_PORT", 10110).ToString(),
 				"IncomingEmailServerUserName", "helpdesk", "IncomingEmailServerPassword", "secret",
 				"EmailAutomationMode", ((int)EmailAutomationModeEnum.Normal).ToString() });
