@@ -1,6 +1,7 @@
 namespace nsoftware.BribeNex {
 	using nsoftware.core;
 	using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 	using System;
 	using System.ComponentModel;
 	using System.Web;

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Drawing.Design;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 using System.Net;
 using System.Net.Sockets;
 using System.Web;

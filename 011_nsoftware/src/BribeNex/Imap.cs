@@ -6,6 +6,7 @@ namespace nsoftware.BribeNex {
   using System.Web;
   using System.Web.UI;
   using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
   using System.Runtime.CompilerServices;
   using nsoftware.BribeNex;
 

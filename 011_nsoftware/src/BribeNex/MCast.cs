@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Net;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 using System.Drawing.Design;
 

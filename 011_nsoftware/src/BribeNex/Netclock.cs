@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 using System.Web;
 using System.Web.UI;
 using nsoftware.BribeNex;

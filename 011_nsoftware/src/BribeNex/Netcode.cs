@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex
 {

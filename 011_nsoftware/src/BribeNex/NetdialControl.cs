@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex {
 #region EventArg Classes

@@ -1,6 +1,7 @@
 using System;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -2,6 +2,7 @@ namespace nsoftware.BribeNex {
   using System;
   using nsoftware.core;
   using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
   using System.ComponentModel;
   using System.Drawing.Design;
   using System.Net;

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.ComponentModel;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 [DefaultEvent("OnPacketIn")]
 [LicenseProvider(typeof(SyslogExtraValues))]

@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Runtime.CompilerServices;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex
 {

@@ -22,16 +22,16 @@ namespace nsoftware.core {
     // data
         virtual public void Prepare() {}
         internal int code = 0;
-        internal ipw61aa description = ipw61aa.a("");
+        internal j2cs.ipw61aa description = j2cs.ipw61aa.a("");
 
     // constructors/destructors
         public BribeNexException() : base() {} //empty constructor
 
-        public BribeNexException(ipw61aa adesc) : base() {
+        public BribeNexException(j2cs.ipw61aa adesc) : base() {
             code = 0;
             description = adesc;
         }
-        public BribeNexException(int acode, ipw61aa adesc) : base() {
+        public BribeNexException(int acode, j2cs.ipw61aa adesc) : base() {
             code = acode;
             description = adesc;
         }
@@ -44,7 +44,7 @@ namespace nsoftware.core {
         /// Wraps an unexpected exception under SystemError, keeping its message after the "System
         /// error: " prefix.
         /// </summary>
-        public BribeNexException(System.Exception e) : this(SystemError, ipw61aa.a("System error: " + e.Message)) {
+        public BribeNexException(System.Exception e) : this(SystemError, j2cs.ipw61aa.a("System error: " + e.Message)) {
         }
     // public methods
         virtual public int GetCode() { 
@@ -52,30 +52,30 @@ namespace nsoftware.core {
             return temp;
         }
 
-        virtual public ipw61aa GetDescription() {
-            ipw61aa temp;
+        virtual public j2cs.ipw61aa GetDescription() {
+            j2cs.ipw61aa temp;
             // The text is chosen once and stored, so later calls return it unchanged.
             if (description == null) {
                 switch (code) {
                     case Timeout:
-                        description = ipw61aa.a("Timeout.");
+                        description = j2cs.ipw61aa.a("Timeout.");
                         break;
                     case InvalidArgument:
-                        description = ipw61aa.a("Invalid argument.");
+                        description = j2cs.ipw61aa.a("Invalid argument.");
                         break;
                     case TempFileError:
-                        description = ipw61aa.a("Could not create a temporary file to decode the data.");
+                        description = j2cs.ipw61aa.a("Could not create a temporary file to decode the data.");
                         break;
                     case Interrupted:
-                        description = ipw61aa.a("Interrupted.");
+                        description = j2cs.ipw61aa.a("Interrupted.");
                         break;
                     case NotAvailable:
-                        description = ipw61aa.a("This functionality is not available.");
+                        description = j2cs.ipw61aa.a("This functionality is not available.");
                         break;
                     default:
                         // Codes with no case here, SystemError included, get generic text: 999
                         // gives "Unknown error (code 999).".
-                        description = ipw61aa.a("Unknown error (code " + code.ToString() + ").");
+                        description = j2cs.ipw61aa.a("Unknown error (code " + code.ToString() + ").");
                         break;
                 }
             }
@@ -86,13 +86,13 @@ namespace nsoftware.core {
         public override String Message {
             get {
             // Routing through GetDescription lets Message show the standard text too.
-            String temp = ipw61aa.a(this.GetDescription());
+            String temp = j2cs.ipw61aa.a(this.GetDescription());
             return temp;
             }
         }
 
-        static public ipw61aa FromException(System.Exception e) {
-            ipw61aa temp = ipw61aa.a(e.Message);
+        static public j2cs.ipw61aa FromException(System.Exception e) {
+            j2cs.ipw61aa temp = j2cs.ipw61aa.a(e.Message);
             return temp;
         }
     }

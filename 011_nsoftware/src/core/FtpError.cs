@@ -13,7 +13,7 @@ namespace nsoftware.core
 		public const int NoRemoteFile = 146;
 		public const int DataInterfaceError = 147;
 		public const int TransferAborted = 148;
-		internal FtpError(int code, ipw61aa message) : base(code, message)
+		internal FtpError(int code, j2cs.ipw61aa message) : base(code, message)
 		{
 		}
 		/// <summary>
@@ -22,7 +22,7 @@ namespace nsoftware.core
 		internal FtpError(int code) : base(code, null)
 		{
 		}
-		public override ipw61aa a()
+		public override j2cs.ipw61aa a()
 		{
 			// A message given to the constructor takes precedence; otherwise text is picked from
 			// the code on first call and kept in base.h.
@@ -31,28 +31,28 @@ namespace nsoftware.core
 				switch (base.g)
 				{
 				case ProtocolError:
-					base.h = ipw61aa.a("FTP protocol error.");
+					base.h = j2cs.ipw61aa.a("FTP protocol error.");
 					break;
 				case CommunicationError:
-					base.h = ipw61aa.a("Communication error.");
+					base.h = j2cs.ipw61aa.a("Communication error.");
 					break;
 				case Busy:
-					base.h = ipw61aa.a("Busy performing current action.");
+					base.h = j2cs.ipw61aa.a("Busy performing current action.");
 					break;
 				case LocalFileExists:
-					base.h = ipw61aa.a("Local file exists and overwrite is set to false.");
+					base.h = j2cs.ipw61aa.a("Local file exists and overwrite is set to false.");
 					break;
 				case CannotOpenLocalFile:
-					base.h = ipw61aa.a("Can't open LocalFile for reading.");
+					base.h = j2cs.ipw61aa.a("Can't open LocalFile for reading.");
 					break;
 				case NoRemoteFile:
-					base.h = ipw61aa.a("No remote file.");
+					base.h = j2cs.ipw61aa.a("No remote file.");
 					break;
 				case DataInterfaceError:
-					base.h = ipw61aa.a("Data interface error.");
+					base.h = j2cs.ipw61aa.a("Data interface error.");
 					break;
 				case TransferAborted:
-					base.h = ipw61aa.a("Transfer aborted.");
+					base.h = j2cs.ipw61aa.a("Transfer aborted.");
 					break;
 				default:
 					// Codes outside 141–148 go to the base class; its return value is ignored.
@@ -60,7 +60,7 @@ namespace nsoftware.core
 					break;
 				}
 			}
-			ipw61aa result = base.h;
+			j2cs.ipw61aa result = base.h;
 			return result;
 		}
 	}

@@ -7,7 +7,7 @@ namespace nsoftware.core
         /// <summary>
         /// Accepts any name ending in ".queued"; the directory is ignored.
         /// </summary>
-        public bool a(nsoftware.core.j2cs.ipw61x directory, ipw61aa name)
+        public bool a(nsoftware.core.j2cs.ipw61x directory, j2cs.ipw61aa name)
         {
             bool accepted = name.b(".queued");
             return accepted;

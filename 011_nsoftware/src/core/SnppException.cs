@@ -26,7 +26,7 @@ namespace nsoftware.core
         {
         }
 
-        internal SnppException(int code, ipw61aa message) : base(code, message)
+        internal SnppException(int code, j2cs.ipw61aa message) : base(code, message)
         {
         }
 
@@ -34,7 +34,7 @@ namespace nsoftware.core
         /// Returns a detailed description of the error.
         /// </summary>
         /// <returns>  The message that describes the cause of the exception. </returns>
-        public override ipw61aa a()
+        public override j2cs.ipw61aa a()
         {
             // A message given to the constructor, or built by an earlier call, is kept; text is
             // filled in only while h is null.
@@ -45,26 +45,26 @@ namespace nsoftware.core
                     // These labels repeat the constants above; a constant changed without its
                     // label loses its message.
                     case 321:
-                        this.h = ipw61aa.a("SNPP protocol error.");
+                        this.h = j2cs.ipw61aa.a("SNPP protocol error.");
                         return this.h;
 
                     case 324:
-                        this.h = ipw61aa.a("Please specify a pagerId.");
+                        this.h = j2cs.ipw61aa.a("Please specify a pagerId.");
                         return this.h;
 
                     case 323:
-                        this.h = ipw61aa.a("Busy performing current action.");
+                        this.h = j2cs.ipw61aa.a("Busy performing current action.");
                         return this.h;
 
                     case 322:
-                        this.h = ipw61aa.a("Error communicating with server.");
+                        this.h = j2cs.ipw61aa.a("Error communicating with server.");
                         return this.h;
                 }
                 // Other codes go to base.a(), whose result is ignored; h is returned as it then
                 // stands.
                 base.a();
             }
-            ipw61aa s = this.h;
+            j2cs.ipw61aa s = this.h;
             return s;
         }
     }

@@ -9,7 +9,7 @@ using nsoftware.core;
 
 namespace nsoftware.core {
   internal class FileError : ipw61cs {
-    internal FileError(int code, ipw61aa message) : base(code, message) {}
+    internal FileError(int code, j2cs.ipw61aa message) : base(code, message) {}
     internal FileError(int code) : base(code, null) {}
 
     internal const int BaseCode = 9000;
@@ -32,33 +32,33 @@ namespace nsoftware.core {
     /// The message is built on the first call only. A message passed to the constructor is returned
     /// as is, and the code is then never remapped.
     /// </summary>
-    public override ipw61aa a() {
-      ipw61aa message;
+    public override j2cs.ipw61aa a() {
+      j2cs.ipw61aa message;
       if (base.h == null) {
         switch (base.g) {
           case FileError.InvalidLocalFile: { 
-            base.h = ipw61aa.a("A valid local file is required for this operation.");
+            base.h = j2cs.ipw61aa.a("A valid local file is required for this operation.");
             break; }
           case FileError.CannotWriteLocalFile: { 
-            base.h = ipw61aa.a("Cannot write to local file.");
+            base.h = j2cs.ipw61aa.a("Cannot write to local file.");
             break; }
           case FileError.Busy: { 
-            base.h = ipw61aa.a("Busy performing current action.");
+            base.h = j2cs.ipw61aa.a("Busy performing current action.");
             break; }
           case FileError.InternalLocalFileRequired: { 
-            base.h = ipw61aa.a("A valid local file is required for this operation.");
+            base.h = j2cs.ipw61aa.a("A valid local file is required for this operation.");
             
             // The internal code is swapped for its public one (9306 becomes 306). Since h is now
             // set, later calls skip the switch, so the swap happens once.
             base.g = FileError.LocalFileRequired;
             break; }
           case FileError.InternalRemoteFileRequired: { 
-            base.h = ipw61aa.a("A valid remote file is required for this operation.");
+            base.h = j2cs.ipw61aa.a("A valid remote file is required for this operation.");
             
             base.g = FileError.RemoteFileRequired;
             break; }
           case FileError.CannotReadLocalFile: { 
-            base.h = ipw61aa.a("Cannot read from local file.");
+            base.h = j2cs.ipw61aa.a("Cannot read from local file.");
             break; }
           // Any code not listed above is left to the base class.
           default: { 
@@ -68,7 +68,7 @@ namespace nsoftware.core {
       return message; }}
 
   internal class ServerError : ipw61cs {
-    internal ServerError(int code, ipw61aa message) : base(code, message) {}
+    internal ServerError(int code, j2cs.ipw61aa message) : base(code, message) {}
     internal ServerError(int code) : base(code, null) {}
     internal const int BaseCode = 5000;
     public const int AddressInUse = 5001;
@@ -77,18 +77,18 @@ namespace nsoftware.core {
     /// <summary>
     /// Messages are built once, as in FileError, but no code is remapped here.
     /// </summary>
-    public override ipw61aa a() {
+    public override j2cs.ipw61aa a() {
       if (h == null) {
         switch (g) {
           case ServerError.AddressInUse: { 
-              h = ipw61aa.a("Address (All addresses) is (are) in use in this moment.");
+              h = j2cs.ipw61aa.a("Address (All addresses) is (are) in use in this moment.");
               break; }
           case ServerError.Busy: { 
-              h = ipw61aa.a("Busy performing other action.");
+              h = j2cs.ipw61aa.a("Busy performing other action.");
               break; }
           default: { 
               base.a();
               break; } }}
-      ipw61aa message = h;
+      j2cs.ipw61aa message = h;
       return message; }}
 }

@@ -16,7 +16,7 @@ namespace nsoftware.core
 
 		public const int ERR_NO_ATTACHMENTS = 306;
 
-		internal ipw61a(int A_0, ipw61aa A_1) : base(A_0, A_1)
+		internal ipw61a(int A_0, j2cs.ipw61aa A_1) : base(A_0, A_1)
 		{
 		}
 	}

@@ -13,11 +13,11 @@ namespace nsoftware.core
 		{
 		}
 
-		internal ipw61a5(int A_0, ipw61aa A_1) : base(A_0, A_1)
+		internal ipw61a5(int A_0, j2cs.ipw61aa A_1) : base(A_0, A_1)
 		{
 		}
 
-		public override ipw61aa a()
+		public override j2cs.ipw61aa a()
 		{
 			// The table runs only while h is null.
 			if (h == null)
@@ -25,10 +25,10 @@ namespace nsoftware.core
 				switch (g)
 				{
 				case 131:
-					h = ipw61aa.a("Request queue is full.");
+					h = j2cs.ipw61aa.a("Request queue is full.");
 					break;
 				case 132:
-					h = ipw61aa.a("Request queue must be empty for this operation.");
+					h = j2cs.ipw61aa.a("Request queue must be empty for this operation.");
 					break;
 				// Codes other than 131 and 132 go to the base class.
 				default:

@@ -16,13 +16,13 @@ namespace nsoftware.core {
 			}
 		}
 		
-		public override void h(byte[] certEncoded, ipw61aa subjectDN, int validFrom) {
+		public override void h(byte[] certEncoded, j2cs.ipw61aa subjectDN, int validFrom) {
 			if(this.listener != null) {
 				this.listener.a(certEncoded, subjectDN, validFrom);
 			}
 		}
 		
-		public override void g(int statusCode, ipw61aa description) {
+		public override void g(int statusCode, j2cs.ipw61aa description) {
 			if(this.listener != null) {
 				this.listener.a(statusCode, description);
 			}

@@ -83,7 +83,7 @@ namespace nsoftware.core
             Write(data, (int)(0), (int)(data.Length));
         }
 
-        public ipw61aa ReadString(int count)
+        public j2cs.ipw61aa ReadString(int count)
         {
             // Clamps the read to the bytes written so far.
             if (position + count > length)
@@ -91,17 +91,17 @@ namespace nsoftware.core
                 count = (length - position);
             }
             position += count;
-            ipw61aa result = new ipw61aa(buffer, (int)(position - count), (int)(count));
+            j2cs.ipw61aa result = new j2cs.ipw61aa(buffer, (int)(position - count), (int)(count));
             return result;
         }
 
-        public void WriteCString(ipw61aa value)
+        public void WriteCString(j2cs.ipw61aa value)
         {
             Write(value.f(), (int)(0), (int)(value.d()));
             WriteZero();
         }
 
-        public ipw61aa ReadCString()
+        public j2cs.ipw61aa ReadCString()
         {
             int start = position;
             int index;
@@ -118,7 +118,7 @@ namespace nsoftware.core
             } while (source[index] != 0);
             // Excludes the terminator; when the loop ends without one, the last byte is dropped
             // instead.
-            ipw61aa result = new ipw61aa(buffer, (int)(start), (int)(position - start - 1));
+            j2cs.ipw61aa result = new j2cs.ipw61aa(buffer, (int)(start), (int)(position - start - 1));
             return result;
         }
 

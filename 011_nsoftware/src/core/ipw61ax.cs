@@ -19,11 +19,11 @@ namespace nsoftware.core
 		{
 		}
 
-		internal ipw61ax(int A_0, ipw61aa A_1) : base(A_0, A_1)
+		internal ipw61ax(int A_0, j2cs.ipw61aa A_1) : base(A_0, A_1)
 		{
 		}
 
-		public override ipw61aa a()
+		public override j2cs.ipw61aa a()
 		{
 			// A non-null h is returned unchanged, so the table below runs only while no message is
 			// set.
@@ -33,19 +33,19 @@ namespace nsoftware.core
 				switch (g)
 				{
 				case 126:
-					h = ipw61aa.a("Invalid connectionID.");
+					h = j2cs.ipw61aa.a("Invalid connectionID.");
 					break;
 				case 105:
-					h = ipw61aa.a("IPDaemon is already listening.");
+					h = j2cs.ipw61aa.a("IPDaemon is already listening.");
 					break;
 				case 106:
-					h = ipw61aa.a("Cannot change LocalPort when IPDaemon is listening.");
+					h = j2cs.ipw61aa.a("Cannot change LocalPort when IPDaemon is listening.");
 					break;
 				case 107:
-					h = ipw61aa.a("Cannot change LocalHost when IPDaemon is listening.");
+					h = j2cs.ipw61aa.a("Cannot change LocalHost when IPDaemon is listening.");
 					break;
 				case 108:
-					h = ipw61aa.a("Cannot change property when IPDaemon is listening.");
+					h = j2cs.ipw61aa.a("Cannot change property when IPDaemon is listening.");
 					break;
 				// Any other code goes to the base class.
 				default:

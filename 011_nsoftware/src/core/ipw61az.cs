@@ -11,7 +11,7 @@ namespace nsoftware.core
 
 
 
-		private ipw61aa server = ipw61aa.a("");
+		private j2cs.ipw61aa server = j2cs.ipw61aa.a("");
 
 		private const int WhoisPort = 43;
 
@@ -29,8 +29,8 @@ namespace nsoftware.core
 
 		private int state = StateIdle;
 
-		private ipw61aa domain = ipw61aa.a("");
-		private ipw61aa rootServer = ipw61aa.a("whois.internic.net");
+		private j2cs.ipw61aa domain = j2cs.ipw61aa.a("");
+		private j2cs.ipw61aa rootServer = j2cs.ipw61aa.a("whois.internic.net");
 		private ipw61b response = new ipw61b();
 		public ipw61az(object owner, object context) : base(owner, context)
 		{
@@ -54,22 +54,22 @@ namespace nsoftware.core
 			bx();
 		}
 
-		public void d(ipw61aa query)
+		public void d(j2cs.ipw61aa query)
 		{
 			c(query);
 		}
-		public ipw61aa d()
+		public j2cs.ipw61aa d()
 		{
-			ipw61aa value;
+			j2cs.ipw61aa value;
 
 			value = domain;
 			return value;
 		}
-		public void c(ipw61aa query)
+		public void c(j2cs.ipw61aa query)
 		{
 			int start;
 			int end;
-			ipw61aa message;
+			j2cs.ipw61aa message;
 
 			if (query == null)
 			{
@@ -87,7 +87,7 @@ namespace nsoftware.core
 
 					if (state != StateIdle)
 					{
-						throw new ipw61cs(ayr, ipw61aa.a("Busy performing current action."));
+						throw new ipw61cs(ayr, j2cs.ipw61aa.a("Busy performing current action."));
 					}
 					ap();
 					state = StateBusy;
@@ -107,7 +107,7 @@ namespace nsoftware.core
 							a(true, true);
 						}
 
-						h(ipw61em.c(ipw61aa.a(ipw61aa.a("domain "), query)));
+						h(ipw61em.c(j2cs.ipw61aa.a(j2cs.ipw61aa.a("domain "), query)));
 						h(ipw61ez.y);
 						// Reads lines from the root server until one holds "whois server:"; a
 						// connection closing first ends the loop through the exception.
@@ -147,7 +147,7 @@ namespace nsoftware.core
 								{
 
 								}
-								server = ipw61aa.a(l.a(start, end));
+								server = j2cs.ipw61aa.a(l.a(start, end));
 
 							}
 						}
@@ -171,7 +171,7 @@ namespace nsoftware.core
 						for (; ; )
 						{
 							a5();
-							response.a(ipw61aa.a(l)).a(ipw61aa.a(ipw61ez.u));
+							response.a(j2cs.ipw61aa.a(l)).a(j2cs.ipw61aa.a(ipw61ez.u));
 						}
 					}
 					catch (ipw61cs ex)
@@ -204,58 +204,58 @@ namespace nsoftware.core
 					// is thrown.
 					if (server.d() == 0)
 					{
-						message = ipw61aa.a("Can't find registrar server for domain. Please supply in the Server property.");
+						message = j2cs.ipw61aa.a("Can't find registrar server for domain. Please supply in the Server property.");
 						throw new ipw61cs(ayq, message);
 					}
 				}
 			}
 		}
-		public ipw61aa b()
+		public j2cs.ipw61aa b()
 		{
-			ipw61aa value;
+			j2cs.ipw61aa value;
 
 			value = response.b();
 			return value;
 		}
-		public ipw61aa g()
+		public j2cs.ipw61aa g()
 		{
-			ipw61aa value;
+			j2cs.ipw61aa value;
 
 			value = server;
 			return value;
 		}
-		public void b(ipw61aa value)
+		public void b(j2cs.ipw61aa value)
 		{
 			lock (((ipw61ez) this).ah)
 			{
 				if (state != StateIdle)
 				{
-					throw new ipw61cs(ayr, ipw61aa.a("Busy performing current action."));
+					throw new ipw61cs(ayr, j2cs.ipw61aa.a("Busy performing current action."));
 				}
 				// A null server is replaced by ipw61ez.r; changes are refused while a query runs.
 				server = value != null ? value : ipw61ez.r;
 			}
 		}
-		public ipw61aa c()
+		public j2cs.ipw61aa c()
 		{
-			ipw61aa value;
+			j2cs.ipw61aa value;
 
 			value = rootServer;
 			return value;
 		}
-		public void a(ipw61aa value)
+		public void a(j2cs.ipw61aa value)
 		{
 			lock (((ipw61ez) this).ah)
 			{
 				if (state != StateIdle)
 				{
-					throw new ipw61cs(ayr, ipw61aa.a("Busy performing current action."));
+					throw new ipw61cs(ayr, j2cs.ipw61aa.a("Busy performing current action."));
 				}
 				rootServer = value != null ? value : ipw61ez.r;
 			}
 		}
 
-		public override void d(int code, ipw61aa text)
+		public override void d(int code, j2cs.ipw61aa text)
 		{
 			if (k != null)
 			{
@@ -263,14 +263,14 @@ namespace nsoftware.core
 			}
 		}
 
-		public override void a(ipw61aa host, int port, ipw61aa text, ipw61aa extra)
+		public override void a(j2cs.ipw61aa host, int port, j2cs.ipw61aa text, j2cs.ipw61aa extra)
 		{
 			if (k != null)
 			{
 				k.a(host, port, text);
 			}
 		}
-		public override void b(int code, ipw61aa text)
+		public override void b(int code, j2cs.ipw61aa text)
 		{
 			if (k != null)
 			{

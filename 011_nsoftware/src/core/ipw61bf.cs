@@ -12,7 +12,7 @@ namespace nsoftware.core {
 		/// <summary>
 		/// Creates a new ipw61bf object from the specified ipw61aa
 		/// </summary>
-		internal ipw61bf(ipw61aa str) {
+		internal ipw61bf(j2cs.ipw61aa str) {
 			arrStr = str;
 			intStrLength = str.d();
 		}
@@ -21,11 +21,11 @@ namespace nsoftware.core {
 		/// Tokenizes the text between the first and last character of info, such as the inside of
 		/// an enclosing list.
 		/// </summary>
-		internal ipw61bf(ipw61aa info, bool b)
-			: this(ipw61aa.a(info.a(1, info.d() - 1))) {
+		internal ipw61bf(j2cs.ipw61aa info, bool b)
+			: this(j2cs.ipw61aa.a(info.a(1, info.d() - 1))) {
 		}
 
-		internal ipw61aa b() {
+		internal j2cs.ipw61aa b() {
 			return a(true);
 		}
 
@@ -33,27 +33,27 @@ namespace nsoftware.core {
 		/// Reads the token at the current index and moves past it and one following blank; the
 		/// parameter is not read.
 		/// </summary>
-		internal ipw61aa a(bool b) {
+		internal j2cs.ipw61aa a(bool b) {
 			try {
 				int startIndex = intIndex;
 				int endIndex;
 
 				char ch = arrStr.b(intIndex++);
-				ipw61aa ret;
+				j2cs.ipw61aa ret;
 
 				// A literal is {n}, CRLF, then n characters, so its length must be parsed to skip
 				// the body. For "{5}\r\nhello x" the index goes to 3 + 1 + 2 + 5 = 11.
 				if (ch == '{') {
 					// Need to find the length to skip over ourselves
-					ipw61aa lenstr;
+					j2cs.ipw61aa lenstr;
 					int right, len;
 					right = arrStr.b('}', intIndex);
-					lenstr = ipw61aa.a(arrStr.a(startIndex + 1, right));
+					lenstr = j2cs.ipw61aa.a(arrStr.a(startIndex + 1, right));
 					len = ipw61cy.i(lenstr);
 					intIndex = right + 1 + h.d() + len;
 					endIndex = intIndex;
 					if (intIndex < intStrLength && arrStr.b(intIndex) == ' ') intIndex++;
-					ret = ipw61aa.a(arrStr.a(right + 1 + h.d(), endIndex));
+					ret = j2cs.ipw61aa.a(arrStr.a(right + 1 + h.d(), endIndex));
 				} else if (ch == '"') {
 					ipw61b ret2 = new ipw61b();
 					// The helper returns the index of the closing quote; +2 skips that quote and
@@ -71,10 +71,10 @@ namespace nsoftware.core {
 							}
 							intIndex++;
 						} else if (ch == '{') {
-							ipw61aa lenstr;
+							j2cs.ipw61aa lenstr;
 							int len, right;
 							right = arrStr.b('}', intIndex);
-							lenstr = ipw61aa.a(arrStr.a(intIndex, right));
+							lenstr = j2cs.ipw61aa.a(arrStr.a(intIndex, right));
 							len = ipw61cy.i(lenstr);
 							intIndex = right + 1 + h.d() + len;
 						}
@@ -84,12 +84,12 @@ namespace nsoftware.core {
 					}
 					endIndex = intIndex;
 					if (intIndex < intStrLength && arrStr.b(intIndex) == ' ') intIndex++;
-					ret = ipw61aa.a(arrStr.a(startIndex, endIndex));
+					ret = j2cs.ipw61aa.a(arrStr.a(startIndex, endIndex));
 				} else {
 					intIndex = arrStr.b(' ', intIndex) + 1;
 					// No blank gives -1 + 1 = 0, so the atom runs to the end of the string.
 					if (intIndex == 0) intIndex = intStrLength + 1;
-					ret = ipw61aa.a(arrStr.a(startIndex, intIndex - 1));
+					ret = j2cs.ipw61aa.a(arrStr.a(startIndex, intIndex - 1));
 				}
 				return ret;
 			}
@@ -97,7 +97,7 @@ namespace nsoftware.core {
 				// On any failure the rest of the input is consumed and an empty token is returned,
 				// so c() becomes false.
 				intIndex = intStrLength;
-				return ipw61aa.a("");
+				return j2cs.ipw61aa.a("");
 			}
 		}
 
@@ -105,16 +105,16 @@ namespace nsoftware.core {
 		/// Returns the contents of the last quoted string, walking back past escaped quotes to find
 		/// its opening quote; empty on failure.
 		/// </summary>
-		internal ipw61aa a() {
+		internal j2cs.ipw61aa a() {
 			try {
 				int last = arrStr.a('"');
 				int right = arrStr.a('"', last - 1);
 				while (arrStr.b(right - 1) == '\\') {
 					right = arrStr.a('"', right - 1);
 				}
-				return ipw61aa.a(arrStr.a(right + 1, last));
+				return j2cs.ipw61aa.a(arrStr.a(right + 1, last));
 			} catch (Exception) {
-				return ipw61aa.a("");
+				return j2cs.ipw61aa.a("");
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace nsoftware.core {
 		/// Unescapes from index up to the first unescaped quote and returns that quote's index. A
 		/// backslash before any other character is kept, as is a trailing backslash.
 		/// </summary>
-		internal static int a(ipw61aa str, int index, ipw61b ret) {
+		internal static int a(j2cs.ipw61aa str, int index, ipw61b ret) {
 			char c;
 			for (; index < str.d(); index++) {
 				if ((c = str.b(index)) == '"') {
@@ -144,7 +144,7 @@ namespace nsoftware.core {
 		/// Quotes a string for sending. A backslash or quote in the first or last position is
 		/// dropped, not escaped.
 		/// </summary>
-		internal static ipw61aa a(ipw61aa Str) {
+		internal static j2cs.ipw61aa a(j2cs.ipw61aa Str) {
 			ipw61b ret = new ipw61b();
 			char c;
 			for (int i = 0; i < Str.d(); i++) {
@@ -155,14 +155,14 @@ namespace nsoftware.core {
 				}
 				ret.a(c);
 			}
-			return ipw61aa.a(string.Concat("\"", ipw61aa.a(ret.b()), "\""));
+			return j2cs.ipw61aa.a(string.Concat("\"", j2cs.ipw61aa.a(ret.b()), "\""));
 		}
 
 		internal bool c() {
 			return (intIndex < intStrLength);
 		}
 
-		public static ipw61aa h = ipw61aa.a("\r\n");
+		public static j2cs.ipw61aa h = j2cs.ipw61aa.a("\r\n");
 
 		#region Fields
 
@@ -175,7 +175,7 @@ namespace nsoftware.core {
 		const char BACKSLASH = '\\';
 		const char BLANK = ' ';
 
-		private ipw61aa arrStr;
+		private j2cs.ipw61aa arrStr;
 		private int intStrLength;
 		private int intIndex = 0;
 

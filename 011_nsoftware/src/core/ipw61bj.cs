@@ -81,13 +81,13 @@ namespace nsoftware.core
         /// Handles three settings. A query returns the r prefix followed by the value, and an
         /// assignment stores it. All other names fall through to the base.
         /// </summary>
-        protected internal override ipw61aa p(ipw61y setting)
+        protected internal override j2cs.ipw61aa p(ipw61y setting)
         {
-            if (setting.a(ipw61aa.a("InteractiveDial")))
+            if (setting.a(j2cs.ipw61aa.a("InteractiveDial")))
             {
                 if (setting.a())
                 {
-                    return ipw61aa.a(ipw61ez.r, ipw61aa.a((this.interactiveDial ? "True" : "False")));
+                    return j2cs.ipw61aa.a(ipw61ez.r, j2cs.ipw61aa.a((this.interactiveDial ? "True" : "False")));
                 }
                 else
                 {
@@ -97,11 +97,11 @@ namespace nsoftware.core
             }
             else
             {
-                if (setting.a(ipw61aa.a("RasDialExtFlags")))
+                if (setting.a(j2cs.ipw61aa.a("RasDialExtFlags")))
                 {
                     if (setting.a())
                     {
-                        return ipw61aa.a(String.Concat(((object) (ipw61aa.a(ipw61ez.r))), ((object)(this.rasDialExtFlags))));
+                        return j2cs.ipw61aa.a(String.Concat(((object) (j2cs.ipw61aa.a(ipw61ez.r))), ((object)(this.rasDialExtFlags))));
                     }
                     else
                     {
@@ -111,11 +111,11 @@ namespace nsoftware.core
                 }
                 else
                 {
-                    if (setting.a(ipw61aa.a("AllowEntryOverride")))
+                    if (setting.a(j2cs.ipw61aa.a("AllowEntryOverride")))
                     {
                         if (setting.a())
                         {
-                            return ipw61aa.a(String.Concat(((object) (ipw61aa.a(ipw61ez.r))), ((object)(this.allowEntryOverride))));
+                            return j2cs.ipw61aa.a(String.Concat(((object) (j2cs.ipw61aa.a(ipw61ez.r))), ((object)(this.allowEntryOverride))));
                         }
                         else
                         {
@@ -456,7 +456,7 @@ namespace nsoftware.core
                 {
                     string sState = this.GetStateDescription(((nsoftware.Sys.Internal.Private.RASCONNSTATE) (RasConnState)));
                     string sError = ipw61dp.a(dwError);
-                    this.a(RasConnState, dwError, ipw61aa.a(sState), ipw61aa.a(sError));
+                    this.a(RasConnState, dwError, j2cs.ipw61aa.a(sState), j2cs.ipw61aa.a(sError));
                     bool err = false;
                     // Only states above 17 are examined: the interactive, retry,
                     // callback-by-caller and password-expired states count as failures, and
@@ -624,7 +624,7 @@ namespace nsoftware.core
         /// The methods below forward to the listener, and do nothing when the owner was not an
         /// ipw61cf.
         /// </summary>
-        public void a(object Handle, ipw61aa Device, ipw61aa IPAddress, ipw61aa Server, ipw61aa Port)
+        public void a(object Handle, j2cs.ipw61aa Device, j2cs.ipw61aa IPAddress, j2cs.ipw61aa Server, j2cs.ipw61aa Port)
         {
             if ((this.listener != null))
             {
@@ -632,7 +632,7 @@ namespace nsoftware.core
             }
         }
         
-        public void a(ipw61aa StateMessage, ipw61aa Device)
+        public void a(j2cs.ipw61aa StateMessage, j2cs.ipw61aa Device)
         {
             if ((this.listener != null))
             {
@@ -640,7 +640,7 @@ namespace nsoftware.core
             }
         }
         
-        public void a(int ConnState, ipw61aa Status)
+        public void a(int ConnState, j2cs.ipw61aa Status)
         {
             if ((this.listener != null))
             {
@@ -648,7 +648,7 @@ namespace nsoftware.core
             }
         }
         
-        public void a(ipw61aa ReachState)
+        public void a(j2cs.ipw61aa ReachState)
         {
             if ((this.listener != null))
             {
@@ -656,7 +656,7 @@ namespace nsoftware.core
             }
         }
         
-        public void a(int LinkCapState, int Baud, ipw61aa ErrMessage, ipw61aa StateMessage)
+        public void a(int LinkCapState, int Baud, j2cs.ipw61aa ErrMessage, j2cs.ipw61aa StateMessage)
         {
             if ((this.listener != null))
             {

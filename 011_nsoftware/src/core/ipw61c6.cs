@@ -18,7 +18,7 @@ namespace nsoftware.core
 
 		public const int ERR_UNKNOWN_CONTENT_TRANSFER_ENCODING = 317;
 
-		internal ipw61c6(int A_0, ipw61aa A_1) : base(A_0, A_1)
+		internal ipw61c6(int A_0, j2cs.ipw61aa A_1) : base(A_0, A_1)
 		{
 		}
 
@@ -26,7 +26,7 @@ namespace nsoftware.core
 		{
 		}
 
-		public override ipw61aa a()
+		public override j2cs.ipw61aa a()
 		{
 			// Once h holds a message it is returned as is, so this table is consulted only while h
 			// is null.
@@ -35,19 +35,19 @@ namespace nsoftware.core
 				switch (g)
 				{
 				case 311:
-					h = ipw61aa.a("Imap protocol error.");
+					h = j2cs.ipw61aa.a("Imap protocol error.");
 					break;
 				case 312:
-					h = ipw61aa.a("Busy performing current action.");
+					h = j2cs.ipw61aa.a("Busy performing current action.");
 					break;
 				case 313:
-					h = ipw61aa.a("Invalid Action code");
+					h = j2cs.ipw61aa.a("Invalid Action code");
 					break;
 				case 314:
-					h = ipw61aa.a("Please select a mailbox first.");
+					h = j2cs.ipw61aa.a("Please select a mailbox first.");
 					break;
 				case 317:
-					h = ipw61aa.a("Unknown content encoding.");
+					h = j2cs.ipw61aa.a("Unknown content encoding.");
 					break;
 				// Codes without a case here, including ERR_MAIL_OTHER (315), go to the base class.
 				default:

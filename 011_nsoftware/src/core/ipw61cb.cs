@@ -16,31 +16,31 @@ namespace nsoftware.core {
 	
 	
 	
-	internal ipw61cb( int code, ipw61aa message ): base(code, message ) { }
+	internal ipw61cb( int code, j2cs.ipw61aa message ): base(code, message ) { }
 	internal ipw61cb( int code ) : base( code, null ) { }
 	
 /// <summary>
 /// Builds the message only while h is null, so later calls and any message given to the constructor
 /// keep the stored text.
 /// </summary>
-public override ipw61aa a(){if (this.h == null ) {switch( base.g ) {case 168:/*MSG_VALUE_BUSY*/
-this.h = ipw61aa.a("Busy performing current operation.");
+public override j2cs.ipw61aa a(){if (this.h == null ) {switch( base.g ) {case 168:/*MSG_VALUE_BUSY*/
+this.h = j2cs.ipw61aa.a("Busy performing current operation.");
 break;
 case 170:/*MSG_VALUE_INVALID_NAMESPACE_INDEX*/
-this.h = ipw61aa.a("Invalid namespace index (out of range).");
+this.h = j2cs.ipw61aa.a("Invalid namespace index (out of range).");
 break;
 case 171:/*MSG_VALUE_NO_METHOD_NAME*/
-this.h = ipw61aa.a("No method name. Please specify a valid MethodName.");
+this.h = j2cs.ipw61aa.a("No method name. Please specify a valid MethodName.");
 break;
 case 172:/*MSG_VALUE_NO_METHOD_URI*/
-this.h = ipw61aa.a("No method URI. Please specify a valid MethodURI.");
+this.h = j2cs.ipw61aa.a("No method URI. Please specify a valid MethodURI.");
 break;
 case 173:/*MSG_VALUE_SOAP_FAULT*/
-this.h = ipw61aa.a("SOAP Fault. See the FaultCode or FaultString property for details.");
+this.h = j2cs.ipw61aa.a("SOAP Fault. See the FaultCode or FaultString property for details.");
 break;
 case 174:/*MSG_VALUE_PARAM_NOT_FOUND*/
-this.h = ipw61aa.a("The requested parameter was not found.");
+this.h = j2cs.ipw61aa.a("The requested parameter was not found.");
 break;
 default:base.a();
-break;}} ipw61aa ipw61aaValue = this.h;
+break;}} j2cs.ipw61aa ipw61aaValue = this.h;
 return ipw61aaValue;}}}

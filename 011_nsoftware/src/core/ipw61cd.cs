@@ -7,7 +7,7 @@ namespace nsoftware.core {
     /// </summary>
     internal class ipw61cd : ipw61cs {
         
-        internal ipw61cd(int A_0, ipw61aa A_1) : 
+        internal ipw61cd(int A_0, j2cs.ipw61aa A_1) : 
                 base(A_0, A_1) {
         }
         

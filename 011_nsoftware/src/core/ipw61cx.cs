@@ -4,7 +4,7 @@ using nsoftware;
 namespace nsoftware.core {
 internal class ipw61cx {
 
-   internal ipw61aa a = ipw61aa.a("");
+   internal j2cs.ipw61aa a = j2cs.ipw61aa.a("");
    internal int     b = 0;
    internal byte[]  c = new byte[0];
    internal int     d = 0;

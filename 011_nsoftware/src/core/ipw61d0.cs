@@ -236,7 +236,7 @@ namespace nsoftware.core
 		/// <summary>
 		/// Reads the data up to the next boundary.
 		/// </summary>
-		internal ipw61aa g()
+		internal j2cs.ipw61aa g()
 		{
 			byte[] data = new byte[ChunkSize];
 			ipw61ap messageData = new ipw61ap();
@@ -277,7 +277,7 @@ namespace nsoftware.core
 			}
 			catch (IOException)
 			{
-				throw new ipw61a(305, ipw61aa.a("Could not read file."));
+				throw new ipw61a(305, j2cs.ipw61aa.a("Could not read file."));
 			}
 			// True when reading stopped at a boundary, false when the stream ended first.
 			bool found = ret == -2;

@@ -19,13 +19,13 @@ namespace nsoftware.core {
 			catch (ipw61cs) {}
 		}
 
-		public ipw61aa a()
+		public j2cs.ipw61aa a()
 		{
-			ipw61aa result = n();
+			j2cs.ipw61aa result = n();
 			return result;
 		}
 
-		public void a(ipw61aa value)
+		public void a(j2cs.ipw61aa value)
 		{
 			if(b().d() == 0)
 			{
@@ -34,19 +34,19 @@ namespace nsoftware.core {
 			f(value);
 		}
 
-		public ipw61aa b()
+		public j2cs.ipw61aa b()
 		{
-			ipw61aa result = q();
+			j2cs.ipw61aa result = q();
 			return result;
 		}
 
-		public void b(ipw61aa value)
+		public void b(j2cs.ipw61aa value)
 		{
 			h(value);
 			return;
 		}
 
-		public override void d(int code, ipw61aa text)
+		public override void d(int code, j2cs.ipw61aa text)
 		{
 			if(eventSink != null)
 			{
@@ -55,7 +55,7 @@ namespace nsoftware.core {
 			return;
 		}
 
-		public override void a(ipw61aa source, int code, ipw61aa text, ipw61aa detail)
+		public override void a(j2cs.ipw61aa source, int code, j2cs.ipw61aa text, j2cs.ipw61aa detail)
 		{
 			if(eventSink != null)
 			{
@@ -64,7 +64,7 @@ namespace nsoftware.core {
 			return;
 		}
 
-		public override void b(int code, ipw61aa text)
+		public override void b(int code, j2cs.ipw61aa text)
 		{
 			if(eventSink != null)
 			{

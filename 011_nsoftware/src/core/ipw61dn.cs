@@ -42,72 +42,72 @@ internal class ipw61dn : ipw61p {
   private ipw61bp owner;
 
   private DnsRecordType[] recordTypes = new DnsRecordType[] {  // all supported record types.
-  new DnsRecordType(TypeA, ipw61aa.a("A"), 1, new ipw61aa[] {
-    ipw61aa.a("ADDRESS") }),
-  new DnsRecordType(TypeNs, ipw61aa.a("NS"), 1, new ipw61aa[] {
-    ipw61aa.a("DNAME") }),
-  new DnsRecordType(TypeMd, ipw61aa.a("MD"), 1, new ipw61aa[] {
-    ipw61aa.a("MADNAME") }),
-  new DnsRecordType(TypeMf, ipw61aa.a("MF"), 1, new ipw61aa[] {
-    ipw61aa.a("MADNAME") }),
-  new DnsRecordType(TypeCname, ipw61aa.a("CNAME"), 1, new ipw61aa[] {
-    ipw61aa.a("CNAME") }),
-  new DnsRecordType(TypeSoa, ipw61aa.a("SOA"), 7, new ipw61aa[] {
-    ipw61aa.a("MNAME"),
-    ipw61aa.a("RNAME"),
-    ipw61aa.a("SERIAL"),
-    ipw61aa.a("REFRESH"),
-    ipw61aa.a("RETRY"),
-    ipw61aa.a("EXPIRE"),
-    ipw61aa.a("MINIMUM") }),
-  new DnsRecordType(TypeMb, ipw61aa.a("MB"), 1, new ipw61aa[] {
-    ipw61aa.a("MADNAME") }),
-  new DnsRecordType(TypeMg, ipw61aa.a("MG"), 1, new ipw61aa[] {
-    ipw61aa.a("MGMNAME") }),
-  new DnsRecordType(TypeMr, ipw61aa.a("MR"), 1, new ipw61aa[] {
-    ipw61aa.a("NEWNAME") }),
-  new DnsRecordType(TypeNull, ipw61aa.a("NULL"), 0, new ipw61aa[] {}),
-  new DnsRecordType(TypeWks, ipw61aa.a("WKS"), 3, new ipw61aa[] {
-    ipw61aa.a("ADDRESS"),
-    ipw61aa.a("PROTOCOL"),
-    ipw61aa.a("SERVICEMAP") }),
-  new DnsRecordType(TypePtr, ipw61aa.a("PTR"), 1, new ipw61aa[] {
-    ipw61aa.a("") }),
-  new DnsRecordType(TypeHinfo, ipw61aa.a("HINFO"), 2, new ipw61aa[] {
-    ipw61aa.a("CPU"),
-    ipw61aa.a("OS") }),
-  new DnsRecordType(TypeMinfo, ipw61aa.a("MINFO"), 2, new ipw61aa[] {
-    ipw61aa.a("RMAILBX"),
-    ipw61aa.a("EMAILBX") }),
-  new DnsRecordType(TypeMx, ipw61aa.a("MX"), 2, new ipw61aa[] {
-    ipw61aa.a("PREFERENCE"),
-    ipw61aa.a("EXCHANGE") }),
-  new DnsRecordType(TypeTxt, ipw61aa.a("TXT"), 1, new ipw61aa[] {
-    ipw61aa.a("TXT") }),
-  new DnsRecordType(TypeRp, ipw61aa.a("RP"), 2, new ipw61aa[] {
-    ipw61aa.a("MBOXDNAME"),
-    ipw61aa.a("") }),
-  new DnsRecordType(TypeAfsdb, ipw61aa.a("AFSDB"), 2, new ipw61aa[] {
-    ipw61aa.a("SUBTYPE"),
-    ipw61aa.a("HOSTNAME") }),
-  new DnsRecordType(TypeX25, ipw61aa.a("X25"), 1, new ipw61aa[] {
-    ipw61aa.a("PSDNADDRESS") }),
-  new DnsRecordType(TypeIsdn, ipw61aa.a("ISDN"), 1, new ipw61aa[] {
-    ipw61aa.a("ISDNADDRESS") }),
-  new DnsRecordType(TypeRt, ipw61aa.a("RT"), 2, new ipw61aa[] {
-    ipw61aa.a("PREFERENCE"),
-    ipw61aa.a("INTERMEDIATE") }),
-  new DnsRecordType(TypeAaaa, ipw61aa.a("AAAA"), 1, new ipw61aa[] {
-    ipw61aa.a("ADDRESS") }),
-  new DnsRecordType(TypeSrv, ipw61aa.a("SRV"), 4, new ipw61aa[] {
-    ipw61aa.a("PRIORITY"),
-    ipw61aa.a("WEIGHT"),
-    ipw61aa.a("PORT"),
-    ipw61aa.a("TARGET") })
+  new DnsRecordType(TypeA, j2cs.ipw61aa.a("A"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("ADDRESS") }),
+  new DnsRecordType(TypeNs, j2cs.ipw61aa.a("NS"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("DNAME") }),
+  new DnsRecordType(TypeMd, j2cs.ipw61aa.a("MD"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("MADNAME") }),
+  new DnsRecordType(TypeMf, j2cs.ipw61aa.a("MF"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("MADNAME") }),
+  new DnsRecordType(TypeCname, j2cs.ipw61aa.a("CNAME"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("CNAME") }),
+  new DnsRecordType(TypeSoa, j2cs.ipw61aa.a("SOA"), 7, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("MNAME"),
+    j2cs.ipw61aa.a("RNAME"),
+    j2cs.ipw61aa.a("SERIAL"),
+    j2cs.ipw61aa.a("REFRESH"),
+    j2cs.ipw61aa.a("RETRY"),
+    j2cs.ipw61aa.a("EXPIRE"),
+    j2cs.ipw61aa.a("MINIMUM") }),
+  new DnsRecordType(TypeMb, j2cs.ipw61aa.a("MB"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("MADNAME") }),
+  new DnsRecordType(TypeMg, j2cs.ipw61aa.a("MG"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("MGMNAME") }),
+  new DnsRecordType(TypeMr, j2cs.ipw61aa.a("MR"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("NEWNAME") }),
+  new DnsRecordType(TypeNull, j2cs.ipw61aa.a("NULL"), 0, new j2cs.ipw61aa[] {}),
+  new DnsRecordType(TypeWks, j2cs.ipw61aa.a("WKS"), 3, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("ADDRESS"),
+    j2cs.ipw61aa.a("PROTOCOL"),
+    j2cs.ipw61aa.a("SERVICEMAP") }),
+  new DnsRecordType(TypePtr, j2cs.ipw61aa.a("PTR"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("") }),
+  new DnsRecordType(TypeHinfo, j2cs.ipw61aa.a("HINFO"), 2, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("CPU"),
+    j2cs.ipw61aa.a("OS") }),
+  new DnsRecordType(TypeMinfo, j2cs.ipw61aa.a("MINFO"), 2, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("RMAILBX"),
+    j2cs.ipw61aa.a("EMAILBX") }),
+  new DnsRecordType(TypeMx, j2cs.ipw61aa.a("MX"), 2, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("PREFERENCE"),
+    j2cs.ipw61aa.a("EXCHANGE") }),
+  new DnsRecordType(TypeTxt, j2cs.ipw61aa.a("TXT"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("TXT") }),
+  new DnsRecordType(TypeRp, j2cs.ipw61aa.a("RP"), 2, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("MBOXDNAME"),
+    j2cs.ipw61aa.a("") }),
+  new DnsRecordType(TypeAfsdb, j2cs.ipw61aa.a("AFSDB"), 2, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("SUBTYPE"),
+    j2cs.ipw61aa.a("HOSTNAME") }),
+  new DnsRecordType(TypeX25, j2cs.ipw61aa.a("X25"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("PSDNADDRESS") }),
+  new DnsRecordType(TypeIsdn, j2cs.ipw61aa.a("ISDN"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("ISDNADDRESS") }),
+  new DnsRecordType(TypeRt, j2cs.ipw61aa.a("RT"), 2, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("PREFERENCE"),
+    j2cs.ipw61aa.a("INTERMEDIATE") }),
+  new DnsRecordType(TypeAaaa, j2cs.ipw61aa.a("AAAA"), 1, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("ADDRESS") }),
+  new DnsRecordType(TypeSrv, j2cs.ipw61aa.a("SRV"), 4, new j2cs.ipw61aa[] {
+    j2cs.ipw61aa.a("PRIORITY"),
+    j2cs.ipw61aa.a("WEIGHT"),
+    j2cs.ipw61aa.a("PORT"),
+    j2cs.ipw61aa.a("TARGET") })
 
   };
 
-  private ipw61aa queryName = ipw61ez.r;
+  private j2cs.ipw61aa queryName = ipw61ez.r;
   private int queryType = TypeA;                // query type, A by default
   private bool recursionDesired = true;              // recursion desired
   private int fieldIndex = 1;                 // record field index
@@ -115,7 +115,7 @@ internal class ipw61dn : ipw61p {
   private int[] recordCounts = new int[3];      // number of records
 
   private int returnValue = 0;                 // return value of the query
-  private ipw61aa resultMessage = ipw61ez.r;            // message text of the query
+  private j2cs.ipw61aa resultMessage = ipw61ez.r;            // message text of the query
   private ipw61ap response = new ipw61ap();        // response message packet
   private ipw61ap nameBuffer = new ipw61ap();        // used to parse domain names
   private ipw61ap fieldBuffer = new ipw61ap();        // used to create record output
@@ -159,12 +159,12 @@ internal class ipw61dn : ipw61p {
     recordCounts[AdditionalSection] = qj;
   }
 
-  public void b(ipw61aa name) {
-    ipw61aa message;
+  public void b(j2cs.ipw61aa name) {
+    j2cs.ipw61aa message;
     ipw61ap packet;
     byte pos, labelStart;
     byte[] nameBytes;
-    ipw61aa timeoutMessage;
+    j2cs.ipw61aa timeoutMessage;
 
     lock (((ipw61ez)this).ah) {
       resultMessage = ipw61ez.r;
@@ -177,7 +177,7 @@ internal class ipw61dn : ipw61p {
       }
 
       if (p().d() == qj) {
-        message = ipw61aa.a("Could not determine DNS Server address. Please supply in DNSServer property.");
+        message = j2cs.ipw61aa.a("Could not determine DNS Server address. Please supply in DNSServer property.");
         throw (new ipw61cs(qo, message));
       }
 
@@ -244,7 +244,7 @@ internal class ipw61dn : ipw61p {
       }
 
       if (resultMessage.d() == 0) {
-        timeoutMessage = ipw61aa.a("Timeout.");
+        timeoutMessage = j2cs.ipw61aa.a("Timeout.");
         throw (new ipw61cs(201, timeoutMessage)); // return timeout
       }
     }
@@ -266,7 +266,7 @@ internal class ipw61dn : ipw61p {
     return arrayIndex;
   }
 
-  public void a(ipw61aa server) {
+  public void a(j2cs.ipw61aa server) {
     if (z()) {
       base.c(false);
     }
@@ -281,7 +281,7 @@ internal class ipw61dn : ipw61p {
 
   public void m(int index) {
     if (index < 1 || index > m()) {
-      ipw61aa message = ipw61aa.a("Invalid record index (out of range).");
+      j2cs.ipw61aa message = j2cs.ipw61aa.a("Invalid record index (out of range).");
       throw (new ipw61cs(qk, message));
     }
   }
@@ -300,8 +300,8 @@ internal class ipw61dn : ipw61p {
     return type;
   }
 
-  public ipw61aa n() {
-    ipw61aa name = queryName;
+  public j2cs.ipw61aa n() {
+    j2cs.ipw61aa name = queryName;
     return name;
   }
 
@@ -319,8 +319,8 @@ internal class ipw61dn : ipw61p {
     return value;
   }
 
-  public ipw61aa a() {
-    ipw61aa message = resultMessage;
+  public j2cs.ipw61aa a() {
+    j2cs.ipw61aa message = resultMessage;
     return message;
   }
 
@@ -339,23 +339,23 @@ internal class ipw61dn : ipw61p {
   }
 
   public void c(int source) {
-    ipw61aa message;
+    j2cs.ipw61aa message;
 
     if (source < AnswerSection || source > AllSections) {
-      message = ipw61aa.a("Invalid record source.");
+      message = j2cs.ipw61aa.a("Invalid record source.");
       throw (new ipw61cs(qm, message));
     }
 
     recordSource = source;
   }
 
-  public ipw61aa i(int index) {
+  public j2cs.ipw61aa i(int index) {
     m(index);
     int offset = recordNameOffsets[ToArrayIndex(index)];
-    ipw61aa name;
+    j2cs.ipw61aa name;
 
     if (offset == qj) {
-      name = ipw61aa.a("");
+      name = j2cs.ipw61aa.a("");
     } else {
       nameBuffer.c();
       AppendName(response, offset, nameBuffer);
@@ -396,15 +396,15 @@ internal class ipw61dn : ipw61p {
     return count;
   }
 
-  public ipw61aa h(int index) {
+  public j2cs.ipw61aa h(int index) {
     int type = j(index);
     int i;
-    ipw61aa name;
+    j2cs.ipw61aa name;
 
     if (type == qj) {
-      name = ipw61aa.a("");
+      name = j2cs.ipw61aa.a("");
     } else {
-      name = ipw61aa.a("");
+      name = j2cs.ipw61aa.a("");
 
       for (i = 0; i < recordTypes.Length; i++) {
         if (recordTypes[i].Code == type) {
@@ -416,21 +416,21 @@ internal class ipw61dn : ipw61p {
     return name;
   }
 
-  public ipw61aa k(int index) {
+  public j2cs.ipw61aa k(int index) {
     int type = j(index);
     int i;
-    ipw61aa name;
+    j2cs.ipw61aa name;
 
 
     if (type == qj) {
-      name = ipw61aa.a("");
+      name = j2cs.ipw61aa.a("");
     } else {
-      name = ipw61aa.a("");
+      name = j2cs.ipw61aa.a("");
 
       for (i = 0; i < recordTypes.Length; i++) {
         if (recordTypes[i].Code == type) {
           if (fieldIndex < 1  || fieldIndex > recordTypes[i].FieldCount) {
-            name = ipw61aa.a("");
+            name = j2cs.ipw61aa.a("");
           } else {
             name = recordTypes[i].FieldNames[fieldIndex-1];
           }
@@ -459,7 +459,7 @@ internal class ipw61dn : ipw61p {
     int end;
     byte mask;
     int port, bit;
-    ipw61aa message;
+    j2cs.ipw61aa message;
     byte[] result;
 
 
@@ -472,24 +472,24 @@ internal class ipw61dn : ipw61p {
           if (field > 1) ThrowInvalidField(); // throw
 
           fieldBuffer.c();
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));
 
           break;
         case TypeAaaa:
           if (field > 1) ThrowInvalidField(); // throw
 
           colon = ipw61em.c(ipw61ez.v);
-          doubleColon = ipw61em.c(ipw61aa.a(ipw61ez.v, ipw61ez.v));
+          doubleColon = ipw61em.c(j2cs.ipw61aa.a(ipw61ez.v, ipw61ez.v));
           fieldBuffer.c();
           for (end = pos + 16; pos < end; pos += 2) {
             if (pos == end - 4 && fieldBuffer.b() == 2) {  // last group of two
-              fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
-              fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
-              fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
-              fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));
+              fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
+              fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
+              fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));   fieldBuffer.a((byte) 46);
+              fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));
               continue;
             }
 
@@ -527,35 +527,35 @@ internal class ipw61dn : ipw61p {
           }
 
           fieldBuffer.c();              // serial number
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 4))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 4))));
           pos += 4;
           if (field == 3) {
             break;
           }
 
           fieldBuffer.c();              // refresh
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 4))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 4))));
           pos += 4;
           if (field == 4) {
             break;
           }
 
           fieldBuffer.c();              // retry
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 4))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 4))));
           pos += 4;
           if (field == 5) {
             break;
           }
 
           fieldBuffer.c();              // expiration
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 4))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 4))));
           pos += 4;
           if (field == 6) {
            break;
           }
 
           fieldBuffer.c();              // minimum
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 4))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 4))));
           pos += 4;
 
 
@@ -621,7 +621,7 @@ internal class ipw61dn : ipw61p {
         case TypeAfsdb:
         case TypeRt:
           if (field > 2) ThrowInvalidField(); // throw
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 2))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 2))));
           pos += 2;
           if (field == 1) {
             break;
@@ -631,7 +631,7 @@ internal class ipw61dn : ipw61p {
           break;
         case TypeMx:
           if (field > 2) ThrowInvalidField(); // throw
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 2))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 2))));
           pos += 2;
           if (field == 1) {
             break;
@@ -643,17 +643,17 @@ internal class ipw61dn : ipw61p {
           if (field > 3) ThrowInvalidField(); // throw
 
           fieldBuffer.c();
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));        fieldBuffer.a((byte) 46);
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));        fieldBuffer.a((byte) 46);
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));        fieldBuffer.a((byte) 46);
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));        fieldBuffer.a((byte) 46);
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));        fieldBuffer.a((byte) 46);
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));        fieldBuffer.a((byte) 46);
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));
 
           if (field == 1) {
             break;
           }
 
           fieldBuffer.c();              // protocol #
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + (data[pos++] & 255))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + (data[pos++] & 255))));
 
           if (field == 2) {
             break;
@@ -669,7 +669,7 @@ internal class ipw61dn : ipw61p {
                   fieldBuffer.a((byte) 32); // put spaces between port numbers
                 }
 
-                fieldBuffer.e(ipw61em.c(ipw61aa.a("" + port)));
+                fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + port)));
               }
               port++;
             }
@@ -685,21 +685,21 @@ internal class ipw61dn : ipw61p {
         case TypeSrv: // params: priority, weight, port, target
           if (field > 4) ThrowInvalidField();  // throw
           fieldBuffer.c();              // priority
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 2))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 2))));
           pos += 2;
           if (field == 1) {
             break;
           }
 
           fieldBuffer.c();              // weight
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 2))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 2))));
           pos += 2;
           if (field == 2) {
             break;
           }
 
           fieldBuffer.c();              // port
-          fieldBuffer.e(ipw61em.c(ipw61aa.a("" + ipw61em.c(data, pos, 2))));
+          fieldBuffer.e(ipw61em.c(j2cs.ipw61aa.a("" + ipw61em.c(data, pos, 2))));
           pos += 2;
           if (field == 3) {
             break;
@@ -710,7 +710,7 @@ internal class ipw61dn : ipw61p {
           break;
 
         default:  // invalid types.
-          message = ipw61aa.a("Unknown record type (can't parse fields).");
+          message = j2cs.ipw61aa.a("Unknown record type (can't parse fields).");
           throw (new ipw61cs(qn, message));
 
       }
@@ -721,7 +721,7 @@ internal class ipw61dn : ipw61p {
   }
 
   private void ThrowInvalidField() {
-    ipw61aa message = ipw61aa.a("Invalid field index for record type.");
+    j2cs.ipw61aa message = j2cs.ipw61aa.a("Invalid field index for record type.");
     throw (new ipw61cs(ql, message));
   }
 
@@ -732,13 +732,13 @@ internal class ipw61dn : ipw61p {
   }
 
 
-  public void c(ipw61aa name) {
+  public void c(j2cs.ipw61aa name) {
     b(name);
   }
 
-  public override void h(byte[] packet, ipw61aa remoteHost, int remotePort) {
+  public override void h(byte[] packet, j2cs.ipw61aa remoteHost, int remotePort) {
     try {
-      resultMessage = ipw61aa.a("OK");
+      resultMessage = j2cs.ipw61aa.a("OK");
       int i;
       ipw61ap queryNameBuffer = new ipw61ap();
       ipw61ap recordName;
@@ -794,24 +794,24 @@ internal class ipw61dn : ipw61p {
       if (returnCode != 0) {
         switch (returnCode) {
           case 1:  // format err
-            resultMessage = ipw61aa.a("Format error");           break;
+            resultMessage = j2cs.ipw61aa.a("Format error");           break;
           case 2:  // server failure
-            resultMessage = ipw61aa.a("Server failure");         break;
+            resultMessage = j2cs.ipw61aa.a("Server failure");         break;
           case 3:  // name error
-            resultMessage = ipw61aa.a("Name error");             break;
+            resultMessage = j2cs.ipw61aa.a("Name error");             break;
           case 4:  // not implemented
-            resultMessage = ipw61aa.a("Not implemented");        break;
+            resultMessage = j2cs.ipw61aa.a("Not implemented");        break;
           case 5: // refused
-            resultMessage = ipw61aa.a("Refused");                break;
+            resultMessage = j2cs.ipw61aa.a("Refused");                break;
           default:
-            resultMessage = ipw61aa.a("Unknown Error");          break;
+            resultMessage = j2cs.ipw61aa.a("Unknown Error");          break;
         }
       }
 
         // if no answers
       if (answers == 0) {
         returnCode = 100;
-        resultMessage = ipw61aa.a("No records were found.");
+        resultMessage = j2cs.ipw61aa.a("No records were found.");
       }
 
       for (i = 0; i < answers+authorities+additionals; i++) { // read all records of all sections
@@ -890,13 +890,13 @@ internal class ipw61dn : ipw61p {
     return next;
   }
 
-  public void a(int messageId, ipw61aa name, int returnCode, ipw61aa message, bool authoritative) {
+  public void a(int messageId, j2cs.ipw61aa name, int returnCode, j2cs.ipw61aa message, bool authoritative) {
     if (owner != null) {
       owner.a(messageId, name, returnCode, message, authoritative);  // pass the data to the original object.
     }
   }
 
-  public override void g(int code, ipw61aa message) {
+  public override void g(int code, j2cs.ipw61aa message) {
     if (owner != null) {
       owner.a(code, message);  // pass the data to the original object.
     }
@@ -905,11 +905,11 @@ internal class ipw61dn : ipw61p {
 
 internal class DnsRecordType {
   public int Code = 0;
-  public ipw61aa Name = ipw61aa.a("");
+  public j2cs.ipw61aa Name = j2cs.ipw61aa.a("");
   public int FieldCount = 0;
-  public ipw61aa[] FieldNames = new ipw61aa[0];
+  public j2cs.ipw61aa[] FieldNames = new j2cs.ipw61aa[0];
 
-  internal DnsRecordType(int code, ipw61aa name, int fieldCount, ipw61aa[] fieldNames) {
+  internal DnsRecordType(int code, j2cs.ipw61aa name, int fieldCount, j2cs.ipw61aa[] fieldNames) {
     Code = code;
     Name = name;
     FieldCount = fieldCount;

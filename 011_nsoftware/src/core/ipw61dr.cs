@@ -40,56 +40,56 @@ internal class ipw61dr : ipw61b7
    private int qosFlags = 0;
    private bool shareLocalPort = false;
 
-   protected internal override ipw61aa p(ipw61y property)
+   protected internal override j2cs.ipw61aa p(ipw61y property)
    {
-      if (property.a(ipw61aa.a("QOSFlags"))) {
+      if (property.a(j2cs.ipw61aa.a("QOSFlags"))) {
          if (!property.a()) {
             ai(property.d());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + bg());
-      } else if (property.a(ipw61aa.a("ShareLocalPort"))) {
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + bg());
+      } else if (property.a(j2cs.ipw61aa.a("ShareLocalPort"))) {
          if (!property.a()) {
             f(property.g());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + a7());
-      } else if (property.a(ipw61aa.a("UseConnection"))) {
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + a7());
+      } else if (property.a(j2cs.ipw61aa.a("UseConnection"))) {
          if (!property.a()) {
             h(property.g());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + bf());
-      } else if (property.a(ipw61aa.a("MaxPacketSize"))) {
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + bf());
+      } else if (property.a(j2cs.ipw61aa.a("MaxPacketSize"))) {
          if (!property.a()) {
             ae(property.d());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + ba());
-      } else if (property.a(ipw61aa.a("InBufferSize"))) {
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + ba());
+      } else if (property.a(j2cs.ipw61aa.a("InBufferSize"))) {
          if (!property.a()) {
             af(property.d());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + a6());
-      } else if (property.a(ipw61aa.a("OutBufferSize"))) {
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + a6());
+      } else if (property.a(j2cs.ipw61aa.a("OutBufferSize"))) {
          if (!property.a()) {
             ah(property.d());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + bh());
-      } else if (property.a(ipw61aa.a("AbsoluteTimeout"))) {
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + bh());
+      } else if (property.a(j2cs.ipw61aa.a("AbsoluteTimeout"))) {
          if (!property.a()) {
             l(property.g());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + c2());
-      } else if (property.a(ipw61aa.a("SocketHandle"))) {
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + c2());
+      } else if (property.a(j2cs.ipw61aa.a("SocketHandle"))) {
          if (!property.a()) {
             a((Object) property.b());
             return ipw61ez.r;
          }
-         return ipw61aa.a(ipw61aa.a(ipw61ez.r) + a3());
+         return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + a3());
       }
       return base.p(property);
    }
@@ -143,7 +143,7 @@ internal class ipw61dr : ipw61b7
             SocketOptionName.IpTimeToLive, value);
          }
          catch (Exception e) {
-            throw new ipw61dq(700, ipw61aa.a("Could not set TimeToLive [" + e.ToString() + "]."));
+            throw new ipw61dq(700, j2cs.ipw61aa.a("Could not set TimeToLive [" + e.ToString() + "]."));
          }
       }
    }
@@ -170,7 +170,7 @@ internal class ipw61dr : ipw61b7
             SocketOptionName.TypeOfService, value);
          }
          catch (Exception e) {
-            throw new ipw61dq(700, ipw61aa.a("Could not set QOSFlags [" + e.ToString() + "]."));
+            throw new ipw61dq(700, j2cs.ipw61aa.a("Could not set QOSFlags [" + e.ToString() + "]."));
          }
       }
    }
@@ -380,7 +380,7 @@ internal class ipw61dr : ipw61b7
             try {
                gc.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.DontRoute, (Object) value);
             } catch (Exception e) {
-               throw new ipw61dq(700, ipw61aa.a("Could not set DontRoute [" + e.ToString() + "]."));
+               throw new ipw61dq(700, j2cs.ipw61aa.a("Could not set DontRoute [" + e.ToString() + "]."));
             }
          }
          dontRoute = value;
@@ -426,7 +426,7 @@ internal class ipw61dr : ipw61b7
                }
             }
             catch (Exception e) {
-               throw new ipw61dq(700, ipw61aa.a("Could not set InBufferSize [" + e.ToString() + "]."));
+               throw new ipw61dq(700, j2cs.ipw61aa.a("Could not set InBufferSize [" + e.ToString() + "]."));
             }
          }
          inBufferSize = value;
@@ -452,7 +452,7 @@ internal class ipw61dr : ipw61b7
                }
             }
             catch (Exception e) {
-               throw new ipw61dq(700, ipw61aa.a("Could not set OutBufferSize [" + e.ToString() + "]."));
+               throw new ipw61dq(700, j2cs.ipw61aa.a("Could not set OutBufferSize [" + e.ToString() + "]."));
             }
          }
          outBufferSize = value;
@@ -540,7 +540,7 @@ internal class ipw61dr : ipw61b7
    }
 
    // Property RemoteHost
-   public virtual void f(ipw61aa host) {
+   public virtual void f(j2cs.ipw61aa host) {
       lock(base.ah)
       {
          if (gc != null && useConnection)
@@ -548,7 +548,7 @@ internal class ipw61dr : ipw61b7
          resolveRequest++;
          gf = null;
          gg = null;
-         remoteHost = ipw61aa.a(host != null ? host : ipw61ez.r);
+         remoteHost = j2cs.ipw61aa.a(host != null ? host : ipw61ez.r);
          if (remoteHost.Length == 0)
             return;
          try {
@@ -659,7 +659,7 @@ internal class ipw61dr : ipw61b7
                 byte[] b = new byte[i];
                 Array.Copy(receiveBuffer, 0, b, 0, i);
                 au(i);
-                a(b, ipw61aa.a(((IPEndPoint)gh).Address.ToString()), ((IPEndPoint)gh).Port);
+                a(b, j2cs.ipw61aa.a(((IPEndPoint)gh).Address.ToString()), ((IPEndPoint)gh).Port);
                 if (result.AsyncState != this.gc)
                     return;
             }
@@ -670,10 +670,10 @@ internal class ipw61dr : ipw61b7
         }
     }
 
-    public virtual void a(byte[] data, ipw61aa host, int port)
+    public virtual void a(byte[] data, j2cs.ipw61aa host, int port)
    { h(data, host, port); }
 
-   public virtual void a(int code, ipw61aa description)
+   public virtual void a(int code, j2cs.ipw61aa description)
    { g(code, description); }
 }
 

@@ -58,9 +58,9 @@ namespace nsoftware.core
 		{
 		}
 
-		protected internal override ipw61aa p(ipw61y packet)
+		protected internal override j2cs.ipw61aa p(ipw61y packet)
 		{
-			ipw61aa result = base.p(packet);
+			j2cs.ipw61aa result = base.p(packet);
 			return result;
 		}
 
@@ -116,7 +116,7 @@ namespace nsoftware.core
 			// Magic packet layout: 6 bytes of 0xFF then 16 copies of the 6-byte address, 6 + 16 *
 			// 6 = 102 bytes.
 			byte[] packet = new byte[102];
-			byte[] address = ipw61em.c(ipw61em.b(8, ipw61aa.a(macAddress)));
+			byte[] address = ipw61em.c(ipw61em.b(8, j2cs.ipw61aa.a(macAddress)));
 			for (int index = 0; index < 6; index++)
 			{
 				packet[index] = 255;
@@ -125,7 +125,7 @@ namespace nsoftware.core
 			{
 				address.CopyTo(packet, 6 + repeat * address.Length);
 			}
-			socket.f(ipw61aa.a(host));
+			socket.f(j2cs.ipw61aa.a(host));
 			socket.ag(9);
 			socket.c(true);
 			socket.h(packet);
@@ -138,7 +138,7 @@ namespace nsoftware.core
 				try
 				{
 					ipw61ap buffer = new ipw61ap();
-					responseSource = ipw61aa.a(ipw61ez.r);
+					responseSource = j2cs.ipw61aa.a(ipw61ez.r);
 					if (string.IsNullOrEmpty(host))
 					{
 						base.c(false);
@@ -154,7 +154,7 @@ namespace nsoftware.core
 					{
 						buffer.a((byte)42);
 					}
-					f(ipw61aa.a(host));
+					f(j2cs.ipw61aa.a(host));
 					if (cy() == 0 && !z())
 					{
 						((ipw61dr)this).h(false);
@@ -204,7 +204,7 @@ namespace nsoftware.core
 					if (unreachableCode != -1)
 					{
 						message = GetUnreachableMessage(unreachableCode);
-						g(new ipw61dq(127, ipw61aa.a(message)));
+						g(new ipw61dq(127, j2cs.ipw61aa.a(message)));
 					}
 				}
 				catch (Exception)
@@ -311,7 +311,7 @@ namespace nsoftware.core
 		{
 			int sequence = 0;
 			int sentTime = 0;
-			ipw61aa status = ipw61aa.a("");
+			j2cs.ipw61aa status = j2cs.ipw61aa.a("");
 			switch (type)
 			{
 				case 3:
@@ -330,7 +330,7 @@ namespace nsoftware.core
 						return;
 					}
 					unreachableCode = code;
-					status = ipw61aa.a(GetUnreachableMessage(unreachableCode));
+					status = j2cs.ipw61aa.a(GetUnreachableMessage(unreachableCode));
 					break;
 				}
 				case 8:
@@ -354,7 +354,7 @@ namespace nsoftware.core
 					// Only the low 32 bits of the sent timestamp are read back, so the elapsed
 					// time below depends on GetTimestamp staying in the same low range.
 					sentTime = BitConverter.ToInt32(data, 4);
-					status = ipw61aa.a("OK");
+					status = j2cs.ipw61aa.a("OK");
 					break;
 				}
 				default:
@@ -365,7 +365,7 @@ namespace nsoftware.core
 			// requestTime changes here from the send timestamp to the elapsed milliseconds that
 			// j() returns.
 			requestTime = (int)(GetTimestamp() - requestTime);
-			a(sequence, ipw61aa.a(source), status, (int)(GetTimestamp() - sentTime));
+			a(sequence, j2cs.ipw61aa.a(source), status, (int)(GetTimestamp() - sentTime));
 			responseSource = source;
 			if (cy() != 0)
 			{
@@ -373,7 +373,7 @@ namespace nsoftware.core
 			}
 		}
 
-		public override void j(int code, ipw61aa description)
+		public override void j(int code, j2cs.ipw61aa description)
 		{
 			if (owner != null)
 			{
@@ -381,7 +381,7 @@ namespace nsoftware.core
 			}
 		}
 
-		public void a(int sequence, ipw61aa source, ipw61aa status, int time)
+		public void a(int sequence, j2cs.ipw61aa source, j2cs.ipw61aa status, int time)
 		{
 			if (owner != null)
 			{

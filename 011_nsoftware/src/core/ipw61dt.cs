@@ -33,13 +33,13 @@ namespace nsoftware.core
 		private static long estEpochDifference = epochDifference + estOffset;
 		private ipw61ej listener;
 		private int currentAction = 0;
-		private ipw61aa utcTime = ipw61aa.a("");
-		private ipw61aa localTime = ipw61aa.a("");
+		private j2cs.ipw61aa utcTime = j2cs.ipw61aa.a("");
+		private j2cs.ipw61aa localTime = j2cs.ipw61aa.a("");
 
 		/// <summary>
 		/// The default time server.
 		/// </summary>
-		private static ipw61aa defaultTimeServer = ipw61aa.a("clock.psu.edu");
+		private static j2cs.ipw61aa defaultTimeServer = j2cs.ipw61aa.a("clock.psu.edu");
 
 		/// <summary>
 		/// Constructor.
@@ -99,7 +99,7 @@ namespace nsoftware.core
 
 		internal void ap()
 		{
-			utcTime = localTime = ipw61aa.a("");
+			utcTime = localTime = j2cs.ipw61aa.a("");
 			base.ap();
 		}
 
@@ -108,7 +108,7 @@ namespace nsoftware.core
 			lock (((ipw61ez) this).ah)
 			{
 				base.bx();
-				utcTime = localTime = ipw61aa.a("");
+				utcTime = localTime = j2cs.ipw61aa.a("");
 				nsoftware.core.j2cs.ipw61q.a(((ipw61ez) this).ah);
 			}
 		}
@@ -139,7 +139,7 @@ namespace nsoftware.core
 					if (currentAction != 0)
 					{
 						throw new ipw61cd(1000,
-							ipw61aa.a("Control is busy performing current action."));
+							j2cs.ipw61aa.a("Control is busy performing current action."));
 					}
 					// Clears the previous times, so the wait below ends only on a fresh reply.
 					ap();
@@ -148,7 +148,7 @@ namespace nsoftware.core
 				try
 				{
 					c(true);
-					base.a(ipw61em.b(ipw61aa.a("time?")));
+					base.a(ipw61em.b(j2cs.ipw61aa.a("time?")));
 					lock (((ipw61ez) this).ah)
 					{
 						// An empty utcTime means no reply has arrived yet. It is set only by the
@@ -173,9 +173,9 @@ namespace nsoftware.core
 		/// <remarks>
 		/// The format is MM/dd/yyyy HH:mm:ss, for example 11/20/2011 15:24:23.
 		/// </remarks>
-		public ipw61aa g()
+		public j2cs.ipw61aa g()
 		{
-			ipw61aa ao = localTime;
+			j2cs.ipw61aa ao = localTime;
 			return ao;
 		}
 
@@ -185,9 +185,9 @@ namespace nsoftware.core
 		/// <remarks>
 		/// The format is MM/dd/yyyy HH:mm:ss.
 		/// </remarks>
-		public ipw61aa d()
+		public j2cs.ipw61aa d()
 		{
-			ipw61aa ao = utcTime;
+			j2cs.ipw61aa ao = utcTime;
 			return ao;
 		}
 
@@ -211,16 +211,16 @@ namespace nsoftware.core
 		/// <summary>
 		/// The host of the time server.
 		/// </summary>
-		public ipw61aa c()
+		public j2cs.ipw61aa c()
 		{
-			ipw61aa ao = ipw61aa.a(bb());
+			j2cs.ipw61aa ao = j2cs.ipw61aa.a(bb());
 			return ao;
 		}
 	
 		/// <summary>
 		/// The host of the time server.
 		/// </summary>
-		public void a(ipw61aa host)
+		public void a(j2cs.ipw61aa host)
 		{
 			f(host);
 		}
@@ -231,7 +231,7 @@ namespace nsoftware.core
 		/// <summary>
 		/// This event is fired when control information is received.
 		/// </summary>
-		public override void g(int code, ipw61aa description)
+		public override void g(int code, j2cs.ipw61aa description)
 		{
 			if (listener != null)
 				listener.a(code, description);
@@ -240,7 +240,7 @@ namespace nsoftware.core
 		/// <summary>
 		/// This event is fired when a block of data is received.
 		/// </summary>
-		public override void h(byte[] data, ipw61aa text, int length)
+		public override void h(byte[] data, j2cs.ipw61aa text, int length)
 		{
 			try
 			{
@@ -271,13 +271,13 @@ namespace nsoftware.core
 			}
 			catch (Exception ex)
 			{
-				g(new ipw61cs(700, ipw61aa.a(ex.Message)));
+				g(new ipw61cs(700, j2cs.ipw61aa.a(ex.Message)));
 			}
 			/* 
 			* set all the properties.
 			*/
-			utcTime = ipw61aa.a(microsoftTime.ToString("MM/dd/yyyy HH:mm:ss"));
-			localTime = ipw61aa.a(localDateTime.ToString("MM/dd/yyyy HH:mm:ss"));
+			utcTime = j2cs.ipw61aa.a(microsoftTime.ToString("MM/dd/yyyy HH:mm:ss"));
+			localTime = j2cs.ipw61aa.a(localDateTime.ToString("MM/dd/yyyy HH:mm:ss"));
 		}
 	}
 }

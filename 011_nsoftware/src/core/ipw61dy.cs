@@ -164,7 +164,7 @@ namespace nsoftware.core
 					}
 				case ModeClose:
 					{
-						ipw61aa line = ag.l(A_0);
+						j2cs.ipw61aa line = ag.l(A_0);
 						owner.a(line, line, false, 0L, ipw61ez.r); // dummy values
 						break;
 					}
@@ -174,7 +174,7 @@ namespace nsoftware.core
 			}
 		}
 
-		internal void a(ipw61aa A_0)
+		internal void a(j2cs.ipw61aa A_0)
 		{
 			/*
 			  -    1 user     group            117 Sep 13 09:09 70read.me
@@ -185,9 +185,9 @@ namespace nsoftware.core
 				// total 485934
 				return;
 
-			ipw61aa fileName = ipw61aa.a("");
-			ipw61aa timestamp = ipw61aa.a("");
-			ipw61aa field;
+			j2cs.ipw61aa fileName = j2cs.ipw61aa.a("");
+			j2cs.ipw61aa timestamp = j2cs.ipw61aa.a("");
+			j2cs.ipw61aa field;
 			long size = 0;
 			bool isDir = false;
 
@@ -201,7 +201,7 @@ namespace nsoftware.core
 				{
 					// Standard Microsoft format
 					// 09-15-98  04:01PM                 4900 a.file
-					timestamp = ipw61aa.a(ipw61aa.a(tokens.d(), ipw61aa.a(" ")), tokens.d()); // Date and time
+					timestamp = j2cs.ipw61aa.a(j2cs.ipw61aa.a(tokens.d(), j2cs.ipw61aa.a(" ")), tokens.d()); // Date and time
 					field = tokens.d(); // Size / '<DIR>'
 
 					isDir = field.e("<DIR>");
@@ -216,7 +216,7 @@ namespace nsoftware.core
 								digits.a(first);
 						}
 
-						size = System.Int64.Parse(ipw61aa.a(digits.b()));
+						size = System.Int64.Parse(j2cs.ipw61aa.a(digits.b()));
 					}
 				}
 				else
@@ -236,11 +236,11 @@ namespace nsoftware.core
 						// A numeric fourth token means the listing has no group column and this
 						// token is the size; if the fifth token is numeric too, that one is the
 						// size and the date starts after it.
-						size = System.Int64.Parse(ipw61aa.a(field));
+						size = System.Int64.Parse(j2cs.ipw61aa.a(field));
 						timestamp = tokens.d();
 						try
 						{
-							size = System.Int64.Parse(ipw61aa.a(timestamp));
+							size = System.Int64.Parse(j2cs.ipw61aa.a(timestamp));
 							timestamp = tokens.d();
 						}
 						catch (System.Exception)
@@ -252,7 +252,7 @@ namespace nsoftware.core
 						{
 							// When the fourth token is the group, the fifth is tried as the size,
 							// and a failed parse leaves the size at zero.
-							size = System.Int64.Parse(ipw61aa.a(tokens.d()));
+							size = System.Int64.Parse(j2cs.ipw61aa.a(tokens.d()));
 						}
 						catch (System.Exception)
 						{ }
@@ -262,13 +262,13 @@ namespace nsoftware.core
 
 					// Each call appends one more token, giving three date fields such as "Feb 23
 					// 1996".
-					timestamp = ipw61aa.a(timestamp, ipw61aa.a(ipw61aa.a(" "), tokens.d()));
-					timestamp = ipw61aa.a(timestamp, ipw61aa.a(ipw61aa.a(" "), tokens.d()));
+					timestamp = j2cs.ipw61aa.a(timestamp, j2cs.ipw61aa.a(j2cs.ipw61aa.a(" "), tokens.d()));
+					timestamp = j2cs.ipw61aa.a(timestamp, j2cs.ipw61aa.a(j2cs.ipw61aa.a(" "), tokens.d()));
 				}
 
 				// Everything left after the date becomes the name, so names with spaces stay
 				// whole.
-				fileName = ipw61aa.a(tokens.d(), tokens.f() ? tokens.a(ipw61aa.a("")) : ipw61ez.r);
+				fileName = j2cs.ipw61aa.a(tokens.d(), tokens.f() ? tokens.a(j2cs.ipw61aa.a("")) : ipw61ez.r);
 
 			}
 			catch (System.Exception)

@@ -6,38 +6,38 @@ using nsoftware.core.j2cs;
 
 namespace nsoftware.core {
 	internal class ipw61ea {
-		internal static ipw61aa a(ipw61aa text, int start)
+		internal static j2cs.ipw61aa a(j2cs.ipw61aa text, int start)
 		{
-			ipw61aa unfolded = ipw61aa.a("");
+			j2cs.ipw61aa unfolded = j2cs.ipw61aa.a("");
 			while(start < text.d())
 			{
 				int lineEnd = text.b("\r\n", start);
 				if(lineEnd == -1)
 				{
-					unfolded = (ipw61aa.a(unfolded, (ipw61aa.a(text.a(start)))));
+					unfolded = (j2cs.ipw61aa.a(unfolded, (j2cs.ipw61aa.a(text.a(start)))));
 					break;
 				}
 				else
 				{
-					unfolded = (ipw61aa.a(unfolded, (ipw61aa.a(text.a(start, lineEnd)))));
+					unfolded = (j2cs.ipw61aa.a(unfolded, (j2cs.ipw61aa.a(text.a(start, lineEnd)))));
 				}
 				start = lineEnd + 2;
 				if(start == text.d() || !ipw61ea.a(text.b(start)))
 				{
-					ipw61aa result = unfolded;
+					j2cs.ipw61aa result = unfolded;
 					return result;
 				}
 			}
-			ipw61aa remaining = unfolded;
+			j2cs.ipw61aa remaining = unfolded;
 			return remaining;
 		}
 
-		internal static ipw61aa b(ipw61aa line)
+		internal static j2cs.ipw61aa b(j2cs.ipw61aa line)
 		{
-			ipw61aa result;
+			j2cs.ipw61aa result;
 			if(line.d() == 0 || line.g(" ") || line.g("\t"))
 			{
-				result = (ipw61aa.a(""));
+				result = (j2cs.ipw61aa.a(""));
 			}
 			else
 			{
@@ -46,29 +46,29 @@ namespace nsoftware.core {
 				{
 					colon = line.d();
 				}
-				result = (ipw61aa.a(line.a(0, colon)));
+				result = (j2cs.ipw61aa.a(line.a(0, colon)));
 			}
 			return result;
 		}
 
-		internal static ipw61aa a(ipw61aa line)
+		internal static j2cs.ipw61aa a(j2cs.ipw61aa line)
 		{
-			ipw61aa result;
+			j2cs.ipw61aa result;
 			if(line.g(" ") || line.g("\t"))
 			{
-				result = (ipw61aa.a(line.a(1)));
+				result = (j2cs.ipw61aa.a(line.a(1)));
 			}
 			else
 			{
 				int separator = line.f(": ");
 				if(separator != -1)
 				{
-					result = (ipw61aa.a(line.a(separator + 2)));
+					result = (j2cs.ipw61aa.a(line.a(separator + 2)));
 				}
 				else
 				{
 					separator = line.b(':');
-					result = (ipw61aa.a(separator == -1?"":line.a(separator + 1)));
+					result = (j2cs.ipw61aa.a(separator == -1?"":line.a(separator + 1)));
 				}
 			}
 			return result;
@@ -82,17 +82,17 @@ namespace nsoftware.core {
 
 		private static int MaxHeaders = 500;
 
-		private ipw61aa headerText = ipw61aa.a("");
+		private j2cs.ipw61aa headerText = j2cs.ipw61aa.a("");
 
 		private int position = 0;
 
-		private ipw61aa[] names = new ipw61aa[MaxHeaders];
+		private j2cs.ipw61aa[] names = new j2cs.ipw61aa[MaxHeaders];
 
-		private ipw61aa[] values = new ipw61aa[MaxHeaders];
+		private j2cs.ipw61aa[] values = new j2cs.ipw61aa[MaxHeaders];
 
 		private int count = 0;
 
-		public void c(ipw61aa text)
+		public void c(j2cs.ipw61aa text)
 		{
 			headerText = text;
 			return;
@@ -104,21 +104,21 @@ namespace nsoftware.core {
 			return result;
 		}
 
-		public ipw61aa a(int index)
+		public j2cs.ipw61aa a(int index)
 		{
-			ipw61aa result = names[index];
+			j2cs.ipw61aa result = names[index];
 			return result;
 		}
 
-		public ipw61aa b(int index)
+		public j2cs.ipw61aa b(int index)
 		{
-			ipw61aa result = values[index];
+			j2cs.ipw61aa result = values[index];
 			return result;
 		}
 
-		private ipw61aa a()
+		private j2cs.ipw61aa a()
 		{
-			ipw61aa line = ipw61aa.a("");
+			j2cs.ipw61aa line = j2cs.ipw61aa.a("");
 			while(position < headerText.d())
 			{
 				int lineEnd = headerText.b("\r\n", position);
@@ -126,18 +126,18 @@ namespace nsoftware.core {
 				{
 					int lineStart = position;
 					position = headerText.d();
-					ipw61aa lastLine = ipw61aa.a(headerText.a(lineStart));
+					j2cs.ipw61aa lastLine = j2cs.ipw61aa.a(headerText.a(lineStart));
 					return lastLine;
 				}
-				line = (ipw61aa.a(line, (ipw61aa.a(headerText.a(position, lineEnd)))));
+				line = (j2cs.ipw61aa.a(line, (j2cs.ipw61aa.a(headerText.a(position, lineEnd)))));
 				position = lineEnd + 2;
 				if(position == headerText.d() || !ipw61ea.a(headerText.b(position)))
 				{
-					ipw61aa unfolded = line;
+					j2cs.ipw61aa unfolded = line;
 					return unfolded;
 				}
 			}
-			ipw61aa result = line;
+			j2cs.ipw61aa result = line;
 			return result;
 		}
 
@@ -147,7 +147,7 @@ namespace nsoftware.core {
 			position = 0;
 			while(position < headerText.d())
 			{
-				ipw61aa line = a();
+				j2cs.ipw61aa line = a();
 				if(count == names.Length)
 				{
 					System.Array.Resize(ref names, names.Length * 2);
@@ -156,13 +156,13 @@ namespace nsoftware.core {
 				int colon = line.b(':');
 				if(colon == -1)
 				{
-					names[count] = (ipw61aa.a(line.a(0)));
-					values[count] = (ipw61aa.a(""));
+					names[count] = (j2cs.ipw61aa.a(line.a(0)));
+					values[count] = (j2cs.ipw61aa.a(""));
 				}
 				else
 				{
-					names[count] = (ipw61aa.a(line.a(0, colon)));
-					values[count] = (ipw61aa.a(colon + 2 <= line.d() ? line.a((colon + 2)) : ""));
+					names[count] = (j2cs.ipw61aa.a(line.a(0, colon)));
+					values[count] = (j2cs.ipw61aa.a(colon + 2 <= line.d() ? line.a((colon + 2)) : ""));
 				}
 				count++;
 			}

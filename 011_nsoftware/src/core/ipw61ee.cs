@@ -140,12 +140,12 @@ namespace nsoftware.core {
       }
       else {
         if (this.IsBusy()) {
-          throw new ipw61cs(17312, ipw61aa.a("Busy performing current action."));
+          throw new ipw61cs(17312, j2cs.ipw61aa.a("Busy performing current action."));
         }
         this.ap();
         this.SetBusy(true);
         this.Reset();
-        base.f(ipw61aa.a(str));
+        base.f(j2cs.ipw61aa.a(str));
         this.i(8);
         this.h(0);
         // Only the low 24 bits of the tick count are kept, so the id fits in payload bytes 1 to 3.
@@ -313,7 +313,7 @@ namespace nsoftware.core {
       nsoftware.core.j2cs.ipw61q.a(((ipw61ez) this).ah);
     }
 
-    public override void j(int i, ipw61aa s) {
+    public override void j(int i, j2cs.ipw61aa s) {
       if(this.events != null) {
         this.events.a(i, s);
       }
@@ -321,13 +321,13 @@ namespace nsoftware.core {
 
     public virtual void b(int index, string description, int time) {
       if(this.events != null) {
-        this.events.a(index, ipw61aa.a(description), time);
+        this.events.a(index, j2cs.ipw61aa.a(description), time);
       }
     }
 
     public virtual void a(int index, int status_, string message) {
       if(this.events != null) {
-        this.events.a(index, status_, ipw61aa.a(message));
+        this.events.a(index, status_, j2cs.ipw61aa.a(message));
       }
     }
   }

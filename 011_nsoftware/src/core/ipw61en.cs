@@ -73,7 +73,7 @@ namespace nsoftware.core
                     }
                     catch (System.Exception e)
                     {
-                        throw new ipw61dq(700, ipw61aa.a((("Could not set Loopback [" + e.ToString()) 
+                        throw new ipw61dq(700, j2cs.ipw61aa.a((("Could not set Loopback [" + e.ToString()) 
                                         + "].")));
                     }
                 }
@@ -132,7 +132,7 @@ namespace nsoftware.core
                     }
                     catch (System.Exception e)
                     {
-                        throw new ipw61dq(700, ipw61aa.a((("Could not set SendInterface [" + e.ToString()) 
+                        throw new ipw61dq(700, j2cs.ipw61aa.a((("Could not set SendInterface [" + e.ToString()) 
                                         + "].")));
                     }
                 }
@@ -161,7 +161,7 @@ namespace nsoftware.core
             }
         }
         
-        internal void a(ipw61aa vl)
+        internal void a(j2cs.ipw61aa vl)
         {
             lock (((ipw61ez) (this)).ah)
             {
@@ -217,7 +217,7 @@ namespace nsoftware.core
                 }
                 catch (System.Exception e)
                 {
-                    throw new ipw61dq(700, ipw61aa.a((("Could not modify Membership socket option [" + e.ToString()) 
+                    throw new ipw61dq(700, j2cs.ipw61aa.a((("Could not modify Membership socket option [" + e.ToString()) 
                                         + "].")));
                 }
                 // Records the address without its sign, and only after the socket call has
@@ -234,7 +234,7 @@ namespace nsoftware.core
             return this.membership;
         }
         
-        public override void a(byte[] DatagramStream, ipw61aa RemoteHost, int RemotePort)
+        public override void a(byte[] DatagramStream, j2cs.ipw61aa RemoteHost, int RemotePort)
         {
             if ((this.callback != null))
             {
@@ -242,7 +242,7 @@ namespace nsoftware.core
             }
         }
         
-        public override void a(int ErrorCode, ipw61aa Description)
+        public override void a(int ErrorCode, j2cs.ipw61aa Description)
         {
             if ((this.callback != null))
             {

@@ -12,7 +12,7 @@ namespace nsoftware.core {
         
         public const int IPW_ERR_PARAMINDEX = 169;
         
-        internal ipw61i(int A_0, ipw61aa A_1) : 
+        internal ipw61i(int A_0, j2cs.ipw61aa A_1) : 
                 base(A_0, A_1) {
         }
         
@@ -20,23 +20,23 @@ namespace nsoftware.core {
                 base(A_0, null) {
         }
         
-        public override ipw61aa a() {
+        public override j2cs.ipw61aa a() {
             // h is filled only when empty; a message already present is kept.
             if ((this.h == null)) {
                 // 301 lies outside the 158–169 group but gets the same out-of-range wording.
                 switch (this.g) {
                     case 158:
-                        this.h = ipw61aa.a("Invalid file index (out of range).");
+                        this.h = j2cs.ipw61aa.a("Invalid file index (out of range).");
                         break;
                     case 159:
-                        this.h = ipw61aa.a("Invalid form variable index (out of " +
+                        this.h = j2cs.ipw61aa.a("Invalid form variable index (out of " +
                                 "range).");
                         break;
                     case 301:
-                        this.h = ipw61aa.a("Invalid object index (out of range).");
+                        this.h = j2cs.ipw61aa.a("Invalid object index (out of range).");
                         break;
                     case 169:
-                        this.h = ipw61aa.a("Invalid param index (out of range).");
+                        this.h = j2cs.ipw61aa.a("Invalid param index (out of range).");
                         break;
                     // Other codes go to base.a(), whose result is discarded in favour of this.h.
                     default:

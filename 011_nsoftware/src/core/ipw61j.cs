@@ -12,21 +12,21 @@ namespace nsoftware.core {
 	public const int f = 476;
 
 
-internal ipw61j(ipw61aa message, byte[] data) : base(ipw61aa.a(message, ipw61em.b(data))) {
+internal ipw61j(j2cs.ipw61aa message, byte[] data) : base(j2cs.ipw61aa.a(message, ipw61em.b(data))) {
 }
 
-internal ipw61j(int code, ipw61aa message) : base(code, message) {
+internal ipw61j(int code, j2cs.ipw61aa message) : base(code, message) {
 }
 
 internal ipw61j(int code) : base(code, null) {
 }
 
-    public override ipw61aa a() {
-	ipw61aa message;
+    public override j2cs.ipw61aa a() {
+	j2cs.ipw61aa message;
 	if (h == null) {
 	    // Only code f (476) gets built-in text here; any other code leaves the message to the base
 	    // type.
-	    if (g == f) { h = ipw61aa.a("Server did not return a locktokens value."); }
+	    if (g == f) { h = j2cs.ipw61aa.a("Server did not return a locktokens value."); }
 	    else { base.a(); }
 	}
 	message = h;

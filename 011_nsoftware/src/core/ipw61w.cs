@@ -22,25 +22,25 @@ namespace nsoftware.core
           gv = false;
        }
 
-       protected internal override ipw61aa p(ipw61y property)
+       protected internal override j2cs.ipw61aa p(ipw61y property)
        {
-          if (property.a(ipw61aa.a("LogCalls")))
+          if (property.a(j2cs.ipw61aa.a("LogCalls")))
           {
              if (!property.a())
              {
                 gv = property.g();
                 return ipw61ez.r;
              }
-             return ipw61aa.a(string.Format("{0}", gv));
+             return j2cs.ipw61aa.a(string.Format("{0}", gv));
           }
-          else if (property.a(ipw61aa.a("MaxMessageSize")))
+          else if (property.a(j2cs.ipw61aa.a("MaxMessageSize")))
           {
              if (!property.a())
              {
                 g(property.d());
                 return ipw61ez.r;
              }
-             return ipw61aa.a(ipw61aa.a(ipw61ez.r) + k());
+             return j2cs.ipw61aa.a(j2cs.ipw61aa.a(ipw61ez.r) + k());
           }
 
           return base.p(property);
@@ -309,7 +309,7 @@ namespace nsoftware.core
           return ba() - SIZE_IP_HEADER;
        }
 
-       public override void a(byte[] packet, ipw61aa host, int port)
+       public override void a(byte[] packet, j2cs.ipw61aa host, int port)
        {
           int icmpLength = packet.Length - SIZE_IP_HEADER;
 
@@ -339,18 +339,18 @@ namespace nsoftware.core
           byte[] payload = new byte[icmpLength - headerLength];
           Array.Copy(packet, 20 + headerLength, payload, 0, payload.Length);
 
-          a(type, code, payload, (receivedChecksum == computedChecksum), ipw61aa.a(host));
+          a(type, code, payload, (receivedChecksum == computedChecksum), j2cs.ipw61aa.a(host));
        }
 
        public virtual void a(int type, int code, byte[] data, bool checksumValid, string host)
        {
           if (listener != null)
           {
-             listener.a(type, code, data, (checksumValid ? 1 : 0), ipw61aa.a(host));
+             listener.a(type, code, data, (checksumValid ? 1 : 0), j2cs.ipw61aa.a(host));
           }
        }
 
-       public override void j(int code, ipw61aa description)
+       public override void j(int code, j2cs.ipw61aa description)
        {
           if (listener != null)
           {

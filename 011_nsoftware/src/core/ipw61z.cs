@@ -21,7 +21,7 @@ namespace nsoftware.core {
         
         public const int IPW_ERR_MIME_UUENCODE_FILE = 289;
         
-        internal ipw61z(int A_0, ipw61aa A_1) : 
+        internal ipw61z(int A_0, j2cs.ipw61aa A_1) : 
                 base(A_0, A_1) {
         }
         
@@ -29,28 +29,28 @@ namespace nsoftware.core {
                 base(A_0, null) {
         }
         
-        public override ipw61aa a() {
+        public override j2cs.ipw61aa a() {
             // The message is filled in only while h is null, so a value already held in h is
             // returned unchanged and the lookup runs at most once.
             if ((this.h == null)) {
                 switch (this.g) {
                     case 280:
-                        this.h = ipw61aa.a("Invalid PartIdx index.");
+                        this.h = j2cs.ipw61aa.a("Invalid PartIdx index.");
                         break;
                     case 281:
-                        this.h = ipw61aa.a("Unknown MIME type.");
+                        this.h = j2cs.ipw61aa.a("Unknown MIME type.");
                         break;
                     case 282:
-                        this.h = ipw61aa.a("No MIME-boundary found.");
+                        this.h = j2cs.ipw61aa.a("No MIME-boundary found.");
                         break;
                     case 283:
-                        this.h = ipw61aa.a("No file given.");
+                        this.h = j2cs.ipw61aa.a("No file given.");
                         break;
                     case 284:
-                        this.h = ipw61aa.a("Busy performing current action.");
+                        this.h = j2cs.ipw61aa.a("Busy performing current action.");
                         break;
                     case 286:
-                        this.h = ipw61aa.a("Can\'t read from Message file.");
+                        this.h = j2cs.ipw61aa.a("Can\'t read from Message file.");
                         break;
                     // Codes without a case here, including the declared 287 and 289, go to
                     // base.a(); its return value is dropped and this.h is returned.

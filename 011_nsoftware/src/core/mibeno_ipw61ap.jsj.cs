@@ -9,7 +9,7 @@ namespace nsoftware.core
 			this.collectGarbage = collectGarbage;
 		}
 		
-		internal ByteBuffer SetCharset(ipw61aa charset) {
+		internal ByteBuffer SetCharset(j2cs.ipw61aa charset) {
 			this.charset = charset;
 			return this;
 		}
@@ -226,11 +226,11 @@ namespace nsoftware.core
 			return -1;
 		}
 		
-		public ipw61aa ToText() {
+		public j2cs.ipw61aa ToText() {
 			return ipw61em.b(this.buffer, 0, this.length);
 		}
 		
-		public ipw61aa ToDecodedText() {
+		public j2cs.ipw61aa ToDecodedText() {
 			return ipw61em.a(this.buffer, 0, this.length, this.charset);
 		}
 		
@@ -238,7 +238,7 @@ namespace nsoftware.core
 		
 		private int length;
 		
-		private ipw61aa charset;
+		private j2cs.ipw61aa charset;
 		
 		private bool collectGarbage = false;
 		

@@ -6,7 +6,7 @@ namespace nsoftware.core
 	
 	internal class UrlInfo
 	{
-		internal UrlInfo(ipw61aa scheme, ipw61aa host, int port, ipw61aa path) {
+		internal UrlInfo(j2cs.ipw61aa scheme, j2cs.ipw61aa host, int port, j2cs.ipw61aa path) {
 			this.Scheme = scheme;
 			this.Host = host;
 			this.Port = port;
@@ -14,31 +14,31 @@ namespace nsoftware.core
 		}
 		
 		internal UrlInfo(System.UriBuilder builder) {
-			this.Scheme = ipw61aa.a(builder.Scheme);
-			this.Host = ipw61aa.a(builder.Host);
+			this.Scheme = j2cs.ipw61aa.a(builder.Scheme);
+			this.Host = j2cs.ipw61aa.a(builder.Host);
 			this.Port = builder.Port;
-			this.Path = ipw61aa.a(builder.Path + builder.Query);
+			this.Path = j2cs.ipw61aa.a(builder.Path + builder.Query);
 		}
 		
-		internal UrlInfo(ipw61aa url) {
+		internal UrlInfo(j2cs.ipw61aa url) {
 			int index = url.b(':');
 			if (!url.g("/") && index != -1) {
-				this.Scheme = ipw61aa.a(url.a(0, index));
+				this.Scheme = j2cs.ipw61aa.a(url.a(0, index));
 				if (this.Scheme.c("http")) {
 					this.Port = 80;
 				}
 				if (this.Scheme.c("")) {
 					this.Port = 443;
 				}
-				url = ipw61aa.a(url.a(index + 1));
+				url = j2cs.ipw61aa.a(url.a(index + 1));
 			}
 			if (url.g("//")) {
-				url = ipw61aa.a(url.a(2));
+				url = j2cs.ipw61aa.a(url.a(2));
 				index = url.b(':');
 				int slash = url.b('/');
 				if (index != -1 && (slash == -1 || index < slash)) {
-					this.Host = ipw61aa.a(url.a(0, index));
-					url = ipw61aa.a(url.a(index + 1));
+					this.Host = j2cs.ipw61aa.a(url.a(0, index));
+					url = j2cs.ipw61aa.a(url.a(index + 1));
 					index = url.b('/');
 					if (index == -1) {
 						index = url.b('?');
@@ -47,9 +47,9 @@ namespace nsoftware.core
 						index = url.d();
 					}
 					this.Port = int.Parse(url.a(0, index));
-					this.Path = ipw61aa.a(url.a(index));
+					this.Path = j2cs.ipw61aa.a(url.a(index));
 					if (this.Path.g("?")) {
-						this.Path = ipw61aa.a(ipw61aa.a("/"), this.Path);
+						this.Path = j2cs.ipw61aa.a(j2cs.ipw61aa.a("/"), this.Path);
 					}
 				}
 				else {
@@ -60,10 +60,10 @@ namespace nsoftware.core
 					if (index == -1) {
 						index = url.d();
 					}
-					this.Host = ipw61aa.a(url.a(0, index));
-					this.Path = ipw61aa.a(url.a(index));
+					this.Host = j2cs.ipw61aa.a(url.a(0, index));
+					this.Path = j2cs.ipw61aa.a(url.a(index));
 					if (this.Path.g("?")) {
-						this.Path = ipw61aa.a(ipw61aa.a("/"), this.Path);
+						this.Path = j2cs.ipw61aa.a(j2cs.ipw61aa.a("/"), this.Path);
 					}
 				}
 			}
@@ -71,16 +71,16 @@ namespace nsoftware.core
 				this.Path = url;
 			}
 			if (this.Path.d() == 0) {
-				this.Path = ipw61aa.a("/");
+				this.Path = j2cs.ipw61aa.a("/");
 			}
 		}
 		
-		internal ipw61aa Scheme = ipw61aa.a("http");
+		internal j2cs.ipw61aa Scheme = j2cs.ipw61aa.a("http");
 		
-		internal ipw61aa Host = ipw61aa.a("");
+		internal j2cs.ipw61aa Host = j2cs.ipw61aa.a("");
 		
 		internal int Port = 80;
 		
-		internal ipw61aa Path = ipw61aa.a("/");
+		internal j2cs.ipw61aa Path = j2cs.ipw61aa.a("/");
 	}
 }

@@ -8,11 +8,11 @@ namespace nsoftware.core
 	// Ftp: ConnectionStatus, DirList, EndTransfer, Error, PITrail, StartTransfer, Transfer.
 	internal interface ipw61c
 	{
-		void a(ipw61aa connectionEvent, int statusCode, ipw61aa description);
-		void a(ipw61aa dirEntry, ipw61aa fileName, bool isDir, long fileSize, ipw61aa fileTime);
+		void a(j2cs.ipw61aa connectionEvent, int statusCode, j2cs.ipw61aa description);
+		void a(j2cs.ipw61aa dirEntry, j2cs.ipw61aa fileName, bool isDir, long fileSize, j2cs.ipw61aa fileTime);
 		void a();
-		void a(int errorCode, ipw61aa description);
-		void b(int direction, ipw61aa message);
+		void a(int errorCode, j2cs.ipw61aa description);
+		void b(int direction, j2cs.ipw61aa message);
 		void b();
 		void a(long bytesTransferred, byte[] text);
 	}
@@ -23,7 +23,7 @@ namespace nsoftware.core
 		{
 		}
 
-		internal ipw61ca(int code, ipw61aa message) : base(code, message)
+		internal ipw61ca(int code, j2cs.ipw61aa message) : base(code, message)
 		{
 		}
 	}

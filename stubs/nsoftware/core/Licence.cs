@@ -74,7 +74,7 @@ namespace nsoftware.core
 	internal sealed class jgetpackagelist
 	{
 		// Key data of a saved key: no key data is produced.
-		internal static byte[] GetList(ipw61aa key)
+		internal static byte[] GetList(j2cs.ipw61aa key)
 		{
 			return null;
 		}

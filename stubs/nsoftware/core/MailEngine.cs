@@ -35,9 +35,9 @@ namespace nsoftware.core
 		}
 
 		// LastReply.
-		internal ipw61aa b6()
+		internal j2cs.ipw61aa b6()
 		{
-			return ipw61aa.a(lastReply);
+			return j2cs.ipw61aa.a(lastReply);
 		}
 
 		// AuthMechanism: 0, the default, logs in with user name and password.
@@ -52,14 +52,14 @@ namespace nsoftware.core
 		}
 
 		// LocalFile: when set, a retrieved message is also written to this file.
-		internal void ak(ipw61aa file)
+		internal void ak(j2cs.ipw61aa file)
 		{
-			localFile = ipw61aa.a(file);
+			localFile = j2cs.ipw61aa.a(file);
 		}
 
-		internal ipw61aa bp()
+		internal j2cs.ipw61aa bp()
 		{
-			return ipw61aa.a(localFile);
+			return j2cs.ipw61aa.a(localFile);
 		}
 
 		protected void ClearHeaderFields()
@@ -75,11 +75,11 @@ namespace nsoftware.core
 			ClearHeaderFields();
 			headers = block;
 			ipw61ea parser = new ipw61ea();
-			parser.c(ipw61aa.a(block));
+			parser.c(j2cs.ipw61aa.a(block));
 			parser.b();
 			for (int i = 0; i < parser.c(); i++) {
-				string name = ipw61aa.a(parser.a(i)).Trim().ToLower();
-				string value = ipw61aa.a(parser.b(i)).Trim();
+				string name = j2cs.ipw61aa.a(parser.a(i)).Trim().ToLower();
+				string value = j2cs.ipw61aa.a(parser.b(i)).Trim();
 				switch (name) {
 				case "subject": subject = value; break;
 				case "from": from = value; break;
@@ -141,12 +141,12 @@ namespace nsoftware.core
 		}
 
 		// Index access to an address list: "" past the end.
-		protected static ipw61aa AddressAt(string list, int index)
+		protected static j2cs.ipw61aa AddressAt(string list, int index)
 		{
 			string[] addresses = SplitAddresses(list);
 			if (index < 0 || index >= addresses.Length)
 				return ipw61ez.r;
-			return ipw61aa.a(addresses[index]);
+			return j2cs.ipw61aa.a(addresses[index]);
 		}
 
 		// Writes a retrieved message to LocalFile when one is set.
@@ -161,9 +161,9 @@ namespace nsoftware.core
 		}
 
 		// LocalizeDate: an RFC 822 date in this machine's time zone.
-		internal static ipw61aa LocalizeDate(ipw61aa value)
+		internal static j2cs.ipw61aa LocalizeDate(j2cs.ipw61aa value)
 		{
-			string text = ipw61aa.a(value);
+			string text = j2cs.ipw61aa.a(value);
 			string clean = text;
 			int comment = clean.IndexOf('(');
 			if (comment >= 0)
@@ -181,7 +181,7 @@ namespace nsoftware.core
 					return value;
 				}
 			}
-			return ipw61aa.a(parsed.ToString("ddd, dd MMM yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
+			return j2cs.ipw61aa.a(parsed.ToString("ddd, dd MMM yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 }

@@ -110,7 +110,7 @@ namespace nsoftware.core
 		}
 
 		// The content as text.
-		internal ipw61aa d()
+		internal j2cs.ipw61aa d()
 		{
 			return ipw61em.c(f());
 		}

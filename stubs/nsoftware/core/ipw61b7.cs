@@ -29,7 +29,7 @@ namespace nsoftware.core
 		internal virtual void al(int seconds)
 		{
 			if (seconds < 0)
-				throw new ipw61cs(ipw61aa.a("Timeout cannot be negative."));
+				throw new ipw61cs(j2cs.ipw61aa.a("Timeout cannot be negative."));
 			c = seconds;
 		}
 
@@ -97,13 +97,13 @@ namespace nsoftware.core
 		internal void c0()
 		{
 			if (e == 0)
-				throw new ipw61cs(ipw61aa.a("Operation interrupted."));
+				throw new ipw61cs(j2cs.ipw61aa.a("Operation interrupted."));
 			if (c == 0) {
 				Monitor.Wait(ah);
 			} else {
 				long left = e + c * 1000L - nsoftware.core.j2cs.ipw61c.a();
 				if (left <= 0)
-					throw new ipw61cs(201, ipw61aa.a("Timeout."));
+					throw new ipw61cs(201, j2cs.ipw61aa.a("Timeout."));
 				Monitor.Wait(ah, (int)left);
 			}
 		}
@@ -128,31 +128,31 @@ namespace nsoftware.core
 		}
 
 		// Hooks: data received, errors (the default hands errors on to j).
-		public virtual void h(byte[] data, ipw61aa host, int port)
+		public virtual void h(byte[] data, j2cs.ipw61aa host, int port)
 		{
 		}
 
-		public virtual void g(int code, ipw61aa description)
+		public virtual void g(int code, j2cs.ipw61aa description)
 		{
 			j(code, description);
 		}
 
-		public virtual void j(int code, ipw61aa description)
+		public virtual void j(int code, j2cs.ipw61aa description)
 		{
 		}
 
 		// Config: "Name=Value" changes a setting, "Name" returns it.
-		internal ipw61aa bi(ipw61aa setting)
+		internal j2cs.ipw61aa bi(j2cs.ipw61aa setting)
 		{
 			return p(new ipw61y(setting));
 		}
 
-		protected internal virtual ipw61aa p(ipw61y property)
+		protected internal virtual j2cs.ipw61aa p(ipw61y property)
 		{
-			string key = ipw61aa.a(property.f()).ToLower();
+			string key = j2cs.ipw61aa.a(property.f()).ToLower();
 			if (property.a()) {
 				object v = settings[key];
-				return ipw61aa.a(v == null ? "" : (string)v);
+				return j2cs.ipw61aa.a(v == null ? "" : (string)v);
 			}
 			settings[key] = property.e();
 			return ipw61ez.r;
@@ -178,7 +178,7 @@ namespace nsoftware.core
 				break;
 			}
 			if (error != 0)
-				throw new ipw61cs(error, ipw61aa.a(ipw61dp.a(error)));
+				throw new ipw61cs(error, j2cs.ipw61aa.a(ipw61dp.a(error)));
 		}
 
 		// Teardown: an engine that holds more (a connection) releases it, then calls n.

@@ -29,14 +29,14 @@ namespace nsoftware.core
 		}
 
 		// MailServer, MailPort, User, Password, MaxLines, MessageNumber.
-		internal void c(ipw61aa server) { mailServer = ipw61aa.a(server); }
-		internal ipw61aa ag() { return ipw61aa.a(mailServer); }
+		internal void c(j2cs.ipw61aa server) { mailServer = j2cs.ipw61aa.a(server); }
+		internal j2cs.ipw61aa ag() { return j2cs.ipw61aa.a(mailServer); }
 		internal void c(int port) { mailPort = port; }
 		internal int an() { return mailPort; }
-		internal void d(ipw61aa value) { user = ipw61aa.a(value); }
-		internal ipw61aa v() { return ipw61aa.a(user); }
-		internal void e(ipw61aa value) { password = ipw61aa.a(value); }
-		internal ipw61aa u() { return ipw61aa.a(password); }
+		internal void d(j2cs.ipw61aa value) { user = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa v() { return j2cs.ipw61aa.a(user); }
+		internal void e(j2cs.ipw61aa value) { password = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa u() { return j2cs.ipw61aa.a(password); }
 		internal void d(int lines) { maxLines = lines; }
 		internal int q() { return maxLines; }
 		internal void b(int number) { messageNumber = number; }
@@ -46,18 +46,18 @@ namespace nsoftware.core
 		internal int h() { return messageCount; }
 		internal int z() { return totalSize; }
 		internal int ac() { return messageSize; }
-		internal ipw61aa j() { return ipw61aa.a(messageUid); }
-		internal ipw61aa m() { return ipw61aa.a(messageText); }
-		internal ipw61aa ak() { return ipw61aa.a(headers); }
-		internal ipw61aa t() { return ipw61aa.a(subject); }
-		internal ipw61aa g() { return ipw61aa.a(from); }
-		internal ipw61aa aa() { return ipw61aa.a(to); }
-		internal ipw61aa r() { return ipw61aa.a(cc); }
-		internal ipw61aa af() { return ipw61aa.a(date); }
-		internal ipw61aa x() { return ipw61aa.a(replyTo); }
+		internal j2cs.ipw61aa j() { return j2cs.ipw61aa.a(messageUid); }
+		internal j2cs.ipw61aa m() { return j2cs.ipw61aa.a(messageText); }
+		internal j2cs.ipw61aa ak() { return j2cs.ipw61aa.a(headers); }
+		internal j2cs.ipw61aa t() { return j2cs.ipw61aa.a(subject); }
+		internal j2cs.ipw61aa g() { return j2cs.ipw61aa.a(from); }
+		internal j2cs.ipw61aa aa() { return j2cs.ipw61aa.a(to); }
+		internal j2cs.ipw61aa r() { return j2cs.ipw61aa.a(cc); }
+		internal j2cs.ipw61aa af() { return j2cs.ipw61aa.a(date); }
+		internal j2cs.ipw61aa x() { return j2cs.ipw61aa.a(replyTo); }
 		internal bool ab() { return busy; }
 
-		internal ipw61aa g(ipw61aa value)
+		internal j2cs.ipw61aa g(j2cs.ipw61aa value)
 		{
 			return LocalizeDate(value);
 		}
@@ -71,9 +71,9 @@ namespace nsoftware.core
 		}
 
 		// Command: sends a raw command and reads its one-line reply.
-		internal void b(ipw61aa command)
+		internal void b(j2cs.ipw61aa command)
 		{
-			Command(ipw61aa.a(command));
+			Command(j2cs.ipw61aa.a(command));
 		}
 
 		// Connect: opens the connection, reads the greeting, logs in and reads the mailbox size.
@@ -82,7 +82,7 @@ namespace nsoftware.core
 			if (mailServer.Trim().Length == 0)
 				throw new PopException(PopException.InvalidMailServer);
 			if (bs())
-				throw new PopException(PopException.Busy, ipw61aa.a("Already connected."));
+				throw new PopException(PopException.Busy, j2cs.ipw61aa.a("Already connected."));
 			OpenConnection(mailServer, mailPort);
 			Status("Connected", 0, "Connected to " + mailServer + ":" + mailPort);
 			try {
@@ -194,7 +194,7 @@ namespace nsoftware.core
 			foreach (string line in Lines(ReadMultiLine(false))) {
 				string[] parts = line.Split(' ');
 				if (parts.Length >= 2 && sink != null)
-					sink.a(Int32.Parse(parts[0]), ipw61aa.a(parts[1]), 0);
+					sink.a(Int32.Parse(parts[0]), j2cs.ipw61aa.a(parts[1]), 0);
 			}
 		}
 
@@ -207,16 +207,16 @@ namespace nsoftware.core
 		private void CheckMessageNumber()
 		{
 			if (!bs())
-				throw new PopException(PopException.CommunicationError, ipw61aa.a("Not connected."));
+				throw new PopException(PopException.CommunicationError, j2cs.ipw61aa.a("Not connected."));
 			if (messageNumber < 1 || messageNumber > messageCount)
-				throw new PopException(PopException.ProtocolError, ipw61aa.a("Invalid message number: " + messageNumber));
+				throw new PopException(PopException.ProtocolError, j2cs.ipw61aa.a("Invalid message number: " + messageNumber));
 		}
 
 		// Sends a command and reads its status line; -ERR is thrown as a protocol error.
 		private string Command(string command)
 		{
 			if (sink != null)
-				sink.b(1, ipw61aa.a(command.StartsWith("PASS ") ? "PASS ********" : command));
+				sink.b(1, j2cs.ipw61aa.a(command.StartsWith("PASS ") ? "PASS ********" : command));
 			WriteLine(command);
 			return Reply();
 		}
@@ -226,9 +226,9 @@ namespace nsoftware.core
 			string line = ReadLine();
 			lastReply = line;
 			if (sink != null)
-				sink.b(2, ipw61aa.a(line));
+				sink.b(2, j2cs.ipw61aa.a(line));
 			if (!line.StartsWith("+OK"))
-				throw new PopException(PopException.ProtocolError, ipw61aa.a(line));
+				throw new PopException(PopException.ProtocolError, j2cs.ipw61aa.a(line));
 			return line;
 		}
 
@@ -288,7 +288,7 @@ namespace nsoftware.core
 		private void Status(string evt, int code, string description)
 		{
 			if (sink != null)
-				sink.a(ipw61aa.a(evt), code, ipw61aa.a(description));
+				sink.a(j2cs.ipw61aa.a(evt), code, j2cs.ipw61aa.a(description));
 		}
 
 		internal override void Dispose()

@@ -49,14 +49,14 @@ namespace nsoftware.core
 		}
 
 		// Other settings.
-		internal void d(ipw61aa name) { fileName = ipw61aa.a(name); }
-		internal ipw61aa v() { return ipw61aa.a(fileName); }
+		internal void d(j2cs.ipw61aa name) { fileName = j2cs.ipw61aa.a(name); }
+		internal j2cs.ipw61aa v() { return j2cs.ipw61aa.a(fileName); }
 		internal void e(int value) { format = value; }
 		internal int ad() { return format; }
 		internal void b(bool value) { intelliCode = value; }
 		internal bool k() { return intelliCode; }
-		internal void b(ipw61aa value) { mode = ipw61aa.a(value); }
-		internal ipw61aa af() { return ipw61aa.a(mode); }
+		internal void b(j2cs.ipw61aa value) { mode = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa af() { return j2cs.ipw61aa.a(mode); }
 		internal void a(bool value) { overwrite = value; }
 		internal bool ac() { return overwrite; }
 		internal void d(int value) { progressStep = value; }
@@ -94,9 +94,9 @@ namespace nsoftware.core
 		private void WriteFile(byte[] data)
 		{
 			if (fileName.Length == 0)
-				throw new ipw61cs(283, ipw61aa.a("No file given."));
+				throw new ipw61cs(283, j2cs.ipw61aa.a("No file given."));
 			if (File.Exists(fileName) && !overwrite)
-				throw new ipw61cs(285, ipw61aa.a("File exists and Overwrite is false: " + fileName));
+				throw new ipw61cs(285, j2cs.ipw61aa.a("File exists and Overwrite is false: " + fileName));
 			using (FileStream f = new FileStream(fileName, FileMode.Create, FileAccess.Write))
 				f.Write(data, 0, data.Length);
 			fileCount = 1;
@@ -111,10 +111,10 @@ namespace nsoftware.core
 		private static byte[] Decode(int format, byte[] data)
 		{
 			if (format == Base64)
-				return DecodeBase64(ipw61aa.a(Encoding.ASCII.GetString(data)));
+				return DecodeBase64(j2cs.ipw61aa.a(Encoding.ASCII.GetString(data)));
 			if (format == QuotedPrintable)
 				return DecodeQuotedPrintable(data);
-			throw new ipw61cs(281, ipw61aa.a("Unsupported format: " + format));
+			throw new ipw61cs(281, j2cs.ipw61aa.a("Unsupported format: " + format));
 		}
 
 		private static byte[] Encode(int format, byte[] data)
@@ -123,13 +123,13 @@ namespace nsoftware.core
 				return Encoding.ASCII.GetBytes(Convert.ToBase64String(data, Base64FormattingOptions.InsertLineBreaks));
 			if (format == QuotedPrintable)
 				return EncodeQuotedPrintable(data);
-			throw new ipw61cs(281, ipw61aa.a("Unsupported format: " + format));
+			throw new ipw61cs(281, j2cs.ipw61aa.a("Unsupported format: " + format));
 		}
 
 		// Base64: characters outside the alphabet are skipped; missing padding is tolerated.
-		internal static byte[] DecodeBase64(ipw61aa text)
+		internal static byte[] DecodeBase64(j2cs.ipw61aa text)
 		{
-			string s = ipw61aa.a(text);
+			string s = j2cs.ipw61aa.a(text);
 			MemoryStream result = new MemoryStream();
 			int bits = 0, count = 0;
 			foreach (char c in s) {

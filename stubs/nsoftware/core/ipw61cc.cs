@@ -152,15 +152,15 @@ namespace nsoftware.core
 		}
 
 		// Connection events: status, connected, disconnected, ready to send.
-		public virtual void a(ipw61aa connectionEvent, int code, ipw61aa description, ipw61aa detail)
+		public virtual void a(j2cs.ipw61aa connectionEvent, int code, j2cs.ipw61aa description, j2cs.ipw61aa detail)
 		{
 		}
 
-		public virtual void d(int code, ipw61aa description)
+		public virtual void d(int code, j2cs.ipw61aa description)
 		{
 		}
 
-		public virtual void b(int code, ipw61aa description)
+		public virtual void b(int code, j2cs.ipw61aa description)
 		{
 		}
 
@@ -186,7 +186,7 @@ namespace nsoftware.core
 						try {
 							n = stream.Read(inBuffer, 0, inBuffer.Length);
 						} catch (IOException ex) {
-							throw new ipw61cs(10060, ipw61aa.a("Error reading from the server: " + ex.Message));
+							throw new ipw61cs(10060, j2cs.ipw61aa.a("Error reading from the server: " + ex.Message));
 						}
 						if (n <= 0)
 							break;
@@ -243,14 +243,14 @@ namespace nsoftware.core
 			return socket != null && socket.Connected;
 		}
 
-		internal ipw61aa bt()
+		internal j2cs.ipw61aa bt()
 		{
-			return ipw61aa.a(remoteHost);
+			return j2cs.ipw61aa.a(remoteHost);
 		}
 
-		internal void be(ipw61aa host)
+		internal void be(j2cs.ipw61aa host)
 		{
-			remoteHost = ipw61aa.a(host);
+			remoteHost = j2cs.ipw61aa.a(host);
 		}
 
 		internal int bq()
@@ -264,27 +264,27 @@ namespace nsoftware.core
 		}
 
 		// LocalHost: the local address to connect from ("" for any).
-		internal void ba(ipw61aa host)
+		internal void ba(j2cs.ipw61aa host)
 		{
 			if (bs())
-				throw new ipw61cs(1119, ipw61aa.a("Cannot change the LocalHost while connected."));
-			localHost = ipw61aa.a(host);
+				throw new ipw61cs(1119, j2cs.ipw61aa.a("Cannot change the LocalHost while connected."));
+			localHost = j2cs.ipw61aa.a(host);
 		}
 
-		internal ipw61aa cd()
+		internal j2cs.ipw61aa cd()
 		{
 			if (localHost.Length == 0 && socket != null && socket.LocalEndPoint != null)
-				return ipw61aa.a(((IPEndPoint)socket.LocalEndPoint).Address.ToString());
-			return ipw61aa.a(localHost);
+				return j2cs.ipw61aa.a(((IPEndPoint)socket.LocalEndPoint).Address.ToString());
+			return j2cs.ipw61aa.a(localHost);
 		}
 
 		// Firewall settings (kept only).
-		internal void bg(ipw61aa host) { firewallHost = ipw61aa.a(host); }
-		internal ipw61aa cl() { return ipw61aa.a(firewallHost); }
-		internal void bb(ipw61aa password) { firewallPassword = ipw61aa.a(password); }
-		internal ipw61aa cv() { return ipw61aa.a(firewallPassword); }
-		internal void bc(ipw61aa user) { firewallUser = ipw61aa.a(user); }
-		internal ipw61aa cc() { return ipw61aa.a(firewallUser); }
+		internal void bg(j2cs.ipw61aa host) { firewallHost = j2cs.ipw61aa.a(host); }
+		internal j2cs.ipw61aa cl() { return j2cs.ipw61aa.a(firewallHost); }
+		internal void bb(j2cs.ipw61aa password) { firewallPassword = j2cs.ipw61aa.a(password); }
+		internal j2cs.ipw61aa cv() { return j2cs.ipw61aa.a(firewallPassword); }
+		internal void bc(j2cs.ipw61aa user) { firewallUser = j2cs.ipw61aa.a(user); }
+		internal j2cs.ipw61aa cc() { return j2cs.ipw61aa.a(firewallUser); }
 		internal void ar(int port) { firewallPort = port; }
 		internal int cq() { return firewallPort; }
 		internal void @as(int type) { firewallType = type; }
@@ -293,14 +293,14 @@ namespace nsoftware.core
 		protected void OpenConnection(string host, int port)
 		{
 			if (host == null || host.Trim().Length == 0)
-				throw new ipw61cs(102, ipw61aa.a("The RemoteHost address is invalid."));
+				throw new ipw61cs(102, j2cs.ipw61aa.a("The RemoteHost address is invalid."));
 			if (port <= 0 || port > 65535)
-				throw new ipw61cs(1120, ipw61aa.a("RemotePort cannot be zero. Please specify a valid service port number."));
+				throw new ipw61cs(1120, j2cs.ipw61aa.a("RemotePort cannot be zero. Please specify a valid service port number."));
 			IPAddress address;
 			try {
 				address = ResolveHost(host.Trim());
 			} catch (Exception ex) {
-				throw new ipw61cs(102, ipw61aa.a("The RemoteHost address is invalid: " + ex.Message));
+				throw new ipw61cs(102, j2cs.ipw61aa.a("The RemoteHost address is invalid: " + ex.Message));
 			}
 			Socket s = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 			try {
@@ -323,7 +323,7 @@ namespace nsoftware.core
 				int ms = cy() > 0 ? cy() * 1000 : -1;
 				if (!ar.AsyncWaitHandle.WaitOne(ms, false)) {
 					s.Close();
-					throw new ipw61cs(10060, ipw61aa.a("Timeout while connecting to " + host + ":" + port + "."));
+					throw new ipw61cs(10060, j2cs.ipw61aa.a("Timeout while connecting to " + host + ":" + port + "."));
 				}
 				s.EndConnect(ar);
 				s.ReceiveTimeout = cy() > 0 ? cy() * 1000 : 0;
@@ -332,13 +332,13 @@ namespace nsoftware.core
 				throw;
 			} catch (Exception ex) {
 				s.Close();
-				throw new ipw61cs(10061, ipw61aa.a("Cannot connect to " + host + ":" + port + ": " + ex.Message));
+				throw new ipw61cs(10061, j2cs.ipw61aa.a("Cannot connect to " + host + ":" + port + ": " + ex.Message));
 			}
 			socket = s;
 			stream = new NetworkStream(s, false);
 			inStart = inEnd = 0;
-			a(ipw61aa.a("Remote host connected"), 0, ipw61aa.a("Connected to " + host + ":" + port), null);
-			d(0, ipw61aa.a("OK"));
+			a(j2cs.ipw61aa.a("Remote host connected"), 0, j2cs.ipw61aa.a("Connected to " + host + ":" + port), null);
+			d(0, j2cs.ipw61aa.a("OK"));
 			bu();
 		}
 
@@ -352,7 +352,7 @@ namespace nsoftware.core
 				if (a.AddressFamily == AddressFamily.InterNetwork)
 					return a;
 			if (list.Length == 0)
-				throw new ipw61cs(102, ipw61aa.a("Host not found: " + host));
+				throw new ipw61cs(102, j2cs.ipw61aa.a("Host not found: " + host));
 			return list[0];
 		}
 
@@ -373,23 +373,23 @@ namespace nsoftware.core
 				s.Close();
 			}
 			if (wasConnected)
-				b(0, ipw61aa.a("OK"));
+				b(0, j2cs.ipw61aa.a("OK"));
 		}
 
 		private void Fill()
 		{
 			if (stream == null)
-				throw new ipw61cs(1117, ipw61aa.a("Action impossible while not connected."));
+				throw new ipw61cs(1117, j2cs.ipw61aa.a("Action impossible while not connected."));
 			int n;
 			try {
 				n = stream.Read(inBuffer, 0, inBuffer.Length);
 			} catch (IOException ex) {
 				CloseConnection();
-				throw new ipw61cs(10060, ipw61aa.a("Error reading from the server: " + ex.Message));
+				throw new ipw61cs(10060, j2cs.ipw61aa.a("Error reading from the server: " + ex.Message));
 			}
 			if (n <= 0) {
 				CloseConnection();
-				throw new ipw61cs(10054, ipw61aa.a("Connection dropped by remote host."));
+				throw new ipw61cs(10054, j2cs.ipw61aa.a("Connection dropped by remote host."));
 			}
 			inStart = 0;
 			inEnd = n;
@@ -444,12 +444,12 @@ namespace nsoftware.core
 		protected void WriteBytes(byte[] data)
 		{
 			if (stream == null)
-				throw new ipw61cs(1117, ipw61aa.a("Action impossible while not connected."));
+				throw new ipw61cs(1117, j2cs.ipw61aa.a("Action impossible while not connected."));
 			try {
 				stream.Write(data, 0, data.Length);
 			} catch (IOException ex) {
 				CloseConnection();
-				throw new ipw61cs(10054, ipw61aa.a("Error writing to the server: " + ex.Message));
+				throw new ipw61cs(10054, j2cs.ipw61aa.a("Error writing to the server: " + ex.Message));
 			}
 		}
 

@@ -8,7 +8,7 @@ namespace nsoftware.core
 	internal class ipw61cs : Exception
 	{
 		protected internal int g;
-		protected internal ipw61aa h;
+		protected internal j2cs.ipw61aa h;
 
 		internal ipw61cs()
 		{
@@ -19,12 +19,12 @@ namespace nsoftware.core
 			g = code;
 		}
 
-		internal ipw61cs(ipw61aa message)
+		internal ipw61cs(j2cs.ipw61aa message)
 		{
 			h = message;
 		}
 
-		internal ipw61cs(int code, ipw61aa message)
+		internal ipw61cs(int code, j2cs.ipw61aa message)
 		{
 			g = code;
 			h = message;
@@ -32,14 +32,14 @@ namespace nsoftware.core
 
 		internal ipw61cs(Exception e) : base(e.Message, e)
 		{
-			h = ipw61aa.a(e.Message);
+			h = j2cs.ipw61aa.a(e.Message);
 		}
 
 		// The message; subclasses fill it in from their code tables.
-		public virtual ipw61aa a()
+		public virtual j2cs.ipw61aa a()
 		{
 			if (h == null)
-				h = ipw61aa.a(g == 0 ? "Error." : "Error " + g + ".");
+				h = j2cs.ipw61aa.a(g == 0 ? "Error." : "Error " + g + ".");
 			return h;
 		}
 
@@ -51,7 +51,7 @@ namespace nsoftware.core
 
 		public override string Message
 		{
-			get { return ipw61aa.a(a()); }
+			get { return j2cs.ipw61aa.a(a()); }
 		}
 	}
 }

@@ -42,30 +42,30 @@ namespace nsoftware.core
 		}
 
 		// Settings.
-		internal void l(ipw61aa server) { mailServer = ipw61aa.a(server); }
-		internal ipw61aa bi() { return ipw61aa.a(mailServer); }
+		internal void l(j2cs.ipw61aa server) { mailServer = j2cs.ipw61aa.a(server); }
+		internal j2cs.ipw61aa bi() { return j2cs.ipw61aa.a(mailServer); }
 		internal void d(int port) { mailPort = port; }
 		internal int b0() { return mailPort; }
-		internal void p(ipw61aa value) { user = ipw61aa.a(value); }
-		internal ipw61aa aw() { return ipw61aa.a(user); }
-		internal void t(ipw61aa value) { password = ipw61aa.a(value); }
-		internal ipw61aa z() { return ipw61aa.a(password); }
-		internal void y(ipw61aa value) { mailbox = ipw61aa.a(value); }
-		internal ipw61aa a4() { return ipw61aa.a(mailbox); }
-		internal void n(ipw61aa value) { messageSet = ipw61aa.a(value); }
-		internal ipw61aa q() { return ipw61aa.a(messageSet); }
-		internal void z(ipw61aa value) { searchCriteria = ipw61aa.a(value); }
-		internal ipw61aa a2() { return ipw61aa.a(searchCriteria); }
-		internal void u(ipw61aa value) { sortCriteria = ipw61aa.a(value); }
-		internal ipw61aa a8() { return ipw61aa.a(sortCriteria); }
-		internal void w(ipw61aa value) { partId = ipw61aa.a(value); }
-		internal ipw61aa ar() { return ipw61aa.a(partId); }
-		internal void r(ipw61aa value) { messageFlags = ipw61aa.a(value); }
-		internal ipw61aa ba() { return ipw61aa.a(messageFlags); }
-		internal void j(ipw61aa value) { headers = ipw61aa.a(value); }
-		internal ipw61aa bn() { return ipw61aa.a(headers); }
-		internal void o(ipw61aa value) { messageText = ipw61aa.a(value); }
-		internal ipw61aa x() { return ipw61aa.a(messageText); }
+		internal void p(j2cs.ipw61aa value) { user = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa aw() { return j2cs.ipw61aa.a(user); }
+		internal void t(j2cs.ipw61aa value) { password = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa z() { return j2cs.ipw61aa.a(password); }
+		internal void y(j2cs.ipw61aa value) { mailbox = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa a4() { return j2cs.ipw61aa.a(mailbox); }
+		internal void n(j2cs.ipw61aa value) { messageSet = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa q() { return j2cs.ipw61aa.a(messageSet); }
+		internal void z(j2cs.ipw61aa value) { searchCriteria = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa a2() { return j2cs.ipw61aa.a(searchCriteria); }
+		internal void u(j2cs.ipw61aa value) { sortCriteria = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa a8() { return j2cs.ipw61aa.a(sortCriteria); }
+		internal void w(j2cs.ipw61aa value) { partId = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa ar() { return j2cs.ipw61aa.a(partId); }
+		internal void r(j2cs.ipw61aa value) { messageFlags = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa ba() { return j2cs.ipw61aa.a(messageFlags); }
+		internal void j(j2cs.ipw61aa value) { headers = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa bn() { return j2cs.ipw61aa.a(headers); }
+		internal void o(j2cs.ipw61aa value) { messageText = j2cs.ipw61aa.a(value); }
+		internal j2cs.ipw61aa x() { return j2cs.ipw61aa.a(messageText); }
 		internal void b(bool value) { peekMode = value; }
 		internal bool @as() { return peekMode; }
 		internal void c(bool value) { uidMode = value; }
@@ -79,32 +79,32 @@ namespace nsoftware.core
 		// Mailbox and message information.
 		internal int p() { return messageCount; }
 		internal int ai() { return recentCount; }
-		internal ipw61aa be() { return ipw61aa.a(mailboxFlags); }
+		internal j2cs.ipw61aa be() { return j2cs.ipw61aa.a(mailboxFlags); }
 		internal int bd() { return messageSize; }
-		internal ipw61aa ag() { return ipw61aa.a(messageNumber); }
-		internal ipw61aa af() { return ipw61aa.a(messageId); }
-		internal ipw61aa at() { return ipw61aa.a(subject); }
-		internal ipw61aa ah() { return ipw61aa.a(from); }
-		internal ipw61aa ay() { return ipw61aa.a(replyTo); }
-		internal ipw61aa a6() { return ipw61aa.a(sender); }
-		internal ipw61aa v() { return ipw61aa.a(inReplyTo); }
-		internal ipw61aa bh() { return ipw61aa.a(date); }
-		internal ipw61aa bg() { return ipw61aa.a(deliveryTime); }
-		internal ipw61aa bj() { return ipw61aa.a(contentType); }
-		internal ipw61aa a3() { return ipw61aa.a(contentEncoding); }
-		internal ipw61aa f(int index) { return AddressAt(to, index); }
-		internal ipw61aa e(int index) { return AddressAt(cc, index); }
-		internal ipw61aa b(int index) { return AddressAt(bcc, index); }
+		internal j2cs.ipw61aa ag() { return j2cs.ipw61aa.a(messageNumber); }
+		internal j2cs.ipw61aa af() { return j2cs.ipw61aa.a(messageId); }
+		internal j2cs.ipw61aa at() { return j2cs.ipw61aa.a(subject); }
+		internal j2cs.ipw61aa ah() { return j2cs.ipw61aa.a(from); }
+		internal j2cs.ipw61aa ay() { return j2cs.ipw61aa.a(replyTo); }
+		internal j2cs.ipw61aa a6() { return j2cs.ipw61aa.a(sender); }
+		internal j2cs.ipw61aa v() { return j2cs.ipw61aa.a(inReplyTo); }
+		internal j2cs.ipw61aa bh() { return j2cs.ipw61aa.a(date); }
+		internal j2cs.ipw61aa bg() { return j2cs.ipw61aa.a(deliveryTime); }
+		internal j2cs.ipw61aa bj() { return j2cs.ipw61aa.a(contentType); }
+		internal j2cs.ipw61aa a3() { return j2cs.ipw61aa.a(contentEncoding); }
+		internal j2cs.ipw61aa f(int index) { return AddressAt(to, index); }
+		internal j2cs.ipw61aa e(int index) { return AddressAt(cc, index); }
+		internal j2cs.ipw61aa b(int index) { return AddressAt(bcc, index); }
 
-		internal ipw61aa x(ipw61aa value)
+		internal j2cs.ipw61aa x(j2cs.ipw61aa value)
 		{
 			return LocalizeDate(value);
 		}
 
 		// Parses a number (the length of a literal).
-		internal static int i(ipw61aa value)
+		internal static int i(j2cs.ipw61aa value)
 		{
-			return Int32.Parse(ipw61aa.a(value).Trim());
+			return Int32.Parse(j2cs.ipw61aa.a(value).Trim());
 		}
 
 		internal override void e(bool connect)
@@ -119,9 +119,9 @@ namespace nsoftware.core
 		internal void bo()
 		{
 			if (mailServer.Trim().Length == 0)
-				throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, ipw61aa.a("Please specify a valid MailServer."));
+				throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, j2cs.ipw61aa.a("Please specify a valid MailServer."));
 			if (bs())
-				throw new ipw61c6(ipw61c6.ERR_BUSY, ipw61aa.a("Already connected."));
+				throw new ipw61c6(ipw61c6.ERR_BUSY, j2cs.ipw61aa.a("Already connected."));
 			OpenConnection(mailServer, mailPort);
 			Status("Connected", 0, "Connected to " + mailServer + ":" + mailPort);
 			try {
@@ -129,7 +129,7 @@ namespace nsoftware.core
 				lastReply = greeting;
 				Trail(2, greeting);
 				if (greeting.StartsWith("* BYE") || !greeting.StartsWith("* "))
-					throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, ipw61aa.a(greeting));
+					throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, j2cs.ipw61aa.a(greeting));
 				if (!greeting.StartsWith("* PREAUTH"))
 					Command("LOGIN " + Quote(user) + " " + Quote(password));
 			} catch {
@@ -158,9 +158,9 @@ namespace nsoftware.core
 		}
 
 		// Command: sends a raw command.
-		internal void k(ipw61aa command)
+		internal void k(j2cs.ipw61aa command)
 		{
-			Command(ipw61aa.a(command));
+			Command(j2cs.ipw61aa.a(command));
 		}
 
 		// SelectMailbox and ExamineMailbox.
@@ -182,7 +182,7 @@ namespace nsoftware.core
 		internal void ax() { Command("EXPUNGE"); }
 		internal void a1() { Command("CREATE " + Quote(mailbox)); }
 		internal void bk() { Command("DELETE " + Quote(mailbox)); }
-		internal void v(ipw61aa newName) { Command("RENAME " + Quote(mailbox) + " " + Quote(ipw61aa.a(newName))); }
+		internal void v(j2cs.ipw61aa newName) { Command("RENAME " + Quote(mailbox) + " " + Quote(j2cs.ipw61aa.a(newName))); }
 		internal void ao() { Command("SUBSCRIBE " + Quote(mailbox)); }
 		internal void av() { Command("UNSUBSCRIBE " + Quote(mailbox)); }
 
@@ -198,8 +198,8 @@ namespace nsoftware.core
 
 		// Mailbox access rights.
 		internal void bb() { Command("GETACL " + Quote(mailbox)); }
-		internal void b(ipw61aa aclUser, ipw61aa rights) { Command("SETACL " + Quote(mailbox) + " " + Quote(ipw61aa.a(aclUser)) + " " + Quote(ipw61aa.a(rights))); }
-		internal void s(ipw61aa aclUser) { Command("DELETEACL " + Quote(mailbox) + " " + Quote(ipw61aa.a(aclUser))); }
+		internal void b(j2cs.ipw61aa aclUser, j2cs.ipw61aa rights) { Command("SETACL " + Quote(mailbox) + " " + Quote(j2cs.ipw61aa.a(aclUser)) + " " + Quote(j2cs.ipw61aa.a(rights))); }
+		internal void s(j2cs.ipw61aa aclUser) { Command("DELETEACL " + Quote(mailbox) + " " + Quote(j2cs.ipw61aa.a(aclUser))); }
 
 		// Copy, move, delete and flag the messages of MessageSet.
 		internal void w() { Command(Uid() + "COPY " + Set() + " " + Quote(mailbox)); }
@@ -211,7 +211,7 @@ namespace nsoftware.core
 		}
 
 		internal void au() { Command(Uid() + "STORE " + Set() + " +FLAGS (\\Deleted)"); }
-		internal void m(ipw61aa flags) { Command(Uid() + "STORE " + Set() + " +FLAGS (" + ipw61aa.a(flags) + ")"); }
+		internal void m(j2cs.ipw61aa flags) { Command(Uid() + "STORE " + Set() + " +FLAGS (" + j2cs.ipw61aa.a(flags) + ")"); }
 		internal void aq() { Command(Uid() + "STORE " + Set() + " FLAGS (" + messageFlags + ")"); }
 		internal void ae() { Command(Uid() + "STORE " + Set() + " -FLAGS (" + messageFlags + ")"); }
 
@@ -290,13 +290,13 @@ namespace nsoftware.core
 		private string Set()
 		{
 			if (messageSet.Trim().Length == 0)
-				throw new ipw61c6(ipw61c6.ERR_BAD_ACTION, ipw61aa.a("Please specify a MessageSet."));
+				throw new ipw61c6(ipw61c6.ERR_BAD_ACTION, j2cs.ipw61aa.a("Please specify a MessageSet."));
 			return messageSet.Trim();
 		}
 
 		private static string Quote(string value)
 		{
-			return ipw61aa.a(ipw61bf.a(ipw61aa.a(value)));
+			return j2cs.ipw61aa.a(ipw61bf.a(j2cs.ipw61aa.a(value)));
 		}
 
 		private string NextTag()
@@ -307,7 +307,7 @@ namespace nsoftware.core
 		private void Command(string command)
 		{
 			if (!bs())
-				throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, ipw61aa.a("Not connected."));
+				throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, j2cs.ipw61aa.a("Not connected."));
 			string id = NextTag();
 			Trail(1, id + " " + (command.StartsWith("LOGIN ") ? "LOGIN ********" : command));
 			WriteLine(id + " " + command);
@@ -333,7 +333,7 @@ namespace nsoftware.core
 			lastReply = response;
 			string status = response.Substring(id.Length + 1);
 			if (!status.StartsWith("OK"))
-				throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, ipw61aa.a(response));
+				throw new ipw61c6(ipw61c6.ERR_MAIL_ERROR, j2cs.ipw61aa.a(response));
 		}
 
 		// Reads one response line with its literals. In the text returned, each literal is
@@ -390,22 +390,22 @@ namespace nsoftware.core
 		// "(flags) "separator" name"
 		private void Listed(string rest)
 		{
-			ipw61bf tokens = new ipw61bf(ipw61aa.a(rest));
-			string flags = ipw61aa.a(tokens.b());
-			string separator = ipw61aa.a(tokens.b());
-			string name = ipw61aa.a(tokens.b());
+			ipw61bf tokens = new ipw61bf(j2cs.ipw61aa.a(rest));
+			string flags = j2cs.ipw61aa.a(tokens.b());
+			string separator = j2cs.ipw61aa.a(tokens.b());
+			string name = j2cs.ipw61aa.a(tokens.b());
 			if (sink != null)
-				sink.b(ipw61aa.a(name), ipw61aa.a(separator == "NIL" ? "" : separator), ipw61aa.a(flags.TrimStart('(').TrimEnd(')')));
+				sink.b(j2cs.ipw61aa.a(name), j2cs.ipw61aa.a(separator == "NIL" ? "" : separator), j2cs.ipw61aa.a(flags.TrimStart('(').TrimEnd(')')));
 		}
 
 		// "mailbox user rights user rights ..."
 		private void Acl(string rest)
 		{
-			ipw61bf tokens = new ipw61bf(ipw61aa.a(rest));
-			ipw61aa box = tokens.b();
+			ipw61bf tokens = new ipw61bf(j2cs.ipw61aa.a(rest));
+			j2cs.ipw61aa box = tokens.b();
 			while (tokens.c()) {
-				ipw61aa who = tokens.b();
-				ipw61aa rights = tokens.b();
+				j2cs.ipw61aa who = tokens.b();
+				j2cs.ipw61aa rights = tokens.b();
 				if (sink != null)
 					sink.a(box, who, rights);
 			}
@@ -414,13 +414,13 @@ namespace nsoftware.core
 		// "(NAME value NAME value ...)"
 		private void Fetched(int number, string items)
 		{
-			ipw61bf tokens = new ipw61bf(ipw61aa.a(items.Trim()), true);
+			ipw61bf tokens = new ipw61bf(j2cs.ipw61aa.a(items.Trim()), true);
 			string uid = null;
 			while (tokens.c()) {
-				string name = ipw61aa.a(tokens.b()).ToUpper();
+				string name = j2cs.ipw61aa.a(tokens.b()).ToUpper();
 				if (!tokens.c())
 					break;
-				string value = ipw61aa.a(tokens.b());
+				string value = j2cs.ipw61aa.a(tokens.b());
 				switch (name) {
 				case "UID":
 					uid = value;
@@ -453,7 +453,7 @@ namespace nsoftware.core
 			}
 			messageNumber = uidMode && uid != null ? uid : number.ToString();
 			if (fetchingInfo && sink != null)
-				sink.a(ipw61aa.a(messageNumber), ipw61aa.a(subject), ipw61aa.a(date), ipw61aa.a(from), ipw61aa.a(messageFlags), messageSize);
+				sink.a(j2cs.ipw61aa.a(messageNumber), j2cs.ipw61aa.a(subject), j2cs.ipw61aa.a(date), j2cs.ipw61aa.a(from), j2cs.ipw61aa.a(messageFlags), messageSize);
 		}
 
 		private void Received(string value)
@@ -462,20 +462,20 @@ namespace nsoftware.core
 				value = "";
 			messageText = value;
 			if (sink != null)
-				sink.a((long)nsoftware.core.j2cs.ipw61i.a(value).Length, ipw61aa.a(value));
+				sink.a((long)nsoftware.core.j2cs.ipw61i.a(value).Length, j2cs.ipw61aa.a(value));
 			SaveToLocalFile(value);
 		}
 
 		private void Trail(int direction, string text)
 		{
 			if (sink != null)
-				sink.b(direction, ipw61aa.a(text));
+				sink.b(direction, j2cs.ipw61aa.a(text));
 		}
 
 		private void Status(string evt, int code, string description)
 		{
 			if (sink != null)
-				sink.a(ipw61aa.a(evt), code, ipw61aa.a(description));
+				sink.a(j2cs.ipw61aa.a(evt), code, j2cs.ipw61aa.a(description));
 		}
 
 		internal override void Dispose()

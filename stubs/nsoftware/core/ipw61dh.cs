@@ -14,12 +14,12 @@ namespace nsoftware.core
 	{
 		// Status bytes of the protocol: success, and the start of an error message.
 		internal static readonly byte[] mm = new byte[] { 0 };
-		internal static readonly ipw61aa ml = ipw61aa.a("\u0001");
+		internal static readonly j2cs.ipw61aa ml = j2cs.ipw61aa.a("\u0001");
 
-		private ipw61aa command = ipw61ez.r;
-		private ipw61aa firstUser = ipw61ez.r;
-		private ipw61aa remoteUser = ipw61ez.r;
-		private ipw61aa errorMessage = ipw61ez.r;
+		private j2cs.ipw61aa command = ipw61ez.r;
+		private j2cs.ipw61aa firstUser = ipw61ez.r;
+		private j2cs.ipw61aa remoteUser = ipw61ez.r;
+		private j2cs.ipw61aa errorMessage = ipw61ez.r;
 		private byte[] errEol = new byte[0];
 		private int localPort;
 		private int bytesSent;
@@ -29,15 +29,15 @@ namespace nsoftware.core
 		}
 
 		// Command.
-		internal void g(ipw61aa value) { command = value == null ? ipw61ez.r : value; }
-		internal ipw61aa s() { return command; }
+		internal void g(j2cs.ipw61aa value) { command = value == null ? ipw61ez.r : value; }
+		internal j2cs.ipw61aa s() { return command; }
 		// The password (rexec) or the local user (rsh), and the remote user.
-		internal void f(ipw61aa value) { firstUser = value == null ? ipw61ez.r : value; }
-		internal ipw61aa n() { return firstUser; }
-		internal void h(ipw61aa value) { remoteUser = value == null ? ipw61ez.r : value; }
-		internal ipw61aa q() { return remoteUser; }
+		internal void f(j2cs.ipw61aa value) { firstUser = value == null ? ipw61ez.r : value; }
+		internal j2cs.ipw61aa n() { return firstUser; }
+		internal void h(j2cs.ipw61aa value) { remoteUser = value == null ? ipw61ez.r : value; }
+		internal j2cs.ipw61aa q() { return remoteUser; }
 		// The server's error message.
-		internal ipw61aa p() { return errorMessage; }
+		internal j2cs.ipw61aa p() { return errorMessage; }
 		// ErrEOL.
 		internal void b(byte[] value) { errEol = value == null ? new byte[0] : value; }
 		internal byte[] r() { return errEol; }
@@ -76,7 +76,7 @@ namespace nsoftware.core
 		}
 
 		// Execute: runs the command and hands on its output until the server closes.
-		internal void e(ipw61aa value)
+		internal void e(j2cs.ipw61aa value)
 		{
 			g(value);
 			if (bs())
@@ -86,15 +86,15 @@ namespace nsoftware.core
 				BindLocalPort(rsh);
 			a(true, false);
 			// rexec: user, password; rsh: local user, remote user.
-			string first = rsh ? ipw61aa.a(firstUser) : ipw61aa.a(remoteUser);
-			string second = rsh ? ipw61aa.a(remoteUser) : ipw61aa.a(firstUser);
-			string request = "0\0" + first + "\0" + second + "\0" + ipw61aa.a(command) + "\0";
-			h(ipw61em.c(ipw61aa.a(request)));
+			string first = rsh ? j2cs.ipw61aa.a(firstUser) : j2cs.ipw61aa.a(remoteUser);
+			string second = rsh ? j2cs.ipw61aa.a(remoteUser) : j2cs.ipw61aa.a(firstUser);
+			string request = "0\0" + first + "\0" + second + "\0" + j2cs.ipw61aa.a(command) + "\0";
+			h(ipw61em.c(j2cs.ipw61aa.a(request)));
 			byte[] status = ReadBytes(1);
 			if (status[0] != 0) {
-				errorMessage = ipw61aa.a(ReadLine());
+				errorMessage = j2cs.ipw61aa.a(ReadLine());
 				a(false, true);
-				throw new ipw61cs(700, ipw61aa.a("Server error: " + ipw61aa.a(errorMessage)));
+				throw new ipw61cs(700, j2cs.ipw61aa.a("Server error: " + j2cs.ipw61aa.a(errorMessage)));
 			}
 			System.Threading.Thread previous = pumpThread;
 			a(System.Threading.Thread.CurrentThread);

@@ -10,7 +10,7 @@ namespace nsoftware.core
 		{
 		}
 
-		internal ipw61dq(int code, ipw61aa message) : base(code, message)
+		internal ipw61dq(int code, j2cs.ipw61aa message) : base(code, message)
 		{
 		}
 	}

@@ -11,9 +11,9 @@ namespace nsoftware.core
 	internal class ipw61e3 : ipw61cc
 	{
 		// The last reply line (null: none read yet).
-		internal ipw61aa l;
+		internal j2cs.ipw61aa l;
 		// The local file and the offset an upload starts from.
-		internal ipw61aa m = ipw61ez.r;
+		internal j2cs.ipw61aa m = ipw61ez.r;
 		internal long q;
 		// Decodes the lines of a listing.
 		internal ipw61ag ag = new ipw61ag();
@@ -29,17 +29,17 @@ namespace nsoftware.core
 		}
 
 		// LocalFile and LastReply.
-		internal void ak(ipw61aa file)
+		internal void ak(j2cs.ipw61aa file)
 		{
 			m = file == null ? ipw61ez.r : file;
 		}
 
-		internal ipw61aa bp()
+		internal j2cs.ipw61aa bp()
 		{
 			return m;
 		}
 
-		internal ipw61aa b6()
+		internal j2cs.ipw61aa b6()
 		{
 			return l == null ? ipw61ez.r : l;
 		}
@@ -47,39 +47,39 @@ namespace nsoftware.core
 		// Reads the next reply line.
 		internal virtual void a5()
 		{
-			l = ipw61aa.a(ReadLine());
+			l = j2cs.ipw61aa.a(ReadLine());
 		}
 
 		// Reads a reply line if one has arrived; otherwise l is null.
 		internal void b4()
 		{
-			l = DataAvailable() ? ipw61aa.a(ReadLine()) : null;
+			l = DataAvailable() ? j2cs.ipw61aa.a(ReadLine()) : null;
 		}
 
 		// Sends a command (if any) with the line end and reads the reply line.
-		internal void h(ipw61aa command, ipw61aa lineEnd)
+		internal void h(j2cs.ipw61aa command, j2cs.ipw61aa lineEnd)
 		{
 			if (command != null)
-				a8(ipw61aa.a(command, lineEnd));
+				a8(j2cs.ipw61aa.a(command, lineEnd));
 			a5();
 		}
 
 		// Sends text as it is.
-		internal void a8(ipw61aa text)
+		internal void a8(j2cs.ipw61aa text)
 		{
-			WriteBytes(nsoftware.core.j2cs.ipw61i.a(ipw61aa.a(text)));
+			WriteBytes(nsoftware.core.j2cs.ipw61i.a(j2cs.ipw61aa.a(text)));
 		}
 
 		// Opens the local file for a download that starts at offset.
 		internal void a(long offset)
 		{
 			try {
-				string name = ipw61aa.a(m);
+				string name = j2cs.ipw61aa.a(m);
 				localFile = offset > 0 ? new FileStream(name, FileMode.OpenOrCreate, FileAccess.Write) : new FileStream(name, FileMode.Create, FileAccess.Write);
 				if (offset > 0)
 					localFile.Seek(offset, SeekOrigin.Begin);
 			} catch (Exception ex) {
-				throw new ipw61ca(145, ipw61aa.a("Cannot open LocalFile: " + ex.Message));
+				throw new ipw61ca(145, j2cs.ipw61aa.a("Cannot open LocalFile: " + ex.Message));
 			}
 		}
 
@@ -109,9 +109,9 @@ namespace nsoftware.core
 		{
 			FileStream input;
 			try {
-				input = new FileStream(ipw61aa.a(m), FileMode.Open, FileAccess.Read);
+				input = new FileStream(j2cs.ipw61aa.a(m), FileMode.Open, FileAccess.Read);
 			} catch (Exception ex) {
-				throw new ipw61ca(145, ipw61aa.a("Cannot open LocalFile: " + ex.Message));
+				throw new ipw61ca(145, j2cs.ipw61aa.a("Cannot open LocalFile: " + ex.Message));
 			}
 			try {
 				input.Seek(q, SeekOrigin.Begin);
@@ -181,9 +181,9 @@ namespace nsoftware.core
 	// Stand-in for nsoftware.core.ipw61ag (missing): decodes a line of received text.
 	internal class ipw61ag
 	{
-		internal ipw61aa l(byte[] data)
+		internal j2cs.ipw61aa l(byte[] data)
 		{
-			return ipw61aa.a(nsoftware.core.j2cs.ipw61i.a(data));
+			return j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61i.a(data));
 		}
 	}
 }

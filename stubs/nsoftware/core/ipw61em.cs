@@ -11,21 +11,21 @@ namespace nsoftware.core
 		private static readonly System.Text.Encoding Octets = System.Text.Encoding.GetEncoding(28591);
 
 		// Text to bytes and back.
-		internal static byte[] c(ipw61aa text)
+		internal static byte[] c(j2cs.ipw61aa text)
 		{
-			return Octets.GetBytes(ipw61aa.a(text));
+			return Octets.GetBytes(j2cs.ipw61aa.a(text));
 		}
 
-		internal static ipw61aa c(byte[] data)
+		internal static j2cs.ipw61aa c(byte[] data)
 		{
-			return ipw61aa.a(Octets.GetString(data));
+			return j2cs.ipw61aa.a(Octets.GetString(data));
 		}
 
 		// Hexadecimal digits (separators skipped) to the text of their bytes.
-		internal static ipw61aa b(int flags, ipw61aa hex)
+		internal static j2cs.ipw61aa b(int flags, j2cs.ipw61aa hex)
 		{
 			string digits = "";
-			foreach (char ch in ipw61aa.a(hex))
+			foreach (char ch in j2cs.ipw61aa.a(hex))
 				if (Uri.IsHexDigit(ch))
 					digits += ch;
 			byte[] data = new byte[digits.Length / 2];
@@ -34,38 +34,38 @@ namespace nsoftware.core
 			return c(data);
 		}
 
-		internal static ipw61aa b(byte[] data)
+		internal static j2cs.ipw61aa b(byte[] data)
 		{
 			return c(data);
 		}
 
-		internal static ipw61aa b(byte[] data, int offset, int length)
+		internal static j2cs.ipw61aa b(byte[] data, int offset, int length)
 		{
 			return a(data, offset, length);
 		}
 
 		// Bytes in a named character set to text.
-		internal static ipw61aa a(byte[] data, int offset, int length, ipw61aa charset)
+		internal static j2cs.ipw61aa a(byte[] data, int offset, int length, j2cs.ipw61aa charset)
 		{
-			string name = ipw61aa.a(charset);
+			string name = j2cs.ipw61aa.a(charset);
 			System.Text.Encoding encoding = name == null || name.Length == 0 ? nsoftware.core.j2cs.ipw61i.Text : System.Text.Encoding.GetEncoding(name);
-			return ipw61aa.a(encoding.GetString(data, offset, length));
+			return j2cs.ipw61aa.a(encoding.GetString(data, offset, length));
 		}
 
 		// A number as decimal text bytes.
 		internal static byte[] c(int value)
 		{
-			return c(ipw61aa.a(value.ToString()));
+			return c(j2cs.ipw61aa.a(value.ToString()));
 		}
 
-		internal static byte[] b(ipw61aa text)
+		internal static byte[] b(j2cs.ipw61aa text)
 		{
 			return c(text);
 		}
 
-		internal static ipw61aa a(byte[] data, int offset, int length)
+		internal static j2cs.ipw61aa a(byte[] data, int offset, int length)
 		{
-			return ipw61aa.a(Octets.GetString(data, offset, length));
+			return j2cs.ipw61aa.a(Octets.GetString(data, offset, length));
 		}
 
 		// Big-endian numbers.
@@ -77,7 +77,7 @@ namespace nsoftware.core
 		// A big-endian number written in hexadecimal (no leading zeros), as bytes.
 		internal static byte[] a(int flags, byte[] data, int offset, int length)
 		{
-			return c(ipw61aa.a(d(data, offset, length).ToString("x")));
+			return c(j2cs.ipw61aa.a(d(data, offset, length).ToString("x")));
 		}
 
 		internal static int e(byte[] data, int offset, int length)

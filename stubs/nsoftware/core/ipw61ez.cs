@@ -8,14 +8,14 @@ namespace nsoftware.core
 	internal class ipw61ez
 	{
 		// The empty string.
-		internal static readonly ipw61aa r = ipw61aa.a("");
+		internal static readonly j2cs.ipw61aa r = j2cs.ipw61aa.a("");
 		// No bytes.
 		internal static readonly byte[] p = new byte[0];
 		// A colon.
-		internal static readonly ipw61aa v = ipw61aa.a(":");
+		internal static readonly j2cs.ipw61aa v = j2cs.ipw61aa.a(":");
 		// Line end as bytes and as text.
 		internal static readonly byte[] y = new byte[] { 13, 10 };
-		internal static readonly ipw61aa u = ipw61aa.a("\r\n");
+		internal static readonly j2cs.ipw61aa u = j2cs.ipw61aa.a("\r\n");
 		// A bare line feed as bytes.
 		internal static readonly byte[] x = new byte[] { 10 };
 

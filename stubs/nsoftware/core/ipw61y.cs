@@ -10,9 +10,9 @@ namespace nsoftware.core
 		private readonly string name;
 		private readonly string value;
 
-		internal ipw61y(ipw61aa setting)
+		internal ipw61y(j2cs.ipw61aa setting)
 		{
-			string text = ipw61aa.a(setting);
+			string text = j2cs.ipw61aa.a(setting);
 			if (text == null)
 				text = "";
 			int eq = text.IndexOf('=');
@@ -25,15 +25,15 @@ namespace nsoftware.core
 		}
 
 		// The setting's name.
-		internal ipw61aa f()
+		internal j2cs.ipw61aa f()
 		{
-			return ipw61aa.a(name);
+			return j2cs.ipw61aa.a(name);
 		}
 
 		// True when the setting names this property (case-insensitive).
-		internal bool a(ipw61aa property)
+		internal bool a(j2cs.ipw61aa property)
 		{
-			return String.Compare(name, ipw61aa.a(property), true) == 0;
+			return String.Compare(name, j2cs.ipw61aa.a(property), true) == 0;
 		}
 
 		// True for a query (no value given).
@@ -43,9 +43,9 @@ namespace nsoftware.core
 		}
 
 		// The value as text.
-		internal ipw61aa h()
+		internal j2cs.ipw61aa h()
 		{
-			return ipw61aa.a(value == null ? "" : value);
+			return j2cs.ipw61aa.a(value == null ? "" : value);
 		}
 
 		internal object b()
