@@ -363,11 +363,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
         //! Redirect user to login page
         public void RedirectToLoginPage()
         {
-            // MapPath("") gives the current folder without a trailing backslash, while
+            // The folder of the requested page has no trailing separator, while
             // PhysicalApplicationPath ends with one, hence the appended separator. The comparison
             // ignores case. Only one folder level of nesting is handled; deeper pages are
             // redirected to a wrong path.
-            if (string.Compare(System.Web.HttpContext.Current.Request.MapPath("") + "\\", System.Web.HttpContext.Current.Request.PhysicalApplicationPath, true) == 0)
+            if (string.Compare(System.IO.Path.GetDirectoryName(System.Web.HttpContext.Current.Request.PhysicalPath) + System.IO.Path.DirectorySeparatorChar, System.Web.HttpContext.Current.Request.PhysicalApplicationPath, true) == 0)
             {// page is in the application root
                 // Response.Redirect ends the response, so the return only guards against running
                 // on if that ever changes.
