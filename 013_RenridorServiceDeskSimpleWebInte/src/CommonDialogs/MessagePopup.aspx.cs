@@ -58,10 +58,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 		{
 			StringBuilder message = new StringBuilder();
 			message.Append( "window.showModalDialog('" );
-			// Server.MapPath("") is the folder of the current request. When that folder is not the
+			// The folder of the requested page is compared with the application root. When it is not the
 			// application root, the page is one level down, so "../" climbs back to reach
 			// CommonDialogs. This assumes callers are at most one folder deep.
-			if( HttpContext.Current.Request.PhysicalApplicationPath != HttpContext.Current.Server.MapPath("") + "\\" )
+			if( HttpContext.Current.Request.PhysicalApplicationPath != System.IO.Path.GetDirectoryName( HttpContext.Current.Request.PhysicalPath ) + System.IO.Path.DirectorySeparatorChar )
 			{
 				message.Append( "../" );
 			}
