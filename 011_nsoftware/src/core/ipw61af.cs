@@ -8,13 +8,13 @@ namespace nsoftware.core {
 		/// <summary>
 		/// Constructor for the exception class.
 		/// </summary>
-		public ipw61af(int code) : this(code, ipw61aa.a("")) {
+		public ipw61af(int code) : this(code, j2cs.ipw61aa.a("")) {
 		}
 
 		/// <summary>
 		/// Constructor for the exception class.
 		/// </summary>
-		public ipw61af(int code, ipw61aa reason) : base(code, null) {
+		public ipw61af(int code, j2cs.ipw61aa reason) : base(code, null) {
 			this.reason = reason;
 		}
 
@@ -25,69 +25,69 @@ namespace nsoftware.core {
 			// The base text comes from the error code; unknown codes get the general message.
 			switch (g) {
 				case XMPPPROTOCOLERROR :
-					h = ipw61aa.a("XMPP protocol error");
+					h = j2cs.ipw61aa.a("XMPP protocol error");
 					break;
 				case XMPPAUTHERROR :
-					h = ipw61aa.a("Cannot complete connection");
+					h = j2cs.ipw61aa.a("Cannot complete connection");
 					break;
 				case XMPPENCRYPTERROR :
-					h = ipw61aa.a("Cannot complete authorization");
+					h = j2cs.ipw61aa.a("Cannot complete authorization");
 					break;
 				case XMPPFIXEDUSER :
-					h = ipw61aa.a("Cannot encrypt password");
+					h = j2cs.ipw61aa.a("Cannot encrypt password");
 					break;
 				case XMPPFIXEDRESOURCE :
-					h = ipw61aa.a("Cannot change user during a connection");
+					h = j2cs.ipw61aa.a("Cannot change user during a connection");
 					break;
 				case XMPPXMLERROR :
-					h = ipw61aa.a("Cannot change resource during a connection");
+					h = j2cs.ipw61aa.a("Cannot change resource during a connection");
 					break;
 				case XMPPARRAYINDEX :
-					h = ipw61aa.a("XML data is invalid");
+					h = j2cs.ipw61aa.a("XML data is invalid");
 					break;
 				case XMPPINVALIDPARAM :
-					h = ipw61aa.a("Array index out of bounds");
+					h = j2cs.ipw61aa.a("Array index out of bounds");
 					break;
 				case SMPPPROTOCOLERROR1 :
-					h = ipw61aa.a("SMPP server error");
+					h = j2cs.ipw61aa.a("SMPP server error");
 					break;
 				case SMPPFIXEDUSER :
-					h = ipw61aa.a("You cannot change UserId while connected");
+					h = j2cs.ipw61aa.a("You cannot change UserId while connected");
 					break;
 				case SMPPFIXEDPASSWORD :
-					h = ipw61aa.a("You cannot change Password while connected");
+					h = j2cs.ipw61aa.a("You cannot change Password while connected");
 					break;
 				case SMPPFIXEDVERSION :
-					h = ipw61aa.a("You cannot change SMPPVersion while connected");
+					h = j2cs.ipw61aa.a("You cannot change SMPPVersion while connected");
 					break;
 				case SMPPINVALIDFIELD :
-					h = ipw61aa.a("Field value out of range");
+					h = j2cs.ipw61aa.a("Field value out of range");
 					break;
 				case SMPPINVALIDVERSION :
-					h = ipw61aa.a("Unsupported SMPP Version");
+					h = j2cs.ipw61aa.a("Unsupported SMPP Version");
 					break;
 				case SMPPARRAYINDEX :
-					h = ipw61aa.a("Recipient index out of bounds");
+					h = j2cs.ipw61aa.a("Recipient index out of bounds");
 					break;
 				case SMPPPARAMTOOLONG :
-					h = ipw61aa.a("Message parameter too long");
+					h = j2cs.ipw61aa.a("Message parameter too long");
 					break;
 				default :
-					h = ipw61aa.a("General unspecified error");
+					h = j2cs.ipw61aa.a("General unspecified error");
 					break;
 			}
 			// A non-empty reason is appended in parentheses, e.g. "SMPP server error (bind
 			// failed)."
 			if (reason != null && reason.d() > 0)
-				h = ipw61aa.a(h, ipw61aa.a(ipw61aa.a(ipw61aa.a(" ("), reason), ipw61aa.a(")")));
-			h = ipw61aa.a(h, ipw61aa.a("."));
+				h = j2cs.ipw61aa.a(h, j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(" ("), reason), j2cs.ipw61aa.a(")")));
+			h = j2cs.ipw61aa.a(h, j2cs.ipw61aa.a("."));
 		}
 
 		/// <summary>
 		/// Returns a description of the exception condition.
 		/// </summary>
 		/// <returns>A description of the exception condition.</returns>
-		public override ipw61aa a() {
+		public override j2cs.ipw61aa a() {
 			// The description is built on first use and cached in h.
 			if (h == null)
 				b();
@@ -119,7 +119,7 @@ namespace nsoftware.core {
 		public const int SMPPPARAMTOOLONG = 627;
 
 		#region Fields
-		ipw61aa reason;
+		j2cs.ipw61aa reason;
 		#endregion
 	}
 }

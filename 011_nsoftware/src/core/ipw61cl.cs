@@ -322,17 +322,17 @@ namespace nsoftware.core {
 
 		private const int StatusBroadcastCancelFailed = 271;
 
-		private static int[] interfaceVersions;
+		private static int[] interfaceVersions = new int[] { 0x34, 0x33, 0x50 };
 
-		private static j2cs.ipw61aa[] serviceTypes;
+		private static j2cs.ipw61aa[] serviceTypes = new j2cs.ipw61aa[] { j2cs.ipw61aa.a(""), j2cs.ipw61aa.a("CMT"), j2cs.ipw61aa.a("CPT"), j2cs.ipw61aa.a("VMN"), j2cs.ipw61aa.a("VXN"), j2cs.ipw61aa.a("VMA"), j2cs.ipw61aa.a("WAP"), j2cs.ipw61aa.a("USSD") };
 
 		private static int[] auxiliaryCodes;
 
-		private static int[] messageTypeBits;
+		private static int[] messageTypeBits = new int[] { 0x00, 0x04, 0x10 };
 
-		private ipw61as writer;
+		private PacketBuffer writer;
 
-		private static byte[] commandStatus;
+		private static byte[] commandStatus = new byte[4];
 
 		private ipw61aa owner;
 
@@ -1023,15 +1023,15 @@ namespace nsoftware.core {
 				{
 					ai();
 				}
-				writer = new ipw61as();
-				writer.a(systemId);
-				writer.a(password);
-				writer.a(systemType);
-				writer.b(interfaceVersions[protocolVersion], 1);
-				writer.b(sourceTon, 1);
-				writer.b(sourceNpi, 1);
-				writer.b(0, 1);
-				a(CommandBindTransmitter, writer.d());
+				writer = new PacketBuffer();
+				writer.WriteCString(systemId);
+				writer.WriteCString(password);
+				writer.WriteCString(systemType);
+				writer.WriteInt(interfaceVersions[protocolVersion], 1);
+				writer.WriteInt(sourceTon, 1);
+				writer.WriteInt(sourceNpi, 1);
+				writer.WriteInt(0, 1);
+				a(CommandBindTransmitter, writer.GetBuffer());
 				bound = true;
 				d(0, j2cs.ipw61aa.a("OK."));
 				return ;
@@ -1040,8 +1040,8 @@ namespace nsoftware.core {
 
 		public void u()
 		{
-			writer = new ipw61as();
-			a(CommandUnbind, ipw61as.e);
+			writer = new PacketBuffer();
+			a(CommandUnbind, PacketBuffer.Empty);
 			bound = false;
 		}
 
@@ -1071,8 +1071,8 @@ namespace nsoftware.core {
 		{
 			lock (((ipw61ez) this).ah)
 			{
-				writer = new ipw61as();
-				a(CommandEnquireLink, ipw61as.e);
+				writer = new PacketBuffer();
+				a(CommandEnquireLink, PacketBuffer.Empty);
 				return ;
 			}
 		}
@@ -1081,10 +1081,10 @@ namespace nsoftware.core {
 		{
 			byte[] packet = new byte[HeaderSize + body.Length];
 			sequence++;
-			j2cs.ipw61c.a(ipw61as.a(packet.Length, 4), 0, packet, 0, 4);
-			j2cs.ipw61c.a(ipw61as.a(command, 4), 0, packet, 4, 4);
+			j2cs.ipw61c.a(PacketBuffer.ToBytes(packet.Length, 4), 0, packet, 0, 4);
+			j2cs.ipw61c.a(PacketBuffer.ToBytes(command, 4), 0, packet, 4, 4);
 			j2cs.ipw61c.a(commandStatus, 0, packet, 8, 4);
-			j2cs.ipw61c.a(ipw61as.a(sequence, 4), 0, packet, 12, 4);
+			j2cs.ipw61c.a(PacketBuffer.ToBytes(sequence, 4), 0, packet, 12, 4);
 			j2cs.ipw61c.a(body, 0, packet, HeaderSize, body.Length);
 			waitingForResponse = true;
 			bv();
@@ -1134,65 +1134,65 @@ namespace nsoftware.core {
 				{
 					n();
 				}
-				writer = new ipw61as();
-				writer.a(serviceTypes[serviceType]);
-				writer.b(sourceTon, 1);
-				writer.b(sourceNpi, 1);
-				writer.a(h());
+				writer = new PacketBuffer();
+				writer.WriteCString(serviceTypes[serviceType]);
+				writer.WriteInt(sourceTon, 1);
+				writer.WriteInt(sourceNpi, 1);
+				writer.WriteCString(h());
 				int command, index;
 				if ((recipientCount == 1) && (recipientTypes[0] == RecipientTypeAddress))
 				{
 					command = CommandSubmit;
-					writer.b(destinationTon, 1);
-					writer.b(destinationNpi, 1);
-					writer.a(recipientAddresses[0]);
+					writer.WriteInt(destinationTon, 1);
+					writer.WriteInt(destinationNpi, 1);
+					writer.WriteCString(recipientAddresses[0]);
 				}
 				else
 				{
 					command = CommandSubmitMulti;
-					writer.b(recipientCount, 1);
+					writer.WriteInt(recipientCount, 1);
 					for (index = 0; index < recipientCount; index++)
 					{
 						if (recipientTypes[index] == RecipientTypeAddress)
 						{
-							writer.b(DestFlagSmeAddress, 1);
-							writer.b(destinationTon, 1);
-							writer.b(destinationNpi, 1);
-							writer.a(recipientAddresses[index]);
+							writer.WriteInt(DestFlagSmeAddress, 1);
+							writer.WriteInt(destinationTon, 1);
+							writer.WriteInt(destinationNpi, 1);
+							writer.WriteCString(recipientAddresses[index]);
 						}
 						else
 						{
-							writer.b(2, 1);
-							writer.a(recipientAddresses[index]);
+							writer.WriteInt(2, 1);
+							writer.WriteCString(recipientAddresses[index]);
 						}
 					}
 				}
-				writer.b(EsmClass(), 1);
-				writer.b(aa(), 1);
-				writer.b(priority, 1);
-				writer.a(scheduleDeliveryTime);
-				writer.a(validityPeriod);
-				writer.b(RegisteredDelivery(), 1);
-				writer.b(0, 1);
-				writer.b(dataCoding, 1);
-				writer.b(0, 1);
-				writer.a(body);
-				byte[] reply = a(command, writer.d());
-				ipw61as reader = new ipw61as(reply);
-				messageId = reader.c();
+				writer.WriteInt(EsmClass(), 1);
+				writer.WriteInt(aa(), 1);
+				writer.WriteInt(priority, 1);
+				writer.WriteCString(scheduleDeliveryTime);
+				writer.WriteCString(validityPeriod);
+				writer.WriteInt(RegisteredDelivery(), 1);
+				writer.WriteInt(0, 1);
+				writer.WriteInt(dataCoding, 1);
+				writer.WriteInt(0, 1);
+				writer.WriteShortBytes(body);
+				byte[] reply = a(command, writer.GetBuffer());
+				PacketBuffer reader = new PacketBuffer(reply);
+				messageId = reader.ReadCString();
 				if (command == CommandSubmitMulti)
 				{
 					
 					{
-						int failedCount = reader.b(1);
+						int failedCount = reader.ReadInt(1);
 						int ton, npi, status;
 						j2cs.ipw61aa address;
 						for (int failed = 0; failed < failedCount; failed++)
 						{
-							ton = reader.b(1);
-							npi = reader.b(1);
-							address = reader.c();
-							status = reader.b(4);
+							ton = reader.ReadInt(1);
+							npi = reader.ReadInt(1);
+							address = reader.ReadCString();
+							status = reader.ReadInt(4);
 							j2cs.ipw61aa text = j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a("Failed to send message to \""), address), j2cs.ipw61aa.a("\": ")), ErrorDescription(status)), j2cs.ipw61aa.a("."));
 							c(new ipw61af(620, text));
 						}
@@ -1226,21 +1226,21 @@ namespace nsoftware.core {
 					{
 						n();
 					}
-					writer = new ipw61as();
-					writer.a(serviceTypes[serviceType]);
-					writer.b(sourceTon, 1);
-					writer.b(sourceNpi, 1);
-					writer.a(h());
-					writer.b(destinationTon, 1);
-					writer.b(destinationNpi, 1);
-					writer.a(recipientAddresses[0]);
-					writer.b(EsmClass(), 1);
-					writer.b(RegisteredDelivery(), 1);
-					writer.b(DataCodingBinary, 1);
-					writer.a(1060, data);
-					byte[] reply = a(CommandDataSm, writer.d());
-					ipw61as reader = new ipw61as(reply);
-					messageId = reader.c();
+					writer = new PacketBuffer();
+					writer.WriteCString(serviceTypes[serviceType]);
+					writer.WriteInt(sourceTon, 1);
+					writer.WriteInt(sourceNpi, 1);
+					writer.WriteCString(h());
+					writer.WriteInt(destinationTon, 1);
+					writer.WriteInt(destinationNpi, 1);
+					writer.WriteCString(recipientAddresses[0]);
+					writer.WriteInt(EsmClass(), 1);
+					writer.WriteInt(RegisteredDelivery(), 1);
+					writer.WriteInt(DataCodingBinary, 1);
+					writer.WriteField(1060, data);
+					byte[] reply = a(CommandDataSm, writer.GetBuffer());
+					PacketBuffer reader = new PacketBuffer(reply);
+					messageId = reader.ReadCString();
 					j2cs.ipw61aa result = messageId;
 					return result;
 				}
@@ -1258,17 +1258,17 @@ namespace nsoftware.core {
 		{
 			lock (((ipw61ez) this).ah)
 			{
-				writer = new ipw61as();
-				writer.a(queriedId);
-				writer.b(sourceTon, 1);
-				writer.b(sourceNpi, 1);
-				writer.a(h());
-				byte[] reply = a(CommandQuery, writer.d());
-				ipw61as reader = new ipw61as(reply);
-				queriedId = reader.c();
-				j2cs.ipw61aa finalDate = reader.c();
-				int state = reader.b(1);
-				int errorCode = reader.b(1);
+				writer = new PacketBuffer();
+				writer.WriteCString(queriedId);
+				writer.WriteInt(sourceTon, 1);
+				writer.WriteInt(sourceNpi, 1);
+				writer.WriteCString(h());
+				byte[] reply = a(CommandQuery, writer.GetBuffer());
+				PacketBuffer reader = new PacketBuffer(reply);
+				queriedId = reader.ReadCString();
+				j2cs.ipw61aa finalDate = reader.ReadCString();
+				int state = reader.ReadInt(1);
+				int errorCode = reader.ReadInt(1);
 				j2cs.ipw61aa result;
 				if (finalDate.d() > 0)
 				{
@@ -1286,16 +1286,16 @@ namespace nsoftware.core {
 		{
 			lock (((ipw61ez) this).ah)
 			{
-				writer = new ipw61as();
-				writer.a(serviceTypes[serviceType]);
-				writer.a(cancelledId);
-				writer.b(sourceTon, 1);
-				writer.b(sourceNpi, 1);
-				writer.a(h());
-				writer.b(destinationTon, 1);
-				writer.b(destinationNpi, 1);
-				writer.a(recipientAddresses[0]);
-				a(CommandCancel, writer.d());
+				writer = new PacketBuffer();
+				writer.WriteCString(serviceTypes[serviceType]);
+				writer.WriteCString(cancelledId);
+				writer.WriteInt(sourceTon, 1);
+				writer.WriteInt(sourceNpi, 1);
+				writer.WriteCString(h());
+				writer.WriteInt(destinationTon, 1);
+				writer.WriteInt(destinationNpi, 1);
+				writer.WriteCString(recipientAddresses[0]);
+				a(CommandCancel, writer.GetBuffer());
 				return ;
 			}
 		}
@@ -1310,17 +1310,17 @@ namespace nsoftware.core {
 			}
 			lock (((ipw61ez) this).ah)
 			{
-				writer = new ipw61as();
-				writer.a(replacedId);
-				writer.b(sourceTon, 1);
-				writer.b(sourceNpi, 1);
-				writer.a(h());
-				writer.a(ipw61ez.r);
-				writer.a(ipw61ez.r);
-				writer.b(RegisteredDelivery(), 1);
-				writer.b(0, 1);
-				writer.a(message.f());
-				a(CommandReplace, writer.d());
+				writer = new PacketBuffer();
+				writer.WriteCString(replacedId);
+				writer.WriteInt(sourceTon, 1);
+				writer.WriteInt(sourceNpi, 1);
+				writer.WriteCString(h());
+				writer.WriteCString(ipw61ez.r);
+				writer.WriteCString(ipw61ez.r);
+				writer.WriteInt(RegisteredDelivery(), 1);
+				writer.WriteInt(0, 1);
+				writer.WriteShortBytes(message.f());
+				a(CommandReplace, writer.GetBuffer());
 			}
 		}
 
@@ -1351,7 +1351,7 @@ namespace nsoftware.core {
 					remaining = remaining - count;
 					if (received == header.Length)
 					{
-						int length = ipw61as.a(header, 0, 4);
+						int length = PacketBuffer.FromBytes(header, 0, 4);
 						if (length < HeaderSize)
 						{
 							readState = 0;
@@ -1377,9 +1377,9 @@ namespace nsoftware.core {
 				}
 				if (readState == 2)
 				{
-					responseCommandId = ipw61as.a(response, 4, 4);
-					responseStatus = ipw61as.a(response, 8, 4);
-					responseSequence = ipw61as.a(response, 12, 4);
+					responseCommandId = PacketBuffer.FromBytes(response, 4, 4);
+					responseStatus = PacketBuffer.FromBytes(response, 8, 4);
+					responseSequence = PacketBuffer.FromBytes(response, 12, 4);
 					c(1, response);
 					if (responseStatus != 0)
 					{

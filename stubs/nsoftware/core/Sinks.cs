@@ -87,4 +87,15 @@ namespace nsoftware.core
 		void a(j2cs.ipw61aa entry);
 		void a(int operation, int statusCode, j2cs.ipw61aa operationDescription, j2cs.ipw61aa statusDescription);
 	}
+
+	// Smpp: Connected, ConnectionStatus, Disconnected, Error, PITrail. Its short name is the string
+	// type's, which is therefore written j2cs.ipw61aa in nsoftware.core.
+	internal interface ipw61aa
+	{
+		void a(int statusCode, j2cs.ipw61aa description);
+		void a(j2cs.ipw61aa connectionEvent, int statusCode, j2cs.ipw61aa description);
+		void b(int statusCode, j2cs.ipw61aa description);
+		void c(int errorCode, j2cs.ipw61aa description);
+		void a(int direction, byte[] pdu);
+	}
 }

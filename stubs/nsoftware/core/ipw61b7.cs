@@ -93,9 +93,12 @@ namespace nsoftware.core
 			Monitor.Wait(ah, Math.Max(milliseconds, 1));
 		}
 
-		// Waits (holding the lock) for a notification within the current operation's timeout.
+		// Waits (holding the lock) for a notification within the current operation's timeout,
+		// first waking the other threads that wait on the lock (one may wait for what this one
+		// has just handed on).
 		internal void c0()
 		{
+			Monitor.PulseAll(ah);
 			if (e == 0)
 				throw new ipw61cs(j2cs.ipw61aa.a("Operation interrupted."));
 			if (c == 0) {

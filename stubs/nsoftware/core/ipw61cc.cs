@@ -6,6 +6,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using nsoftware.core.j2cs;
 
 namespace nsoftware.core
@@ -73,6 +74,57 @@ namespace nsoftware.core
 		// Called when a connection attempt has ended (null: connected).
 		public virtual void a(ipw61cs error)
 		{
+		}
+
+		// Connects to host:port and starts a thread that hands on the data as it arrives (b, holding
+		// the lock, then waking the threads that wait on it) until the connection closes.
+		internal void c(j2cs.ipw61aa host, int port)
+		{
+			OpenConnection(j2cs.ipw61aa.a(host), port);
+			Thread reader = new Thread(new ThreadStart(Receive));
+			reader.IsBackground = true;
+			reader.Start();
+		}
+
+		private void Receive()
+		{
+			NetworkStream from = stream;
+			byte[] buffer = new byte[inBufferSize];
+			try {
+				int n;
+				while (from != null && (n = from.Read(buffer, 0, buffer.Length)) > 0) {
+					byte[] chunk = new byte[n];
+					Array.Copy(buffer, chunk, n);
+					lock (ah) {
+						au(n);
+						try {
+							b(chunk, false);
+						} catch (ipw61cs error) {
+							g(error);
+						}
+						Monitor.PulseAll(ah);
+					}
+				}
+			} catch (IOException) {
+			} catch (ObjectDisposedException) {
+			}
+			lock (ah) {
+				if (stream == from)
+					CloseConnection();
+				Monitor.PulseAll(ah);
+			}
+		}
+
+		// Reports an error that does not end the operation (Error event).
+		internal void c(ipw61cs error)
+		{
+			g(error);
+		}
+
+		// Disconnects.
+		internal void aj()
+		{
+			CloseConnection();
 		}
 
 		// Connects to RemoteHost:RemotePort unless already connected.

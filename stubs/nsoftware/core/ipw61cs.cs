@@ -35,12 +35,18 @@ namespace nsoftware.core
 			h = j2cs.ipw61aa.a(e.Message);
 		}
 
-		// The message; subclasses fill it in from their code tables.
+		// The message, built on first use; subclasses fill it in from their code tables.
 		public virtual j2cs.ipw61aa a()
 		{
 			if (h == null)
-				h = j2cs.ipw61aa.a(g == 0 ? "Error." : "Error " + g + ".");
+				b();
 			return h;
+		}
+
+		// Builds the message from the code.
+		public virtual void b()
+		{
+			h = j2cs.ipw61aa.a(g == 0 ? "Error." : "Error " + g + ".");
 		}
 
 		// The error code.

@@ -24,14 +24,20 @@ namespace nsoftware.core
 		// Hexadecimal digits (separators skipped) to the text of their bytes.
 		internal static j2cs.ipw61aa b(int flags, j2cs.ipw61aa hex)
 		{
+			return c(b(flags, c(hex)));
+		}
+
+		// Hexadecimal digits (separators skipped) to their bytes.
+		internal static byte[] b(int flags, byte[] hex)
+		{
 			string digits = "";
-			foreach (char ch in j2cs.ipw61aa.a(hex))
-				if (Uri.IsHexDigit(ch))
-					digits += ch;
+			foreach (byte ch in hex)
+				if (Uri.IsHexDigit((char)ch))
+					digits += (char)ch;
 			byte[] data = new byte[digits.Length / 2];
 			for (int i = 0; i < data.Length; i++)
 				data[i] = Convert.ToByte(digits.Substring(i * 2, 2), 16);
-			return c(data);
+			return data;
 		}
 
 		internal static j2cs.ipw61aa b(byte[] data)

@@ -48,9 +48,9 @@ namespace nsoftware.core
 			return j2cs.ipw61aa.a(value == null ? "" : value);
 		}
 
-		internal object b()
+		internal j2cs.ipw61aa b()
 		{
-			return value;
+			return j2cs.ipw61aa.a(value);
 		}
 
 		internal string e()
