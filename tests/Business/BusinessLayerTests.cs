@@ -99,7 +99,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 				long incidentID;
 				try
 				{
-					incidentID = CreateIncident(service, ownerID, "Printer on fire");
+					incidentID = CreateIncident(service, ownerID, "Printer on fire", (long)ServiceLevelEntityEnum.DefaultServiceLevel, PriorityEnum.Medium, DateTime.Now);
 				}
 				finally
 				{
@@ -133,7 +133,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 			Directory.CreateDirectory(directory);
 			string title = BusinessTestHost.Unique("From file ");
 			IncidentEntity incident = new IncidentEntity();
-			AddIncidentRow(incident, 2, title);
+			AddIncidentRow(incident, 2, title, (long)ServiceLevelEntityEnum.DefaultServiceLevel, PriorityEnum.Medium, DateTime.Now);
 			incident.WriteXml(Path.Combine(directory, "incident.xml"));
 
 			int executed = 0;
@@ -218,18 +218,61 @@ namespace Renridor.ServiceDesk.Tests.Business
 			Assert.NotEmpty(languages.GetLastError().Messages);
 		}
 
-		static void AddIncidentRow(IncidentEntity incident, long serviceUserID, string title)
+		[Fact]
+		public void IncidentPastItsServiceLevelThresholdIsRaisedAPriorityAndItsNextCheckScheduled()
 		{
-			incident.AddIncidentRow(0, 2, "", title, serviceUserID, "", (long)IncidentStatusEnum.New, "", (long)PriorityEnum.Medium, "",
-				(long)GroupEntityEnum.SupportRepresent, "", 0, "", 0, "", (long)ServiceLevelEntityEnum.DefaultServiceLevel, "", 0, "", 0, "",
-				0, "", (long)ServiceEntityEnum.DefaultService, "", 0, "", "It smokes.", "", "", DateTime.Now, DateTime.Now);
+			business.Run(IncidentPastItsServiceLevelThresholdIsRaisedAPriorityAndItsNextCheckScheduledIn);
 		}
 
-		static long CreateIncident(IBusinessService service, long serviceUserID, string title)
+		static void IncidentPastItsServiceLevelThresholdIsRaisedAPriorityAndItsNextCheckScheduledIn()
+		{
+			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
+			// A service level worked around the clock that raises a Low incident after ten working
+			// hours and a Planning one at once (the thresholds add up in priority order).
+			IEntityManager levels = service.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
+			ServiceLevelEntity level = (ServiceLevelEntity)levels.CreateEmptyEntity();
+			level.AddServiceLevelRow(0, BusinessTestHost.Unique("Around the clock "), false, 1, "", "");
+			WorkingHourEntity hours = (WorkingHourEntity)level.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
+			for (byte day = 1; day <= 7; day++)
+			{
+				hours.AddWorkingHourRow(0, 0, day, new DateTime(1900, 1, 1, 0, 0, 0), new DateTime(1900, 1, 1, 23, 59, 0), true);
+			}
+			ServiceLevelPriorityEscalationTimeEntity times = (ServiceLevelPriorityEscalationTimeEntity)level.GetFullChildEntity(
+				ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
+			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Low, "", (long)UsersToNotifyEnum.IncidentOwner, "", 10, 0);
+			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Planning, "", (long)UsersToNotifyEnum.IncidentOwner, "", 0, 0);
+			long levelID = (long)levels.CreateEntity(level)[0];
+
+			long incidentID = CreateIncident(service, 2, "Slow printer", levelID, PriorityEnum.Planning, DateTime.Now);
+
+			IncidentEntity incident = (IncidentEntity)service.CreateEntityManager(EntityManagerEnum.IncidentEntityManager)
+				.FindEntity(new ArrayList(new object[] { incidentID }));
+			Assert.Equal((long)PriorityEnum.Low, incident.Incident[0].PriorityID);
+			Assert.Equal(2, FindHistory(service, incidentID).IncidentHistory.Count);
+
+			// The next check comes when the Low threshold is reached.
+			IEntityManager schedules = service.CreateEntityManager(EntityManagerEnum.ScheduleEntityManager);
+			ScheduleEntity key = (ScheduleEntity)schedules.CreateEmptyEntity();
+			key.AddScheduleRow((long)ScheduleEntity.ScheduleCommandEnum.RunDaemon, (long)ScheduleEntity.ScheduleEntityTypeEnum.Change, incidentID, DateTime.MinValue, DateTime.MinValue);
+			ScheduleEntity mask = (ScheduleEntity)schedules.CreateEmptyEntity();
+			mask.AddScheduleRow(1, 1, 1, DateTime.MinValue, DateTime.MinValue);
+			ScheduleEntity check = (ScheduleEntity)schedules.FindEntity(new FindEntityData(key, mask));
+			Assert.Equal(1, check.Schedule.Count);
+			Assert.InRange((check.Schedule[0].ScheduledOn - DateTime.Now).TotalMinutes, 10 * 60 - 5, 10 * 60 + 5);
+		}
+
+		static void AddIncidentRow(IncidentEntity incident, long serviceUserID, string title, long serviceLevelID, PriorityEnum priority, DateTime loggedOn)
+		{
+			incident.AddIncidentRow(0, 2, "", title, serviceUserID, "", (long)IncidentStatusEnum.New, "", (long)priority, "",
+				(long)GroupEntityEnum.SupportRepresent, "", 0, "", 0, "", serviceLevelID, "", 0, "", 0, "",
+				0, "", (long)ServiceEntityEnum.DefaultService, "", 0, "", "It smokes.", "", "", loggedOn, loggedOn);
+		}
+
+		static long CreateIncident(IBusinessService service, long serviceUserID, string title, long serviceLevelID, PriorityEnum priority, DateTime loggedOn)
 		{
 			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
 			IncidentEntity incident = (IncidentEntity)manager.CreateEmptyEntity();
-			AddIncidentRow(incident, serviceUserID, title);
+			AddIncidentRow(incident, serviceUserID, title, serviceLevelID, priority, loggedOn);
 			IncidentDataSet.IncidentRow row = incident.Incident[0];
 			((IncidentHistoryEntity)incident.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory))
 				.AddIncidentHistoryRow(0, 0, 2, title, serviceUserID, row.IncidentStatusID, row.PriorityID, row.GroupID, 0, 0,

@@ -203,7 +203,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     Hashtable objOrderBySi = new Hashtable();
                     objOrderBySi.Add("PriorityID", enumOrderBy.Asc);
                     objFindDataSi.FindFilter.Add(enumFindEntity.OrderBy, objOrderBySi);
-                    ServiceLevelPriorityEscalationTimeEntity objSLPET = (ServiceLevelPriorityEscalationTimeEntity)objServiceLevelPriorityEscalationTimeKeysManager.FindEntity(new FindEntityData(objServiceLevelPriorityEscalationTimeNewEntity, objServiceLevelPriorityEscalationTimeFindEntity));
+                    ServiceLevelPriorityEscalationTimeEntity objSLPET = (ServiceLevelPriorityEscalationTimeEntity)objServiceLevelPriorityEscalationTimeKeysManager.FindEntity(objFindDataSi);
 
                     bool nonZeroServiceLevelPriorityEscalationTimeExists = false;
 
