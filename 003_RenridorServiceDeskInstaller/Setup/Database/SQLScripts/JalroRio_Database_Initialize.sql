@@ -457,6 +457,9 @@ INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (40, N'IMAPPeek',
 INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (41, N'IMAPReadFolders', N'INBOX');
 INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (42, N'EmailDefaultRole', N'4');
 INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (43, N'EmailDefaultGroup', N'5');
+INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (44, N'SMTPUsername', N'');
+INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (45, N'SMTPPassword', N'');
+INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (46, N'SMTPAuthentication', N'False');
 SET IDENTITY_INSERT Options OFF;
 GO
 
