@@ -33,17 +33,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 
 		public BusinessDomain()
 		{
-			using (SqlConnection connection = new SqlConnection(SetupDatabase.ConnectionString("master")))
-			{
-				connection.Open();
-				if (0 < (int)new SqlCommand("SELECT COUNT(*) FROM master..sysdatabases WHERE name = N'" + Database + "'", connection).ExecuteScalar())
-				{
-					new SqlCommand("DROP DATABASE " + Database, connection).ExecuteNonQuery();
-				}
-				new SqlCommand("CREATE DATABASE " + Database, connection).ExecuteNonQuery();
-			}
-			RunScript("JalroRio_Database_CreateObjects.sql");
-			RunScript("JalroRio_Database_Initialize.sql");
+			SetupDatabase.Create(Database);
 
 			File.WriteAllText(configuration, "<?xml version=\"1.0\"?>\n<configuration>\n  <appSettings>\n    <add key=\"connectionString\" value=\""
 				+ SetupDatabase.ConnectionString(Database) + "\" />\n  </appSettings>\n</configuration>\n");
@@ -63,22 +53,6 @@ namespace Renridor.ServiceDesk.Tests.Business
 					folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar));
 				}
 				return folder;
-			}
-		}
-
-		static void RunScript(string file)
-		{
-			string script = File.ReadAllText(Path.Combine(Checkout, "003_RenridorServiceDeskInstaller/Setup/Database/SQLScripts/" + file));
-			foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-			{
-				if (0 != batch.Trim().Length)
-				{
-					using (SqlConnection connection = new SqlConnection(SetupDatabase.ConnectionString(Database)))
-					{
-						connection.Open();
-						new SqlCommand(batch, connection).ExecuteNonQuery();
-					}
-				}
 			}
 		}
 

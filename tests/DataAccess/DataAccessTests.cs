@@ -6,6 +6,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.DataAccessLogic;
+using Renridor.ServiceDesk.Tests.SqlServer;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.DataAccess
@@ -22,24 +23,12 @@ namespace Renridor.ServiceDesk.Tests.DataAccess
 
 		public DataAccessDatabase()
 		{
-			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
-			{
-				connection.Open();
-				SqlCommand exists = new SqlCommand("SELECT COUNT(*) FROM master..sysdatabases WHERE name = @name", connection);
-				exists.Parameters.Add("@name", SqlDbType.NVarChar, 128).Value = Name;
-				if ((int)exists.ExecuteScalar() > 0)
-				{
-					new SqlCommand("DROP DATABASE " + Name, connection).ExecuteNonQuery();
-				}
-				new SqlCommand("CREATE DATABASE " + Name, connection).ExecuteNonQuery();
-			}
-			RunScript("JalroRio_Database_CreateObjects.sql");
-			RunScript("JalroRio_Database_Initialize.sql");
+			SetupDatabase.Create(Name);
 
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
 			setup.ConfigurationFile = Path.Combine(Path.GetTempPath(), Name + ".config");
-			File.WriteAllText(setup.ConfigurationFile, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"connectionString\" value=\"" + ConnectionString(Name) + "\"/></appSettings></configuration>");
+			File.WriteAllText(setup.ConfigurationFile, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"connectionString\" value=\"" + SetupDatabase.ConnectionString(Name) + "\"/></appSettings></configuration>");
 			domain = AppDomain.CreateDomain(Name, null, setup);
 		}
 
@@ -78,44 +67,6 @@ namespace Renridor.ServiceDesk.Tests.DataAccess
 		{
 			AppDomain.Unload(domain);
 			SqlConnection.ClearAllPools();
-		}
-
-		static string ConnectionString(string database)
-		{
-			return "data source=127.0.0.1," + Setting("RENRIDOR_SQL_PORT", "1433") + ";user id=sa;password=" + Setting("RENRIDOR_SQL_SA_PASSWORD", "renridor") + ";database=" + database;
-		}
-
-		static string Setting(string name, string defaultValue)
-		{
-			string value = Environment.GetEnvironmentVariable(name);
-			return value == null || value.Length == 0 ? defaultValue : value;
-		}
-
-		static void RunScript(string file)
-		{
-			string folder = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(folder, "003_RenridorServiceDeskInstaller")))
-			{
-				folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar));
-				Assert.True(folder != null, "no checkout above the test assembly");
-			}
-			string script = File.ReadAllText(Path.Combine(folder, "003_RenridorServiceDeskInstaller/Setup/Database/SQLScripts/" + file));
-			foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-			{
-				if (batch.Trim().Length > 0)
-				{
-					Execute(Name, batch);
-				}
-			}
-		}
-
-		static void Execute(string database, string sql)
-		{
-			using (SqlConnection connection = new SqlConnection(ConnectionString(database)))
-			{
-				connection.Open();
-				new SqlCommand(sql, connection).ExecuteNonQuery();
-			}
 		}
 	}
 

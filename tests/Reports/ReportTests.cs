@@ -7,6 +7,7 @@ using System.Text;
 using JaltaZo;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
+using Renridor.ServiceDesk.Tests.SetupTests;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Reports
@@ -26,10 +27,10 @@ namespace Renridor.ServiceDesk.Tests.Reports
 		{
 			Name = "reports" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			Folder = Path.Combine(Path.GetTempPath(), Name);
-			Copy(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("..", "Renridor.ServiceDesk.InstallationManagerConsole"))), Folder, false);
-			string password = Setting("RENRIDOR_SQL_SA_PASSWORD", "renridor");
+			ConsoleSetupTests.Copy(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("..", "Renridor.ServiceDesk.InstallationManagerConsole"))), Folder, false);
+			string password = ConsoleSetupTests.Setting("RENRIDOR_SQL_SA_PASSWORD", "renridor");
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "Renridor.ServiceDesk.InstallationManagerConsole.exe") + "\" " + Name
-				+ " /SqlServer=" + Server + " /IntegratedSecurity=false /SqlServerLogin=sa /SqlServerPass=" + password
+				+ " /SqlServer=" + ConsoleSetupTests.Server + " /IntegratedSecurity=false /SqlServerLogin=sa /SqlServerPass=" + password
 				+ " /NewUserLogin=" + Name + " /NewUserPass=Reports-1 /WebSitePort=:8080 /ReportsSupported /ReportsPath=" + Name);
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
@@ -52,7 +53,7 @@ namespace Renridor.ServiceDesk.Tests.Reports
 			}
 			try
 			{
-				using (SqlConnection connection = new SqlConnection("data source=" + Server + ";user id=sa;password=" + Setting("RENRIDOR_SQL_SA_PASSWORD", "renridor") + ";database=master"))
+				using (SqlConnection connection = new SqlConnection("data source=" + ConsoleSetupTests.Server + ";user id=sa;password=" + ConsoleSetupTests.Setting("RENRIDOR_SQL_SA_PASSWORD", "renridor") + ";database=master"))
 				{
 					connection.Open();
 					new SqlCommand("DROP DATABASE [" + Name + "]", connection).ExecuteNonQuery();
@@ -76,36 +77,6 @@ namespace Renridor.ServiceDesk.Tests.Reports
 			setup.ConfigurationFile = Path.Combine(Path.Combine(Folder, Name), "web.config");
 			domain = AppDomain.CreateDomain(Name, null, setup);
 			return (WebApplication)domain.CreateInstanceAndUnwrap(typeof(WebApplication).Assembly.FullName, typeof(WebApplication).FullName);
-		}
-
-		private static string Server
-		{
-			get { return "127.0.0.1," + Setting("RENRIDOR_SQL_PORT", "1433"); }
-		}
-
-		private static string Setting(string name, string value)
-		{
-			string set = Environment.GetEnvironmentVariable(name);
-			return set == null || set.Length == 0 ? value : set;
-		}
-
-		private static void Copy(string source, string destination, bool whole)
-		{
-			Directory.CreateDirectory(destination);
-			foreach (string file in Directory.GetFiles(source))
-			{
-				if (whole || file.EndsWith(".exe") || file.EndsWith(".dll") || file.EndsWith(".config"))
-				{
-					File.Copy(file, Path.Combine(destination, Path.GetFileName(file)));
-				}
-			}
-			foreach (string folder in Directory.GetDirectories(source))
-			{
-				if (whole || Path.GetFileName(folder) == "Setup" || Path.GetFileName(folder) == "Services")
-				{
-					Copy(folder, Path.Combine(destination, Path.GetFileName(folder)), true);
-				}
-			}
 		}
 	}
 

@@ -132,12 +132,12 @@ namespace Renridor.ServiceDesk.Tests.SetupTests
 			return document;
 		}
 
-		private static string Server
+		internal static string Server
 		{
 			get { return "127.0.0.1," + Setting("RENRIDOR_SQL_PORT", "1433"); }
 		}
 
-		private static string Setting(string name, string value)
+		internal static string Setting(string name, string value)
 		{
 			string set = Environment.GetEnvironmentVariable(name);
 			return set == null || set.Length == 0 ? value : set;
@@ -170,7 +170,7 @@ namespace Renridor.ServiceDesk.Tests.SetupTests
 		/// Copies the setup program with its libraries and its files (Setup, Services), or a whole
 		/// folder.
 		/// </summary>
-		private static void Copy(string source, string destination, bool whole)
+		internal static void Copy(string source, string destination, bool whole)
 		{
 			Directory.CreateDirectory(destination);
 			foreach (string file in Directory.GetFiles(source))

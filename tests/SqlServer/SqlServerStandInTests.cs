@@ -20,22 +20,10 @@ namespace Renridor.ServiceDesk.Tests.SqlServer
 
 		public SetupDatabase()
 		{
-			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
-			{
-				connection.Open();
-				SqlCommand exists = new SqlCommand("SELECT COUNT(*) FROM master..sysdatabases WHERE name = @name", connection);
-				exists.Parameters.Add("@name", SqlDbType.NVarChar, 128).Value = Name;
-				if ((int)exists.ExecuteScalar() > 0)
-				{
-					new SqlCommand("DROP DATABASE " + Name, connection).ExecuteNonQuery();
-				}
-				new SqlCommand("CREATE DATABASE " + Name, connection).ExecuteNonQuery();
-			}
-			RunScript("JalroRio_Database_CreateObjects.sql");
-			RunScript("JalroRio_Database_Initialize.sql");
+			Create(Name);
 			try
 			{
-				RunScript("JalroRio_Database_CreateNewLogin.sql");
+				RunScript("JalroRio_Database_CreateNewLogin.sql", Name);
 			}
 			catch (SqlException)
 			{
@@ -46,6 +34,26 @@ namespace Renridor.ServiceDesk.Tests.SqlServer
 					Execute(ConnectionString(Name), batch);
 				}
 			}
+		}
+
+		/// <summary>
+		/// A fresh database of the given name: the setup scripts' objects and seed rows
+		/// </summary>
+		public static void Create(string database)
+		{
+			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
+			{
+				connection.Open();
+				SqlCommand exists = new SqlCommand("SELECT COUNT(*) FROM master..sysdatabases WHERE name = @name", connection);
+				exists.Parameters.Add("@name", SqlDbType.NVarChar, 128).Value = database;
+				if ((int)exists.ExecuteScalar() > 0)
+				{
+					new SqlCommand("DROP DATABASE " + database, connection).ExecuteNonQuery();
+				}
+				new SqlCommand("CREATE DATABASE " + database, connection).ExecuteNonQuery();
+			}
+			RunScript("JalroRio_Database_CreateObjects.sql", database);
+			RunScript("JalroRio_Database_Initialize.sql", database);
 		}
 
 		public static string ConnectionString(string database)
@@ -64,7 +72,7 @@ namespace Renridor.ServiceDesk.Tests.SqlServer
 			return value == null || value.Length == 0 ? defaultValue : value;
 		}
 
-		private static void RunScript(string file)
+		private static void RunScript(string file, string database)
 		{
 			string folder = AppDomain.CurrentDomain.BaseDirectory;
 			while (!Directory.Exists(Path.Combine(folder, "003_RenridorServiceDeskInstaller")))
@@ -73,10 +81,10 @@ namespace Renridor.ServiceDesk.Tests.SqlServer
 				Assert.True(folder != null, "no checkout above the test assembly");
 			}
 			string script = File.ReadAllText(Path.Combine(folder, "003_RenridorServiceDeskInstaller/Setup/Database/SQLScripts/" + file));
-			script = script.Replace("@User@", NewLogin).Replace("@Password@", NewPassword).Replace("@DatabaseName@", Name);
+			script = script.Replace("@User@", NewLogin).Replace("@Password@", NewPassword).Replace("@DatabaseName@", database);
 			foreach (string batch in Batches(script))
 			{
-				Execute(ConnectionString(Name), batch);
+				Execute(ConnectionString(database), batch);
 			}
 		}
 
