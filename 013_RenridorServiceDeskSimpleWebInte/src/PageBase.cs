@@ -342,6 +342,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
             // Render must not run twice on one instance.
             Response.Write("<!-- PageGenerationTime='" + ts.TotalSeconds + "' -->");
         }
+
+        //! Writes the page without indentation: Mono's writer puts the indentation before the end tag of a
+        //! multi-line text box, and a browser posts those tabs back as the box's text
+        protected override System.Web.UI.HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter tw)
+        {
+            return new System.Web.UI.HtmlTextWriter(tw, string.Empty);
+        }
 #endregion        
 
 #region Helper methods
