@@ -1,0 +1,47 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs.UploadFilePopup" %>
+<%@ Register TagPrefix="hc" Namespace="System.Web.UI.HtmlControls" Assembly="System.Web" %>
+<%@ Register TagPrefix="psd" Namespace="Renridor.ServiceDesk.SimpleWebInterface.CommonControls" Assembly="Renridor.ServiceDesk.SimpleWebInterface" %>
+<!DOCTYPE html>
+<html>
+<head>
+	<hc:HtmlGenericControl id="PageTitle" TagName="title" runat="server" />
+	<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+	<link rel="stylesheet" type="text/css" href="../Styles/Styles.css" />
+	<script type="text/javascript" src="../Javascript/ModalDialog.js"></script>
+</head>
+<body class="psDialog">
+	<form id="UploadFilePopupForm" method="post" enctype="multipart/form-data" runat="server">
+		<table class="psDialogBox" cellspacing="0" cellpadding="6" width="100%">
+			<tr><td class="psDialogTitle"><asp:Label id="TitleLabel" runat="server" /></td></tr>
+			<tr><td class="psDialogText"><asp:Label id="DescriptionLabel" runat="server" /></td></tr>
+			<tr>
+				<td>
+					<asp:Label id="UploadLabel" runat="server" />
+					<input type="file" id="UploadFileInputField" runat="server" />
+					<asp:Button id="UploadFileButton" runat="server" CssClass="psButton" />
+				</td>
+			</tr>
+			<tr>
+				<td>
+					<psd:DataGridBase id="UploadedFilesDataGrid" runat="server" AutoGenerateColumns="false" AllowSorting="true" Width="100%" CssClass="psGrid">
+						<Columns>
+							<asp:TemplateColumn>
+								<ItemTemplate>
+									<asp:CheckBox id="SelectCheckBox" runat="server" />
+								</ItemTemplate>
+							</asp:TemplateColumn>
+						</Columns>
+					</psd:DataGridBase>
+				</td>
+			</tr>
+			<tr>
+				<td class="psDialogButtons" align="center">
+					<asp:Button id="DeleteFileButton" runat="server" CssClass="psButton" />
+					<asp:Button id="OkButton" runat="server" CssClass="psButton" />
+					<asp:Button id="CancelButton" runat="server" CssClass="psButton" />
+				</td>
+			</tr>
+		</table>
+	</form>
+</body>
+</html>
