@@ -20,11 +20,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
 	/// <summary>
 	/// List of notes or history entries under a title, newest as the callers add them. The
-	/// owners fill ItemsArrayList only on the first request, so the items are kept in ViewState.
+	/// owners fill ItemsArrayList on the first request and again after a save, so the items are
+	/// kept in ViewState and shown until a later request fills the list anew.
 	/// </summary>
 	public class RichItemList : WebControl
 	{
 		private ArrayList _itemsArrayList = new ArrayList();
+		private ArrayList _savedItemsArrayList = new ArrayList();
 
 		public RichItemList() : base(HtmlTextWriterTag.Div)
 		{
@@ -54,10 +56,18 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			}
 		}
 
+		private ArrayList ShownItemsArrayList
+		{
+			get
+			{
+				return 0 == _itemsArrayList.Count ? _savedItemsArrayList : _itemsArrayList;
+			}
+		}
+
 		protected override object SaveViewState()
 		{
 			ArrayList items = new ArrayList();
-			foreach (RichItemListItem item in _itemsArrayList)
+			foreach (RichItemListItem item in ShownItemsArrayList)
 			{
 				items.Add(new string[] {item.Title, item.Date, item.Text, item.AttachmentList});
 			}
@@ -73,7 +83,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 				return;
 			}
 			base.LoadViewState(state.First);
-			_itemsArrayList.Clear();
 			foreach (string[] values in (string[][])state.Second)
 			{
 				RichItemListItem item = new RichItemListItem();
@@ -81,7 +90,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 				item.Date = values[1];
 				item.Text = values[2];
 				item.AttachmentList = values[3];
-				_itemsArrayList.Add(item);
+				_savedItemsArrayList.Add(item);
 			}
 		}
 
@@ -93,7 +102,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 				writer.Write(HttpUtility.HtmlEncode(Title));
 				writer.Write("</div>");
 			}
-			foreach (RichItemListItem item in _itemsArrayList)
+			foreach (RichItemListItem item in ShownItemsArrayList)
 			{
 				writer.Write("<div style=\"border-top:1px solid #8C9EC6;padding:2px\">");
 				writer.Write("<div style=\"background-color:#CED3E7\"><b>");
