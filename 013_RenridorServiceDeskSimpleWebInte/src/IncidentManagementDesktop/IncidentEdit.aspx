@@ -8,6 +8,7 @@
 	<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
 	<link rel="stylesheet" type="text/css" href="../Styles/Styles.css" />
 	<script type="text/javascript" src="../Javascript/ModalDialog.js"></script>
+	<script type="text/javascript" src="../Javascript/Desktop.js"></script>
 </head>
 <body class="psDialog">
 	<form id="IncidentEditForm" method="post" runat="server">
