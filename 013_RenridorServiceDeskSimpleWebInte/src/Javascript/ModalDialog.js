@@ -1,6 +1,7 @@
 // Browser stand-in for the Internet Explorer-only modal dialog calls the pages make: window.showModalDialog
 // (confirmation, message, forgotten password, upload, language import and export format popups) and the
-// window.dialogWidth / window.dialogHeight a modal page sets to size itself.
+// window.dialogWidth / window.dialogHeight a modal page sets to size itself; and for Internet Explorer's
+// document.getElementById, which also finds an element by its name (the pages set the focus by a control's name).
 // Other browsers have no blocking dialog: the page opens in a centred popup window instead, the click that
 // opened it is held back, and when the popup closes the same click is made again, so the page posts back
 // after the dialog has answered (through the session), as it did when the dialog blocked the script.
@@ -80,4 +81,15 @@
 	}
 	fDialogSize( "dialogWidth", true );
 	fDialogSize( "dialogHeight", false );
+
+	var fGetElementById = document.getElementById;
+	document.getElementById = function( id )
+	{
+		var element = fGetElementById.call( document, id );
+		if( !element )
+		{
+			element = document.getElementsByName( id )[0] || null;
+		}
+		return element;
+	};
 })();
