@@ -1,0 +1,316 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace Renridor.ServiceDesk.Tests.Web
+{
+	/// <summary>
+	/// The incident and work-order editors over HTTP, as the administrator reaches them: the top menu's New and
+	/// the grids open IncidentEdit.aspx and WorkOrderEdit.aspx with the addresses their code builds, the template
+	/// pickers open them on a template, and the finders, the upload popup and the toolbar post back as a browser does.
+	/// </summary>
+	public class IncidentTests
+	{
+		private const string NewIncident = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=0&IncidentTemplateID=1&UserID=0";
+		private const long Open = 1, Pending = 2, Closed = 3, High = 1, SupportRepresentatives = 4, DefaultServiceLevel = 1;
+
+		private readonly WebSession _web = WebSession.Administrator();
+
+		[Fact]
+		public void IncidentIsCreatedReassignedNotedAndClosedInItsEditor()
+		{
+			string name = Unique("incident");
+			long category = Insert("IncidentCategory", "IncidentCategoryName", name);
+			long origin = Insert("IncidentOrigin", "IncidentOriginName", name);
+			long closure = Insert("ClosureClassification", "ClosureClassificationName", name);
+			long requester = NewUser(name + "-requester", 5);
+			long group = Insert("Groups", "GroupName", name);
+			long technician = NewUser(name + "-technician", group);
+
+			string page = _web.Get(NewIncident);
+			page = Pick(NewIncident, page, "ServiceUserFindSingleEntity", requester);
+			long incident = Save(NewIncident, page, new NameValueCollection {
+				{ Field(page, "TitleTextBox"), name }, { Field(page, "DescriptionTextArea"), "The printer is on fire" },
+				{ Field(page, "PriorityDropdownList"), High.ToString() }, { Field(page, "IncidentCategoryDropdownList"), category.ToString() },
+				{ Field(page, "OriginDropdownlist"), origin.ToString() }, { Field(page, "GroupDropdownList"), SupportRepresentatives.ToString() } });
+			DataRow row = WebSession.Query("SELECT * FROM Incident WHERE IncidentID = @ID", "@ID", incident).Rows[0];
+			Assert.Equal(name, row["Title"]);
+			Assert.Equal(new object[] { requester, High, category, origin, SupportRepresentatives, Open },
+				new object[] { row["ServiceUserID"], row["PriorityID"], row["IncidentCategoryID"], row["IncidentOriginID"], row["GroupID"], row["IncidentStatusID"] });
+			Assert.Equal("The printer is on fire", History(incident).Rows[0]["Description"]);
+
+			// reassigned to another group and its technician, pending, with a note
+			string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
+			page = _web.Get(url);
+			page = _web.Post(url, page, Field(page, "GroupDropdownList"), "", new NameValueCollection { { Field(page, "GroupDropdownList"), group.ToString() } });
+			page = Pick(url, page, "SupportRepresentativeFindSingleEntity", technician);
+			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection {
+				{ Field(page, "StatusDropDownList"), Pending.ToString() }, { Field(page, "ResolutionTextArea"), "Fire brigade called" },
+				{ Field(page, "NoteTextBox"), "Keep away from the printer" } });
+			DataTable history = History(incident);
+			Assert.Equal(2, history.Rows.Count);
+			Assert.Equal(new object[] { group, technician, Pending, "Keep away from the printer" },
+				new object[] { history.Rows[1]["GroupID"], history.Rows[1]["AssigneeID"], history.Rows[1]["IncidentStatusID"], history.Rows[1]["Note"] });
+			string conversation = page.Substring(page.IndexOf("Conversation History"));
+			Assert.True(conversation.IndexOf("Fire brigade called") < conversation.IndexOf("The printer is on fire"), conversation);
+			Assert.Contains("Keep away from the printer", page);
+
+			// closed with a closure classification
+			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection {
+				{ Field(page, "StatusDropDownList"), Closed.ToString() }, { Field(page, "ClosureClassificationDropdownlist"), closure.ToString() } });
+			row = WebSession.Query("SELECT * FROM Incident WHERE IncidentID = @ID", "@ID", incident).Rows[0];
+			Assert.Equal(new object[] { Closed, closure }, new object[] { row["IncidentStatusID"], row["ClosureClassificationID"] });
+			history = History(incident);
+			Assert.Equal(Closed, history.Rows[2]["IncidentStatusID"]);
+			Assert.Equal(row["ModifiedOn"], history.Rows[2]["ModifiedOn"]);
+			Assert.True((DateTime)row["ModifiedOn"] > (DateTime)row["CreatedOn"]);
+		}
+
+		[Fact]
+		public void CreationAndReassignmentMailTheUsersOfTheNotificationRules()
+		{
+			string name = Unique("mail");
+			long requester = NewUser(name + "-requester", 5);
+			long group = Insert("Groups", "GroupName", name);
+			NewUser(name + "-technician", group);
+			string outgoing = Path.Combine(MailServer("outgoing"), "new");
+			string[] before = Directory.GetFiles(outgoing);
+			// the service level tells the incident's owner of new incidents and the members of the new group of a reassignment
+			object rules = WebSession.Scalar("SELECT MAX(ServiceLevelNotificationUserID) FROM ServiceLevel_NotificationRule_UserToNotify");
+			WebSession.Query("INSERT INTO ServiceLevel_NotificationRule_UserToNotify (NotificationRuleID, ServiceLevelID, UserToNotifyID) VALUES (1, @Level, 1)", "@Level", DefaultServiceLevel);
+			WebSession.Query("INSERT INTO ServiceLevel_NotificationRule_UserToNotify (NotificationRuleID, ServiceLevelID, UserToNotifyID) VALUES (3, @Level, 4)", "@Level", DefaultServiceLevel);
+			object sending = WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = 15");
+			WebSession.Query("UPDATE Options SET OptionValue = 'True' WHERE OptionID = 15");
+			long incident;
+			try
+			{
+				string page = _web.Get(NewIncident);
+				page = Pick(NewIncident, page, "ServiceUserFindSingleEntity", requester);
+				incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name }, { Field(page, "DescriptionTextArea"), "Mail me" } });
+				string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
+				page = _web.Get(url);
+				_web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection { { Field(page, "GroupDropdownList"), group.ToString() } });
+			}
+			finally
+			{
+				WebSession.Query("UPDATE Options SET OptionValue = @Value WHERE OptionID = 15", "@Value", sending);
+				WebSession.Query("DELETE FROM ServiceLevel_NotificationRule_UserToNotify WHERE ServiceLevelNotificationUserID > @Last", "@Last", rules is DBNull ? 0L : rules);
+			}
+
+			string[] mails = Directory.GetFiles(outgoing).Except(before).Select(File.ReadAllText).ToArray();
+			string created = Assert.Single(mails, mail => mail.Contains("To: <" + name + "-requester@example.org>"));
+			Assert.Contains("Subject: New incident [ID: " + incident + "]", created);
+			Assert.Contains("A new incident was logged in Renridor Help Desk.", created);
+			string reassigned = Assert.Single(mails, mail => mail.Contains("To: <" + name + "-technician@example.org>"));
+			Assert.Contains("Subject: Incident reassigned to another group [ID: " + incident + "]", reassigned);
+			Assert.Contains("An incident was reassigned to another group in Renridor Help Desk.", reassigned);
+			Assert.Contains("Title: " + name, reassigned);
+		}
+
+		[Fact]
+		public void AttachmentUploadedToAnIncidentIsListedAndDownloadsUnchanged()
+		{
+			string name = Unique("attachment");
+			byte[] content = new byte[5000];
+			new Random().NextBytes(content);
+			string page = _web.Get(NewIncident);
+			string button = Field(page, "UploadAttachementsButton");
+			string popup = Popup(page, button).Replace("../", "");
+			string upload = _web.Get(popup);
+			using (HttpWebResponse response = _web.Upload(popup, upload, Field(upload, "UploadFileInputField"), name + ".bin", content,
+				new NameValueCollection { { Field(upload, "UploadFileButton"), "Upload" } }))
+			{
+				upload = WebSession.Text(response);
+			}
+			Assert.Contains(name + ".bin", upload);
+			_web.Post(popup, upload, null, null, new NameValueCollection { { Field(upload, "OkButton"), "OK" } });
+			// the strip's button, held back while the popup was open, posts the page back
+			page = _web.Post(NewIncident, page, null, null, new NameValueCollection { { button, "Attach Files" } });
+			Assert.Contains("'\">" + name + ".bin</span>", page);
+
+			long incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name } });
+			long attachment = Convert.ToInt64(WebSession.Scalar("SELECT a.AttachmentID FROM Attachment_IncidentHistory a JOIN IncidentHistory h ON h.IncidentHistoryID = a.IncidentHistoryID WHERE h.IncidentID = @ID", "@ID", incident));
+			page = _web.Get("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident);
+			Assert.Contains("HiddenDownloadFrame.aspx?FileID=" + attachment + "'\">" + name + ".bin</span>", page);
+			// the address the notification mails give for it
+			using (HttpWebResponse response = new WebSession().Send("download.aspx?id=" + attachment + "&key=" + (name + ".bin").Sum(c => (long)c), "Mozilla/5.0", null))
+			{
+				Assert.Equal(content, WebSession.Bytes(response));
+			}
+		}
+
+		[Fact]
+		public void IncidentFromATemplateCarriesTheTemplatesValues()
+		{
+			string name = Unique("template");
+			long category = Insert("IncidentCategory", "IncidentCategoryName", name);
+			WebSession.Query("INSERT INTO IncidentTemplate (IncidentTemplateName, Title, Description, GroupID, IncidentStatusID, PriorityID, IncidentCategoryID, ServiceID) " +
+				"VALUES (@Name, @Title, 'Toner is empty', 3, 2, 1, @Category, 1)", "@Name", name, "@Title", name + " title", "@Category", category);
+			long template = Convert.ToInt64(WebSession.Scalar("SELECT IncidentTemplateID FROM IncidentTemplate WHERE IncidentTemplateName = @Name", "@Name", name));
+			WebSession.Query("INSERT INTO Role_IncidentTemplate (RoleID, IncidentTemplateID) VALUES (2, @ID)", "@ID", template);
+
+			string picker = _web.Get("CommonDialogs/SelectIncidentTemplatePopup.aspx");
+			picker = _web.Post("CommonDialogs/SelectIncidentTemplatePopup.aspx", picker, null, null, new NameValueCollection {
+				{ Field(picker, "TemplateListBox"), template.ToString() }, { Field(picker, "OkButton"), "OK" } });
+			string url = Regex.Match(picker, "window.open\\('\\.\\./([^']*)'").Groups[1].Value;
+			Assert.Equal("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=0&IncidentTemplateID=" + template + "&UserID=0", url);
+			string page = _web.Get(url);
+			NameValueCollection form = WebSession.Form(page);
+			Assert.Equal(new string[] { name + " title", "Toner is empty", "3", "2", "1", category.ToString() }, new string[] {
+				form[Field(page, "TitleTextBox")], form[Field(page, "DescriptionTextArea")], form[Field(page, "GroupDropdownList")],
+				form[Field(page, "StatusDropDownList")], form[Field(page, "PriorityDropdownList")], form[Field(page, "IncidentCategoryDropdownList")] });
+
+			long incident = Save(url, page, null);
+			DataRow row = WebSession.Query("SELECT * FROM Incident WHERE IncidentID = @ID", "@ID", incident).Rows[0];
+			Assert.Equal(new object[] { name + " title", "Toner is empty", 3L, 2L, 1L, category },
+				new object[] { row["Title"], row["Description"], row["GroupID"], row["IncidentStatusID"], row["PriorityID"], row["IncidentCategoryID"] });
+		}
+
+		[Fact]
+		public void SendToKnowledgeBaseMakesAnArticleOfTheIncident()
+		{
+			string name = Unique("article");
+			string page = _web.Get(NewIncident);
+			long incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name }, { Field(page, "DescriptionTextArea"), "Paper jam" } });
+			string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
+			page = _web.Get(url);
+			// the toolbar's third button: save, close and send to the knowledge base
+			page = _web.Post(url, page, "GPE$GT$MT", "2", new NameValueCollection { { Field(page, "ResolutionTextArea"), "Opened the tray" } });
+			Assert.Contains("window.close()", page);
+			DataRow article = WebSession.Query("SELECT * FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", name).Rows[0];
+			Assert.Contains("<b>Description - Administrator", (string)article["Body"]);
+			Assert.Contains("<br>Paper jam</p>", (string)article["Body"]);
+			Assert.Contains("<br>Opened the tray</p>", (string)article["Body"]);
+		}
+
+		[Fact]
+		public void WorkOrderFromATemplateUnderAnIncidentKeepsItsHistory()
+		{
+			string name = Unique("workorder");
+			string page = _web.Get(NewIncident);
+			long incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name } });
+			WebSession.Query("INSERT INTO WorkOrderTemplate (WorkOrderTemplateName, WorkOrderTitle, WorkOrderStatusID, PriorityID, AssigeeGroupID, Description) " +
+				"VALUES (@Name, @Title, 2, 4, 3, 'Order new toner')", "@Name", name, "@Title", name + " title");
+			long template = Convert.ToInt64(WebSession.Scalar("SELECT WorkOrderTemplateID FROM WorkOrderTemplate WHERE WorkOrderTemplateName = @Name", "@Name", name));
+
+			string picker = _web.Get("CommonDialogs/SelectWorkOrderTemplatePopup.aspx");
+			picker = _web.Post("CommonDialogs/SelectWorkOrderTemplatePopup.aspx", picker, null, null, new NameValueCollection {
+				{ Field(picker, "TemplateListBox"), template.ToString() }, { Field(picker, "OkButton"), "OK" } });
+			string url = Regex.Match(picker, "window.open\\('\\.\\./([^']*)'").Groups[1].Value;
+			page = _web.Get(url);
+			Assert.Equal("Order new toner", WebSession.Form(page)[Field(page, "ResolutionTextArea")]);
+			page = Pick(url, page, "RelatedToIncidentFindSingleEntity", incident);
+			Assert.Equal(incident.ToString(), WebSession.Form(page)[Field(page, "RelatedToIncidentIDTextBox")]);
+			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection { { Field(page, "NoteTextBox"), "Ask purchasing" } });
+			long workOrder = Convert.ToInt64(Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>").Groups[1].Value);
+			DataRow row = WebSession.Query("SELECT * FROM WorkOrder WHERE WorkOrderID = @ID", "@ID", workOrder).Rows[0];
+			Assert.Equal(new object[] { name + " title", 2L, 4L, 3L, incident, "Order new toner" },
+				new object[] { row["WorkOrderTitle"], row["WorkOrderStatusID"], row["PriorityID"], row["AssigeeGroupID"], row["IncidentID"], row["Description"] });
+
+			// edited: completed; each save is a history entry, which opens in its own window
+			url = "IncidentManagementDesktop/WorkOrderEdit.aspx?PrimaryKey=" + workOrder;
+			page = _web.Get(url);
+			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection {
+				{ Field(page, "StatusDropDownList"), "3" }, { Field(page, "ResolutionTextArea"), "Toner replaced" } });
+			DataTable history = WebSession.Query("SELECT * FROM WorkOrderHistory WHERE WorkOrderID = @ID ORDER BY WorkOrderHistoryID", "@ID", workOrder);
+			Assert.Equal(new object[] { 2L, "Ask purchasing", 3L, "Toner replaced" },
+				new object[] { history.Rows[0]["WorkOrderStatusID"], history.Rows[0]["Note"], history.Rows[1]["WorkOrderStatusID"], history.Rows[1]["Description"] });
+			Assert.Contains("WorkOrderHistoryEdit.aspx?PrimaryKey=" + history.Rows[0]["WorkOrderHistoryID"], page);
+			page = _web.Get("IncidentManagementDesktop/WorkOrderHistoryEdit.aspx?PrimaryKey=" + history.Rows[0]["WorkOrderHistoryID"]);
+			Assert.Equal("Order new toner", WebSession.Form(page)[Field(page, "ResolutionTextArea")]);
+		}
+
+		[Fact]
+		public void IncidentWithoutTitleShowsTheValidationMessageAndIsNotSaved()
+		{
+			string description = Unique("untitled");
+			string page = _web.Get(NewIncident);
+			page = _web.Post(NewIncident, page, "GPE$GT$MT", "0", new NameValueCollection { { Field(page, "DescriptionTextArea"), description } });
+			string message = HttpUtility.UrlDecode(Popup(page, "MessagePopup.aspx"));
+			Assert.Contains("Text=Please enter the title of the incident.<br>&Title=Validation Errors", message);
+			Assert.Null(WebSession.Scalar("SELECT IncidentHistoryID FROM IncidentHistory WHERE Description = @Text", "@Text", description));
+		}
+
+		private static string Unique(string prefix)
+		{
+			return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10);
+		}
+
+		private static string Field(string page, string id)
+		{
+			return WebSession.Name(page, id);
+		}
+
+		private static long Insert(string table, string column, string value)
+		{
+			WebSession.Query("INSERT INTO " + table + " (" + column + ") VALUES (@Value)", "@Value", value);
+			return Convert.ToInt64(WebSession.Scalar("SELECT " + (table == "Groups" ? "GroupID" : table + "ID") + " FROM " + table + " WHERE " + column + " = @Value", "@Value", value));
+		}
+
+		// a user with an e-mail address (<name>@example.org), member of a group
+		private static long NewUser(string name, long group)
+		{
+			WebSession.Query("INSERT INTO Users (UserName, FirstName, LastName, Email, ReceiveEmails, Active) VALUES (@Name, @Name, 'Test', @Email, 1, 1)",
+				"@Name", name, "@Email", name + "@example.org");
+			long user = Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @Name", "@Name", name));
+			WebSession.Query("INSERT INTO User_Group (UserID, GroupID) VALUES (@User, @Group)", "@User", user, "@Group", group);
+			return user;
+		}
+
+		private static DataTable History(long incident)
+		{
+			return WebSession.Query("SELECT * FROM IncidentHistory WHERE IncidentID = @ID ORDER BY IncidentHistoryID", "@ID", incident);
+		}
+
+		// the address of the modal popup that a control's click opens (or of the popup the page's script opens)
+		private static string Popup(string page, string field)
+		{
+			Match tag = Regex.Match(page, "<input[^>]*name=\"" + Regex.Escape(field) + "\"[^>]*>");
+			string script = tag.Success ? WebSession.Attribute(tag.Value, "onclick") : page;
+			Match popup = Regex.Match(script, "showModalDialog\\('([^']*" + (tag.Success ? "" : Regex.Escape(field)) + "[^']*)'");
+			Assert.True(popup.Success, "no popup " + field);
+			return popup.Groups[1].Value;
+		}
+
+		// chooses an entity in the finder of a FindSingleEntity control; the held-back click of its button then posts the page
+		private string Pick(string url, string page, string finder, long id)
+		{
+			string button = Field(page, finder + "$FindImageButton");
+			string popup = Popup(page, button).TrimStart('/');
+			string list = _web.Get(popup);
+			_web.Post(popup, list, null, null, new NameValueCollection { { Field(list, "EntityListBox"), id.ToString() }, { Field(list, "OkButton"), "OK" } });
+			return _web.Post(url, page, null, null, new NameValueCollection { { button + ".x", "5" }, { button + ".y", "5" } });
+		}
+
+		// the toolbar's Save; the saved incident's number is in the window title
+		private long Save(string url, string page, NameValueCollection changes)
+		{
+			page = _web.Post(url, page, "GPE$GT$MT", "0", changes);
+			Match id = Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>");
+			Assert.True(id.Success, page);
+			return long.Parse(id.Groups[1].Value);
+		}
+
+		// scripts/mailserver's answer to a command (its SMTP server keeps the mail sent through it)
+		private static string MailServer(string command)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Renridor.ServiceDesk.Tests.Business.BusinessDomain.Checkout, "scripts/mailserver") + "\" " + command);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			using (Process script = Process.Start(start))
+			{
+				string output = script.StandardOutput.ReadToEnd().Trim();
+				script.WaitForExit();
+				return output;
+			}
+		}
+	}
+}
