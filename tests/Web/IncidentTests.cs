@@ -61,7 +61,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 				new object[] { history.Rows[1]["GroupID"], history.Rows[1]["AssigneeID"], history.Rows[1]["IncidentStatusID"], history.Rows[1]["Note"] });
 			string conversation = page.Substring(page.IndexOf("Conversation History"));
 			Assert.True(conversation.IndexOf("Fire brigade called") < conversation.IndexOf("The printer is on fire"), conversation);
+			Assert.Equal(1, Regex.Matches(conversation, "The printer is on fire").Count);
 			Assert.Contains("Keep away from the printer", page);
+			// the history tab opens each entry in its own window
+			Assert.Contains("IncidentHistoryEdit.aspx?PrimaryKey=" + history.Rows[1]["IncidentHistoryID"], page);
+			string entry = _web.Get("IncidentManagementDesktop/IncidentHistoryEdit.aspx?PrimaryKey=" + history.Rows[1]["IncidentHistoryID"]);
+			Assert.Equal("Fire brigade called", WebSession.Form(entry)[Field(entry, "ResolutionTextArea")]);
 
 			// closed with a closure classification
 			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection {
