@@ -290,7 +290,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 				bool refind = false;
 				if (viewIncidentList != null)
 				{
-					data.FindFilter.Add(enumFindEntity.IncidentsOfMyGroups, viewIncidentList);
+					data.FindFilter[enumFindEntity.IncidentsOfMyGroups] = viewIncidentList;
 					// ServiceUserID is zeroed in both the entity and the mask so the second find
 					// selects by the group child-entity filter rather than by service user.
 					foreach (IncidentDataSet.IncidentRow incidentRow in findEntityToFindIn.Incident.Rows)
