@@ -137,7 +137,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 			if(findCondition is long)
 			{
-				sqlWhereClause = sqlWhereClause + " " + connectionKeyword + " Incident.ServiceUserID = " + findCondition.ToString();
+				sqlWhereClause = sqlWhereClause + " " + connectionKeyword + " Incident.AssigneeID = " + findCondition.ToString();
 
 			}
 			//Depend on hard code condition, determine the first connection keyword

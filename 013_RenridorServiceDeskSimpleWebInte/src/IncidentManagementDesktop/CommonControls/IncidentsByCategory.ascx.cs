@@ -211,7 +211,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
     #region GetGridFindEntityData
 
-    public FindEntityData GetGridFindEntityData()
+    public virtual FindEntityData GetGridFindEntityData()
     {
       IBusinessService bs = BusinessFactory.CreateService();
 

@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.CommonControls.IncidentsByOrigin" %>
+<%@ Register TagPrefix="uc" TagName="GeneralTreeViewDataGrid" Src="~/CommonControls/GeneralTreeViewDataGrid.ascx" %>
+<uc:GeneralTreeViewDataGrid id="GTVDG" runat="server" />
