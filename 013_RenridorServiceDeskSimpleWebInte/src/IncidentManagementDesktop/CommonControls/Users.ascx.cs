@@ -200,9 +200,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 			((UserEntity)FilterFindEntityData.Entity).AddUsersRow ((long)0, e.ContentOfTextBox, e.ContentOfTextBox, e.ContentOfTextBox, 0, "", e.ContentOfTextBox, false);
             FilterFindEntityData.EntityMask = EntityManagerInstance.CreateEmptyEntity();
 			((UserEntity)FilterFindEntityData.EntityMask).AddUsersRow ((long)0, StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), 0, false.ToString(), StringSearchTypeEnum.Substring.ToString(), false);
-			// Without OR the four field conditions would have to hold together, so a name would
-			// have to match every field at once.
-			FilterFindEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
+			// The text may stand in any of the four fields.
+			FilterFindEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
 			FilterData FilterDataInstance = new FilterData();
 			FilterDataInstance.FilterFindEntityData = FilterFindEntityData;
 			FilterDataInstance.FilterName = GetLanguageLabel(LanguageLabelEnum.NameContains_362);

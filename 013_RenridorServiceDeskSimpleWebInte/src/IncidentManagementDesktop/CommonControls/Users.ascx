@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.CommonControls.Users" %>
+<%@ Register TagPrefix="uc" TagName="DesktopGeneralDataGrid" Src="~/CommonControls/DesktopGeneralDataGrid.ascx" %>
+<uc:DesktopGeneralDataGrid id="DGDG" runat="server" />
