@@ -21,9 +21,9 @@
 		Locations: "IncidentsByOriginFrame.aspx",
 		Assets: "IncidentsByClosureClasificationFrame.aspx",
 		Surveys: "IncidentsByPriorityFrame.aspx",
-		KnowledgeBase: "EmailFrame.aspx",
+		KnowledgeBase: "WorkOrdersFrame.aspx",
 		Users: "UsersFrame.aspx",
-		Admin: "WorkOrdersFrame.aspx",
+		Admin: "EmailFrame.aspx",
 		LastUsed: "MyIncidentsFrame.aspx",
 		Reports: "MyWorkOrdersFrame.aspx"
 	};
