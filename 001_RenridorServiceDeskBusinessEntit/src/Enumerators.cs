@@ -653,7 +653,30 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		IncidentsInOpenStateByDurationTime = 16,
 		IncidentInputOutputOverTime = 17,
 		GroupsByAverageTimeSpentInProgressStatus = 18,
-		IncidentByNumberOfContacts = 19
+		IncidentByNumberOfContacts = 19,
+		// the other kinds the report tree and the report page of the web application (ReportsDesktop) name
+		INQU_Section_Status = 20,
+		INQU_Employee_Status = 21,
+		INQU_Sector_Status = 22,
+		INQU_Management_Area_Status = 23,
+		INQU_Group_Status = 24,
+		INQU_Request_Status = 25,
+		VIEW_Request_Sector = 26,
+		VIEW_Request_Management_Area = 27,
+		ADM_Sectors = 28,
+		ADM_Management_Areas = 29,
+		ADM_Sector_Management_Area = 30,
+		SLA_Breaches = 31,
+		SLA_Definition = 32,
+		DayOfWeekCalendarDate = 33,
+		HourPartCalendarDate = 34,
+		GroupForDaysOfWeek = 35,
+		GroupForHourParts = 36,
+		UserForHourParts = 37,
+		OpenedIncidentsForWeeklyTicket = 38,
+		OpenedIncidentsForMonthlyTicket = 39,
+		SLAViolationForGroupByAssignationCalendarDateForDay = 40,
+		SLAViolationForGroupByOpenCalendarDateForDay = 41
     }
 
 	/// <summary>

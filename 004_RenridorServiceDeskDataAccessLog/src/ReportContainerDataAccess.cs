@@ -281,6 +281,67 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                                                                         WHERE (IncidentHistory.CreatedOn > @StartDate) AND (IncidentHistory.CreatedOn < @EndDate) 
                                                                         AND (IncidentHistory.CreatedBy = IncidentHistory.ServiceUserID) 
                                                                         GROUP BY IncidentHistory.IncidentID, Incident.Title, Users.FirstName, Users.LastName ORDER BY NumberOfContacts DESC";
+        /// <summary>
+        /// The report tree's and the report page's kinds: incidents registered in the range, counted
+        /// per status, per day of the week or per hour of the day, and per service user or group
+        /// with their status, day of the week or hour.
+        /// </summary>
+        private const string _SqlIncidentsByStatus = @"SELECT IncidentStatus.IncidentStatusID, IncidentStatus.IncidentStatusName, COUNT(Incident.IncidentID) AS ItemCount
+                                                                        FROM Incident INNER JOIN IncidentStatus ON Incident.IncidentStatusID = IncidentStatus.IncidentStatusID
+                                                                        WHERE Incident.CreatedOn>=@StartDate AND Incident.CreatedOn<=@EndDate
+                                                                        GROUP BY IncidentStatus.IncidentStatusID, IncidentStatus.IncidentStatusName ORDER BY IncidentStatus.IncidentStatusID";
+
+        private const string _SqlIncidentsByDayOfWeek = @"SELECT 0, DATENAME(dw, CreatedOn) AS DayOfWeekName, COUNT(IncidentID) AS ItemCount FROM Incident
+                                                                        WHERE CreatedOn>=@StartDate AND CreatedOn<=@EndDate
+                                                                        GROUP BY DATEPART(dw, CreatedOn), DATENAME(dw, CreatedOn) ORDER BY DATEPART(dw, CreatedOn)";
+
+        private const string _SqlIncidentsByHour = @"SELECT 0, DATEPART(hh, CreatedOn) AS HourValue, COUNT(IncidentID) AS ItemCount FROM Incident
+                                                                        WHERE CreatedOn>=@StartDate AND CreatedOn<=@EndDate
+                                                                        GROUP BY DATEPART(hh, CreatedOn) ORDER BY DATEPART(hh, CreatedOn)";
+
+        private const string _SqlServiceUsersByStatus = @"SELECT Incident.ServiceUserID, Users.FirstName + ' ' + Users.LastName + ' - ' + IncidentStatus.IncidentStatusName AS ItemName,
+                                                                        COUNT(Incident.IncidentID) AS ItemCount
+                                                                        FROM Incident INNER JOIN Users ON Incident.ServiceUserID = Users.UserID
+                                                                        INNER JOIN IncidentStatus ON Incident.IncidentStatusID = IncidentStatus.IncidentStatusID
+                                                                        WHERE Incident.CreatedOn>=@StartDate AND Incident.CreatedOn<=@EndDate
+                                                                        GROUP BY Incident.ServiceUserID, Users.FirstName, Users.LastName, IncidentStatus.IncidentStatusID, IncidentStatus.IncidentStatusName
+                                                                        ORDER BY Users.FirstName, Users.LastName, IncidentStatus.IncidentStatusID";
+
+        private const string _SqlServiceUsersByHour = @"SELECT Incident.ServiceUserID, Users.FirstName + ' ' + Users.LastName + ' - ' + DATENAME(hh, Incident.CreatedOn) + ':00' AS ItemName,
+                                                                        COUNT(Incident.IncidentID) AS ItemCount
+                                                                        FROM Incident INNER JOIN Users ON Incident.ServiceUserID = Users.UserID
+                                                                        WHERE Incident.CreatedOn>=@StartDate AND Incident.CreatedOn<=@EndDate
+                                                                        GROUP BY Incident.ServiceUserID, Users.FirstName, Users.LastName, DATEPART(hh, Incident.CreatedOn), DATENAME(hh, Incident.CreatedOn)
+                                                                        ORDER BY Users.FirstName, Users.LastName, DATEPART(hh, Incident.CreatedOn)";
+
+        private const string _SqlGroupsByStatus = @"SELECT Groups.GroupID, Groups.GroupName + ' - ' + IncidentStatus.IncidentStatusName AS ItemName, COUNT(Incident.IncidentID) AS ItemCount
+                                                                        FROM Incident INNER JOIN Groups ON Incident.GroupID = Groups.GroupID
+                                                                        INNER JOIN IncidentStatus ON Incident.IncidentStatusID = IncidentStatus.IncidentStatusID
+                                                                        WHERE Incident.CreatedOn>=@StartDate AND Incident.CreatedOn<=@EndDate
+                                                                        GROUP BY Groups.GroupID, Groups.GroupName, IncidentStatus.IncidentStatusID, IncidentStatus.IncidentStatusName
+                                                                        ORDER BY Groups.GroupName, IncidentStatus.IncidentStatusID";
+
+        private const string _SqlGroupsByDayOfWeek = @"SELECT Groups.GroupID, Groups.GroupName + ' - ' + DATENAME(dw, Incident.CreatedOn) AS ItemName, COUNT(Incident.IncidentID) AS ItemCount
+                                                                        FROM Incident INNER JOIN Groups ON Incident.GroupID = Groups.GroupID
+                                                                        WHERE Incident.CreatedOn>=@StartDate AND Incident.CreatedOn<=@EndDate
+                                                                        GROUP BY Groups.GroupID, Groups.GroupName, DATEPART(dw, Incident.CreatedOn), DATENAME(dw, Incident.CreatedOn)
+                                                                        ORDER BY Groups.GroupName, DATEPART(dw, Incident.CreatedOn)";
+
+        private const string _SqlGroupsByHour = @"SELECT Groups.GroupID, Groups.GroupName + ' - ' + DATENAME(hh, Incident.CreatedOn) + ':00' AS ItemName, COUNT(Incident.IncidentID) AS ItemCount
+                                                                        FROM Incident INNER JOIN Groups ON Incident.GroupID = Groups.GroupID
+                                                                        WHERE Incident.CreatedOn>=@StartDate AND Incident.CreatedOn<=@EndDate
+                                                                        GROUP BY Groups.GroupID, Groups.GroupName, DATEPART(hh, Incident.CreatedOn), DATENAME(hh, Incident.CreatedOn)
+                                                                        ORDER BY Groups.GroupName, DATEPART(hh, Incident.CreatedOn)";
+
+        /// <summary>
+        /// Each incident registered in the range with the day of the week (1 is Sunday) or the month
+        /// it was registered in.
+        /// </summary>
+        private const string _SqlOpenedIncidentsByDayOfWeek = @"SELECT IncidentID, Title, DATEPART(dw, CreatedOn) AS DayOfWeekValue FROM Incident
+                                                                        WHERE CreatedOn>=@StartDate AND CreatedOn<=@EndDate ORDER BY CreatedOn";
+
+        private const string _SqlOpenedIncidentsByMonth = @"SELECT IncidentID, Title, DATEPART(mm, CreatedOn) AS MonthValue FROM Incident
+                                                                        WHERE CreatedOn>=@StartDate AND CreatedOn<=@EndDate ORDER BY CreatedOn";
         #endregion
 
         private const string _startDate = "@StartDate";
@@ -519,6 +580,16 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     case ReportContainerEnum.ClosureClassificationsByNumberOfClosedIncidents: { sqlCommand = _SqlClosureClassificationsByNumberOfClosedIncidents; break; }
                     case ReportContainerEnum.IncidentOriginsByNumberOfRegisteredIncidents: { sqlCommand = _SqlIncidentOriginsByNumberOfRegisteredIncidents; break; }
                     case ReportContainerEnum.IncidentByNumberOfContacts: { sqlCommand = _SqlIncidentByNumberOfContacts; break; }
+                    case ReportContainerEnum.INQU_Request_Status: { sqlCommand = _SqlIncidentsByStatus; break; }
+                    case ReportContainerEnum.DayOfWeekCalendarDate: { sqlCommand = _SqlIncidentsByDayOfWeek; break; }
+                    case ReportContainerEnum.HourPartCalendarDate: { sqlCommand = _SqlIncidentsByHour; break; }
+                    case ReportContainerEnum.INQU_Employee_Status: { sqlCommand = _SqlServiceUsersByStatus; break; }
+                    case ReportContainerEnum.UserForHourParts: { sqlCommand = _SqlServiceUsersByHour; break; }
+                    case ReportContainerEnum.INQU_Group_Status: { sqlCommand = _SqlGroupsByStatus; break; }
+                    case ReportContainerEnum.GroupForDaysOfWeek: { sqlCommand = _SqlGroupsByDayOfWeek; break; }
+                    case ReportContainerEnum.GroupForHourParts: { sqlCommand = _SqlGroupsByHour; break; }
+                    case ReportContainerEnum.OpenedIncidentsForWeeklyTicket: { sqlCommand = _SqlOpenedIncidentsByDayOfWeek; break; }
+                    case ReportContainerEnum.OpenedIncidentsForMonthlyTicket: { sqlCommand = _SqlOpenedIncidentsByMonth; break; }
                     // An unknown report type leaves the command empty and it is still passed on to
                     // the parameter cache and the executor.
                     default: { sqlCommand = ""; break; }

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server: runs a T-SQL batch on PostgreSQL. A plain translator, not a
 // parser: it splits the batch into statements, keeps the batch's variables itself and rewrites the
-// T-SQL constructs the project sends (TOP, CONVERT, DATEADD/DATEDIFF/DATEPART, COLLATE, LIKE,
+// T-SQL constructs the project sends (TOP, CONVERT, DATEADD/DATEDIFF/DATEPART/DATENAME, COLLATE, LIKE,
 // @@IDENTITY, IDENTITY columns and SQL Server types in DDL, EXEC of system procedures, CREATE DATABASE)
 // into PostgreSQL; functions such as GETDATE and string + are in postgres-helpers.sql.
 using System;
@@ -755,7 +755,7 @@ namespace SqlServerStandIn
 				{
 					t[i] = new Token(TokenKind.Word, "length");
 				}
-				else if ((upper == "DATEADD" || upper == "DATEDIFF" || upper == "DATEPART") && call && i + 2 < t.Count && t[i + 2].Kind == TokenKind.Word)
+				else if ((upper == "DATEADD" || upper == "DATEDIFF" || upper == "DATEPART" || upper == "DATENAME") && call && i + 2 < t.Count && t[i + 2].Kind == TokenKind.Word)
 				{
 					t[i + 2] = new Token(TokenKind.String, "'" + t[i + 2].Text.ToLowerInvariant() + "'");
 				}

@@ -33,6 +33,13 @@ $$ SELECT CASE lower($1)
 	WHEN 'ms' THEN floor(extract(milliseconds FROM $2))::integer % 1000 WHEN 'millisecond' THEN floor(extract(milliseconds FROM $2))::integer % 1000
 	END::integer $$;
 
+-- DATENAME(part, x): the weekday's name (English, as SQL Server's us_english), else the part's number as text
+CREATE OR REPLACE FUNCTION datename(text, timestamp) RETURNS text LANGUAGE sql IMMUTABLE AS
+$$ SELECT CASE lower($1)
+	WHEN 'dw' THEN to_char($2, 'FMDay') WHEN 'weekday' THEN to_char($2, 'FMDay')
+	ELSE datepart($1, $2)::text
+	END $$;
+
 -- DATEADD(part, n, x)
 CREATE OR REPLACE FUNCTION dateadd(text, double precision, timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS
 $$ SELECT CASE lower($1)
