@@ -129,7 +129,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 			{
 				reportPresentationItem = new ReportPresentationItem();
 
-				reportPresentationItem.ReportContainerType	= ReportContainerEnum.VIEW_Request;
+				reportPresentationItem.ReportContainerType	= ReportContainerEnum.RegisteredIncidentsOverTime;
 				reportPresentationItem.LongReportName		= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_VIEW_REQUEST);
 				reportPresentationItem.ShortReportName		= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_VIEW_REQUEST);
 				reportPresentationItem.ReportDescription	= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_VIEW_REQUEST_DESCRIPTION);
@@ -157,7 +157,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 			reportPresentationItem = new ReportPresentationItem();
 
-			reportPresentationItem.ReportContainerType	= ReportContainerEnum.VIEW_Service_Requests;
+			reportPresentationItem.ReportContainerType	= ReportContainerEnum.ServicesByNumberOfRegisteredIncidents;
 			reportPresentationItem.LongReportName		=  GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_VIEW_SERVICE_REQUESTS);
 			reportPresentationItem.ShortReportName		=  GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_VIEW_SERVICE_REQUESTS);
 			reportPresentationItem.ReportDescription	=  GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_VIEW_SERVICE_REQUESTS_DESCRIPTION);
@@ -167,7 +167,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 			Tree.Nodes.Add(GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_ADM));
 			reportPresentationItem = new ReportPresentationItem();
 
-			reportPresentationItem.ReportContainerType	= ReportContainerEnum.ADM_Groups;
+			reportPresentationItem.ReportContainerType	= ReportContainerEnum.GroupsByNumberOfIncidents;
 			reportPresentationItem.LongReportName		= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_ADM_SOLVER_GROUP);
 			reportPresentationItem.ShortReportName		= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_ADM_SOLVER_GROUP);
 			reportPresentationItem.ReportDescription	= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_ADM_SOLVER_GROUP_DESCRIPTION);
@@ -207,7 +207,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 
 			reportPresentationItem = new ReportPresentationItem();
 
-			reportPresentationItem.ReportContainerType	= ReportContainerEnum.ADM_Persons;
+			reportPresentationItem.ReportContainerType	= ReportContainerEnum.SupportRepresentativesByNumberOfCompletedIncidents;
 			reportPresentationItem.LongReportName		= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_ADM_SOLVER);
 			reportPresentationItem.ShortReportName		= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_ADM_SOLVER);
 			reportPresentationItem.ReportDescription	= GetLanguageLabel(LanguageLabelEnum.REPORT_TYPE_ADM_SOLVER_DESCRIPTION);

@@ -174,9 +174,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportContainerEntityManager);
 
 			FindEntityData findEntityData = new FindEntityData();
-			findEntityData.FindFilter.Add(enumFindEntity.StartDateForGrouping, startDate);
-			findEntityData.FindFilter.Add(enumFindEntity.EndDateForGrouping, endDate);
-			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerEnum, reportContainerType);
+			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerStartDate, startDate);
+			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerEndDate, endDate);
+			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerType, reportContainerType);
 			
 			ReportContainerEntity reportContainerEntityEmpty = (ReportContainerEntity)entityManager.CreateEmptyEntity();
 
@@ -269,9 +269,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 			IEntityManager entityManager = businessService.CreateEntityManager(EntityManagerEnum.ReportContainerEntityManager);
 
 			FindEntityData findEntityData = new FindEntityData();
-			findEntityData.FindFilter.Add(enumFindEntity.StartDateForGrouping, startDate);
-			findEntityData.FindFilter.Add(enumFindEntity.EndDateForGrouping, endDate);
-			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerEnum, reportContainerType);
+			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerStartDate, startDate);
+			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerEndDate, endDate);
+			findEntityData.FindFilter.Add(enumFindEntity.ReportContainerType, reportContainerType);
 
 			ReportContainerEntity reportContainerEntityEmpty = (ReportContainerEntity)entityManager.CreateEmptyEntity();
 
@@ -383,7 +383,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					break;
 
 				// This report always gets vertical item labels, whatever the date span.
-				case ReportContainerEnum.IncidentsQuantityForClousureClasification:
+				case ReportContainerEnum.ClosureClassificationsByNumberOfClosedIncidents:
 					MakeAxisXVerticale(Chart);
 					break;
 	
@@ -419,7 +419,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					}
 					break;
 
-				case ReportContainerEnum.IncidentForTicket:
+				case ReportContainerEnum.IncidentCategoriesByNumberOfRegisteredIncidents:
 					int rows5 = ((ReportContainerEntity)foundReport).GetTable().Rows.Count;
 					if (all == true && rows5 > 5)
 					{
@@ -427,7 +427,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					}
 					break;
 
-				case ReportContainerEnum.BusinessUnitInRangeDateForDay:
+				case ReportContainerEnum.BusinessUnitsByNumberOfRegisteredIncidents:
 					int rows6 = ((ReportContainerEntity)foundReport).GetTable().Rows.Count;
 					if (all == true && rows6 > 5)
 					{
@@ -443,21 +443,21 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					}
 					break;
 
-				case ReportContainerEnum.ClosedIncidentsCountByPeriod:
+				case ReportContainerEnum.ClosedIncidentsOverTime:
 					if (all == true)
 					{
 						MakeAxisXVerticale(Chart);
 					}
 					break;
 
-				case ReportContainerEnum.OpenedIncidentsCountByPeriod:
+				case ReportContainerEnum.RegisteredIncidentsOverTime:
 					if (all == true)
 					{
 						MakeAxisXVerticale(Chart);
 					}
 					break;
 
-				case ReportContainerEnum.IncidentForService:
+				case ReportContainerEnum.ServicesByNumberOfRegisteredIncidents:
 					int rows8 = ((ReportContainerEntity)foundReport).GetTable().Rows.Count;
 					if (all == true && rows8 > 5)
 					{
@@ -467,7 +467,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 
 				// This report ignores the date span and turns on item labels whenever there are
 				// more than five rows.
-				case ReportContainerEnum.IncidentForAppUser:
+				case ReportContainerEnum.ServiceUsersByNumberOfRegisteredIncidents:
 					int rows9 = ((ReportContainerEntity)foundReport).GetTable().Rows.Count;
 					if (rows9 > 5)
 					{
@@ -509,12 +509,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 
 			switch (reportContainerType)
 			{
-				case ReportContainerEnum.IncidentForAppUser:
+				case ReportContainerEnum.ServiceUsersByNumberOfRegisteredIncidents:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.UserName);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
 
-				case ReportContainerEnum.IncidentForTicket:
+				case ReportContainerEnum.IncidentCategoriesByNumberOfRegisteredIncidents:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.Ticket);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
@@ -523,12 +523,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.CalendarDate);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
-				case ReportContainerEnum.ClosedIncidentsCountByPeriod:
+				case ReportContainerEnum.ClosedIncidentsOverTime:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.CalendarDate);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
 
-				case ReportContainerEnum.OpenedIncidentsCountByPeriod:
+				case ReportContainerEnum.RegisteredIncidentsOverTime:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.CalendarDate);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
@@ -543,17 +543,17 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.IncidentByWeekDay);
 					break;
 				
-				case ReportContainerEnum.IncidentForService:
+				case ReportContainerEnum.ServicesByNumberOfRegisteredIncidents:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.ServiceCaption);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
 
-				case ReportContainerEnum.IncidentsQuantityForClousureClasification:
+				case ReportContainerEnum.ClosureClassificationsByNumberOfClosedIncidents:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.ClousureClasificationTypeLabel);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
 
-				case ReportContainerEnum.IncidentsQuantityForIncidentOrigen:
+				case ReportContainerEnum.IncidentOriginsByNumberOfRegisteredIncidents:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.LabelOrigin);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
@@ -587,7 +587,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.GroupCaption);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
-				case ReportContainerEnum.BusinessUnitInRangeDateForDay:
+				case ReportContainerEnum.BusinessUnitsByNumberOfRegisteredIncidents:
 					EntityDataGrid.Columns[0].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.BusinessUnitCaption);
 					EntityDataGrid.Columns[1].HeaderText = this.GetLanguageLabel(LanguageLabelEnum.QuantityLabel);
 					break;
@@ -610,7 +610,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 			if (reportContainerType!=ReportContainerEnum.GroupForHourParts && 
 				reportContainerType != ReportContainerEnum.GroupForDaysOfWeek && 
 				reportContainerType != ReportContainerEnum.SLAViolationForGroupByAssignationCalendarDateForDay  && 
-				reportContainerType != ReportContainerEnum.ClosedIncidentsCountByPeriod   && 
+				reportContainerType != ReportContainerEnum.ClosedIncidentsOverTime   && 
 				reportContainerType != ReportContainerEnum.OpenedIncidentsForMonthlyTicket)
 			{
 				EntityDataGrid.Columns[0].FooterText = this.GetLanguageLabel(LanguageLabelEnum.TotalLabel);
@@ -623,11 +623,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 			// EntityDataGrid_ItemDataBound.
 			if (
 				reportContainerType == ReportContainerEnum.OpenedIncidentsForMonthlyTicket   || 
-				reportContainerType == ReportContainerEnum.IncidentForAppUser || 
-				reportContainerType == ReportContainerEnum.IncidentForTicket ||
+				reportContainerType == ReportContainerEnum.ServiceUsersByNumberOfRegisteredIncidents || 
+				reportContainerType == ReportContainerEnum.IncidentCategoriesByNumberOfRegisteredIncidents ||
 				reportContainerType == ReportContainerEnum.GroupForDaysOfWeek ||
 				reportContainerType == ReportContainerEnum.SLAViolationForGroupByAssignationCalendarDateForDay||
-				reportContainerType == ReportContainerEnum.ClosedIncidentsCountByPeriod ||
+				reportContainerType == ReportContainerEnum.ClosedIncidentsOverTime ||
 				reportContainerType == ReportContainerEnum.GroupForHourParts )
 				 
 				
@@ -716,7 +716,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 								// listed get the hover style but no click.
 								switch (_reportContainerEnum)
 								{
-									case ReportContainerEnum.IncidentForService:
+									case ReportContainerEnum.ServicesByNumberOfRegisteredIncidents:
 										tableCell.Attributes["onclick"] = ServiceEdit.BuildShowPopupScript((dataKeyID));									
 										break;
 									case ReportContainerEnum.GroupForDaysOfWeek :
@@ -731,7 +731,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 									case ReportContainerEnum.SLAViolationForGroupByOpenCalendarDateForDay:
 										tableCell.Attributes["onclick"] = GroupEdit.BuildShowPopupScript((dataKeyID));									
 										break;
-									case ReportContainerEnum.IncidentForAppUser:
+									case ReportContainerEnum.ServiceUsersByNumberOfRegisteredIncidents:
 										tableCell.Attributes["onclick"] = UserEdit.BuildShowPopupScript((dataKeyID), 0);									
 										break;
 									case ReportContainerEnum.UserForHourParts:
@@ -740,16 +740,16 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 									case ReportContainerEnum.OpenedIncidentsForMonthlyTicket:
 										tableCell.Attributes["onclick"] = IncidentEdit.BuildShowPopupScript((dataKeyID), 0, 0);									
 										break;
-									case ReportContainerEnum.IncidentForTicket:
+									case ReportContainerEnum.IncidentCategoriesByNumberOfRegisteredIncidents:
 										tableCell.Attributes["onclick"] = IncidentCategoryEdit.BuildShowPopupScript((dataKeyID));									
 										break;
-									case ReportContainerEnum.IncidentsQuantityForIncidentOrigen:
+									case ReportContainerEnum.IncidentOriginsByNumberOfRegisteredIncidents:
 										tableCell.Attributes["onclick"] = IncidentOriginEdit.BuildShowPopupScript((dataKeyID));									
 										break;
-									case ReportContainerEnum.IncidentsQuantityForClousureClasification:
+									case ReportContainerEnum.ClosureClassificationsByNumberOfClosedIncidents:
 										tableCell.Attributes["onclick"] = IncidentClousureClasificationEdit.BuildShowPopupScript((dataKeyID));									
 										break;
-									case ReportContainerEnum.BusinessUnitInRangeDateForDay:
+									case ReportContainerEnum.BusinessUnitsByNumberOfRegisteredIncidents:
 										tableCell.Attributes["onclick"] = BusinessUnitEdit.BuildShowPopupScript((dataKeyID));									
 										break;
 									case ReportContainerEnum.OpenedIncidentsForWeeklyTicket:
