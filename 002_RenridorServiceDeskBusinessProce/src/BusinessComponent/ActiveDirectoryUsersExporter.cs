@@ -79,7 +79,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 						{
 							UserDataSet.UsersRow usersRow = CreateNewRow(userEntity);
 
-							foreach (string strPropertyName in searchResultCollection.PropertiesLoaded)
+							// The properties asked for; Mono's SearchResultCollection does not implement PropertiesLoaded.
+							foreach (string strPropertyName in _directorySearcher.PropertiesToLoad)
 							{
 								AddColumnData(usersRow, strPropertyName, searchResult);
 							}
