@@ -52,6 +52,8 @@
 					try { source.click(); } finally { gReplaying = false; }
 				}
 			}, 200 );
+			// ends the handler here too: an inline onclick often posts back right after the call
+			throw "showModalDialog: the click is made again when the dialog closes";
 		}
 		return undefined;
 	};
