@@ -104,7 +104,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// Setting up the general datagrid
 			///////////////////////////////////////////////////////////
 			UserLoginLog.NewPopupUrl					= "../AdministrationDesktop/UserEdit.aspx";
-			UserLoginLog.PathSetupStandardDataGrid		= "UserEdit.aspx";
+			UserLoginLog.PathSetupStandardDataGrid		= "../AdministrationDesktop/UserEdit.aspx";
 
 			UserLoginLog.FilterVisible					= true;
 			UserLoginLog.FindVisible					= true;
@@ -259,7 +259,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// General
 			///////////////////////////////////////////////////////////
 			DGDG.NewPopupUrl		= "../AdministrationDesktop/UserEdit.aspx";
-			DGDG.PathSetupStandardDataGrid		= "UserEdit.aspx";
+			DGDG.PathSetupStandardDataGrid		= "../AdministrationDesktop/UserEdit.aspx";
 			DGDG.FilterVisible		= true;
 			DGDG.FindVisible		= true;
 
@@ -380,7 +380,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			(findTextBoxFilter.EntityMask as UserEntity).AddUsersRow(0, StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), StringSearchTypeEnum.Substring.ToString(), 0, false.ToString(), StringSearchTypeEnum.Substring.ToString(), false);
 			// The row fields are combined with OR, so a user matches when the search text is like
 			// any one of the masked name or email columns.
-			findTextBoxFilter.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
+			findTextBoxFilter.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
 			FilterData findTextBoxFilterData = new FilterData();
 			findTextBoxFilterData.FilterFindEntityData	= findTextBoxFilter;
 			findTextBoxFilterData.FilterName		= GetLanguageLabel(LanguageLabelEnum.FilterTextBoxLabel);
@@ -403,7 +403,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			findTextBoxFilterData.FilterFindEntityData	= new FindEntityData(findTextBoxFilter, findTextBoxFilterMask);			
 			// The row fields are combined with OR, so a login entry matches when the text is like
 			// any one of the three name fields.
-			findTextBoxFilterData.FilterFindEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);			
+			findTextBoxFilterData.FilterFindEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);			
 			findTextBoxFilterData.FilterName		= GetLanguageLabel(LanguageLabelEnum.FilterTextBoxLabel);
 			// As for the user grid, the search replaces only the text-box filter of the login log.
 			// The selected time-period entry remains in the list.
