@@ -51,7 +51,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		{
 			// New roles open RoleEdit.aspx, the page that hosts the rights editor.
 			PageViewDesktopGeneralDataGrid.NewPopupUrl							= "../AdministrationDesktop/RoleEdit.aspx";
-			PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid			= "RoleEdit.aspx";
+			PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid			= "../AdministrationDesktop/RoleEdit.aspx";
 
 			PageViewDesktopGeneralDataGrid.FilterVisible						= false;
 			PageViewDesktopGeneralDataGrid.FindVisible							= false;
