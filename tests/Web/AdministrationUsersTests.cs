@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Specialized;
+using System.Data;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace Renridor.ServiceDesk.Tests.Web
+{
+	/// <summary>
+	/// The administration desktop's users, groups and roles and the user import, over HTTP through their pages and
+	/// popups as a browser posts them, logged in as the administrator. The directory import reads the private LDAP
+	/// directory of scripts/directory (RENRIDOR_LDAP_PORT, default 10389).
+	/// </summary>
+	public class AdministrationUsersTests
+	{
+		private readonly WebSession _web = WebSession.Administrator();
+		private readonly string _stamp = DateTime.Now.Ticks.ToString("x");
+
+		[Fact]
+		public void UserIsCreatedGroupedEditedLogsInAndIsDeleted()
+		{
+			string name = "wendy" + _stamp;
+			// the users tab's toolbar opens the new-user popup
+			Assert.Contains("../AdministrationDesktop/UserEdit.aspx?PrimaryKey=0", WebUtility.HtmlDecode(_web.Get("ServiceDeskDesktop/UserFrame.aspx")));
+			const string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=0";
+			string page = _web.Get(path);
+			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "FirstNameTextBox", "Wendy", "LastNameTextBox", "Web",
+				"EmailTextBox", name + "@renridor.test", "UserNameTextBox", name, "PasswordTextBox", "secret1"));
+			DataTable user = WebSession.Query("SELECT UserID, Password FROM Users WHERE UserName = @Name", "@Name", name);
+			Assert.Equal(1, user.Rows.Count);
+			Assert.Equal(Sha1("secret1"), user.Rows[0]["Password"]);
+			long id = Convert.ToInt64(user.Rows[0]["UserID"]);
+
+			// two groups and a role through their find popups, and a changed last name, saved together
+			page = AddThroughPopup(path, page, "UserFindGroups", null, null, "Administrators", "Support Representatives");
+			page = AddThroughPopup(path, page, "UserFindRoles", null, null, "Administrator");
+			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "LastNameTextBox", "Webber"));
+			Assert.Equal("1,3,4", Ids("SELECT GroupID FROM User_Group WHERE UserID = @ID ORDER BY GroupID", id));
+			Assert.Equal("2,4", Ids("SELECT RoleID FROM User_Role WHERE UserID = @ID ORDER BY RoleID", id));
+			Assert.Equal("Webber", WebSession.Scalar("SELECT LastName FROM Users WHERE UserID = @ID", "@ID", id));
+			Assert.Contains("value=\"Webber\"", _web.Get("AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + id));
+
+			// as an administrator the user may log in; the users tab's last log-ins list it
+			using (HttpWebResponse response = new WebSession().LogIn(name, "secret1"))
+			{
+				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+			}
+			string frame = _web.Get("ServiceDeskDesktop/UserFrame.aspx");
+			Assert.Contains(">" + name + "<", frame.Substring(frame.IndexOf("UserLoginLog_DesktopDataGridBase")));
+
+			// found by name, ticked and deleted from the users tab: the dependency viewer deletes a user nothing refers to
+			frame = _web.Post("ServiceDeskDesktop/UserFrame.aspx", frame, null, null, Fields(frame, "DGDG$FindTextBox", name, "DGDG$GoButton", "Go"));
+			string row = Regex.Match(frame, "name=\"([^\"]*DGDG[^\"]*SelectCheckBox)\"[^>]*></td><td[^>]*><div[^>]*><span[^>]*>" + name + "<").Groups[1].Value;
+			Confirm(frame, "PopupConfirmation_Delete");
+			frame = _web.Post("ServiceDeskDesktop/UserFrame.aspx", frame, "CFS$ctl00$DGDG$GGT$MT", "1", Fields(frame, row, "on"));
+			string viewer = Regex.Match(frame, "window.open\\(\"\\.\\./(CommonDialogs/DependencyViewerPopup\\.aspx\\?[^\"]*)\"").Groups[1].Value;
+			Assert.Contains("PrimaryKeyArray=" + id + "&", viewer);
+			_web.Get(viewer);
+			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserID = @ID", "@ID", id));
+		}
+
+		[Fact]
+		public void UserIncidentTabsListTheIncidentsTheUserReportedAndIsAssigned()
+		{
+			long id = CreateUser("ian" + _stamp);
+			const string insert = "INSERT INTO Incident (CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, AssigneeID, ServiceID, BusinessUnitID) " +
+				"VALUES (2, @Title, @ServiceUser, 1, 2, 1, @Assignee, 1, 1)";
+			WebSession.Query(insert, "@Title", "Reported " + _stamp, "@ServiceUser", id, "@Assignee", null);
+			WebSession.Query(insert, "@Title", "Assigned " + _stamp, "@ServiceUser", 2L, "@Assignee", id);
+
+			string page = _web.Get("AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + id);
+			MatchCollection grids = Regex.Matches(page, "<table[^>]*id=\"[^\"]*IncidentDataGridBase\".*?</table>", RegexOptions.Singleline);
+			Assert.Equal(2, grids.Count);
+			Assert.Contains(">Reported " + _stamp + "<", grids[0].Value);
+			Assert.DoesNotContain("Assigned " + _stamp, grids[0].Value);
+			Assert.Contains(">Assigned " + _stamp + "<", grids[1].Value);
+			Assert.DoesNotContain("Reported " + _stamp, grids[1].Value);
+		}
+
+		[Fact]
+		public void GroupWithMembersIsStoredAndShownAgain()
+		{
+			string name = "Group " + _stamp;
+			Assert.Contains(">Administrators<", _web.Get("AdministrationDesktop/GroupFrame.aspx"));
+			const string path = "AdministrationDesktop/GroupEdit.aspx?PrimaryKey=0";
+			long member = CreateUser("gus" + _stamp);
+			string page = _web.Get(path);
+			page = AddThroughPopup(path, page, "GroupFindMembers", "4", "gus" + _stamp, "gus" + _stamp);
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", name, "DescriptionTextBox", "Night shift"));
+			long id = Convert.ToInt64(WebSession.Scalar("SELECT GroupID FROM Groups WHERE GroupName = @Name", "@Name", name));
+			Assert.Equal("2," + member, Ids("SELECT UserID FROM User_Group WHERE GroupID = @ID AND UserID <> 1 ORDER BY UserID", id));
+
+			page = _web.Get("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=" + id);
+			Assert.Contains("value=\"" + name + "\"", page);
+			Assert.Contains("value=\"Night shift\"", page);
+			Assert.Contains(">gus" + _stamp + "<", page);
+		}
+
+		[Fact]
+		public void RoleWithPermissionsTemplatesAndMembersIsStoredAndShownAgain()
+		{
+			string name = "Role " + _stamp;
+			Assert.Contains(">Administrator<", _web.Get("ServiceDeskDesktop/RoleFrame.aspx"));
+			long member = CreateUser("rob" + _stamp);
+			const string path = "AdministrationDesktop/RoleEdit.aspx?PrimaryKey=0";
+			string page = _web.Get(path);
+			page = AddThroughPopup(path, page, "RoleFindIncidentTemplates", null, null, "Default");
+			page = AddThroughPopup(path, page, "RoleFindWorkOrderTemplates", null, null, "Default");
+			page = AddThroughPopup(path, page, "RoleFindMembers", "4", "rob" + _stamp, "rob" + _stamp);
+			// read on incidents (item 5), which 002 requires of a role, as the permission grid's script posts it (RoleEdit
+			// shows that grid's tab under the Professional licence only; its page view is in the form under every licence)
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", name, "DescriptionTextBox", "Reads incidents",
+				"RoleItemData", Grant(page, 5)));
+			long id = Convert.ToInt64(WebSession.Scalar("SELECT RoleID FROM Role WHERE RoleName = @Name", "@Name", name));
+			DataTable read = WebSession.Query("SELECT ItemID FROM Permission WHERE RoleID = @ID AND PermissionRead = @Read", "@ID", id, "@Read", true);
+			Assert.Equal(1, read.Rows.Count);
+			Assert.Equal(5L, Convert.ToInt64(read.Rows[0][0]));
+			Assert.Equal("1", Ids("SELECT IncidentTemplateID FROM Role_IncidentTemplate WHERE RoleID = @ID", id));
+			Assert.Equal("1", Ids("SELECT WorkOrderTemplateID FROM Role_WorkOrderTemplate WHERE RoleID = @ID", id));
+			Assert.Equal(member.ToString(), Ids("SELECT UserID FROM User_Role WHERE RoleID = @ID", id));
+
+			page = _web.Get("AdministrationDesktop/RoleEdit.aspx?PrimaryKey=" + id);
+			Assert.Contains("value=\"" + name + "\"", page);
+			Assert.Contains(",Incident,False,True,False,False,", page);
+			Assert.Equal(2, Regex.Matches(page, "<span unselectable=\"on\">Default</span>").Count);
+			Assert.Contains("<span unselectable=\"on\">rob" + _stamp + "</span>", page);
+		}
+
+		[Fact]
+		public void RequiredFieldLeftEmptyGivesThePagesMessageAndStoresNothing()
+		{
+			const string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=0";
+			string page = _web.Get(path);
+			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "FirstNameTextBox", "No", "LastNameTextBox", "Mail",
+				"UserNameTextBox", "nomail" + _stamp, "PasswordTextBox", "secret1"));
+			Assert.Contains("The e-mail address is not valid.", HttpUtility.UrlDecode(page));
+			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @Name", "@Name", "nomail" + _stamp));
+
+			page = _web.Get("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=0");
+			page = _web.Post("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=0", page, "GPE$GM$MM", "Save", Fields(page, "DescriptionTextBox", _stamp));
+			Assert.Contains("Please enter the group name.", HttpUtility.UrlDecode(page));
+			Assert.Null(WebSession.Scalar("SELECT GroupID FROM Groups WHERE Description = @Text", "@Text", _stamp));
+		}
+
+		[Fact]
+		public void ImportFromATextFileMakesItsUsers()
+		{
+			string text = "USERNAME;FIRSTNAME;LASTNAME;EMAIL;PASSWORD\r\n" +
+				"ann" + _stamp + ";Ann;Text;ann" + _stamp + "@renridor.test;secret1\r\n" +
+				"ben" + _stamp + ";Ben;Text;ben" + _stamp + "@renridor.test;secret2";
+			Assert.Contains("The users were imported.", ImportFile("users.txt", text));
+			DataTable users = WebSession.Query("SELECT UserName, Password FROM Users WHERE UserName IN (@Ann, @Ben) ORDER BY UserName",
+				"@Ann", "ann" + _stamp, "@Ben", "ben" + _stamp);
+			Assert.Equal(2, users.Rows.Count);
+			Assert.Equal(Sha1("secret2"), users.Rows[1]["Password"]);
+		}
+
+		[Fact]
+		public void ImportFromAnAccessXmlFileMakesItsUsersAndAFileInAnotherFormatNobody()
+		{
+			string xml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<dataroot xmlns:od=\"urn:schemas-microsoft-com:officedata\">\n" +
+				"<Users><USERNAME>xena" + _stamp + "</USERNAME><FIRSTNAME>Xena</FIRSTNAME><LASTNAME>Xml</LASTNAME></Users>\n</dataroot>";
+			Assert.Contains("The users were imported.", ImportFile("users.xml", xml));
+			Assert.Equal("Xml", WebSession.Scalar("SELECT LastName FROM Users WHERE UserName = @Name", "@Name", "xena" + _stamp));
+
+			long users = Convert.ToInt64(WebSession.Scalar("SELECT COUNT(*) FROM Users WHERE UserName LIKE @Name", "@Name", "%" + _stamp));
+			Assert.Contains("The users could not be imported.", ImportFile("more.xml", "USERNAME;FIRSTNAME\r\nzed" + _stamp + ";Zed"));
+			Assert.Equal(users, Convert.ToInt64(WebSession.Scalar("SELECT COUNT(*) FROM Users WHERE UserName LIKE @Name", "@Name", "%" + _stamp)));
+		}
+
+		[Fact]
+		public void ImportFromTheLdapDirectoryMakesTheDirectorysUsers()
+		{
+			const string path = "AdministrationDesktop/UserImportActiveDirectoryPopUp.aspx";
+			// the users tab offers the import popup, whose icons open the directory and file imports
+			Assert.Contains("../AdministrationDesktop/ImportUsersPopUp.aspx", _web.Get("ServiceDeskDesktop/UserFrame.aspx"));
+			Assert.Contains("href=\"UserImportActiveDirectoryPopUp.aspx\"", _web.Get("AdministrationDesktop/ImportUsersPopUp.aspx"));
+			string page = _web.Get(path);
+			// the user names get the prefix "<stamp>\" (the translation's method), so each run makes its own users
+			string translation = "<translation version=\"1\"><translate from=\"uid\" to=\"UserName\" method=\"" + _stamp + "\"/>" +
+				"<translate from=\"givenName\" to=\"FirstName\"/><translate from=\"sn\" to=\"LastName\"/><translate from=\"mail\" to=\"Email\"/></translation>";
+			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page,
+				"PathTextBox", "LDAP://127.0.0.1:" + WebSession.Setting("RENRIDOR_LDAP_PORT", "10389") + "/ou=people,dc=renridor,dc=test",
+				"UsernameTextbox", "cn=admin,dc=renridor,dc=test", "PasswordTextbox", "secret",
+				"FilterTextBox", "(objectClass=inetOrgPerson)", "TranslationTableTextBox", translation));
+			Assert.Contains("The users were imported.", HttpUtility.UrlDecode(page));
+			DataTable users = WebSession.Query("SELECT UserName, Email, FirstName FROM Users WHERE UserName LIKE @Prefix ORDER BY UserName", "@Prefix", _stamp + "%");
+			Assert.Equal(3, users.Rows.Count);
+			Assert.Equal(_stamp + "\\alice", users.Rows[0]["UserName"]);
+			Assert.Equal("alice@renridor.test", users.Rows[0]["Email"]);
+			Assert.Equal("Carol", users.Rows[2]["FirstName"]);
+
+			// a wrong directory password: the page's message, and nobody more
+			page = _web.Get(path);
+			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "PathTextBox", "LDAP://127.0.0.1:" + WebSession.Setting("RENRIDOR_LDAP_PORT", "10389") +
+				"/ou=people,dc=renridor,dc=test", "UsernameTextbox", "cn=admin,dc=renridor,dc=test", "PasswordTextbox", "wrong",
+				"FilterTextBox", "(objectClass=inetOrgPerson)", "TranslationTableTextBox", translation.Replace(_stamp, "x" + _stamp)));
+			Assert.Contains("The users could not be imported: Invalid Credentials", HttpUtility.UrlDecode(page));
+			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName LIKE @Prefix", "@Prefix", "x" + _stamp + "%"));
+		}
+
+		/// <summary>
+		/// The file import popup's Import button with the file uploaded, ";" as delimiter and the page's own
+		/// translation table; the page's message, decoded.
+		/// </summary>
+		private string ImportFile(string fileName, string content)
+		{
+			const string path = "AdministrationDesktop/UserImportFromFilePopUp.aspx";
+			string page = _web.Get(path);
+			NameValueCollection changes = Fields(page, "DelimiterTextbox", ";");
+			changes["__EVENTTARGET"] = "GPE$GT$MT";
+			changes["__EVENTARGUMENT"] = "0";
+			using (HttpWebResponse response = _web.Upload(path, page, WebSession.Name(page, "SourceFileINPUT"), fileName, Encoding.UTF8.GetBytes(content), changes))
+			{
+				Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+				return HttpUtility.UrlDecode(WebSession.Text(response));
+			}
+		}
+
+		/// <summary>
+		/// A grid's Add button as a browser runs it: the find popup it opens (for users: the group filter set and the
+		/// text found), the rows whose first text column is one of names ticked, Add, OK; then the click that opened the popup posts
+		/// back the opener, which takes the chosen rows. The opener's page is returned.
+		/// </summary>
+		private string AddThroughPopup(string path, string page, string popup, string group, string find, params string[] names)
+		{
+			Match add = Regex.Match(page, "showModalDialog\\(&#39;(" + popup + "\\.aspx\\?.*?)&#39;.*?__doPostBack\\(&#39;([^&]*)&#39;,&#39;(\\d+)&#39;\\)");
+			Assert.True(add.Success, "no " + popup + " on " + path);
+			string url = "AdministrationDesktop/" + WebUtility.HtmlDecode(add.Groups[1].Value);
+			string popupPage = _web.Get(url);
+			if (group != null)
+			{
+				string filter = WebSession.Name(popupPage, "SelectGroupFilterDropDownList");
+				popupPage = _web.Post(url, popupPage, filter, "", Fields(popupPage, filter, group));
+				popupPage = _web.Post(url, popupPage, null, null, Fields(popupPage, "FindTextBox", find, "GoButton", "Go"));
+			}
+			NameValueCollection ticks = new NameValueCollection();
+			foreach (Match row in Regex.Matches(popupPage, "name=\"([^\"]*AvailableDataGrid[^\"]*SelectCheckBox)\" /></td><td>([^<]*)</td>"))
+			{
+				if (Array.IndexOf(names, row.Groups[2].Value) >= 0)
+				{
+					ticks[row.Groups[1].Value] = "on";
+				}
+			}
+			Assert.Equal(names.Length, ticks.Count);
+			ticks[Regex.Match(popupPage, "name=\"([^\"]*(AddButton|AddUsersButton))\"").Groups[1].Value] = "&gt;&gt;";
+			popupPage = _web.Post(url, popupPage, null, null, ticks);
+			_web.Post(url, popupPage, null, null, Fields(popupPage, "OkButton", "OK"));
+			return _web.Post(path, page, add.Groups[2].Value, add.Groups[3].Value, null);
+		}
+
+		/// <summary>
+		/// Answers OK in the confirmation popup that the page's button named by popupName opens.
+		/// </summary>
+		private void Confirm(string page, string popupName)
+		{
+			string url = WebUtility.HtmlDecode(Regex.Match(page, "(ConfirmationPopup\\.aspx\\?PopupName=" + popupName + "&amp;[^&]*&amp;[^']*?)&#39;").Groups[1].Value);
+			string dialog = _web.Get("CommonDialogs/" + url);
+			_web.Post("CommonDialogs/" + url, dialog, null, null, Fields(dialog, "OkButton", "OK"));
+		}
+
+		/// <summary>
+		/// A user made through the user popup (name as user and first name, password secret1) and put into the group
+		/// Support Representatives, so that the group filters of the find popups list it.
+		/// </summary>
+		private long CreateUser(string name)
+		{
+			const string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=0";
+			string page = _web.Get(path);
+			page = AddThroughPopup(path, page, "UserFindGroups", null, null, "Support Representatives");
+			_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "FirstNameTextBox", name, "LastNameTextBox", "Test",
+				"EmailTextBox", name + "@renridor.test", "UserNameTextBox", name, "PasswordTextBox", "secret1"));
+			return Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @Name", "@Name", name));
+		}
+
+		/// <summary>
+		/// The form changes for the fields named, or whose names end with, the given IDs (ID, value, ID, value, ...).
+		/// </summary>
+		private static NameValueCollection Fields(string page, params string[] idsAndValues)
+		{
+			NameValueCollection changes = new NameValueCollection();
+			for (int i = 0; i + 1 < idsAndValues.Length; i += 2)
+			{
+				string id = idsAndValues[i];
+				changes[page.Contains("name=\"" + id + "\"") ? id : WebSession.Name(page, id)] = idsAndValues[i + 1];
+			}
+			return changes;
+		}
+
+		/// <summary>
+		/// The role permission grid's field as its script posts it: 1 or 0 for each right, read granted on item.
+		/// </summary>
+		private static string Grant(string page, long item)
+		{
+			string[] values = WebUtility.HtmlDecode(Regex.Match(page, "name=\"RoleItemData\" value=\"([^\"]*)\"").Groups[1].Value).Split(',');
+			for (int i = 0; i + 5 < values.Length; i += 56)
+			{
+				for (int f = i + 2; f < i + 6; f++)
+				{
+					values[f] = (f == i + 3 && values[i] == item.ToString()) ? "1" : "0";
+				}
+			}
+			return string.Join(",", values);
+		}
+
+		private static string Ids(string sql, long id)
+		{
+			DataTable table = WebSession.Query(sql, "@ID", id);
+			string[] ids = new string[table.Rows.Count];
+			for (int i = 0; i < ids.Length; i++)
+			{
+				ids[i] = table.Rows[i][0].ToString();
+			}
+			return string.Join(",", ids);
+		}
+
+		private static string Sha1(string password)
+		{
+			using (SHA1 sha1 = SHA1.Create())
+			{
+				return BitConverter.ToString(sha1.ComputeHash(Encoding.UTF8.GetBytes(password))).Replace("-", "");
+			}
+		}
+	}
+}
