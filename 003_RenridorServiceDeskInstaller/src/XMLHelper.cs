@@ -10,11 +10,15 @@ namespace Renridor.ServiceDesk.Installer
 	{
 		/// <summary>
 		/// Moves to the next node and returns its name; an end tag gives its element's name too, and
-		/// the end of the file gives an empty string.
+		/// the end of the file gives an empty string. An empty element (&lt;X/&gt;) is closed as it opens
+		/// and holds nothing, so it is passed over: no level waits for its end tag.
 		/// </summary>
 		public static string ReadElementName(XmlReader xmlReader)
 		{
-			xmlReader.Read();
+			do
+			{
+				xmlReader.Read();
+			} while(xmlReader.NodeType == XmlNodeType.Element && xmlReader.IsEmptyElement);
 			return xmlReader.Name;
 		}
 
