@@ -236,6 +236,12 @@ namespace Renridor.ServiceDesk.InstallationManager
 
 		private void InstallationBack()
 		{
+			// The first screen of a run has none before it (the uninstall run starts on the
+			// finish screen, whose Back stays enabled): it stays shown.
+			if(_instalationSequenceCounter == 0)
+			{
+				return;
+			}
 			_instalationSequenceCounter--;
 			_installationSegments[_instalationSequenceCounter].SegmentRun();
 
