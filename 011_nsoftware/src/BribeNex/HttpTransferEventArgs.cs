@@ -20,7 +20,7 @@ namespace nsoftware.BribeNex {
 
     public string Text {
       // Each read builds a new string from the raw bytes.
-      get { return j2cs.ipw61i.fc(_TextB); }
+      get { return nsoftware.core.j2cs.ipw61i.a(_TextB); }
     }
     internal byte[] TextB {
       get { return _TextB; }

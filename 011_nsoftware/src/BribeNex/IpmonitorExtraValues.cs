@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Reflection;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex
 {
@@ -55,9 +56,9 @@ namespace nsoftware.BribeNex
 				}
 				// Falls back to an empty licence instead of throwing, so Validate does not fail
 				// here.
-				return new ipw61et((ipw61t)null);
+				return new ipw61et(null);
 			}
-			return new ipw61et((ipw61t)null);
+			return new ipw61et(null);
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex {
 	#region LdapExtraValues class

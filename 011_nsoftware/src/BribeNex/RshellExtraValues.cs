@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Reflection;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex {
   /// <summary>
@@ -16,7 +17,7 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public override System.ComponentModel.License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions) {
       int retcode = 0;
-      MibeNoKey keyLic = null;
+      ipw61et keyLic = null;
       if(context == null) {
         return keyLic;
       }
@@ -25,15 +26,15 @@ namespace nsoftware.BribeNex {
         // A design key is looked up only when no key was saved and there is no entry assembly, as
         // when running under a web host or a designer.
         if(key == null && Assembly.GetEntryAssembly() == null) {
-          key = MibeNoJNI.GetDesignKey(21, type, ref retcode);
+          key = ipw61e5.a(21, type, ref retcode);
         }
         if (key != null) {
           // A terminating NUL is appended before decoding the key.
-          keyLic = new MibeNoKey(KeyCodec.Decode(JSString.toJSString(key + '\0')));
+          keyLic = new ipw61et(ipw61em.c(ipw61aa.a(key + '\0')));
         }
         // This runs even when keyLic is null, so the key check also decides what happens when no
         // key is found.
-        MibeNoJNI.CheckKey(21, type, keyLic);
+        ipw61e5.a(21, type, keyLic);
         if(keyLic != null) {
           return keyLic;
         }
@@ -43,7 +44,7 @@ namespace nsoftware.BribeNex {
       if(keyLic == null) {
         String value = null;
         try {
-          value = MibeNoJNI.GetDesignKey(21, type, ref retcode);
+          value = ipw61e5.a(21, type, ref retcode);
         }
         catch(Exception) {}
         if (value != null) {
@@ -52,7 +53,7 @@ namespace nsoftware.BribeNex {
       }
       // A key object holding null is returned rather than null itself, so that
       // LicenseManager.Validate does not treat the result as a missing licence.
-      return new MibeNoKey(null);
+      return new ipw61et(null);
     }
   }
 }

@@ -23,7 +23,7 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public String Text {
       get {
-        return JSBytes.fromBytes(TextB);
+        return ipw61i.a(TextB);
       }
     }
 

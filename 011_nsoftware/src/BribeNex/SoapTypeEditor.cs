@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Drawing.Design;//UITypeEditor
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 /// <summary>
 /// License provider for the Soap component. A null context yields no license, and at design time

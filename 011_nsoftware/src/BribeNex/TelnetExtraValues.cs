@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Reflection;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex
 {

@@ -9,7 +9,7 @@ using System.Reflection;
 using nsoftware.core;
 using System.Web;
 using System.Runtime.CompilerServices;
-using j2cs = nsoftware.core.j2cs.JString;
+using j2cs = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex {
 	/// <summary>Thrown by BribeNex in case of an error.</summary>
@@ -28,7 +28,7 @@ namespace nsoftware.BribeNex {
 			base.GetObjectData(info, context);
 		}
 
-		internal BribeNexXmlpException(global::nsoftware.core.CoreException e) : base(e) { }
+		internal BribeNexXmlpException(global::nsoftware.core.ipw61cs e) : base(e) { }
 	}
 
   
@@ -47,19 +47,19 @@ namespace nsoftware.BribeNex {
 			lp.Assert();
 			int license_Error = 0;
 			string rKey = null;
-			global::nsoftware.core.ProductLicense runtimeLicense = null;
+			global::nsoftware.core.ipw61et runtimeLicense = null;
 			if ((context != null) && (context.UsageMode == LicenseUsageMode.Runtime)) { // check for normal runtime license
 				rKey = context.GetSavedLicenseKey(type, null);
 				// A null entry assembly means the process was not started by a managed executable,
 				// as when hosted by ASP.NET. Only then is the stored setting read in place of a
 				// saved key.
 				if ((rKey == null) && (Assembly.GetEntryAssembly() == null))
-					rKey = extraValues.GetLicenseSetting(51, type, ref license_Error);
+					rKey = ipw61e5.a(51, type, ref license_Error);
 				if (rKey != null)
-					runtimeLicense = new global::nsoftware.core.ProductLicense(global::nsoftware.core.LicenseKeys.Decode(j2cs.Convert(rKey + '\0')));
+					runtimeLicense = new global::nsoftware.core.ipw61et(global::nsoftware.core.ipw61em.c(j2cs.a(rKey + '\0')));
 				// This is called even when no key was found, so the UI configuration is always
 				// refreshed on the runtime path.
-				extraValues.SetUIConfiguration(51, type, runtimeLicense);
+				ipw61e5.a(51, type, runtimeLicense);
 				if (runtimeLicense != null) return runtimeLicense;
 			}
 			// runtimeLicense is always null here. This block also runs for a design-time or null
@@ -67,7 +67,7 @@ namespace nsoftware.BribeNex {
 			if (runtimeLicense == null) { // first time check at runtime level license
 				string rtKey = null;
 				try {
-					rtKey = extraValues.GetLicenseSetting(51, type, ref license_Error);
+					rtKey = ipw61e5.a(51, type, ref license_Error);
 				}
 				catch (Exception) { }
 				// This dereferences context, which the earlier branch allowed to be null.
@@ -75,7 +75,7 @@ namespace nsoftware.BribeNex {
 					context.SetSavedLicenseKey(type, rtKey);
 			}
 			// A key-less license is returned so that Validate never fails for lack of a key.
-			return new global::nsoftware.core.ProductLicense(null);
+			return new global::nsoftware.core.ipw61et(null);
 		}
 	}
 
@@ -93,7 +93,7 @@ namespace nsoftware.BribeNex {
 		public string Text {
 			// The text is decoded from TextB on every read and is not cached, so repeated reads
 			// produce new strings.
-			get { return global::nsoftware.core.j2cs.JBytes.ToText(TextB); }
+			get { return global::nsoftware.core.j2cs.ipw61i.a(TextB); }
 		}
 	}
 
@@ -282,11 +282,11 @@ namespace nsoftware.BribeNex {
 			try {
 				// A lookup that throws leaves license_Error at 0, so the dialog shows whatever
 				// license_Key holds.
-				license_Key = extraValues.GetLicenseSetting(51, null, ref license_Error, ref license_Key, false);
+				license_Key = ipw61e5.a(51, null, ref license_Error, ref license_Key, false);
 			}
 			catch (Exception) { }
-			if (license_Error != 0) license_Key = extraValues.GetError(license_Error);
-			(new AboutDialog(license_Key)).ShowDialog();
+			if (license_Error != 0) license_Key = ipw61e5.a(license_Error);
+			(new ipw61dj(license_Key)).ShowDialog();
 			return "";
 		}
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) {
