@@ -5,6 +5,8 @@ using System.Threading;
 
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
+using ipw61i = nsoftware.core.j2cs.ipw61i;
 
 namespace nsoftware.BribeNex {
 	using System.ComponentModel;

@@ -10,7 +10,7 @@ using System.Reflection;
 using nsoftware.core;
 using System.Web;
 using System.Runtime.CompilerServices;
-using j2cs = nsoftware.core.j2cs.JString;
+using j2cs = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex {
 	/// <summary>Information about a successful connection.</summary>
@@ -100,7 +100,7 @@ namespace nsoftware.BribeNex {
 			base.GetObjectData(info, context);
 		}
 
-		internal BribeNexWhoisException(global::nsoftware.core.CoreException e) : base(e) { }
+		internal BribeNexWhoisException(global::nsoftware.core.ipw61cs e) : base(e) { }
 	}
 
   
@@ -120,7 +120,7 @@ namespace nsoftware.BribeNex {
 			lp.Assert();
 			int license_Error = 0;
 			string rKey = null;
-			global::nsoftware.core.ProductLicense runtimeLicense = null;
+			global::nsoftware.core.ipw61et runtimeLicense = null;
 			// Only a runtime context carries saved keys, so a null context or a design-time
 			// context goes straight to the fallback below.
 			if ((context != null) && (context.UsageMode == LicenseUsageMode.Runtime)) { // check for normal runtime license
@@ -129,12 +129,12 @@ namespace nsoftware.BribeNex {
 				// hosted by ASP.NET. Only then is the stored setting read as a substitute for a
 				// saved key.
 				if ((rKey == null) && (Assembly.GetEntryAssembly() == null))
-					rKey = extraValues.GetLicenseSetting(53, type, ref license_Error);
+					rKey = ipw61e5.a(53, type, ref license_Error);
 				if (rKey != null)
-					runtimeLicense = new global::nsoftware.core.ProductLicense(global::nsoftware.core.LicenseKeys.Decode(j2cs.Convert(rKey + '\0')));
+					runtimeLicense = new global::nsoftware.core.ipw61et(global::nsoftware.core.ipw61em.c(j2cs.a(rKey + '\0')));
 				// This is called even when runtimeLicense is null, so the UI configuration for
 				// this type is always refreshed on the runtime path.
-				extraValues.SetUIConfiguration(53, type, runtimeLicense);
+				ipw61e5.a(53, type, runtimeLicense);
 				if (runtimeLicense != null) return runtimeLicense;
 			}
 			// runtimeLicense is always null here, because a non-null value returned above. This
@@ -143,7 +143,7 @@ namespace nsoftware.BribeNex {
 				string rtKey = null;
 				// A failed lookup is ignored and leaves rtKey null, so no key is saved.
 				try {
-					rtKey = extraValues.GetLicenseSetting(53, type, ref license_Error);
+					rtKey = ipw61e5.a(53, type, ref license_Error);
 				}
 				catch (Exception) { }
 				// This dereferences context. The earlier branch allows a null context, so a null
@@ -153,7 +153,7 @@ namespace nsoftware.BribeNex {
 			}
 			// A license is returned even when no key was found, so LicenseManager.Validate does
 			// not throw for lack of one.
-			return new global::nsoftware.core.ProductLicense(null);
+			return new global::nsoftware.core.ipw61et(null);
 		}
 	}
 
@@ -239,20 +239,20 @@ namespace nsoftware.BribeNex {
 				}
 				// These values must agree with the [DefaultValue] attributes on the properties, or
 				// the designer will serialize values that differ from the real defaults.
-				obj.set_DefaultServer(j2cs.Convert("whois.internic.net"));
-				obj.set_Domain(j2cs.Convert(""));
-				obj.set_FirewallHost(j2cs.Convert(""));
-				obj.set_FirewallPassword(j2cs.Convert(""));
+				obj.set_DefaultServer(j2cs.a("whois.internic.net"));
+				obj.set_Domain(j2cs.a(""));
+				obj.set_FirewallHost(j2cs.a(""));
+				obj.set_FirewallPassword(j2cs.a(""));
 				obj.set_FirewallPort(0);
 				obj.set_FirewallType(0);
-				obj.set_FirewallUser(j2cs.Convert(""));
-				obj.set_LocalHost(j2cs.Convert(""));
+				obj.set_FirewallUser(j2cs.a(""));
+				obj.set_LocalHost(j2cs.a(""));
 				obj.set_Timeout(60);
 			}
 			catch (BribeNexException) { }
 			/* licensing checks */
 			if (initString != null) {
-				extraValues.GetLicenseSetting(53, typeof(Whois), initString);
+				ipw61e5.a(53, typeof(Whois), initString);
 			}
 			else {
 				// Requests from the local host skip license validation, and licenseGo stays null.
@@ -268,13 +268,13 @@ namespace nsoftware.BribeNex {
 							// WebLicenseContext is applied only for the duration of this Validate
 							// call. The finally block restores the previous context even if
 							// validation throws.
-							LicenseManager.CurrentContext = new WebLicenseContext();
+							LicenseManager.CurrentContext = new ipw61a8();
 							LicenseManager.LockContext(licenseManagerLock);
 							LicenseManager.Validate(typeof(Whois), this);
 						}
 						catch (Exception) {
 							int error = 0;
-							extraValues.GetLicenseSetting(53, typeof(Whois), ref error);
+							ipw61e5.a(53, typeof(Whois), ref error);
 						}
 						finally {
 							// The context is unlocked before it is restored, because
@@ -350,7 +350,7 @@ namespace nsoftware.BribeNex {
 				e._StatusCode = statusCode;
 				// The core passes a j2cs string, which is converted to a .NET string for the
 				// public event args.
-				e._Description = j2cs.Convert(description);
+				e._Description = j2cs.a(description);
 				try {
 					OnConnected(this, e);
 				} catch {}
@@ -359,9 +359,9 @@ namespace nsoftware.BribeNex {
 		void WhoisImpl.FireConnectionStatus(j2cs connectionEvent, int statusCode, j2cs description) {
 			if (OnConnectionStatus != null) {
 				WhoisConnectionStatusEventArgs e = new WhoisConnectionStatusEventArgs();
-				e._ConnectionEvent = j2cs.Convert(connectionEvent);
+				e._ConnectionEvent = j2cs.a(connectionEvent);
 				e._StatusCode = statusCode;
-				e._Description = j2cs.Convert(description);
+				e._Description = j2cs.a(description);
 				try {
 					OnConnectionStatus(this, e);
 				} catch {}
@@ -371,7 +371,7 @@ namespace nsoftware.BribeNex {
 			if (OnDisconnected != null) {
 				WhoisDisconnectedEventArgs e = new WhoisDisconnectedEventArgs();
 				e._StatusCode = statusCode;
-				e._Description = j2cs.Convert(description);
+				e._Description = j2cs.a(description);
 				try {
 					OnDisconnected(this, e);
 				} catch {}
@@ -381,7 +381,7 @@ namespace nsoftware.BribeNex {
 			if (OnError != null) {
 				WhoisErrorEventArgs e = new WhoisErrorEventArgs();
 				e._ErrorCode = errorCode;
-				e._Description = j2cs.Convert(description);
+				e._Description = j2cs.a(description);
 				try {
 					OnError(this, e);
 				} catch {}
@@ -397,14 +397,14 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string DefaultServer {
 			get {
-				string retVal = j2cs.Convert(obj.get_DefaultServer());
+				string retVal = j2cs.a(obj.get_DefaultServer());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_DefaultServer(j2cs.Convert(value));
+					obj.set_DefaultServer(j2cs.a(value));
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -416,14 +416,14 @@ namespace nsoftware.BribeNex {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string Domain {
 			get {
-				string retVal = j2cs.Convert(obj.get_Domain());
+				string retVal = j2cs.a(obj.get_Domain());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_Domain(j2cs.Convert(value));
+					obj.set_Domain(j2cs.a(value));
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -435,7 +435,7 @@ namespace nsoftware.BribeNex {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string DomainInfo {
 			get {
-				string retVal = j2cs.Convert(obj.get_DomainInfo());
+				string retVal = j2cs.a(obj.get_DomainInfo());
 				return retVal;
 			}
 		}
@@ -447,14 +447,14 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string FirewallHost {
 			get {
-				string retVal = j2cs.Convert(obj.get_FirewallHost());
+				string retVal = j2cs.a(obj.get_FirewallHost());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallHost(j2cs.Convert(value));
+					obj.set_FirewallHost(j2cs.a(value));
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -465,14 +465,14 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string FirewallPassword {
 			get {
-				string retVal = j2cs.Convert(obj.get_FirewallPassword());
+				string retVal = j2cs.a(obj.get_FirewallPassword());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallPassword(j2cs.Convert(value));
+					obj.set_FirewallPassword(j2cs.a(value));
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -490,7 +490,7 @@ namespace nsoftware.BribeNex {
 				try {
 					obj.set_FirewallPort(value);
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -510,7 +510,7 @@ namespace nsoftware.BribeNex {
 				try {
 					obj.set_FirewallType((int)value);
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -521,14 +521,14 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string FirewallUser {
 			get {
-				string retVal = j2cs.Convert(obj.get_FirewallUser());
+				string retVal = j2cs.a(obj.get_FirewallUser());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallUser(j2cs.Convert(value));
+					obj.set_FirewallUser(j2cs.a(value));
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -540,14 +540,14 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string LocalHost {
 			get {
-				string retVal = j2cs.Convert(obj.get_LocalHost());
+				string retVal = j2cs.a(obj.get_LocalHost());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_LocalHost(j2cs.Convert(value));
+					obj.set_LocalHost(j2cs.a(value));
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -558,14 +558,14 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string Server {
 			get {
-				string retVal = j2cs.Convert(obj.get_Server());
+				string retVal = j2cs.a(obj.get_Server());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_Server(j2cs.Convert(value));
+					obj.set_Server(j2cs.a(value));
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -583,7 +583,7 @@ namespace nsoftware.BribeNex {
 				try {
 					obj.set_Timeout(value);
 				}
-				catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
 		}
 
@@ -602,9 +602,9 @@ namespace nsoftware.BribeNex {
 			try {
 				// CoreException is rewrapped as BribeNexWhoisException so callers see only public
 				// exception types. The same pattern applies to every member below.
-				return j2cs.Convert(obj.Config(j2cs.Convert(configurationString)));
+				return j2cs.a(obj.Config(j2cs.a(configurationString)));
 			}
-			catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}
 
 		///<summary>Processes events from the internal control.</summary>
@@ -612,7 +612,7 @@ namespace nsoftware.BribeNex {
 			try {
 				obj.DoEvents();
 			}
-			catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}
 
 		///<summary>Interrupts the current action.</summary>
@@ -620,16 +620,16 @@ namespace nsoftware.BribeNex {
 			try {
 				obj.Interrupt();
 			}
-			catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}
 
 		/// <summary>Connects to the server and sends the query.</summary>
 		/// <param name="domain">Query to send.</param>
 		public void Query(string domain) {
 			try {
-				obj.Query(j2cs.Convert(domain));
+				obj.Query(j2cs.a(domain));
 			}
-			catch (global::nsoftware.core.CoreException ex) { throw new BribeNexWhoisException(ex); }
+			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}
 
 		/// <summary>
@@ -656,11 +656,11 @@ namespace nsoftware.BribeNex {
 			try {
 				// A lookup that throws leaves license_Error at 0, so the dialog gets whatever
 				// license_Key holds, possibly null.
-				license_Key = extraValues.GetLicenseSetting(53, null, ref license_Error, ref license_Key, false);
+				license_Key = ipw61e5.a(53, null, ref license_Error, ref license_Key, false);
 			}
 			catch (Exception) { }
-			if (license_Error != 0) license_Key = extraValues.GetError(license_Error);
-			(new AboutDialog(license_Key)).ShowDialog();
+			if (license_Error != 0) license_Key = ipw61e5.a(license_Error);
+			(new ipw61dj(license_Key)).ShowDialog();
 			return "";
 		}
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) {

@@ -78,6 +78,29 @@ namespace nsoftware.core
 		void b(byte[] text, bool eol);
 	}
 
+	// Ipport: Connected, ConnectionStatus, DataIn, Disconnected, Error, ReadyToSend.
+	internal interface ipw61d2
+	{
+		void a(int statusCode, j2cs.ipw61aa description);
+		void a(j2cs.ipw61aa connectionEvent, int statusCode, j2cs.ipw61aa description);
+		void a(byte[] text, bool eol);
+		void b(int statusCode, j2cs.ipw61aa description);
+		void c(int errorCode, j2cs.ipw61aa description);
+		void a();
+	}
+
+	// Ipdaemon: Connected, ConnectionRequest (the handler may clear accept[0]), DataIn,
+	// Disconnected, Error, ReadyToSend.
+	internal interface ipw61ab
+	{
+		void a(int connectionId, int statusCode, j2cs.ipw61aa description);
+		void a(bool[] accept);
+		void a(int connectionId, byte[] text, bool eol);
+		void b(int connectionId, int statusCode, j2cs.ipw61aa description);
+		void a(int errorCode, j2cs.ipw61aa description);
+		void a(int connectionId);
+	}
+
 	// Netdial: ConnectedEntry, Device, Error, PhonebookEntry, Status.
 	internal interface ipw61cf
 	{

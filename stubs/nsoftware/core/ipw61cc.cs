@@ -1,6 +1,9 @@
-// Stand-in for nsoftware.core.ipw61cc (missing): the library's TCP client core. It connects to a
-// remote host and port (optionally from a given local address) with the component's timeout,
-// and reads and writes lines and bytes. The firewall settings are kept; no firewall or proxy is
+// Stand-in for nsoftware.core.ipw61cc (missing): the library's TCP client core, and the engine of
+// the Ipport component. It connects to a remote host and port (optionally from a given local
+// address and port) with the component's timeout, and reads and writes lines and bytes. Connected
+// through c(host, port) or e(true), a reader thread hands on the data as it arrives, split at EOL
+// while AcceptData is set and kept for GetLine while it is not; an owner that is the Ipport event
+// interface (ipw61d2) gets the events. The firewall settings are kept; no firewall or proxy is
 // used by this stand-in.
 using System;
 using System.IO;
@@ -37,6 +40,12 @@ namespace nsoftware.core
 		private int maxLineLength = 2048;
 		private int inBufferSize = 8192;
 		private int outBufferSize = 8192;
+		private bool keepAlive;
+		private bool linger = true;
+		private int bytesSent;
+		// Data the reader thread received and has not handed on yet.
+		private readonly MemoryStream received = new MemoryStream();
+		private bool reading;
 
 		internal ipw61cc(object owner, object context) : base(owner)
 		{
@@ -81,6 +90,15 @@ namespace nsoftware.core
 		internal void c(j2cs.ipw61aa host, int port)
 		{
 			OpenConnection(j2cs.ipw61aa.a(host), port);
+			StartReader();
+		}
+
+		protected void StartReader()
+		{
+			lock (ah) {
+				received.SetLength(0);
+				reading = true;
+			}
 			Thread reader = new Thread(new ThreadStart(Receive));
 			reader.IsBackground = true;
 			reader.Start();
@@ -93,15 +111,10 @@ namespace nsoftware.core
 			try {
 				int n;
 				while (from != null && (n = from.Read(buffer, 0, buffer.Length)) > 0) {
-					byte[] chunk = new byte[n];
-					Array.Copy(buffer, chunk, n);
 					lock (ah) {
 						au(n);
-						try {
-							b(chunk, false);
-						} catch (ipw61cs error) {
-							g(error);
-						}
+						received.Write(buffer, 0, n);
+						Deliver(false);
 						Monitor.PulseAll(ah);
 					}
 				}
@@ -109,10 +122,72 @@ namespace nsoftware.core
 			} catch (ObjectDisposedException) {
 			}
 			lock (ah) {
-				if (stream == from)
+				reading = false;
+				if (stream == from) {
+					Deliver(true);
 					CloseConnection();
+				}
 				Monitor.PulseAll(ah);
 			}
+		}
+
+		// Hands on the received data while AcceptData is set: each line at EOL, or the data as it
+		// came when no EOL is set (or a line grows past MaxLineLength, or the connection ends).
+		private void Deliver(bool end)
+		{
+			while (acceptData && received.Length > 0) {
+				byte[] data = received.ToArray();
+				int at = eol.Length == 0 ? -1 : ipw61ap.b(data, eol, 0, data.Length);
+				byte[] piece;
+				bool line = at >= 0;
+				if (line) {
+					piece = new byte[at];
+					Array.Copy(data, piece, at);
+					at += eol.Length;
+				} else if (eol.Length == 0 || end || data.Length >= maxLineLength) {
+					piece = data;
+					at = data.Length;
+				} else {
+					return;
+				}
+				received.SetLength(0);
+				received.Write(data, at, data.Length - at);
+				try {
+					b(piece, line);
+				} catch (ipw61cs error) {
+					g(error);
+				}
+			}
+		}
+
+		// GetLine: the next line of the data kept while AcceptData is not set, waiting for it
+		// within the timeout; null when the connection ends first.
+		internal j2cs.ipw61aa cs()
+		{
+			lock (ah) {
+				ap();
+				while (true) {
+					byte[] data = received.ToArray();
+					int at = Array.IndexOf(data, (byte)10);
+					if (at >= 0 || (!reading && data.Length > 0)) {
+						int end = at >= 0 ? at : data.Length;
+						received.SetLength(0);
+						received.Write(data, Math.Min(end + 1, data.Length), data.Length - Math.Min(end + 1, data.Length));
+						if (end > 0 && data[end - 1] == 13)
+							end--;
+						return new j2cs.ipw61aa(data, 0, end);
+					}
+					if (!reading)
+						return null;
+					c0();
+				}
+			}
+		}
+
+		// SendLine: sends text and a line end.
+		internal void bd(j2cs.ipw61aa text)
+		{
+			h(nsoftware.core.j2cs.ipw61i.a(j2cs.ipw61aa.a(text) + "\r\n"));
 		}
 
 		// Reports an error that does not end the operation (Error event).
@@ -141,6 +216,9 @@ namespace nsoftware.core
 			acceptData = value;
 			if (value && pumpThread == System.Threading.Thread.CurrentThread && bs())
 				Pump();
+			else if (value)
+				lock (ah)
+					Deliver(!reading);
 		}
 
 		internal bool cb()
@@ -188,7 +266,44 @@ namespace nsoftware.core
 		internal void h(byte[] data)
 		{
 			WriteBytes(data);
+			bytesSent = data.Length;
 			au(data.Length);
+		}
+
+		// BytesSent: the bytes of the last send.
+		internal int cj()
+		{
+			return bytesSent;
+		}
+
+		// SetEOL from a part of an array.
+		internal void f(byte[] value, int offset, int length)
+		{
+			byte[] part = new byte[length];
+			Array.Copy(value, offset, part, 0, length);
+			j(part);
+		}
+
+		// KeepAlive and Linger (applied to each new connection; without Linger a connection is
+		// reset when it is closed).
+		internal void f(bool value) { keepAlive = value; }
+		internal bool br() { return keepAlive; }
+		internal void i(bool value) { linger = value; }
+		internal bool ck() { return linger; }
+
+		// LocalPort.
+		internal void at(int port)
+		{
+			if (bs())
+				throw new ipw61cs(1119, j2cs.ipw61aa.a("Cannot change the LocalPort while connected."));
+			LocalPort = port;
+		}
+
+		internal int co()
+		{
+			if (socket != null && LocalPort == 0)
+				return ((IPEndPoint)socket.LocalEndPoint).Port;
+			return LocalPort;
 		}
 
 		internal void c(byte[] data)
@@ -204,25 +319,42 @@ namespace nsoftware.core
 		}
 
 		// Connection events: status, connected, disconnected, ready to send.
+		// An owner that is the Ipport event interface gets them; engines override them.
 		public virtual void a(j2cs.ipw61aa connectionEvent, int code, j2cs.ipw61aa description, j2cs.ipw61aa detail)
 		{
+			if (owner is ipw61d2)
+				((ipw61d2)owner).a(connectionEvent, code, description);
 		}
 
 		public virtual void d(int code, j2cs.ipw61aa description)
 		{
+			if (owner is ipw61d2)
+				((ipw61d2)owner).a(code, description);
 		}
 
 		public virtual void b(int code, j2cs.ipw61aa description)
 		{
+			if (owner is ipw61d2)
+				((ipw61d2)owner).b(code, description);
 		}
 
 		public virtual void bu()
 		{
+			if (owner is ipw61d2)
+				((ipw61d2)owner).a();
+		}
+
+		public override void j(int code, j2cs.ipw61aa description)
+		{
+			if (owner is ipw61d2)
+				((ipw61d2)owner).c(code, description);
 		}
 
 		// Data received: a line (eol true) or a piece of data.
 		public virtual void b(byte[] data, bool eol)
 		{
+			if (owner is ipw61d2)
+				((ipw61d2)owner).a(data, eol);
 		}
 
 		// Reads until the other side closes, handing on lines (when EOL is set) or pieces.
@@ -283,8 +415,10 @@ namespace nsoftware.core
 		internal virtual void e(bool connect)
 		{
 			if (connect) {
-				if (!bs())
+				if (!bs()) {
 					OpenConnection(remoteHost, remotePort);
+					StartReader();
+				}
 			} else {
 				CloseConnection();
 			}
@@ -378,6 +512,7 @@ namespace nsoftware.core
 					throw new ipw61cs(10060, j2cs.ipw61aa.a("Timeout while connecting to " + host + ":" + port + "."));
 				}
 				s.EndConnect(ar);
+				s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, keepAlive);
 				s.ReceiveTimeout = cy() > 0 ? cy() * 1000 : 0;
 				s.SendTimeout = s.ReceiveTimeout;
 			} catch (ipw61cs) {
@@ -418,6 +553,8 @@ namespace nsoftware.core
 				stream = null;
 			}
 			if (s != null) {
+				if (!linger)
+					s.LingerState = new LingerOption(true, 0);
 				try {
 					s.Shutdown(SocketShutdown.Both);
 				} catch (Exception) {

@@ -21,8 +21,6 @@ namespace nsoftware.core
 		private j2cs.ipw61aa remoteUser = ipw61ez.r;
 		private j2cs.ipw61aa errorMessage = ipw61ez.r;
 		private byte[] errEol = new byte[0];
-		private int localPort;
-		private int bytesSent;
 
 		internal ipw61dh(object context) : base(null, context)
 		{
@@ -43,18 +41,11 @@ namespace nsoftware.core
 		internal byte[] r() { return errEol; }
 		internal void b(byte[] value, int offset, int length) { b(Part(value, offset, length)); }
 		// EOL.
-		internal void f(byte[] value, int offset, int length) { j(Part(value, offset, length)); }
-		// LocalPort (0: any; rsh needs a port below 1024 and takes one when this is 0).
-		internal void at(int port) { localPort = port; }
-		internal int co() { return localPort; }
-		// BytesSent.
-		internal int cj() { return bytesSent; }
 
 		// Stdin: sends data to the command.
 		internal void a(byte[] data)
 		{
 			h(data);
-			bytesSent += data.Length;
 		}
 
 		internal void a(byte[] data, int offset, int length)
@@ -81,10 +72,16 @@ namespace nsoftware.core
 			g(value);
 			if (bs())
 				a(false, true);
+			// rsh needs a local port below 1024 and takes one when LocalPort is 0.
 			bool rsh = bq() == 514;
-			if (rsh || localPort != 0)
-				BindLocalPort(rsh);
-			a(true, false);
+			int localPort = LocalPort;
+			if (rsh && localPort == 0)
+				LocalPort = -1;
+			try {
+				a(true, false);
+			} finally {
+				LocalPort = localPort;
+			}
 			// rexec: user, password; rsh: local user, remote user.
 			string first = rsh ? j2cs.ipw61aa.a(firstUser) : j2cs.ipw61aa.a(remoteUser);
 			string second = rsh ? j2cs.ipw61aa.a(remoteUser) : j2cs.ipw61aa.a(firstUser);
@@ -103,15 +100,6 @@ namespace nsoftware.core
 			} finally {
 				a(previous);
 			}
-		}
-
-		private void BindLocalPort(bool privileged)
-		{
-			if (!privileged || localPort != 0) {
-				LocalPort = localPort;
-				return;
-			}
-			LocalPort = -1;
 		}
 
 		// The command's output: lines (or pieces) are handed on as Stdout.
