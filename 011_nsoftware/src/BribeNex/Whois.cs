@@ -163,7 +163,7 @@ namespace nsoftware.BribeNex {
 
 	public class Whois:
 		System.Web.UI.Control
-		,WhoisImpl {
+		,ipw61do {
 		/// <summary>
 		/// This reads HttpContext.Current through a separate method. GetHttpContext wraps the call
 		/// so any exception it raises becomes null.
@@ -232,22 +232,22 @@ namespace nsoftware.BribeNex {
 				try {
 					SecurityPermission lp = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
 					lp.Assert();
-					obj = new global::nsoftware.core.WhoisCore(this, this);
+					obj = new global::nsoftware.core.ipw61az(this, this);
 				}
 				catch (System.Security.SecurityException) { }
 				catch (Exception) {
 				}
 				// These values must agree with the [DefaultValue] attributes on the properties, or
 				// the designer will serialize values that differ from the real defaults.
-				obj.set_DefaultServer(j2cs.a("whois.internic.net"));
-				obj.set_Domain(j2cs.a(""));
-				obj.set_FirewallHost(j2cs.a(""));
-				obj.set_FirewallPassword(j2cs.a(""));
-				obj.set_FirewallPort(0);
-				obj.set_FirewallType(0);
-				obj.set_FirewallUser(j2cs.a(""));
-				obj.set_LocalHost(j2cs.a(""));
-				obj.set_Timeout(60);
+				obj.a(j2cs.a("whois.internic.net"));
+				obj.d(j2cs.a(""));
+				obj.bg(j2cs.a(""));
+				obj.bb(j2cs.a(""));
+				obj.ar(0);
+				obj.@as(0);
+				obj.bc(j2cs.a(""));
+				obj.ba(j2cs.a(""));
+				obj.al(60);
 			}
 			catch (BribeNexException) { }
 			/* licensing checks */
@@ -344,7 +344,7 @@ namespace nsoftware.BribeNex {
 
 	#endregion
 	// implement events
-		void WhoisImpl.FireConnected(int statusCode, j2cs description) {
+		void ipw61do.a(int statusCode, j2cs description) {
 			if (OnConnected != null) {
 				WhoisConnectedEventArgs e = new WhoisConnectedEventArgs();
 				e._StatusCode = statusCode;
@@ -356,7 +356,7 @@ namespace nsoftware.BribeNex {
 				} catch {}
 			}
 		}
-		void WhoisImpl.FireConnectionStatus(j2cs connectionEvent, int statusCode, j2cs description) {
+		void ipw61do.a(j2cs connectionEvent, int statusCode, j2cs description) {
 			if (OnConnectionStatus != null) {
 				WhoisConnectionStatusEventArgs e = new WhoisConnectionStatusEventArgs();
 				e._ConnectionEvent = j2cs.a(connectionEvent);
@@ -367,7 +367,7 @@ namespace nsoftware.BribeNex {
 				} catch {}
 			}
 		}
-		void WhoisImpl.FireDisconnected(int statusCode, j2cs description) {
+		void ipw61do.b(int statusCode, j2cs description) {
 			if (OnDisconnected != null) {
 				WhoisDisconnectedEventArgs e = new WhoisDisconnectedEventArgs();
 				e._StatusCode = statusCode;
@@ -377,7 +377,7 @@ namespace nsoftware.BribeNex {
 				} catch {}
 			}
 		}
-		void WhoisImpl.FireError(int errorCode, j2cs description) {
+		void ipw61do.c(int errorCode, j2cs description) {
 			if (OnError != null) {
 				WhoisErrorEventArgs e = new WhoisErrorEventArgs();
 				e._ErrorCode = errorCode;
@@ -397,12 +397,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string DefaultServer {
 			get {
-				string retVal = j2cs.a(obj.get_DefaultServer());
+				string retVal = j2cs.a(obj.c());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_DefaultServer(j2cs.a(value));
+					obj.a(j2cs.a(value));
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -416,12 +416,12 @@ namespace nsoftware.BribeNex {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string Domain {
 			get {
-				string retVal = j2cs.a(obj.get_Domain());
+				string retVal = j2cs.a(obj.d());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_Domain(j2cs.a(value));
+					obj.d(j2cs.a(value));
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -435,7 +435,7 @@ namespace nsoftware.BribeNex {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string DomainInfo {
 			get {
-				string retVal = j2cs.a(obj.get_DomainInfo());
+				string retVal = j2cs.a(obj.b());
 				return retVal;
 			}
 		}
@@ -447,12 +447,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string FirewallHost {
 			get {
-				string retVal = j2cs.a(obj.get_FirewallHost());
+				string retVal = j2cs.a(obj.cl());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallHost(j2cs.a(value));
+					obj.bg(j2cs.a(value));
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -465,12 +465,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string FirewallPassword {
 			get {
-				string retVal = j2cs.a(obj.get_FirewallPassword());
+				string retVal = j2cs.a(obj.cv());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallPassword(j2cs.a(value));
+					obj.bb(j2cs.a(value));
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -483,12 +483,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public int FirewallPort {
 			get {
-				int retVal = obj.get_FirewallPort();
+				int retVal = obj.cq();
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallPort(value);
+					obj.ar(value);
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -503,12 +503,12 @@ namespace nsoftware.BribeNex {
 			get {
 				// The core stores the type as an int, and it is cast to the enum without a range
 				// check. An unknown value comes back as an undefined enum member.
-				WhoisFirewallTypes retVal = (WhoisFirewallTypes)obj.get_FirewallType();
+				WhoisFirewallTypes retVal = (WhoisFirewallTypes)obj.cm();
 			    return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallType((int)value);
+					obj.@as((int)value);
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -521,12 +521,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string FirewallUser {
 			get {
-				string retVal = j2cs.a(obj.get_FirewallUser());
+				string retVal = j2cs.a(obj.cc());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_FirewallUser(j2cs.a(value));
+					obj.bc(j2cs.a(value));
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -540,12 +540,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string LocalHost {
 			get {
-				string retVal = j2cs.a(obj.get_LocalHost());
+				string retVal = j2cs.a(obj.cd());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_LocalHost(j2cs.a(value));
+					obj.ba(j2cs.a(value));
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -558,12 +558,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public string Server {
 			get {
-				string retVal = j2cs.a(obj.get_Server());
+				string retVal = j2cs.a(obj.g());
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_Server(j2cs.a(value));
+					obj.b(j2cs.a(value));
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -576,12 +576,12 @@ namespace nsoftware.BribeNex {
 		[Browsable(true)]
 		public int Timeout {
 			get {
-				int retVal = obj.get_Timeout();
+				int retVal = obj.cy();
 				return retVal;
 			}
 			set {
 				try {
-					obj.set_Timeout(value);
+					obj.al(value);
 				}
 				catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 			}
@@ -592,7 +592,7 @@ namespace nsoftware.BribeNex {
 		/// constructor. It is null on every other path.
 		/// </summary>
 		private License licenseGo = null;
-		internal global::nsoftware.core.WhoisCore obj = null;
+		internal global::nsoftware.core.ipw61az obj = null;
 
 	#endregion
 
@@ -602,7 +602,7 @@ namespace nsoftware.BribeNex {
 			try {
 				// CoreException is rewrapped as BribeNexWhoisException so callers see only public
 				// exception types. The same pattern applies to every member below.
-				return j2cs.a(obj.Config(j2cs.a(configurationString)));
+				return j2cs.a(obj.bi(j2cs.a(configurationString)));
 			}
 			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}
@@ -610,7 +610,7 @@ namespace nsoftware.BribeNex {
 		///<summary>Processes events from the internal control.</summary>
 		public void DoEvents() {
 			try {
-				obj.DoEvents();
+				obj.cx();
 			}
 			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}
@@ -618,7 +618,7 @@ namespace nsoftware.BribeNex {
 		///<summary>Interrupts the current action.</summary>
 		public void Interrupt() {
 			try {
-				obj.Interrupt();
+				obj.a();
 			}
 			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}
@@ -627,7 +627,7 @@ namespace nsoftware.BribeNex {
 		/// <param name="domain">Query to send.</param>
 		public void Query(string domain) {
 			try {
-				obj.Query(j2cs.a(domain));
+				obj.c(j2cs.a(domain));
 			}
 			catch (global::nsoftware.core.ipw61cs ex) { throw new BribeNexWhoisException(ex); }
 		}

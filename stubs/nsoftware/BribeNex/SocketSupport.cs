@@ -1,11 +1,15 @@
 // Stand-ins for the missing public types of the socket components: the firewall types of Ipport,
-// Telnet and Rshell (callers name no member) and the exception of Ipdaemon.
+// Whois, Telnet and Rshell (callers name no member) and the exception of Ipdaemon.
 using System;
 using System.Runtime.Serialization;
 
 namespace nsoftware.BribeNex
 {
 	public enum IpportFirewallTypes
+	{
+	}
+
+	public enum WhoisFirewallTypes
 	{
 	}
 

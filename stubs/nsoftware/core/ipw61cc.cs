@@ -578,7 +578,7 @@ namespace nsoftware.core
 			}
 			if (n <= 0) {
 				CloseConnection();
-				throw new ipw61cs(10054, j2cs.ipw61aa.a("Connection dropped by remote host."));
+				throw new ipw61a2(ipw61a2.w);
 			}
 			inStart = 0;
 			inEnd = n;
