@@ -4,6 +4,7 @@ using System.ComponentModel.Design;
 using System.Web.UI;
 using System.Windows.Forms.Design;
 using nsoftware.BribeNex;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 namespace nsoftware.BribeNex {
 	/// <summary>
@@ -14,8 +15,8 @@ namespace nsoftware.BribeNex {
 	DefaultEvent("OnWont"),
 	LicenseProvider(typeof(TelnetExtraValues))
 	]
-	public class Telnet : System.Web.UI.Control, nsoftware.core.ItelnetEventListener {
-		internal nsoftware.core.Ctelnet obj;
+	public class Telnet : System.Web.UI.Control, nsoftware.core.ipw61b3 {
+		internal nsoftware.core.ipw61dw obj;
 
 		public delegate void OnCommandHandler(object sender, TelnetCommandEventArgs e);
 		public delegate void OnConnectedHandler(object sender, TelnetConnectedEventArgs e);
@@ -45,28 +46,28 @@ namespace nsoftware.BribeNex {
 			String runtimeLicense = initstr;
 			if (container != null) container.Add(this);		
 			try {
-				// This control implements ItelnetEventListener, so events from the core arrive
+				// This control implements ipw61b3, so events from the core arrive
 				// through the explicit interface methods below.
-				obj = new nsoftware.core.Ctelnet(this, this);
+				obj = new nsoftware.core.ipw61dw(this, this);
 				// Pushes the same defaults that the DefaultValue attributes declare, so designer
-				// serialization and the core's actual state agree. A CoreException during this
+				// serialization and the core's actual state agree. An ipw61cs during this
 				// setup is discarded and construction continues.
-				obj.setFirewallHost("");
-				obj.setFirewallPassword("");
-				obj.setFirewallPort(0);
-				obj.setFirewallType(0);
-				obj.setFirewallUser("");
-				obj.setKeepAlive(false);
-				obj.setLinger(true);
-				obj.setLocalPort(0);
-				obj.setRemoteHost("");
-				obj.setTimeout(0);
-				obj.setTransparent(false);
+				obj.bg(ipw61aa.a(""));
+				obj.bb(ipw61aa.a(""));
+				obj.ar(0);
+				obj.@as(0);
+				obj.bc(ipw61aa.a(""));
+				obj.f(false);
+				obj.i(true);
+				obj.at(0);
+				obj.be(ipw61aa.a(""));
+				obj.al(0);
+				obj.a(false);
 			}
-			catch (nsoftware.core.CoreException) { }
+			catch (nsoftware.core.ipw61cs) { }
 			
 			if (runtimeLicense != null) {
-				nsoftware.core.LicenseHelper.Validate(19, typeof(Telnet), runtimeLicense);
+				nsoftware.core.ipw61e5.a(19, typeof(Telnet), runtimeLicense);
 			} 
 			else if (FromLocalHost()) {
 			}
@@ -77,7 +78,7 @@ namespace nsoftware.BribeNex {
 				lock(typeof(LicenseManager)) {
 					LicenseContext oldContext = LicenseManager.CurrentContext;
 					try {
-						LicenseManager.CurrentContext = new nsoftware.core.IPWLicenseContext();
+						LicenseManager.CurrentContext = new nsoftware.core.ipw61a8();
 						// Locking the context stops other code from replacing CurrentContext while
 						// this validation runs.
 						LicenseManager.LockContext(licenseManagerLock);
@@ -88,7 +89,7 @@ namespace nsoftware.BribeNex {
 					    // falls through to this second check. The state value it sets is not read
 					    // afterwards.
 					    int state = 0;
-						nsoftware.core.LicenseHelper.Validate(19, typeof(Telnet), ref state);
+						nsoftware.core.ipw61e5.a(19, typeof(Telnet), ref state);
 					}
 					finally {
 						// Unlock must come before restoring CurrentContext: LicenseManager throws
@@ -276,7 +277,7 @@ namespace nsoftware.BribeNex {
 		public event OnWontHandler OnWont;
 
 		// Events functions
-		void nsoftware.core.ItelnetEventListener.Command(int commandCode) {
+		void nsoftware.core.ipw61b3.a(int commandCode) {
 			// Pattern shared by all listener methods: event args are built only when a handler is
 			// attached, and any exception a handler throws is discarded, so it never propagates
 			// back into the core.
@@ -289,30 +290,30 @@ namespace nsoftware.BribeNex {
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.Connected(int statusCode, String description) {
+		void nsoftware.core.ipw61b3.a(int statusCode, ipw61aa description) {
 			if (OnConnected != null) {
 				TelnetConnectedEventArgs e = new TelnetConnectedEventArgs();
 				e._StatusCode = statusCode;
-				e._Description = description;
+				e._Description = ipw61aa.a(description);
 				try {
 					OnConnected(this, e);
 				} catch { }
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.ConnectionStatus(String connectionEvent, int statusCode, String description) {
+		void nsoftware.core.ipw61b3.a(ipw61aa connectionEvent, int statusCode, ipw61aa description) {
 			if (OnConnectionStatus != null) {
 				TelnetConnectionStatusEventArgs e = new TelnetConnectionStatusEventArgs();
-				e._ConnectionEvent = connectionEvent;
+				e._ConnectionEvent = ipw61aa.a(connectionEvent);
 				e._StatusCode = statusCode;
-				e._Description = description;
+				e._Description = ipw61aa.a(description);
 				try {
 					OnConnectionStatus(this, e);
 				} catch { }
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.DataIn(byte[] text) {
+		void nsoftware.core.ipw61b3.a(byte[] text) {
 			if (OnDataIn != null) {
 				TelnetDataInEventArgs e = new TelnetDataInEventArgs();
 				e._TextB = text;
@@ -322,18 +323,18 @@ namespace nsoftware.BribeNex {
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.Disconnected(int statusCode, String description) {
+		void nsoftware.core.ipw61b3.b(int statusCode, ipw61aa description) {
 			if (OnDisconnected != null) {
 				TelnetDisconnectedEventArgs e = new TelnetDisconnectedEventArgs();
 				e._StatusCode = statusCode;
-				e._Description = description;
+				e._Description = ipw61aa.a(description);
 				try {
 					OnDisconnected(this, e);
 				} catch { }
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.Do(int optionCode) {
+		void nsoftware.core.ipw61b3.b(int optionCode) {
 			if (OnDo != null) {
 				TelnetDoEventArgs e = new TelnetDoEventArgs();
 				e._OptionCode = optionCode;
@@ -343,7 +344,7 @@ namespace nsoftware.BribeNex {
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.Dont(int optionCode) {
+		void nsoftware.core.ipw61b3.c(int optionCode) {
 			if (OnDont != null) {
 				TelnetDontEventArgs e = new TelnetDontEventArgs();
 				e._OptionCode = optionCode;
@@ -353,18 +354,18 @@ namespace nsoftware.BribeNex {
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.Error(int errorCode, String description) {
+		void nsoftware.core.ipw61b3.c(int errorCode, ipw61aa description) {
 			if (OnError != null) {
 				TelnetErrorEventArgs e = new TelnetErrorEventArgs();
 				e._ErrorCode = errorCode;
-				e._Description = description;
+				e._Description = ipw61aa.a(description);
 				try {
 					OnError(this, e);
 				} catch { }
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.ReadyToSend() {
+		void nsoftware.core.ipw61b3.a() {
 			if (OnReadyToSend != null) {
 				TelnetReadyToSendEventArgs e = new TelnetReadyToSendEventArgs();
 				try {
@@ -373,7 +374,7 @@ namespace nsoftware.BribeNex {
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.SubOption(byte[] subOption) {
+		void nsoftware.core.ipw61b3.b(byte[] subOption) {
 			if (OnSubOption != null) {
 				TelnetSubOptionEventArgs e = new TelnetSubOptionEventArgs();
 				e._SubOptionB = subOption;
@@ -383,7 +384,7 @@ namespace nsoftware.BribeNex {
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.Will(int optionCode) {
+		void nsoftware.core.ipw61b3.d(int optionCode) {
 			if (OnWill != null) {
 				TelnetWillEventArgs e = new TelnetWillEventArgs();
 				e._OptionCode = optionCode;
@@ -393,7 +394,7 @@ namespace nsoftware.BribeNex {
 			}
 			return;
 		}
-		void nsoftware.core.ItelnetEventListener.Wont(int optionCode) {
+		void nsoftware.core.ipw61b3.e(int optionCode) {
 			if (OnWont != null) {
 				TelnetWontEventArgs e = new TelnetWontEventArgs();
 				e._OptionCode = optionCode;
@@ -413,15 +414,15 @@ namespace nsoftware.BribeNex {
 		]
 		public Boolean AcceptData {
 			get {
-				Boolean ret = obj.getAcceptData();
+				Boolean ret = obj.cb();
 				return ret;
 			}
 			set {
 				try {
-					// Only CoreException is translated into BribeNexTelnetException, here and in
+					// Only ipw61cs is translated into BribeNexTelnetException, here and in
 					// every other member. Other exception types pass through unchanged.
-					obj.setAcceptData((Boolean)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.g((Boolean)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -434,7 +435,7 @@ namespace nsoftware.BribeNex {
 		]
 		public int BytesSent {
 			get {
-				int ret = obj.getBytesSent();
+				int ret = obj.cj();
 				return ret;
 			}
 		}
@@ -451,8 +452,8 @@ namespace nsoftware.BribeNex {
 			// properties: nothing here reads the value back.
 			set {
 				try {
-					obj.setCommand((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.h((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -465,13 +466,13 @@ namespace nsoftware.BribeNex {
 		]
 		public Boolean Connected {
 			get {
-				Boolean ret = obj.getConnected();
+				Boolean ret = obj.bs();
 				return ret;
 			}
 			set {
 				try {
-					obj.setConnected((Boolean)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.e((Boolean)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -484,8 +485,8 @@ namespace nsoftware.BribeNex {
 		public byte[] DataToSendB {
 			set {
 				try {
-					obj.setDataToSend(value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.e(value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -497,10 +498,10 @@ namespace nsoftware.BribeNex {
 		public String DataToSend {
 			set {
 				try {
-					// The String form converts text to bytes with TextEncoding first. DataToSendB
+					// The String form converts text to bytes with ipw61i first. DataToSendB
 					// passes the array to the core as given.
-					obj.setDataToSend(nsoftware.core.j2cs.TextEncoding.GetBytes(value));
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.e(nsoftware.core.j2cs.ipw61i.a(value));
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -510,8 +511,8 @@ namespace nsoftware.BribeNex {
 		/// </summary>
 		public void SetDataToSend(byte[] value, int offset, int length){
 			try {
-				obj.setDataToSend(value, offset, length);
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				obj.c(value, offset, length);
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 
 		[
@@ -524,8 +525,8 @@ namespace nsoftware.BribeNex {
 		public int DontOption {
 			set {
 				try {
-					obj.setDontOption((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.j((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -539,8 +540,8 @@ namespace nsoftware.BribeNex {
 		public int DoOption {
 			set {
 				try {
-					obj.setDoOption((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.k((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -553,8 +554,8 @@ namespace nsoftware.BribeNex {
 		public byte[] DoSubOptionB {
 			set {
 				try {
-					obj.setDoSubOption(value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.b(value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -568,15 +569,15 @@ namespace nsoftware.BribeNex {
 				try {
 					// Same text-to-bytes conversion as DataToSend. Use DoSubOptionB or
 					// SetDoSubOption for raw bytes.
-					obj.setDoSubOption(nsoftware.core.j2cs.TextEncoding.GetBytes(value));
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.b(nsoftware.core.j2cs.ipw61i.a(value));
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
 		public void SetDoSubOption(byte[] value, int offset, int length){
 			try {
-				obj.setDoSubOption(value, offset, length);
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				obj.b(value, offset, length);
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 
 		[
@@ -587,13 +588,13 @@ namespace nsoftware.BribeNex {
 		]
 		public String FirewallHost {
 			get {
-				String ret = obj.getFirewallHost();
+				String ret = ipw61aa.a(obj.cl());
 				return ret;
 			}
 			set {
 				try {
-					obj.setFirewallHost((String)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.bg(ipw61aa.a((String)value));
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -605,13 +606,13 @@ namespace nsoftware.BribeNex {
 		]
 		public String FirewallPassword {
 			get {
-				String ret = obj.getFirewallPassword();
+				String ret = ipw61aa.a(obj.cv());
 				return ret;
 			}
 			set {
 				try {
-					obj.setFirewallPassword((String)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.bb(ipw61aa.a((String)value));
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -623,13 +624,13 @@ namespace nsoftware.BribeNex {
 		]
 		public int FirewallPort {
 			get {
-				int ret = obj.getFirewallPort();
+				int ret = obj.cq();
 				return ret;
 			}
 			set {
 				try {
-					obj.setFirewallPort((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.ar((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -643,13 +644,13 @@ namespace nsoftware.BribeNex {
 			get {
 				// The core's int is cast straight to the enum, so a value with no named member
 				// comes back as that raw number rather than failing.
-				TelnetFirewallTypes ret = (TelnetFirewallTypes)obj.getFirewallType();
+				TelnetFirewallTypes ret = (TelnetFirewallTypes)obj.cm();
 				return ret;
 			}
 			set {
 				try {
-					obj.setFirewallType((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.@as((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 	
@@ -661,13 +662,13 @@ namespace nsoftware.BribeNex {
 		]
 		public String FirewallUser {
 			get {
-				String ret = obj.getFirewallUser();
+				String ret = ipw61aa.a(obj.cc());
 				return ret;
 			}
 			set {
 				try {
-					obj.setFirewallUser((String)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.bc(ipw61aa.a((String)value));
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -679,13 +680,13 @@ namespace nsoftware.BribeNex {
 		]
 		public Boolean KeepAlive {
 			get {
-				Boolean ret = obj.getKeepAlive();
+				Boolean ret = obj.br();
 				return ret;
 			}
 			set {
 				try {
-					obj.setKeepAlive((Boolean)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.f((Boolean)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -697,13 +698,13 @@ namespace nsoftware.BribeNex {
 		]
 		public Boolean Linger {
 			get {
-				Boolean ret = obj.getLinger();
+				Boolean ret = obj.ck();
 				return ret;
 			}
 			set {
 				try {
-					obj.setLinger((Boolean)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.i((Boolean)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -716,13 +717,13 @@ namespace nsoftware.BribeNex {
 		]
 		public String LocalHost {
 			get {
-				String ret = obj.getLocalHost();
+				String ret = ipw61aa.a(obj.cd());
 				return ret;
 			}
 			set {
 				try {
-					obj.setLocalHost((String)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.ba(ipw61aa.a((String)value));
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -734,13 +735,13 @@ namespace nsoftware.BribeNex {
 		]
 		public int LocalPort {
 			get {
-				int ret = obj.getLocalPort();
+				int ret = obj.co();
 				return ret;
 			}
 			set {
 				try {
-					obj.setLocalPort((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.at((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -752,13 +753,13 @@ namespace nsoftware.BribeNex {
 		]
 		public String RemoteHost {
 			get {
-				String ret = obj.getRemoteHost();
+				String ret = ipw61aa.a(obj.bt());
 				return ret;
 			}
 			set {
 				try {
-					obj.setRemoteHost((String)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.be(ipw61aa.a((String)value));
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -771,13 +772,13 @@ namespace nsoftware.BribeNex {
 		]
 		public int RemotePort {
 			get {
-				int ret = obj.getRemotePort();
+				int ret = obj.bq();
 				return ret;
 			}
 			set {
 				try {
-					obj.setRemotePort((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.ap((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 	
@@ -789,13 +790,13 @@ namespace nsoftware.BribeNex {
 		]
 		public int Timeout {
 			get {
-				int ret = obj.getTimeout();
+				int ret = obj.cy();
 				return ret;
 			}
 			set {
 				try {
-					obj.setTimeout((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.al((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -807,13 +808,13 @@ namespace nsoftware.BribeNex {
 		]
 		public Boolean Transparent {
 			get {
-				Boolean ret = obj.getTransparent();
+				Boolean ret = obj.b();
 				return ret;
 			}
 			set {
 				try {
-					obj.setTransparent((Boolean)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.a((Boolean)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -826,8 +827,8 @@ namespace nsoftware.BribeNex {
 		public byte[] UrgentDataB {
 			set {
 				try {
-					obj.setUrgentData(value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					SetUrgentData(value, 0, value.Length);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -841,15 +842,15 @@ namespace nsoftware.BribeNex {
 				try {
 					// Same text-to-bytes conversion as DataToSend. Use UrgentDataB or
 					// SetUrgentData for raw bytes.
-					obj.setUrgentData(nsoftware.core.j2cs.TextEncoding.GetBytes(value));
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					UrgentDataB = nsoftware.core.j2cs.ipw61i.a(value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
 		public void SetUrgentData(byte[] value, int offset, int length){
 			try {
-				obj.setUrgentData(value, offset, length);
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				obj.a(value, offset, length);
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 
 		[
@@ -862,8 +863,8 @@ namespace nsoftware.BribeNex {
 		public int WillOption {
 			set {
 				try {
-					obj.setWillOption((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.i((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -877,8 +878,8 @@ namespace nsoftware.BribeNex {
 		public int WontOption {
 			set {
 				try {
-					obj.setWontOption((int)value);
-				} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+					obj.g((int)value);
+				} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 			}
 		}
 
@@ -889,32 +890,32 @@ namespace nsoftware.BribeNex {
 			try {
 				// The configuration string is passed to the core unparsed, and the core's reply is
 				// returned as is.
-				return obj.config(configurationString);
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				return ipw61aa.a(obj.bi(ipw61aa.a(configurationString)));
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 				
 		public void Connect(String host) {
 			try {
-				obj.connect(host);
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				obj.a(ipw61aa.a(host));
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 		
 		public void Disconnect() {
 			try {
-				obj.disconnect();
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				obj.aj();
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 		
 		public void DoEvents() {
 			try {
-				obj.doEvents();
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				obj.cx();
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 		
 		public void Send(byte[] text) {
 			try {
-				obj.send(text);
-			} catch(nsoftware.core.CoreException e) { throw new BribeNexTelnetException(e); }
+				obj.e(text);
+			} catch(nsoftware.core.ipw61cs e) { throw new BribeNexTelnetException(e); }
 		}
 		
 	}

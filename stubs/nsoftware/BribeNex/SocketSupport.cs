@@ -13,6 +13,10 @@ namespace nsoftware.BribeNex
 	{
 	}
 
+	public enum TelnetFirewallTypes
+	{
+	}
+
 	[Serializable]
 	public class BribeNexIpdaemonException : BribeNexException
 	{

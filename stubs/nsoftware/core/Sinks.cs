@@ -49,20 +49,20 @@ namespace nsoftware.core
 		void a(int requestId, j2cs.ipw61aa responseSource, j2cs.ipw61aa responseStatus, int responseTime);
 	}
 
-	// The telnet engine ipw61dw, which no component wraps: Command, Connected, ConnectionStatus,
-	// Disconnected, SubOption, Do, Dont, Error, ReadyToSend, DataIn, Will, Wont.
+	// Telnet (engine ipw61dw): Command, Connected, ConnectionStatus, Disconnected, DataIn, Do,
+	// Dont, Error, ReadyToSend, SubOption, Will, Wont.
 	internal interface ipw61b3
 	{
 		void a(int command);
 		void a(int code, j2cs.ipw61aa description);
 		void a(j2cs.ipw61aa connectionEvent, int code, j2cs.ipw61aa description);
 		void b(int code, j2cs.ipw61aa description);
-		void a(byte[] subOption);
+		void a(byte[] data);
 		void b(int option);
 		void c(int option);
 		void c(int code, j2cs.ipw61aa description);
 		void a();
-		void b(byte[] data);
+		void b(byte[] subOption);
 		void d(int option);
 		void e(int option);
 	}
