@@ -8,6 +8,8 @@ using System.Web;
 using System.Web.UI;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
+using ipw61i = nsoftware.core.j2cs.ipw61i;
 
 namespace nsoftware.BribeNex {
   /// <summary>
@@ -44,7 +46,7 @@ namespace nsoftware.BribeNex {
   /// </example>
   [DefaultEvent("OnStdout")]
   [LicenseProvider(typeof(RshellExtraValues))]
-  public class Rshell : System.Web.UI.Control, BribeNexControl {
+  public class Rshell : System.Web.UI.Control, ipw61db {
     /// <summary>
     /// Used only by Render when there is no HTTP context, meaning design time. {0} is the control,
     /// {1} is its ID and {2} is a banner line.
@@ -139,26 +141,26 @@ namespace nsoftware.BribeNex {
       try {
         // If this throws, @this stays null, and every later property access will fail with a
         // NullReferenceException.
-        @this = new MibeNo(this, this);
+        @this = new ipw61d1(this, this);
         // Firewall fields start empty, with port 0 and type 0, so no firewall is used unless one
         // is configured.
-        @this.SetFirewallHost(JSString.toJSString(""));
-        @this.SetFirewallPassword(JSString.toJSString(""));
-        @this.SetFirewallPort(0);
-        @this.SetFirewallType(0);
-        @this.SetFirewallUser(JSString.toJSString(""));
-        @this.SetLocalUser(JSString.toJSString(""));
-        @this.SetRemoteHost(JSString.toJSString(""));
-        @this.SetRemoteUser(JSString.toJSString(""));
+        @this.bg(ipw61aa.a(""));
+        @this.bb(ipw61aa.a(""));
+        @this.ar(0);
+        @this.@as(0);
+        @this.bc(ipw61aa.a(""));
+        @this.a(ipw61aa.a(""));
+        @this.be(ipw61aa.a(""));
+        @this.b(ipw61aa.a(""));
         // Default timeout is 60, matching the DefaultValue on the Timeout property.
-        @this.SetTimeout(60);
+        @this.al(60);
       }
-      catch (MibeNoException) {
+      catch(ipw61cs) {
       }
       if (existingKey != null) {
         // An explicit init string takes priority and skips the local-host check and LicenseManager
         // entirely.
-        MibeNoJNI.SetRuntimeKey(21, typeof(Rshell), existingKey);
+        ipw61e5.a(21, typeof(Rshell), existingKey);
       }
       else if (!FromLocalHost()) {
         // At runtime inside a web request, validation uses a custom licence context. Outside a web
@@ -169,7 +171,7 @@ namespace nsoftware.BribeNex {
           lock (typeof(LicenseManager)) {
             LicenseContext oldContext = LicenseManager.CurrentContext;
             try {
-              LicenseManager.CurrentContext = new MibeNoLicenseContext();
+              LicenseManager.CurrentContext = new ipw61a8();
               // The context is locked so that other code cannot replace it while validation runs.
               // UnlockContext must be called with this same lock object.
               LicenseManager.LockContext(licenseManagerLock);
@@ -177,7 +179,7 @@ namespace nsoftware.BribeNex {
             }
             catch(Exception) {
               int licError = 0;
-              MibeNoJNI.GetDesignKey(21, typeof(Rshell), ref licError);
+              ipw61e5.a(21, typeof(Rshell), ref licError);
             }
             finally {
               LicenseManager.UnlockContext(licenseManagerLock);
@@ -264,11 +266,11 @@ namespace nsoftware.BribeNex {
     /// Called from the native layer. The event args are built only when there is a subscriber, and
     /// exceptions thrown by handlers are swallowed so they never reach the native caller.
     /// </summary>
-    void BribeNexControl.FireConnected(int statusCode, JSString description) {
+    void ipw61db.a(int statusCode, ipw61aa description) {
       if (OnConnected != null) {
         RshellConnectedEventArgs e = new RshellConnectedEventArgs();
         e._StatusCode = statusCode;
-        e._Description = JSString.fromJSString(description);
+        e._Description = ipw61aa.a(description);
         // Handler exceptions are discarded on purpose, so a faulty handler cannot break the
         // connection processing that raised the event.
         try {
@@ -282,12 +284,12 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// Same pattern: no allocation without subscribers, and handler exceptions are swallowed.
     /// </summary>
-    void BribeNexControl.FireConnectionStatus(JSString connectionEvent, int statusCode, JSString description) {
+    void ipw61db.a(ipw61aa connectionEvent, int statusCode, ipw61aa description) {
       if (OnConnectionStatus != null) {
         RshellConnectionStatusEventArgs e = new RshellConnectionStatusEventArgs();
-        e._ConnectionEvent = JSString.fromJSString(connectionEvent);
+        e._ConnectionEvent = ipw61aa.a(connectionEvent);
         e._StatusCode = statusCode;
-        e._Description = JSString.fromJSString(description);
+        e._Description = ipw61aa.a(description);
         try {
           OnConnectionStatus(this, e);
         }
@@ -299,11 +301,11 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// Same pattern as FireConnected, for a closed connection.
     /// </summary>
-    void BribeNexControl.FireDisconnected(int statusCode, JSString description) {
+    void ipw61db.b(int statusCode, ipw61aa description) {
       if (OnDisconnected != null) {
         RshellDisconnectedEventArgs e = new RshellDisconnectedEventArgs();
         e._StatusCode = statusCode;
-        e._Description = JSString.fromJSString(description);
+        e._Description = ipw61aa.a(description);
         try {
           OnDisconnected(this, e);
         }
@@ -316,11 +318,11 @@ namespace nsoftware.BribeNex {
     /// Same pattern. An exception thrown inside an OnError handler is itself lost and is not
     /// reported anywhere.
     /// </summary>
-    void BribeNexControl.FireError(int errorCode, JSString description) {
+    void ipw61db.c(int errorCode, ipw61aa description) {
       if (OnError != null) {
         RshellErrorEventArgs e = new RshellErrorEventArgs();
         e._ErrorCode = errorCode;
-        e._Description = JSString.fromJSString(description);
+        e._Description = ipw61aa.a(description);
         try {
           OnError(this, e);
         }
@@ -332,7 +334,7 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// The byte array from the native layer goes to the args without a copy.
     /// </summary>
-    void BribeNexControl.FireStderr(byte[] text, bool EOL) {
+    void ipw61db.a(byte[] text, bool EOL) {
       if (OnStderr != null) {
         RshellStderrEventArgs e = new RshellStderrEventArgs();
         e._TextB = text;
@@ -348,7 +350,7 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// The byte array from the native layer goes to the args without a copy.
     /// </summary>
-    void BribeNexControl.FireStdout(byte[] text, bool EOL) {
+    void ipw61db.b(byte[] text, bool EOL) {
       if (OnStdout != null) {
         RshellStdoutEventArgs e = new RshellStdoutEventArgs();
         e._TextB = text;
@@ -369,7 +371,7 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public int BytesSent {
       get {
-        int __retVal = @this.GetBytesSent();
+        int __retVal = @this.cj();
         return __retVal;
       }
     }
@@ -382,16 +384,16 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public String Command {
       get {
-        String __retVal = JSString.fromJSString(@this.GetCommand());
+        String __retVal = ipw61aa.a(@this.s());
         return __retVal;
       }
       // Native errors are rethrown as BribeNexRshellException, with the original exception wrapped
       // inside. Every setter and method below follows the same rule.
       set {
         try {
-          @this.SetCommand(JSString.toJSString(value));
+          @this.g(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -405,16 +407,16 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool Connected {
       get {
-        bool __retVal = @this.GetConnected();
+        bool __retVal = @this.bs();
         return __retVal;
       }
       // Setting this to true or false asks the native layer to open or close the connection, so
       // the setter can fail.
       set {
         try {
-          @this.SetConnected(value);
+          @this.e(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -428,14 +430,14 @@ namespace nsoftware.BribeNex {
     public byte[] EOLB {
       // Returns the stdout separator as raw bytes. EOL below gives the same value as a string.
       get {
-        byte[] __retVal = @this.GetEOL();
+        byte[] __retVal = @this.ci();
         return __retVal;
       }
       set {
         try {
-          @this.SetEOL(value);
+          @this.j(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -446,16 +448,16 @@ namespace nsoftware.BribeNex {
     [Description("Used to break the stdout data stream into chunks separated by its value.")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public String EOL {
-      // Same value as EOLB, converted between string and bytes with JSBytes.
+      // Same value as EOLB, converted between string and bytes with ipw61i.
       get {
-        String __retVal = JSBytes.fromBytes(@this.GetEOL());
+        String __retVal = ipw61i.a(@this.ci());
         return __retVal;
       }
       set {
         try {
-          @this.SetEOL(JSBytes.toBytes(value));
+          @this.j(ipw61i.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -466,9 +468,9 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public void SetEOL(byte[] value, int offset, int length) {
       try {
-        @this.SetEOL(value, offset, length);
+        @this.f(value, offset, length);
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -481,14 +483,14 @@ namespace nsoftware.BribeNex {
     public byte[] ErrEOLB {
       // Stderr separator as raw bytes. ErrEOL gives the same value as a string.
       get {
-        byte[] __retVal = @this.GetErrEOL();
+        byte[] __retVal = @this.r();
         return __retVal;
       }
       set {
         try {
-          ((BribeNexStreams)@this).SetErrEOL(value);
+          @this.b(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -500,14 +502,14 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public String ErrEOL {
       get {
-        String __retVal = JSBytes.fromBytes(@this.GetErrEOL());
+        String __retVal = ipw61i.a(@this.r());
         return __retVal;
       }
       set {
         try {
-          ((BribeNexStreams)@this).SetErrEOL(JSBytes.toBytes(value));
+          @this.b(ipw61i.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -518,9 +520,9 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public void SetErrEOL(byte[] value, int offset, int length) {
       try {
-        @this.SetErrEOL(value, offset, length);
+        @this.b(value, offset, length);
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -533,7 +535,7 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public String ErrorMessage {
       get {
-        String __retVal = JSString.fromJSString(@this.GetErrorMessage());
+        String __retVal = ipw61aa.a(@this.p());
         return __retVal;
       }
     }
@@ -545,14 +547,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public String FirewallHost {
       get {
-        String __retVal = JSString.fromJSString(@this.GetFirewallHost());
+        String __retVal = ipw61aa.a(@this.cl());
         return __retVal;
       }
       set {
         try {
-          @this.SetFirewallHost(JSString.toJSString(value));
+          @this.bg(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -565,14 +567,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public String FirewallPassword {
       get {
-        String __retVal = JSString.fromJSString(@this.GetFirewallPassword());
+        String __retVal = ipw61aa.a(@this.cv());
         return __retVal;
       }
       set {
         try {
-          @this.SetFirewallPassword(JSString.toJSString(value));
+          @this.bb(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -585,14 +587,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue(0)]
     public int FirewallPort {
       get {
-        int __retVal = @this.GetFirewallPort();
+        int __retVal = @this.cq();
         return __retVal;
       }
       set {
         try {
-          @this.SetFirewallPort(value);
+          @this.ar(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -607,15 +609,15 @@ namespace nsoftware.BribeNex {
       // The native integer is cast straight to the enum, with no check, so values the enum does
       // not define pass through.
       get {
-        RshellFirewallTypes __retVal = (RshellFirewallTypes) @this.GetFirewallType();
+        RshellFirewallTypes __retVal = (RshellFirewallTypes) @this.cm();
         return __retVal;
       }
       set {
         try {
           // Sent to the native layer as the enum's underlying integer.
-          @this.SetFirewallType((Int32) value);
+          @this.@as((Int32) value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -628,14 +630,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public String FirewallUser {
       get {
-        String __retVal = JSString.fromJSString(@this.GetFirewallUser());
+        String __retVal = ipw61aa.a(@this.cc());
         return __retVal;
       }
       set {
         try {
-          @this.SetFirewallUser(JSString.toJSString(value));
+          @this.bc(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -649,14 +651,14 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public String LocalHost {
       get {
-        String __retVal = JSString.fromJSString(@this.GetLocalHost());
+        String __retVal = ipw61aa.a(@this.cd());
         return __retVal;
       }
       set {
         try {
-          @this.SetLocalHost(JSString.toJSString(value));
+          @this.ba(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -670,14 +672,14 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public int LocalPort {
       get {
-        int __retVal = @this.GetLocalPort();
+        int __retVal = @this.co();
         return __retVal;
       }
       set {
         try {
-          @this.SetLocalPort(value);
+          @this.at(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -690,14 +692,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public String LocalUser {
       get {
-        String __retVal = JSString.fromJSString(@this.GetLocalUser());
+        String __retVal = ipw61aa.a(@this.a());
         return __retVal;
       }
       set {
         try {
-          @this.SetLocalUser(JSString.toJSString(value));
+          @this.a(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -710,14 +712,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public String RemoteHost {
       get {
-        String __retVal = JSString.fromJSString(@this.GetRemoteHost());
+        String __retVal = ipw61aa.a(@this.bt());
         return __retVal;
       }
       set {
         try {
-          @this.SetRemoteHost(JSString.toJSString(value));
+          @this.be(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -731,14 +733,14 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public int RemotePort {
       get {
-        int __retVal = @this.GetRemotePort();
+        int __retVal = @this.bq();
         return __retVal;
       }
       set {
         try {
-          @this.SetRemotePort(value);
+          @this.ap(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -751,14 +753,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public String RemoteUser {
       get {
-        String __retVal = JSString.fromJSString(@this.GetRemoteUser());
+        String __retVal = ipw61aa.a(@this.b());
         return __retVal;
       }
       set {
         try {
-          @this.SetRemoteUser(JSString.toJSString(value));
+          @this.b(ipw61aa.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -774,9 +776,9 @@ namespace nsoftware.BribeNex {
       // out.
       set {
         try {
-          ((BribeNexStreams)@this).SetStdin(value);
+          @this.a(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -787,12 +789,12 @@ namespace nsoftware.BribeNex {
     [Description("A string of data to be sent to the remote host while connected.")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public String Stdin {
-      // String form of StdinB, converted to bytes with JSBytes before sending.
+      // String form of StdinB, converted to bytes with ipw61i before sending.
       set {
         try {
-          ((BribeNexStreams)@this).SetStdin(JSBytes.toBytes(value));
+          @this.a(ipw61i.a(value));
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -803,9 +805,9 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public void SetStdin(byte[] value, int offset, int length) {
       try {
-        @this.SetStdin(value, offset, length);
+        @this.a(value, offset, length);
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -817,14 +819,14 @@ namespace nsoftware.BribeNex {
     [DefaultValue(60)]
     public int Timeout {
       get {
-        int __retVal = @this.GetTimeout();
+        int __retVal = @this.cy();
         return __retVal;
       }
       set {
         try {
-          @this.SetTimeout(value);
+          @this.al(value);
         }
-        catch(MibeNoException e) {
+        catch(ipw61cs e) {
           throw new BribeNexRshellException(e);
         }
       }
@@ -835,9 +837,9 @@ namespace nsoftware.BribeNex {
       try {
         // Passes a name=value or name string to the native layer and returns its reply as a .NET
         // string.
-        return JSString.fromJSString(@this.Config(JSString.toJSString(configurationString)));
+        return ipw61aa.a(@this.bi(ipw61aa.a(configurationString)));
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -845,9 +847,9 @@ namespace nsoftware.BribeNex {
     /// <include file='RshellDocs.xml' path='docs/methods[@name="Disconnect"]/*' />
     public void Disconnect() {
       try {
-        @this.Disconnect();
+        @this.aj();
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -857,9 +859,9 @@ namespace nsoftware.BribeNex {
       // Lets the native layer process pending events, which raises the On* events on the calling
       // thread.
       try {
-        @this.DoEvents();
+        @this.cx();
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -868,9 +870,9 @@ namespace nsoftware.BribeNex {
     public void Execute(String command) {
       // Runs the given command on RemoteHost. Output arrives through OnStdout and OnStderr.
       try {
-        @this.Execute(JSString.toJSString(command));
+        @this.e(ipw61aa.a(command));
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -879,9 +881,9 @@ namespace nsoftware.BribeNex {
     public void Send(byte[] text) {
       // Sends raw bytes over the open connection, the same way as setting StdinB.
       try {
-        @this.Send(text);
+        @this.a(text);
       }
-      catch(MibeNoException e) {
+      catch(ipw61cs e) {
         throw new BribeNexRshellException(e);
       }
     }
@@ -890,7 +892,7 @@ namespace nsoftware.BribeNex {
     /// The native wrapper behind every property and method. It is created in the constructor and
     /// disposed in MyDispose.
     /// </summary>
-    internal MibeNo @this;
+    internal ipw61d1 @this;
 
     /// <summary>Fired immediately after a connection completes (or fails).</summary>
     [Description("Fired immediately after a connection completes (or fails).")]

@@ -4,6 +4,8 @@ using System.Drawing.Design;
 using System.Web.UI;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
+using ipw61f = nsoftware.core.ipw61f;
 
 namespace nsoftware.BribeNex {
   /// <summary>

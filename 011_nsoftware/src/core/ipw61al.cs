@@ -84,7 +84,7 @@ namespace nsoftware.core {
 			try {
 				remoteAddress = nsoftware.core.j2cs.ipw61aa.a(ipw61v.c(host).ToString());
 			}
-			catch (ipw61f) {
+			catch (j2cs.ipw61f) {
 				throw new ipw61cs(102);
 			}
 		}

@@ -1,6 +1,8 @@
 // Stand-ins for the missing public types of the socket components: the firewall types of Ipport,
-// Whois, Telnet and Rshell (callers name no member) and the exception of Ipdaemon.
+// Whois, Telnet and Rshell (callers name only Rshell's ftNone, no firewall), the exception of
+// Ipdaemon and the about-box editor of Rshell.
 using System;
+using System.Drawing.Design;
 using System.Runtime.Serialization;
 
 namespace nsoftware.BribeNex
@@ -17,6 +19,11 @@ namespace nsoftware.BribeNex
 	{
 	}
 
+	public enum RshellFirewallTypes
+	{
+		ftNone = 0
+	}
+
 	[Serializable]
 	public class BribeNexIpdaemonException : BribeNexException
 	{
@@ -25,5 +32,10 @@ namespace nsoftware.BribeNex
 		public BribeNexIpdaemonException(string msg, Exception e) : base(msg, e) {}
 		protected BribeNexIpdaemonException(SerializationInfo info, StreamingContext context) : base(info, context) {}
 		internal BribeNexIpdaemonException(nsoftware.core.ipw61cs e) : base(e) {}
+	}
+
+	// The about-box editor of Rshell's About property (design time).
+	public class AboutRshellTypeEditor : UITypeEditor
+	{
 	}
 }

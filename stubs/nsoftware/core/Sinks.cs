@@ -101,6 +101,13 @@ namespace nsoftware.core
 		void a(int connectionId);
 	}
 
+	// Ipinfo: Error, RequestComplete.
+	internal interface ipw61bw
+	{
+		void a(int errorCode, j2cs.ipw61aa description);
+		void a(int requestId, int statusCode, j2cs.ipw61aa description);
+	}
+
 	// Netdial: ConnectedEntry, Device, Error, PhonebookEntry, Status.
 	internal interface ipw61cf
 	{
