@@ -7,6 +7,8 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
+using ipw61i = nsoftware.core.j2cs.ipw61i;
 
 namespace nsoftware.BribeNex
 {
