@@ -1,9 +1,15 @@
 // Example (not part of the build) for components of the vendored nsoftware part that no job of
-// the program uses: a UDP echo on 127.0.0.1 with two Udpport components and, when a DNS server
-// is given ("host:port", e.g. a local dnsmasq), an MX lookup with the Mx component.
+// the program uses, each against a peer on this machine: a UDP echo with two Udpport components; a
+// TCP echo server (Ipdaemon) with an Ipport client, watched by Ipmonitor (raw sockets: root only);
+// a Telnet client that negotiates an option with an Ipdaemon; a Whois query answered by an Ipdaemon
+// on the whois port 43 (root only); host and service look-ups with Ipinfo. Given "mx" and a DNS
+// server ("host:port", e.g. a local dnsmasq) and a domain, an MX lookup with the Mx component; given
+// "rsh", an rsh server ("host:port", e.g. scripts/rshserver), a user and a command, the command's
+// output through Rshell.
 //   mcs -r:build/nsoftware.BribeNex/nsoftware.BribeNex.dll -r:System.Web.dll \
 //       -out:build/nsoftware.BribeNex/Example.exe stubs/nsoftware/Example/Example.cs
-//   MONO_IOMAP=all mono build/nsoftware.BribeNex/Example.exe [127.0.0.1:53 example.org]
+//   MONO_IOMAP=all mono build/nsoftware.BribeNex/Example.exe [mx 127.0.0.1:53 example.org]
+//       [rsh 127.0.0.1:514 renridor-rsh "echo hello"]
 using System;
 using System.Text;
 using System.Threading;
@@ -41,8 +47,101 @@ class Example
 			return 1;
 		}
 
-		if (args.Length >= 2) {
-			string[] server2 = args[0].Split(':');
+		// TCP: an echo server and a client, watched by Ipmonitor.
+		Ipmonitor monitor = new Ipmonitor();
+		int packets = 0;
+		monitor.OnIPPacket += delegate(object sender, IpmonitorIPPacketEventArgs e) {
+			if (e.IPProtocol == 6 && (e.DestinationPort == 17008 || e.SourcePort == 17008))
+				packets++;
+		};
+		try {
+			monitor.LocalHost = "127.0.0.1";
+			monitor.Active = true;
+		} catch (BribeNexIpmonitorException e) {
+			Console.WriteLine("Ipmonitor: " + e.Message);
+		}
+		Ipdaemon daemon = new Ipdaemon();
+		daemon.OnConnected += delegate(object sender, IpdaemonConnectedEventArgs e) { daemon.EOL[e.ConnectionId] = "\r\n"; };
+		daemon.OnDataIn += delegate(object sender, IpdaemonDataInEventArgs e) { daemon.SendLine(e.ConnectionId, "echo: " + e.Text); };
+		daemon.LocalHost = "127.0.0.1";
+		daemon.LocalPort = 17008;
+		daemon.Listening = true;
+		Ipport port = new Ipport();
+		port.OnDataIn += delegate(object sender, IpportDataInEventArgs e) {
+			Console.WriteLine("TCP reply: " + e.Text);
+			answered.Set();
+		};
+		port.EOL = "\r\n";
+		port.Connect("127.0.0.1", 17008);
+		port.SendLine("hello");
+		answered.WaitOne(5000, false);
+		port.Disconnect();
+		Thread.Sleep(200);
+		if (monitor.Active) {
+			monitor.Active = false;
+			Console.WriteLine("Ipmonitor: " + packets + " TCP packets of port 17008");
+		}
+
+		// Telnet: the daemon asks the client to echo; the client refuses, then sends a line.
+		Telnet telnet = new Telnet();
+		telnet.OnDo += delegate(object sender, TelnetDoEventArgs e) {
+			Console.WriteLine("Telnet: DO " + e.OptionCode + ", answered WONT");
+			telnet.WontOption = e.OptionCode;
+		};
+		telnet.OnDataIn += delegate(object sender, TelnetDataInEventArgs e) {
+			Console.WriteLine("Telnet: " + e.Text.Trim());
+			answered.Set();
+		};
+		daemon.OnConnected += delegate(object sender, IpdaemonConnectedEventArgs e) { daemon.DataToSendB[e.ConnectionId] = new byte[] { 255, 253, 1 }; };
+		telnet.RemotePort = 17008;
+		telnet.Connect("127.0.0.1");
+		telnet.DataToSend = "hello\r\n";
+		answered.WaitOne(5000, false);
+		telnet.Disconnect();
+		daemon.Shutdown();
+
+		// Whois: a server on port 43 that names itself as the registrar, then answers.
+		Ipdaemon whoisServer = new Ipdaemon();
+		whoisServer.OnConnected += delegate(object sender, IpdaemonConnectedEventArgs e) { whoisServer.EOL[e.ConnectionId] = "\r\n"; };
+		whoisServer.OnDataIn += delegate(object sender, IpdaemonDataInEventArgs e) {
+			whoisServer.SendLine(e.ConnectionId, e.Text.StartsWith("domain ") ? "Whois Server: 127.0.0.1" : "Domain Name: " + e.Text);
+			whoisServer.Disconnect(e.ConnectionId);
+		};
+		try {
+			whoisServer.LocalHost = "127.0.0.1";
+			whoisServer.LocalPort = 43;
+			whoisServer.Listening = true;
+			Whois whois = new Whois();
+			whois.DefaultServer = "127.0.0.1";
+			whois.Query("example.org");
+			Console.WriteLine("Whois (registrar " + whois.Server + "): " + whois.DomainInfo.Trim());
+			whoisServer.Shutdown();
+		} catch (BribeNexIpdaemonException e) {
+			Console.WriteLine("Whois: no server on port 43: " + e.Message);
+		}
+
+		// Ipinfo: a host and a service.
+		Ipinfo info = new Ipinfo();
+		info.HostName = "localhost";
+		info.ServiceName = "telnet";
+		Console.WriteLine("Ipinfo: localhost is " + info.HostAddress + ", telnet is port " + info.ServicePort + "/" + info.ServiceProtocol);
+
+		for (int i = 0; i + 2 < args.Length; i += 3) {
+			string[] server2 = args[i + 1].Split(':');
+			if (args[i] == "rsh" && i + 3 < args.Length) {
+				Rshell rshell = new Rshell();
+				rshell.OnStdout += delegate(object sender, RshellStdoutEventArgs e) { Console.WriteLine("Rshell: " + e.Text); };
+				rshell.RemoteHost = server2[0];
+				if (server2.Length > 1)
+					rshell.RemotePort = Int32.Parse(server2[1]);
+				rshell.LocalUser = rshell.RemoteUser = args[i + 2];
+				rshell.EOL = "\n";
+				rshell.Execute(args[i + 3]);
+				i++;
+				continue;
+			}
+			if (args[i] != "mx")
+				continue;
 			Mx mx = new Mx();
 			mx.DNSServer = server2[0];
 			if (server2.Length > 1)
@@ -51,7 +150,7 @@ class Example
 			mx.OnResponse += delegate(object sender, MxResponseEventArgs e) {
 				Console.WriteLine("MX " + e.Domain + ": " + e.MailServer + " (preference " + e.Precedence + ")");
 			};
-			mx.Resolve("postmaster@" + args[1]);
+			mx.Resolve("postmaster@" + args[i + 2]);
 		}
 		return 0;
 	}
