@@ -20,13 +20,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 	/// layer (002) in a domain whose configuration names that database as the web application's web.config
 	/// does. Every name begins with Tag. Three incidents of the user ServiceUser, each an index of the arrays
 	/// of values: 0 and 2 assigned to the administrator, 1 to ServiceUser; work order 0 (under incident 0)
-	/// assigned to the administrator, 1 to ServiceUser.
+	/// assigned to the administrator, 1 to ServiceUser; an inactive user; a user of the administrators
+	/// (Administrator, who may log in: password secret1).
 	/// </summary>
 	public class HelpDeskDesktopData
 	{
 		public readonly string Tag = BusinessTestHost.Unique("desk");
 		public readonly long[] Incidents, WorkOrders;
-		public readonly long ServiceUser, InactiveUser;
+		public readonly long ServiceUser, InactiveUser, Administrator;
 
 		// the value of each tree's field for incident 0, 1, 2 (the groups, categories, ... are made here)
 		public static readonly long[] Statuses = { (long)IncidentStatusEnum.New, (long)IncidentStatusEnum.InProgress, (long)IncidentStatusEnum.New };
@@ -55,6 +56,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Services = (long[])domain.GetData("services");
 				ServiceUser = (long)domain.GetData("serviceUser");
 				InactiveUser = (long)domain.GetData("inactiveUser");
+				Administrator = (long)domain.GetData("administrator");
 			}
 			finally
 			{
@@ -75,7 +77,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
 			long serviceUser = BusinessTestHost.NewUser(service, tag + "user", "secret1", tag + "user@example.org");
 			AppDomain.CurrentDomain.SetData("serviceUser", serviceUser);
-			AppDomain.CurrentDomain.SetData("inactiveUser", NewInactiveUser(service, tag + "gone"));
+			AppDomain.CurrentDomain.SetData("inactiveUser", NewUser(service, tag + "gone", false, RoleEntityEnum.ServiceUser, GroupEntityEnum.ServiceUsers));
+			AppDomain.CurrentDomain.SetData("administrator", NewUser(service, tag + "admin", true, RoleEntityEnum.Administrator, GroupEntityEnum.Administrators));
 
 			long[] groups = new long[2], categories = new long[2], origins = new long[2], closures = new long[2], services = new long[2];
 			for (int i = 0; i < 2; i++)
@@ -148,13 +151,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 			return (long)ids[0];
 		}
 
-		static long NewInactiveUser(IBusinessService service, string userName)
+		// A user who receives e-mail, of one role and group; password secret1.
+		static long NewUser(IBusinessService service, string userName, bool active, RoleEntityEnum role, GroupEntityEnum group)
 		{
 			UserEntity user = new UserEntity();
 			user.AddUsersRow(0, "Test", userName, "", "", "", userName + "@example.org", "", "", "", "", "", "", 0, "", "", "", "", "", "", "", "", "",
-				"secret1", userName, "", 0, "", "", true, false);
-			user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add((long)RoleEntityEnum.ServiceUser);
-			user.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add((long)GroupEntityEnum.ServiceUsers);
+				"secret1", userName, "", 0, "", "", true, active);
+			user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add((long)role);
+			user.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add((long)group);
 			return Create(service, EntityManagerEnum.UserEntityManager, user);
 		}
 	}
@@ -292,7 +296,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			find[WebSession.Name(page, "GoButton")] = "Go";
 			List<long> found = Listed(web.Post(path, page, null, null, find), "UsersPreviewFrame.aspx");
 			found.Sort();
-			Assert.Equal(new long[] { data.ServiceUser, data.InactiveUser }, found.ToArray());
+			Assert.Equal(new long[] { data.ServiceUser, data.InactiveUser, data.Administrator }, found.ToArray());
 
 			string preview = web.Get("IncidentManagementDesktop/UsersPreviewFrame.aspx?PrimaryKey=" + data.ServiceUser);
 			Assert.Contains("value=\"" + data.Tag + "user@example.org\"", preview);
@@ -357,11 +361,35 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("The printer jams.", preview);
 		}
 
-		// My profile opens the user editor on the logged user's own record.
+		// My profile opens the user editor on the logged user's own record: a preference changed there (no e-mails) is
+		// stored, and the next page, the user's preview, shows it.
 		[Fact]
-		public void UserProfileOpensTheLoggedUsersOwnRecord()
+		public void UserProfileSavesAChangedPreferenceThatTheNextPageShows()
 		{
-			Assert.Contains("/AdministrationDesktop/UserEdit.aspx?PrimaryKey=2&amp;", web.Get("IncidentManagementDesktop/UserProfileFrame.aspx"));
+			WebSession own = new WebSession();
+			using (HttpWebResponse response = own.LogIn(data.Tag + "admin", "secret1"))
+			{
+				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+			}
+			string profile = HttpUtility.HtmlDecode(own.Get("IncidentManagementDesktop/UserProfileFrame.aspx"));
+			string path = Regex.Match(profile, "window\\.open\\('/(AdministrationDesktop/UserEdit\\.aspx\\?PrimaryKey=" + data.Administrator + "&[^']*)'").Groups[1].Value;
+			Assert.NotEqual("", path);
+			string page = own.Get(path);
+			Assert.True(SendMails(page));
+			NameValueCollection noMails = new NameValueCollection();
+			noMails.Add(WebSession.Name(page, "SendMailsCheckBox"), null);
+			own.Post(path, page, "GPE$GT$MT", "0", noMails);
+
+			Assert.False((bool)WebSession.Scalar("SELECT ReceiveEmails FROM Users WHERE UserID = @id", "@id", data.Administrator));
+			Assert.False(SendMails(own.Get("IncidentManagementDesktop/UsersPreviewFrame.aspx?PrimaryKey=" + data.Administrator)));
+		}
+
+		// Whether a page's "receive e-mails" check box is checked.
+		static bool SendMails(string page)
+		{
+			Match box = Regex.Match(page, "<input[^>]*id=\"[^\"]*SendMailsCheckBox\"[^>]*>");
+			Assert.True(box.Success, "no SendMailsCheckBox");
+			return box.Value.Contains("checked");
 		}
 
 		// Each tab of the left menu loads its frame (the frame's own control in it).
@@ -370,7 +398,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			Dictionary<string, string> controls = new Dictionary<string, string>();
 			controls["HomeFrame.aspx"] = "class=\"psHome\"";
-			controls["UserProfileFrame.aspx"] = "UserEdit.aspx";
+			controls["UserProfileFrame.aspx"] = "UserEdit.aspx?PrimaryKey=2&amp;";
 			controls["UsersFrame.aspx"] = "UsersPreviewFrame.aspx";
 			controls["EmailFrame.aspx"] = "EmailsDataGridBase";
 			controls["WorkOrdersFrame.aspx"] = "WorkOrderPreviewFrame.aspx";
