@@ -66,9 +66,20 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		{
 			return null;
 		}
+		/// <summary>
+		/// Every article and folder needs a title (one of spaces counts as empty).
+		/// </summary>
 		public ValidationInfo Validate()
 		{
-			return new ValidationInfo();
+			ValidationInfo validationInfo = new ValidationInfo();
+			foreach(KnowledgeBaseItemDataSet.KnowledgeBaseItemRow row in this.KnowledgeBaseItem.Rows)
+			{
+				if(0 == row.Title.Trim().Length)
+				{
+					validationInfo.ErrorMessages.Add(LanguageResourceManager.GetStringByID(LanguageLabelEnum.KnowledgeBase_Item_Validate_Blank_Title));
+				}
+			}
+			return validationInfo;
 		}
 	}
 }

@@ -7939,7 +7939,7 @@ public enum LanguageLabelEnum : long
            
 
 	            /// <summary>
-	            /// Knowledge base: 170000 to 170027.
+	            /// Knowledge base: 170000 to 170028.
 	            /// </summary>
 	            KnowledgeBase_Item = 170000L, 
            
@@ -8023,6 +8023,9 @@ public enum LanguageLabelEnum : long
            
 
 	            KnowledgeBase_Item_Warning_PermanentArticleDelete, 
+           
+
+	            KnowledgeBase_Item_Validate_Blank_Title, 
            
 
 	            /// <summary>
