@@ -65,6 +65,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
             _generalControlsContainer = new GeneralControlsContainer();
         }
 
+        //! Writes the page without indentation: Mono's writer puts its indent before the text of a
+        //! multi-line text box, which the browser then posts back as part of the text
+        protected override HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter tw)
+        {
+            return new HtmlTextWriter(tw, "");
+        }
+
         //! Gets the unique ID to be used in this page instance
         public uint UniquePageSessionId
         {

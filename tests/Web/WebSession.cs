@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				StringBuilder text = new StringBuilder();
 				foreach (string key in form)
 				{
-					foreach (string value in form.GetValues(key))
+					foreach (string value in form.GetValues(key) ?? new string[0])
 					{
 						text.Append(text.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(key)).Append('=').Append(HttpUtility.UrlEncode(value));
 					}
@@ -223,7 +223,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 					{
 						foreach (string value in changes.GetValues(key))
 						{
-							form.Add(key, value);
+							if (value != null)
+							{
+								form.Add(key, value);
+							}
 						}
 					}
 				}
