@@ -56,11 +56,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             {
                 LanguagesDataGridBase.Columns[1].HeaderText = GetLanguageLabel(LanguageLabelEnum.LanguagePopup_GridColumn1);
 
-                // The item values drive Update: 1 shows all, 0 shows enabled, 2 shows disabled.
+                // The item values drive Update: 2 shows all, 1 shows enabled, 0 shows disabled.
                 // The list order differs from the value order, so match by value, not index.
-                LanguageFilterDropdownList.Items.Add(new ListItem(GetLanguageLabel(LanguageLabelEnum.LanguagePopup_ShowAllLanguage), "1"));
-                LanguageFilterDropdownList.Items.Add(new ListItem(GetLanguageLabel(LanguageLabelEnum.LanguagePopup_ShowEnabledLanguage), "0"));
-                LanguageFilterDropdownList.Items.Add(new ListItem(GetLanguageLabel(LanguageLabelEnum.LanguagePopup_ShowDisabledLanguage), "2"));
+                LanguageFilterDropdownList.Items.Add(new ListItem(GetLanguageLabel(LanguageLabelEnum.LanguagePopup_ShowAllLanguage), "2"));
+                LanguageFilterDropdownList.Items.Add(new ListItem(GetLanguageLabel(LanguageLabelEnum.LanguagePopup_ShowEnabledLanguage), "1"));
+                LanguageFilterDropdownList.Items.Add(new ListItem(GetLanguageLabel(LanguageLabelEnum.LanguagePopup_ShowDisabledLanguage), "0"));
                 LanguageFilterDropdownList.AutoPostBack = true;
                 // Seeds the grid's sort expression with LanguageName before the first Display
                 // reads the last sort mode.
@@ -153,8 +153,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             IBusinessService bService = BusinessFactory.CreateService();
             IEntityManager EntityManager = bService.CreateEntityManager(EntityManagerEnum.LanguageEntityManager);
             LanguageEntity languageEntity = EntityManager.CreateEmptyEntity() as LanguageEntity;
-            // The first query fetches every language sorted by name to fill the default language
-            // list. The filter queries below run separately afterwards.
+            // The first query fetches the enabled languages sorted by name to fill the default
+            // language list. The filter queries below run separately afterwards.
             languageEntity.AddLanguageRow(0, "", 0, "", "", true);
             LanguageEntity languageEntityMask = EntityManager.CreateEmptyEntity() as LanguageEntity;
             languageEntityMask.AddLanguageRow(0, "", 0, "", "", true);
@@ -181,11 +181,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             }
 
 
-            // Value 1, and 0 for an empty or unreadable selection, keep the full list from the
-            // first query. So does the -1 sentinel from the helper.
+            // Value 1 keeps the enabled languages of the first query; 0, also given for an empty
+            // or unreadable selection and for the -1 sentinel, runs the query for disabled ones.
             long languageFilterValue = this.HelperForGetIDFormDropDownList(LanguageFilterDropdownList);
 
-            //0 -- all active language, 1-- all languages, 2-- all inactive language
+            //0 -- all inactive language, 1-- all active language, 2-- all languages
             if (0 == languageFilterValue)
             {
                 languageEntity = EntityManager.CreateEmptyEntity() as LanguageEntity;
