@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Renridor.ServiceDesk.Tests.Business;
+using Xunit;
+
+namespace Renridor.ServiceDesk.Tests.Web
+{
+	/// <summary>
+	/// The administration desktop's General tab over HTTP, as the administrator: the general settings popup
+	/// (options, languages, scheduler), the e-mail settings popup with the mailbox of scripts/mailserver, the
+	/// licensing popup. What a test changes in the site's options it puts back.
+	/// </summary>
+	public class GeneralAdministrationTests
+	{
+		const string GeneralFrame = "ServiceDeskDesktop/GeneralFrame.aspx";
+
+		readonly WebSession _web = WebSession.Administrator();
+
+		[Fact]
+		public void ChangedGeneralOptionIsStoredAndShownAgain()
+		{
+			string properties = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=0");
+			string page = _web.Get(properties);
+			string rows = WebSession.Name(page, "DesktopGridNumberOfRowsTextbox");
+			string former = WebSession.Form(page)[rows];
+			string changed = (int.Parse(former) + 1).ToString();
+			try
+			{
+				Click(properties, page, "Save", Fields(rows, changed));
+				Assert.Equal(changed, Option(1));
+				Assert.Equal(changed, WebSession.Form(_web.Get(properties))[rows]);
+			}
+			finally
+			{
+				page = _web.Get(properties);
+				Click(properties, page, "Save", Fields(rows, former));
+			}
+		}
+
+		[Fact]
+		public void SMTPSettingsPointedAtTheMailServerAreStoredAndCarryTheNotificationMails()
+		{
+			// an unknown sender's mail makes him a user (mode 2), and he is mailed his new account
+			string sender = "i25" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			NameValueCollection former = SaveEmailSettings(Mailbox(Fields("EmailAutomationModeRadioButtonList", "2",
+				"OutgoingEmailServerTextbox", "127.0.0.1", "OutgoingEmailServerPortNumberTextbox", Port("RENRIDOR_SMTP_PORT", "10025"),
+				"EnableSendingEmailsCheckBox", "on")));
+			try
+			{
+				Assert.Equal("127.0.0.1", Option(9));
+				Assert.Equal(Port("RENRIDOR_SMTP_PORT", "10025"), Option(10));
+				string page = _web.Get(EmailSettings);
+				Assert.Equal("127.0.0.1", WebSession.Form(page)[WebSession.Name(page, "OutgoingEmailServerTextbox")]);
+
+				Deliver("New Sender <" + sender + "@example.org>", sender + " printer");
+				RunNow();
+			}
+			finally
+			{
+				SaveEmailSettings(former);
+			}
+			string mail = null;
+			foreach (string file in Directory.GetFiles(Path.Combine(MailServer("outgoing"), "new")))
+			{
+				string text = File.ReadAllText(file);
+				mail = text.Contains("To: <" + sender + "@example.org>") ? text : mail;
+			}
+			Assert.True(null != mail, "no mail to " + sender + " went through the SMTP server");
+			Assert.Contains("User name: " + sender, mail);
+		}
+
+		[Fact]
+		public void RunNowQueuesThePOPMailboxsMessages()
+		{
+			string subject = "i25 run now " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			NameValueCollection former = SaveEmailSettings(Mailbox(Fields("EmailAutomationModeRadioButtonList", "0")));
+			try
+			{
+				Deliver("someone@example.org", subject);
+				RunNow();
+			}
+			finally
+			{
+				SaveEmailSettings(former);
+			}
+			Assert.Equal(1, Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Email WHERE Title = @Title", "@Title", subject)));
+		}
+
+		[Fact]
+		public void POP3AndIMAPTestsSayYesWithTheMailboxPasswordAndNoWithAWrongOne()
+		{
+			string settings = Opened(GeneralFrame, _web.Get(GeneralFrame), "EmailSettingsEdit.aspx");
+			string page = _web.Get(settings);
+			foreach (string server in new string[] { "POP3", "IMAP" })
+			{
+				string port = "POP3" == server ? Port("RENRIDOR_POP3_PORT", "10110") : Port("RENRIDOR_IMAP_PORT", "10143");
+				string button = "POP3" == server ? "TestPOPButton" : "TestIMAPButton";
+				foreach (string password in new string[] { "secret", "wrong" })
+				{
+					NameValueCollection fields = Fields(WebSession.Name(page, server + "ServerTextbox"), "127.0.0.1",
+						WebSession.Name(page, server + "PortTextbox"), port, WebSession.Name(page, server + "UsernameTextbox"), "helpdesk",
+						server + "PasswordINPUT", password, WebSession.Name(page, button), "Test");
+					string answer = HttpUtility.UrlDecode(_web.Post(settings, page, null, null, fields));
+					Assert.Contains("The connection to the " + server + " server " + ("secret" == password ? "succeeded." : "failed."), answer);
+				}
+			}
+		}
+
+		[Fact]
+		public void LanguageExportedImportedUnderAnotherNameAndEditedShowsItsTextOnAPage()
+		{
+			string name = "AAAA " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string languages = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=1");
+
+			// export English: its file holds every label
+			string page = Filter(languages, "Enabled languages");
+			page = Click(languages, page, "Export", Fields(RowBox(page, "English (United States)"), "on"));
+			string export = Opened(languages, page, "ExportLanguagePopup.aspx");
+			Match download = Regex.Match(_web.Get(export), "HiddenDownloadFrame\\.aspx\\?LanguageID=\\d+");
+			byte[] english;
+			using (HttpWebResponse response = _web.Send(new Uri(new Uri(export), "../CommonDialogs/" + download.Value).ToString(), "Mozilla/5.0", null))
+			{
+				english = WebSession.Bytes(response);
+			}
+			string xml = Encoding.UTF8.GetString(english);
+			foreach (string label in Enum.GetNames(typeof(JaltaZo.LanguageLabelEnum)))
+			{
+				Assert.Contains("<data id=\"" + label + "\">", xml);
+			}
+
+			// imported under another name, it is listed
+			page = Import(languages, name, english);
+			Assert.Contains(">" + name + "<", page);
+			Assert.Contains("The language was imported.", HttpUtility.UrlDecode(page));
+			long language = Convert.ToInt64(WebSession.Scalar("SELECT LanguageID FROM Languages WHERE LanguageName = @Name", "@Name", name));
+			try
+			{
+				// a label's text changed in the file and imported again under that name: the edit popup shows it first
+				string text = "Correo " + name + ":";
+				Import(languages, name, Encoding.UTF8.GetBytes(Regex.Replace(xml, "(<data id=\"Email_Csharp\">\\s*<value>)[^<]*", "${1}" + text)));
+				string labels = _web.Get(Opened(languages, page, "EditLanguagePopup.aspx?PrimaryKey=" + language));
+				Assert.Matches(new Regex("Email_Csharp</span>\\s*</td><td>" + Regex.Escape(text) + "</td>"), labels);
+				Assert.True(labels.IndexOf("Email_Csharp") < labels.IndexOf("Common_"), "the changed label is not the first");
+
+				// made the default language, the log-in page speaks it
+				page = _web.Get(languages);
+				string defaultLanguage = WebSession.Name(page, "DefaultLanguageDropdownList");
+				string former = WebSession.Form(page)[defaultLanguage];
+				try
+				{
+					Click(languages, page, "Save", Fields(defaultLanguage, language.ToString()));
+					Assert.Contains(text, new WebSession().Get("LogIn.aspx"));
+				}
+				finally
+				{
+					Click(languages, _web.Get(languages), "Save", Fields(defaultLanguage, former));
+				}
+				Assert.Contains("E-mail:", new WebSession().Get("LogIn.aspx"));
+			}
+			finally
+			{
+				WebSession.Query("DELETE FROM LanguageLabel WHERE LanguageID = @ID; DELETE FROM Languages WHERE LanguageID = @ID", "@ID", language);
+			}
+		}
+
+		[Fact]
+		public void LanguageIsDisabledEnabledAndDeleted()
+		{
+			string name = "AAAA " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string languages = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=1");
+			Import(languages, name, File.ReadAllBytes(Path.Combine(BusinessDomain.Checkout, "013_RenridorServiceDeskSimpleWebInte/src/english.xml")));
+			string active = "SELECT Active FROM Languages WHERE LanguageName = @Name";
+
+			string page = Filter(languages, "Enabled languages");
+			page = Click(languages, page, "Disable", Fields(RowBox(page, name), "on"));
+			Assert.False(Convert.ToBoolean(WebSession.Scalar(active, "@Name", name)));
+			Assert.DoesNotContain(">" + name + "<", page);
+
+			page = Filter(languages, "Disabled languages");
+			page = Click(languages, page, "Enable", Fields(RowBox(page, name), "on"));
+			Assert.True(Convert.ToBoolean(WebSession.Scalar(active, "@Name", name)));
+
+			// removing asks first
+			page = Filter(languages, "Enabled languages");
+			string confirmation = Opened(languages, page, "ConfirmationPopup.aspx");
+			_web.Post(confirmation, _web.Get(confirmation), null, null, Fields("OkButton", "OK"));
+			page = Click(languages, page, "Remove Selected", Fields(RowBox(page, name), "on"));
+			Assert.Null(WebSession.Scalar(active, "@Name", name));
+			Assert.DoesNotContain(">" + name + "<", page);
+		}
+
+		[Fact]
+		public void FileThatIsNotALanguageFileGivesTheImportPagesMessage()
+		{
+			string languages = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=1");
+			string import = Opened(languages, _web.Get(languages), "ImportLanguagePopup.aspx");
+			using (HttpWebResponse response = _web.Upload(import, _web.Get(import), "ImportLanguageInputField", "other.xml",
+				Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?>\n<other><data id=\"Email_Csharp\" /></other>\n"), Fields("ImportLanguageButton", "Import")))
+			{
+				string page = WebSession.Text(response);
+				Assert.Contains("The file is not a language file.", page);
+				Assert.DoesNotContain("window.close();", page);
+			}
+		}
+
+		[Fact]
+		public void LicensingPageShowsTheStandardLicenceAndItsNamedUsersAndRefusesAMadeUpKey()
+		{
+			object namedUser = WebSession.Scalar("INSERT INTO NamedUser (UserID) VALUES (2); SELECT @@IDENTITY");
+			try
+			{
+				string licensing = Opened(GeneralFrame, _web.Get(GeneralFrame), "LicensingEdit.aspx");
+				string page = _web.Get(licensing);
+				Assert.Equal("Standard", WebSession.Form(page)[WebSession.Name(page, "ApplicationTypeTextBox")]);
+				Assert.Equal("", WebSession.Form(page)["LicenceKeyText"]);
+				Assert.Matches(new Regex("MembersDataGridBase.*>Administrator</span>", RegexOptions.Singleline), page);
+
+				string answer = HttpUtility.UrlDecode(Click(licensing, page, "Save", Fields("LicenceKeyText", "RENRIDOR-MADE-UP-KEY-0001")));
+				Assert.Contains("The license key is not valid.", answer);
+				Assert.Equal("", WebSession.Scalar("SELECT LicenseKey FROM License"));
+			}
+			finally
+			{
+				WebSession.Query("DELETE FROM NamedUser WHERE NamedUserID = @ID", "@ID", namedUser);
+			}
+		}
+
+		const string EmailSettings = "AdministrationDesktop/EmailSettingsEdit.aspx?PrimaryKey=0";
+
+		// Saves the e-mail settings popup with fields (control ID or raw field name, then the value; null for a box
+		// left unchecked) and gives back those fields as they were.
+		NameValueCollection SaveEmailSettings(NameValueCollection fields)
+		{
+			string page = _web.Get(EmailSettings);
+			NameValueCollection form = WebSession.Form(page), changes = new NameValueCollection(), former = new NameValueCollection();
+			foreach (string id in fields)
+			{
+				string name = id.EndsWith("INPUT") ? id : WebSession.Name(page, id);
+				former.Add(id, form[name]);
+				changes.Add(name, fields[id]);
+			}
+			Click(EmailSettings, page, "Save", changes);
+			return former;
+		}
+
+		// The fields with the POP3 settings of the mailbox of scripts/mailserver.
+		static NameValueCollection Mailbox(NameValueCollection fields)
+		{
+			fields.Add(Fields("POP3ServerTextbox", "127.0.0.1", "POP3PortTextbox", Port("RENRIDOR_POP3_PORT", "10110"),
+				"POP3UsernameTextbox", "helpdesk", "POP3PasswordINPUT", "secret", "POPEnableCheckBox", "on"));
+			return fields;
+		}
+
+		// Presses the scheduler's Run Now, on the scheduler tab of the general settings.
+		void RunNow()
+		{
+			string scheduler = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=2");
+			string page = _web.Get(scheduler);
+			_web.Post(scheduler, page, null, null, Fields(WebSession.Name(page, "ForceSchedulerButton"), "Run Now"));
+		}
+
+		// Imports file under name through the import popup of the language tab at path, as its toolbar button does:
+		// the popup, then the opener's postback; gives back the language tab after it.
+		string Import(string path, string name, byte[] file)
+		{
+			string page = _web.Get(path);
+			string import = Opened(path, page, "ImportLanguagePopup.aspx");
+			using (HttpWebResponse response = _web.Upload(import, _web.Get(import), "ImportLanguageInputField", "language.xml", file,
+				Fields("LanguageNameTextBox", name, "ImportLanguageButton", "Import")))
+			{
+				Assert.Contains("window.close();", WebSession.Text(response));
+			}
+			return Click(path, page, "Import", null);
+		}
+
+		// The language tab at path showing the languages of the filter item with text.
+		string Filter(string path, string text)
+		{
+			string page = _web.Get(path);
+			string filter = WebSession.Name(page, "LanguageFilterDropdownList");
+			return _web.Post(path, page, filter, "", Fields(filter, Regex.Match(page, "<option[^>]*value=\"(\\d)\">" + text + "<").Groups[1].Value));
+		}
+
+		// Clicks the toolbar button with text on page: the toolbar's postback with the button's index.
+		string Click(string path, string page, string text, NameValueCollection changes)
+		{
+			Match button = Regex.Match(page, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;(\\d+)&#39;\\);\"><img[^>]*>&nbsp;" + Regex.Escape(text) + "&nbsp;");
+			Assert.True(button.Success, "no button " + text);
+			return _web.Post(path, page, button.Groups[1].Value, button.Groups[2].Value, changes);
+		}
+
+		// The address that page (got from path) opens in a window or dialog, whose path holds name.
+		static string Opened(string path, string page, string name)
+		{
+			Match open = Regex.Match(HttpUtility.HtmlDecode(page), "(?:open|showModalDialog)\\('([^']*" + Regex.Escape(name) + "[^']*)'");
+			Assert.True(open.Success, "nothing opens " + name);
+			return new Uri(new Uri(path.StartsWith("http") ? path : WebSession.Site + path), open.Groups[1].Value.Replace(" ", "%20")).ToString();
+		}
+
+		// The field name of the check box on the grid row that shows text.
+		static string RowBox(string page, string text)
+		{
+			Match row = Regex.Match(page, "name=\"([^\"]+\\$SelectCheckBox)\"[^>]*/>\\s*</td><td[^>]*>(?:<div[^>]*><span[^>]*>)?" + Regex.Escape(text) + "<");
+			Assert.True(row.Success, "no row " + text);
+			return row.Groups[1].Value;
+		}
+
+		static NameValueCollection Fields(params string[] pairs)
+		{
+			NameValueCollection fields = new NameValueCollection();
+			for (int i = 0; i + 1 < pairs.Length; i += 2)
+			{
+				fields[pairs[i]] = pairs[i + 1];
+			}
+			return fields;
+		}
+
+		static string Option(long id)
+		{
+			return (string)WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = @ID", "@ID", id);
+		}
+
+		static string Port(string setting, string port)
+		{
+			return WebSession.Setting(setting, port);
+		}
+
+		// Delivers a message from sender into the mailbox of scripts/mailserver.
+		static void Deliver(string from, string subject)
+		{
+			string maildir = MailServer("maildir"), name = Regex.Replace(subject, "\\W", ".") + ".renridor";
+			File.WriteAllText(Path.Combine(maildir, "tmp/" + name), "From: " + from + "\nTo: helpdesk@localhost\nMessage-ID: <" + name
+				+ "@example.org>\nSubject: " + subject + "\n\nSent to the help desk.\n", Encoding.ASCII);
+			File.Move(Path.Combine(maildir, "tmp/" + name), Path.Combine(maildir, "new/" + name));
+		}
+
+		// A folder that scripts/mailserver names (maildir, outgoing).
+		static string MailServer(string folder)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" " + folder);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			using (Process script = Process.Start(start))
+			{
+				string output = script.StandardOutput.ReadToEnd().Trim();
+				script.WaitForExit();
+				return output;
+			}
+		}
+	}
+}
