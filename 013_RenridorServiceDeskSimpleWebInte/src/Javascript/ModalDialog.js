@@ -43,13 +43,6 @@
 		{
 			if( e.preventDefault ) e.preventDefault();
 			if( e.stopImmediatePropagation ) e.stopImmediatePropagation();
-			// a postback that follows the call in the same handler waits for the replayed click
-			var post = window.__doPostBack;
-			if( post )
-			{
-				window.__doPostBack = function() {};
-				window.setTimeout( function() { window.__doPostBack = post; }, 0 );
-			}
 			var timer = window.setInterval( function()
 			{
 				if( dialog.closed )
