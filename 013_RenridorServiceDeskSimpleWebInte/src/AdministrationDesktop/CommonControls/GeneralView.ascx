@@ -25,6 +25,6 @@
 	</tr>
 	<tr>
 		<td><b><asp:Label id="WelcomeMessageLabel" runat="server" /></b></td>
-		<td colspan="6"><asp:TextBox id="WelcomeMessageTextBox" runat="server" Width="100%" /></td>
+		<td colspan="6"><asp:TextBox id="WelcomeMessageTextBox" runat="server" TextMode="MultiLine" Rows="3" Width="100%" /></td>
 	</tr>
 </table>
