@@ -199,10 +199,16 @@ INSERT INTO Role (RoleID, RoleName, Description, Active) VALUES (4, N'Service Us
 SET IDENTITY_INSERT Role OFF;
 GO
 
+-- the main business unit, which a self-registered user joins or under which his own unit is made
+SET IDENTITY_INSERT BusinessUnit ON;
+INSERT INTO BusinessUnit (BusinessUnitID, BusinessUnitName, Active) VALUES (1, N'Main business unit', 1);
+SET IDENTITY_INSERT BusinessUnit OFF;
+GO
+
 -- passwords are SHA-1 hex as 002 Authentication stores them
 SET IDENTITY_INSERT Users ON;
 INSERT INTO Users (UserID, FirstName, LastName, Description, Email, Password, UserName, GUID, LanguageID, ReceiveEmails, Active) VALUES (1, N'System', N'User', N'The system''s own user (scheduler)', N'', N'317F1E761F2FAA8DA781A4762B9DCC2C5CAD209A', N'system', N'', 40, 0, 1);
-INSERT INTO Users (UserID, FirstName, LastName, Description, Email, Password, UserName, GUID, LanguageID, ReceiveEmails, Active) VALUES (2, N'Administrator', N'', N'Help desk administrator', N'', N'D033E22AE348AEB5660FC2140AEC35850C4DA997', N'administrator', N'', 40, 1, 1);
+INSERT INTO Users (UserID, FirstName, LastName, Description, Email, Password, UserName, GUID, LanguageID, ReceiveEmails, Active) VALUES (2, N'Administrator', N'User', N'Help desk administrator', N'', N'D033E22AE348AEB5660FC2140AEC35850C4DA997', N'administrator', N'', 40, 1, 1);
 SET IDENTITY_INSERT Users OFF;
 GO
 
