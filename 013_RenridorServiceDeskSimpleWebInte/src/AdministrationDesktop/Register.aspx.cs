@@ -103,7 +103,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 
         IEntityManager userEntityManager = businessService.CreateEntityManager(EntityManagerEnum.UserEntityManager);
 
-        ArrayList lstUserGroupsThatHaveInsertPermsDefaultEnabled = PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
+        ArrayList lstUserGroupsThatHaveInsertPermsDefaultEnabled = PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member);
         lstUserGroupsThatHaveInsertPermsDefaultEnabled.Add(4L);
 
         ArrayList lstUserGroupsThatHaveInsertPerms = PopupEntity.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member);
