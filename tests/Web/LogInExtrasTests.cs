@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web;
+using Renridor.ServiceDesk.Tests.Business;
+using Xunit;
+
+namespace Renridor.ServiceDesk.Tests.Web
+{
+	/// <summary>
+	/// The log-in page's extras over HTTP (J1, J2): the forgotten password popup (a new password mailed through the
+	/// SMTP server of scripts/mailserver), self-registration (Register.aspx) and the second log-in page, ntlm.aspx.
+	/// </summary>
+	public class LogInExtrasTests
+	{
+		[Fact]
+		public void ForgottenPasswordMailsANewPasswordThatLogsIn()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 10);
+			string userName = "forgot" + tag;
+			string email = userName + "@example.org";
+			// an administrator of this test's own, with the password "oldpassword"; a user of another kind has no
+			// licence to log in with the new password
+			WebSession.Query("INSERT INTO Users (FirstName, LastName, Email, Password, UserName, LanguageID, ReceiveEmails, Active) VALUES (@First, @Last, @Email, @Password, @UserName, 40, 1, 1)",
+				"@First", "Forgetful", "@Last", "Administrator", "@Email", email, "@Password", Sha1("oldpassword"), "@UserName", userName);
+			long userID = Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @UserName", "@UserName", userName));
+			WebSession.Query("INSERT INTO User_Role (UserID, RoleID) VALUES (@UserID, 2)", "@UserID", userID);
+			object sending = WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = 15");
+			WebSession.Query("UPDATE Options SET OptionValue = 'True' WHERE OptionID = 15");
+			try
+			{
+				// an empty field: the popup stays open with its message, and nothing is sent
+				int mails = OutgoingMails().Length;
+				string popup = ForgotPassword(new WebSession(), "");
+				Assert.Contains("Enter your e-mail address. A new password will be sent to it.", popup);
+				Assert.DoesNotContain("window.close();", popup);
+
+				// an e-mail no user has: the popup closes, nothing is sent and no password changes
+				Assert.Contains("window.close();", ForgotPassword(new WebSession(), "nobody" + tag + "@example.org"));
+				Assert.Equal(mails, OutgoingMails().Length);
+				Assert.Equal(Sha1("oldpassword"), WebSession.Scalar("SELECT Password FROM Users WHERE UserID = @UserID", "@UserID", userID));
+
+				// the user's e-mail: a mail with the new password, which logs in; the old one is refused
+				Assert.Contains("window.close();", ForgotPassword(new WebSession(), email));
+				string mail = Assert.Single(OutgoingMails(), delegate (string text) { return text.Contains("X-RcptTo: " + email); });
+				Match password = Regex.Match(mail, "Your new password is: (\\S+)");
+				Assert.True(password.Success, mail);
+				using (HttpWebResponse response = new WebSession().LogIn(userName, password.Groups[1].Value))
+				{
+					Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+				}
+				using (HttpWebResponse response = new WebSession().LogIn(userName, "oldpassword"))
+				{
+					Assert.Contains("The user name or password is not correct.", WebSession.Text(response));
+				}
+			}
+			finally
+			{
+				WebSession.Query("UPDATE Options SET OptionValue = @Value WHERE OptionID = 15", "@Value", sending);
+			}
+		}
+
+		[Fact]
+		public void RegisteredUserIsStoredAndRefusedByTheLicenceCheck()
+		{
+			WebSession web = new WebSession();
+			string path = HttpUtility.HtmlDecode(Regex.Match(web.Get("LogIn.aspx"), "window\\.open\\(&#39;(Register\\.aspx[^&]*)&#39;").Groups[1].Value);
+			Assert.Equal("Register.aspx?PrimaryKey=0", path);
+			string userName = "registered" + Guid.NewGuid().ToString("N").Substring(0, 10);
+
+			// a required field left empty: the page's message, and no user
+			string page = web.Get(path);
+			string answer = web.Post(path, page, "IDGeneralToolbar$MT", "0", RegisterFields(page, userName, ""));
+			Assert.Contains("MessagePopup.aspx?Text=" + HttpUtility.UrlEncode("Please enter the last name.<br>"), answer);
+			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @UserName", "@UserName", userName));
+
+			// the full form: the user is stored, the page says so and closes
+			answer = web.Post(path, answer, "IDGeneralToolbar$MT", "0", RegisterFields(answer, userName, "Registrant"));
+			Assert.Contains("MessagePopup.aspx?Text=" + HttpUtility.UrlEncode("The new user was registered."), answer);
+			Assert.Contains("window.close();", answer);
+			System.Data.DataRow user = WebSession.Query("SELECT FirstName, LastName, Email, Active FROM Users WHERE UserName = @UserName", "@UserName", userName).Rows[0];
+			Assert.Equal("Rita", user["FirstName"]);
+			Assert.Equal("Registrant", user["LastName"]);
+			Assert.Equal(userName + "@example.org", user["Email"]);
+			Assert.Equal(true, user["Active"]);
+
+			// the new user is no administrator, so without a licence key the log-in is refused
+			using (HttpWebResponse response = new WebSession().LogIn(userName, "secret1"))
+			{
+				Assert.Contains("Invalid license data, log in not allowed.", WebSession.Text(response));
+			}
+		}
+
+		[Fact]
+		public void AdministratorLogsInThroughTheSecondLogInPage()
+		{
+			WebSession web = new WebSession();
+			NameValueCollection form = WebSession.Form(web.Get("ntlm.aspx"));
+			form["UserNameTextBox"] = "administrator";
+			form["PasswordTextBox"] = "admin";
+			form["LogInButton"] = "Log In";
+			using (HttpWebResponse response = web.Send("ntlm.aspx", "Mozilla/5.0", form))
+			{
+				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+				Assert.EndsWith("default.aspx", response.Headers["Location"]);
+			}
+		}
+
+		// The forgotten password popup as LogIn.aspx opens it: the address typed and OK pressed, then the log-in page
+		// posted back by the same click once the popup has closed. Gives back the popup's answer.
+		static string ForgotPassword(WebSession web, string email)
+		{
+			string login = web.Get("LogIn.aspx");
+			string path = HttpUtility.HtmlDecode(Regex.Match(login, "showModalDialog\\(&#39;(CommonDialogs/ForgotYourPasswordPopup\\.aspx[^']*?)&#39;").Groups[1].Value);
+			NameValueCollection changes = new NameValueCollection();
+			changes["EmailTextbox"] = email;
+			changes["OkButton"] = "OK";
+			string answer = web.Post(path, web.Get(path), null, null, changes);
+			changes = new NameValueCollection();
+			changes["ForgottenPasswordButton"] = "Forgot your password?";
+			web.Post("LogIn.aspx", login, null, null, changes);
+			return answer;
+		}
+
+		static NameValueCollection RegisterFields(string page, string userName, string lastName)
+		{
+			NameValueCollection changes = new NameValueCollection();
+			changes[WebSession.Name(page, "UserNameTextBox")] = userName;
+			changes[WebSession.Name(page, "PasswordTextBox")] = "secret1";
+			changes[WebSession.Name(page, "FirstNameTextBox")] = "Rita";
+			changes[WebSession.Name(page, "LastNameTextBox")] = lastName;
+			changes[WebSession.Name(page, "EmailTextBox")] = userName + "@example.org";
+			changes[WebSession.Name(page, "BusinessUnitTextBox")] = "Unit of " + userName;
+			return changes;
+		}
+
+		static string Sha1(string text)
+		{
+			return System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(text, "sha1");
+		}
+
+		/// <summary>
+		/// The mails the SMTP server of scripts/mailserver has been given (the files of its Maildir folder, as text).
+		/// </summary>
+		static string[] OutgoingMails()
+		{
+			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" outgoing");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			string folder;
+			using (Process script = Process.Start(start))
+			{
+				folder = script.StandardOutput.ReadToEnd().Trim();
+				script.WaitForExit();
+			}
+			List<string> mails = new List<string>();
+			foreach (string file in Directory.GetFiles(Path.Combine(folder, "new")))
+			{
+				mails.Add(File.ReadAllText(file));
+			}
+			return mails.ToArray();
+		}
+	}
+}
