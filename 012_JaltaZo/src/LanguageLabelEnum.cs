@@ -6410,6 +6410,9 @@ public enum LanguageLabelEnum : long
 	            var761, 
            
 
+	            ServiceLevelEscalationTimeWarningMessage, 
+           
+
 	            /// <summary>
 	            /// Desktop block: 10000 to 10009, with HelpDeskDesktop = 10001 and
 	            /// HelpDesk_MyProfile = 10009. The explicit value also shields this block from
