@@ -338,7 +338,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			resultBusinessUnitEntity.BusinessUnit.AddBusinessUnitRow(0, "parse", "", "", "", "", "", "", "", "", "", "", 0, "", 0, "", "parse", 0, Convert.ToBoolean(false).ToString() , Convert.ToDateTime(null), Convert.ToDateTime(null), false);
 
 			FindEntityData findEntityData = new FindEntityData(addConditionBusinessUnitEntity, resultBusinessUnitEntity);
-			findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
+			findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
 
 			BusinessUnitEntity ret = (BusinessUnitEntity)businessUnitEntityManager.FindEntity(findEntityData);
 			return ret;
