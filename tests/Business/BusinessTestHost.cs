@@ -29,18 +29,23 @@ namespace Renridor.ServiceDesk.Tests.Business
 	{
 		public const string Database = "RenridorBusinessTest";
 		readonly AppDomain domain;
-		readonly string configuration = Path.Combine(Path.GetTempPath(), Database + ".config");
+		readonly string configuration;
 
-		public BusinessDomain()
+		public BusinessDomain() : this(Database)
 		{
 			SetupDatabase.Create(Database);
+		}
 
+		// A domain on a database that is there already (the web application's, for the web tests).
+		protected BusinessDomain(string database)
+		{
+			configuration = Path.Combine(Path.GetTempPath(), database + ".config");
 			File.WriteAllText(configuration, "<?xml version=\"1.0\"?>\n<configuration>\n  <appSettings>\n    <add key=\"connectionString\" value=\""
-				+ SetupDatabase.ConnectionString(Database) + "\" />\n  </appSettings>\n</configuration>\n");
+				+ SetupDatabase.ConnectionString(database) + "\" />\n  </appSettings>\n</configuration>\n");
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
 			setup.ConfigurationFile = configuration;
-			domain = AppDomain.CreateDomain(Database, null, setup);
+			domain = AppDomain.CreateDomain(database, null, setup);
 		}
 
 		public static string Checkout
