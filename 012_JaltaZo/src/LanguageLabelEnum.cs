@@ -14,9 +14,9 @@ public enum LanguageLabelEnum : long
 {
 
 	            /// <summary>
-	            /// This block has no explicit start, so it begins at 0 and runs to 2125
-	            /// (var761). Members after EmailNotifier_Incident_Body_Attachments (825) were
-	            /// appended from 826 on. That leaves 2126 through 9999 free before the next block
+	            /// This block has no explicit start, so it begins at 0 and runs to 2126
+	            /// (ServiceLevelEscalationTimeWarningMessage). Members after EmailNotifier_Incident_Body_Attachments (825) were
+	            /// appended from 826 on. That leaves 2127 through 9999 free before the next block
 	            /// starts at 10000.
 	            /// </summary>
 	            ApplicationName, 
