@@ -65,6 +65,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
             _generalControlsContainer = new GeneralControlsContainer();
         }
 
+        //! Writes the page without indentation: Mono's writer puts its indent before the text of a
+        //! multi-line text box, which the browser then posts back as part of the text
+        protected override HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter tw)
+        {
+            return new HtmlTextWriter(tw, "");
+        }
+
         //! Gets the unique ID to be used in this page instance
         public uint UniquePageSessionId
         {
@@ -341,13 +348,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
             // reused: before this line it holds the start time, after it the elapsed time, so
             // Render must not run twice on one instance.
             Response.Write("<!-- PageGenerationTime='" + ts.TotalSeconds + "' -->");
-        }
-
-        //! Writes the page without indentation: Mono's writer puts the indentation before the end tag of a
-        //! multi-line text box, and a browser posts those tabs back as the box's text
-        protected override System.Web.UI.HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter tw)
-        {
-            return new System.Web.UI.HtmlTextWriter(tw, string.Empty);
         }
 #endregion        
 

@@ -49,20 +49,20 @@ namespace nsoftware.core
 		void a(int requestId, j2cs.ipw61aa responseSource, j2cs.ipw61aa responseStatus, int responseTime);
 	}
 
-	// The telnet engine ipw61dw, which no component wraps: Command, Connected, ConnectionStatus,
-	// Disconnected, SubOption, Do, Dont, Error, ReadyToSend, DataIn, Will, Wont.
+	// Telnet (engine ipw61dw): Command, Connected, ConnectionStatus, Disconnected, DataIn, Do,
+	// Dont, Error, ReadyToSend, SubOption, Will, Wont.
 	internal interface ipw61b3
 	{
 		void a(int command);
 		void a(int code, j2cs.ipw61aa description);
 		void a(j2cs.ipw61aa connectionEvent, int code, j2cs.ipw61aa description);
 		void b(int code, j2cs.ipw61aa description);
-		void a(byte[] subOption);
+		void a(byte[] data);
 		void b(int option);
 		void c(int option);
 		void c(int code, j2cs.ipw61aa description);
 		void a();
-		void b(byte[] data);
+		void b(byte[] subOption);
 		void d(int option);
 		void e(int option);
 	}
@@ -76,6 +76,36 @@ namespace nsoftware.core
 		void c(int code, j2cs.ipw61aa description);
 		void a(byte[] text, bool eol);
 		void b(byte[] text, bool eol);
+	}
+
+	// Ipport: Connected, ConnectionStatus, DataIn, Disconnected, Error, ReadyToSend.
+	internal interface ipw61d2
+	{
+		void a(int statusCode, j2cs.ipw61aa description);
+		void a(j2cs.ipw61aa connectionEvent, int statusCode, j2cs.ipw61aa description);
+		void a(byte[] text, bool eol);
+		void b(int statusCode, j2cs.ipw61aa description);
+		void c(int errorCode, j2cs.ipw61aa description);
+		void a();
+	}
+
+	// Ipdaemon: Connected, ConnectionRequest (the handler may clear accept[0]), DataIn,
+	// Disconnected, Error, ReadyToSend.
+	internal interface ipw61ab
+	{
+		void a(int connectionId, int statusCode, j2cs.ipw61aa description);
+		void a(bool[] accept);
+		void a(int connectionId, byte[] text, bool eol);
+		void b(int connectionId, int statusCode, j2cs.ipw61aa description);
+		void a(int errorCode, j2cs.ipw61aa description);
+		void a(int connectionId);
+	}
+
+	// Ipinfo: Error, RequestComplete.
+	internal interface ipw61bw
+	{
+		void a(int errorCode, j2cs.ipw61aa description);
+		void a(int requestId, int statusCode, j2cs.ipw61aa description);
 	}
 
 	// Netdial: ConnectedEntry, Device, Error, PhonebookEntry, Status.
