@@ -269,8 +269,48 @@ namespace SqlServerStandIn
 			}
 			else
 			{
-				Run(TSqlLexer.Join(Translate(t)), t, w, doneToken);
+				Run(TSqlLexer.Join(Translate(first == "SELECT" ? InKeyOrder(t) : t)), t, w, doneToken);
 			}
+		}
+
+		/// <summary>
+		/// SQL Server reads a table without ORDER BY in the order of its clustered primary key, and the code relies
+		/// on it (options read by their position); PostgreSQL gives the stored order, which an update changes. A
+		/// plain SELECT of one table (no join, subquery, aggregate, grouping or ordering) is read in its key's order.
+		/// </summary>
+		private List<Token> InKeyOrder(List<Token> t)
+		{
+			int from = -1;
+			for (int i = 1; i < t.Count; i++)
+			{
+				switch (t[i].Kind == TokenKind.Word ? t[i].Upper : "")
+				{
+					case "FROM":
+						if (from >= 0)
+						{
+							return t;
+						}
+						from = i;
+						break;
+					case "SELECT": case "JOIN": case "ORDER": case "GROUP": case "UNION": case "DISTINCT": case "TOP": case "INTO":
+					case "COUNT": case "SUM": case "MAX": case "MIN": case "AVG":
+						return t;
+				}
+			}
+			if (from < 0 || from + 1 >= t.Count || t[from + 1].Kind != TokenKind.Word || from + 2 < t.Count && !t[from + 2].IsWord("WHERE"))
+			{
+				return t;
+			}
+			string key = IdentityColumn(t[from + 1].Text);
+			if (key == null)
+			{
+				return t;
+			}
+			List<Token> ordered = new List<Token>(t);
+			ordered.Add(new Token(TokenKind.Word, "ORDER"));
+			ordered.Add(new Token(TokenKind.Word, "BY"));
+			ordered.Add(new Token(TokenKind.Word, key));
+			return ordered;
 		}
 
 		private static string Name(Token t)
