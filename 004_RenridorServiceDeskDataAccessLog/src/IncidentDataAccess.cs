@@ -201,6 +201,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     IncidentHistoryEnt.AddIncidentHistoryRow(id);
                     locFindIncidentHistoryEntity.AddIncidentHistoryRow(1);
                     FindEntityData findEntityDataOfIncidentHistory = new FindEntityData(IncidentHistoryEnt, locFindIncidentHistoryEntity);
+                    // in the order they were made, as the callers take them (the first entry is the incident's creation)
+                    Hashtable orderByIncidentHistory = new Hashtable();
+                    orderByIncidentHistory.Add("IncidentHistoryID", enumOrderBy.Asc);
+                    findEntityDataOfIncidentHistory.FindFilter.Add(enumFindEntity.OrderBy, orderByIncidentHistory);
                     IncidentHistoryEnt = (IncidentHistoryEntity)IncidentHistoryDA.FindEntity(findEntityDataOfIncidentHistory);
                     for (int j = 0; j < IncidentHistoryEnt.IncidentHistory.Rows.Count; j++)
                     {
