@@ -119,6 +119,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 			this.Response.AddHeader( "content-disposition", "attachment; filename=" + strFile );
 			this.Response.AddHeader( "content-transfer-encoding", "binary" );
 			this.Response.BinaryWrite( buffer );
+			// the rest of the page is not written into the file
+			this.Response.End();
 		}
 
 		public void AttachBufferToDownloadFrame( string fileName, byte[] buffer, string relativePathToDownloadPage )
