@@ -1403,6 +1403,20 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     
             }
 
+            // The export button opens the format picker under the popup name the grid's owner
+            // gives; the chosen format waits in the session for the postback the button makes,
+            // which raises OnExport.
+            StandardEditToolbarParam exportParam = param as StandardEditToolbarParam;
+            if(null != exportParam && null != exportParam.ExportPopupName)
+            {
+                ToolbarExtendedButton btnExport = new ToolbarExtendedButton();
+                btnExport.ID = ToolbarCommandsEnum.Export.ToString();
+                btnExport.ImageUrl = "../Images/export2.gif";
+                btnExport.Text = GetLanguageLabel(LanguageLabelEnum.CommonExport);
+                btnExport.Attributes.Add("onclick", ModalPopup.BuildOpenPopupScript(PopupBase.CommonDialogsPath + "ExportFormatPickerWebDialog.aspx", "", exportParam.ExportPopupName, ((PageBase)this.Page).UniquePageSessionId));
+                MT.Items.Add(btnExport);
+            }
+
             // If every button was removed, or the type matched no branch, the whole control is
             // hidden rather than showing an empty bar. A type that matches no branch leaves the
             // previous items in place.

@@ -440,6 +440,20 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 					MT.Items.Add(buttonClose);
 				}
 			}
+
+			// The export button opens the format picker under the popup name the form gives; the
+			// chosen format waits in the session for the postback the button makes, which raises
+			// OnExport.
+			StandardEditToolbarParam exportParam = param as StandardEditToolbarParam;
+			if( null != exportParam && null != exportParam.ExportPopupName )
+			{
+				ToolbarExtendedButton buttonExport = new ToolbarExtendedButton();
+				buttonExport.Text = GetLanguageLabel(LanguageLabelEnum.CommonExport);
+				buttonExport.ID = Renridor.ServiceDesk.SimpleWebInterface.CommonControls.GeneralToolbar._ButtonExport;
+				buttonExport.ImageUrl = "../Images/export2.gif";
+				buttonExport.Attributes["onclick"] = ModalPopup.BuildOpenPopupScript(PopupBase.CommonDialogsPath + "ExportFormatPickerWebDialog.aspx", "", exportParam.ExportPopupName, ((PageBase)this.Page).UniquePageSessionId);
+				MT.Items.Add(buttonExport);
+			}
 		}
 
 		#region Web Form Designer generated code
