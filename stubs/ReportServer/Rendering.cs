@@ -3,8 +3,9 @@
 // string; a data source with Windows integrated security logs in with the login of the settings
 // RENRIDOR_REPORTSERVER_SQL_LOGIN and RENRIDOR_REPORTSERVER_SQL_PASSWORD, default sa and
 // RENRIDOR_SQL_SA_PASSWORD or "renridor") and writes the rows as a plain document: a title, a
-// header line of the column names, one line per row. Formats: HTML4.0/HTML3.2/HTML, CSV, XML, PDF
-// and IMAGE (TIFF).
+// header line of the column names, one line per row. Formats: HTML4.0/HTML3.2/HTML/HTMLOWC (a plain
+// HTML table), MHTML (that page as a web archive), EXCEL (an XML spreadsheet), CSV, XML, PDF and
+// IMAGE (TIFF).
 using System;
 using System.Collections;
 using System.Data;
@@ -52,6 +53,15 @@ namespace ReportServerStandIn
 				case "HTML":
 					mimeType = "text/html";
 					return WriteHtml(title, table);
+				case "HTMLOWC":
+					mimeType = "text/html";
+					return WriteHtml(title, table);
+				case "MHTML":
+					mimeType = "multipart/related";
+					return WriteMhtml(title, table);
+				case "EXCEL":
+					mimeType = "application/vnd.ms-excel";
+					return WriteSpreadsheet(title, table);
 				case "CSV":
 					mimeType = "text/csv";
 					return WriteCsv(table);
@@ -152,6 +162,69 @@ namespace ReportServerStandIn
 			}
 			html.Append("</table></body></html>");
 			return Encoding.UTF8.GetBytes(html.ToString());
+		}
+
+		/// <summary>
+		/// The HTML page as a web archive: a MIME message of one part.
+		/// </summary>
+		private static byte[] WriteMhtml(string title, DataTable table)
+		{
+			StringBuilder mhtml = new StringBuilder();
+			mhtml.Append("MIME-Version: 1.0\r\nContent-Type: multipart/related; boundary=\"part\"; type=\"text/html\"\r\n\r\n");
+			mhtml.Append("--part\r\nContent-Type: text/html; charset=utf-8\r\nContent-Transfer-Encoding: base64\r\n\r\n");
+			mhtml.Append(Convert.ToBase64String(WriteHtml(title, table), Base64FormattingOptions.InsertLineBreaks));
+			mhtml.Append("\r\n--part--\r\n");
+			return Encoding.ASCII.GetBytes(mhtml.ToString());
+		}
+
+		/// <summary>
+		/// An XML spreadsheet (the format Excel reads as "XML Spreadsheet 2003"): one sheet, a
+		/// header row of the column names, one row per row.
+		/// </summary>
+		private static byte[] WriteSpreadsheet(string title, DataTable table)
+		{
+			MemoryStream output = new MemoryStream();
+			XmlTextWriter writer = new XmlTextWriter(output, new UTF8Encoding(false));
+			string ss = "urn:schemas-microsoft-com:office:spreadsheet";
+			writer.WriteStartDocument();
+			writer.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
+			writer.WriteStartElement("Workbook", ss);
+			writer.WriteAttributeString("xmlns", "ss", null, ss);
+			writer.WriteStartElement("Worksheet", ss);
+			writer.WriteAttributeString("Name", ss, title.Length > 31 ? title.Substring(0, 31) : title);
+			writer.WriteStartElement("Table", ss);
+			string[] cells = new string[table.Columns.Count];
+			for(int i = 0; i < cells.Length; i++)
+			{
+				cells[i] = table.Columns[i].ColumnName;
+			}
+			WriteSpreadsheetRow(writer, ss, cells);
+			foreach(DataRow row in table.Rows)
+			{
+				for(int i = 0; i < cells.Length; i++)
+				{
+					cells[i] = Text(row[i]);
+				}
+				WriteSpreadsheetRow(writer, ss, cells);
+			}
+			writer.WriteEndDocument();
+			writer.Flush();
+			return output.ToArray();
+		}
+
+		private static void WriteSpreadsheetRow(XmlTextWriter writer, string ss, string[] cells)
+		{
+			writer.WriteStartElement("Row", ss);
+			foreach(string cell in cells)
+			{
+				writer.WriteStartElement("Cell", ss);
+				writer.WriteStartElement("Data", ss);
+				writer.WriteAttributeString("Type", ss, "String");
+				writer.WriteString(cell);
+				writer.WriteEndElement();
+				writer.WriteEndElement();
+			}
+			writer.WriteEndElement();
 		}
 
 		private static byte[] WriteCsv(DataTable table)

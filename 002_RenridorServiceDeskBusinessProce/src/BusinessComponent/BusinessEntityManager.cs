@@ -314,21 +314,24 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 		/// <summary>
 		/// Turns the search into an SQL string and passes it as the single report parameter
-		/// "SQLQuery". If the report type is unknown, an empty path is sent to the renderer.
+		/// "SQLQuery". Returns null when the report type has no path, as the identifier-list
+		/// export does.
 		/// </summary>
 		public byte[] ExportEntity(FindEntityData findEntityData, ExportReportEnum exportReport, string format)
 		{
 			byte[] binary = null;
 			string strSQLQuery = DALIEntityManager.ConvertFindEntityDataToSQLQuery(findEntityData);
 			string reportPath = this.GetReportByType(exportReport);
-			ReportRenderer reportRenderer = new ReportRenderer();
-			ParameterValue[] reportParameters = new ParameterValue[1];
-			ParameterValue reportParameter = new ParameterValue();
-			reportParameter.Name = "SQLQuery";
-			reportParameter.Value = strSQLQuery;
-			reportParameters[0] = reportParameter;
-			binary = reportRenderer.RenderReport(reportPath, reportParameters, format);
-
+			if (reportPath!=string.Empty)
+			{
+				ReportRenderer reportRenderer = new ReportRenderer();
+				ParameterValue[] reportParameters = new ParameterValue[1];
+				ParameterValue reportParameter = new ParameterValue();
+				reportParameter.Name = "SQLQuery";
+				reportParameter.Value = strSQLQuery;
+				reportParameters[0] = reportParameter;
+				binary = reportRenderer.RenderReport(reportPath, reportParameters, format);
+			}
 			return binary;
 		}
 
@@ -433,8 +436,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                     return strReportsExportPath + "IncidentManagementDesktop.IncidentDetails.WorkOrders";
                 case ExportReportEnum.IncidentManagementDesktop_WorkOrders:
                     return strReportsExportPath + "IncidentManagementDesktop.WorkOrders";
-				// Unknown report types give an empty string, which the identifier-list export
-				// checks for.
+				// Unknown report types give an empty string, which both exports check for.
 				default:
 					return string.Empty;
 			}
