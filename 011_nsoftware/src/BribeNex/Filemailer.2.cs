@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 using nsoftware.core;
 
 namespace nsoftware.BribeNex {

@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 using Microsoft.Win32;
 
 #pragma warning disable

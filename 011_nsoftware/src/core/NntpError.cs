@@ -5,7 +5,7 @@ namespace nsoftware.core {
     /// Codes 181 to 187 belong to the news-posting component. Any other code is passed on to the
     /// base class when the message is asked for.
     /// </summary>
-    internal class NntpError : CoreError {
+    internal class NntpError : ipw61cs {
         public const int ProtocolError = 181;
         public const int CommunicationError = 182;
         public const int InvalidNewsServer = 183;
@@ -20,62 +20,62 @@ namespace nsoftware.core {
         internal NntpError(int code): base(code, null) {
         }
         
-        internal NntpError(int code, JavaString cause): base(code, cause) {
+        internal NntpError(int code, j2cs.ipw61aa cause): base(code, cause) {
         }
 
 
-        public override JavaString GetMessage() {
+        public override j2cs.ipw61aa a() {
             // The message is built on the first call and then reused, so a message that is already
             // set is never rebuilt.
-            if (message == null) {
+            if (h == null) {
                 // The cases repeat the constant values above, so any renumbered constant needs its
                 // case changed to match.
-                switch(base.code) {
+                switch(g) {
 
                     case 181: {
-                        message = JavaString.FromString("NNTP protocol error.");
+                        h = j2cs.ipw61aa.a("NNTP protocol error.");
                         break;
 
                     }
 
                     case 182: {
-                        message = JavaString.FromString("Error communicating with server.");
+                        h = j2cs.ipw61aa.a("Error communicating with server.");
                         break;
 
                     }
 
                     case 183: {
-                        message = JavaString.FromString("Please specify a valid NewsServer");
+                        h = j2cs.ipw61aa.a("Please specify a valid NewsServer");
                         break;
 
                     }
 
                     case 184: {
-                        message = JavaString.FromString("Please specify a sender (From).");
+                        h = j2cs.ipw61aa.a("Please specify a sender (From).");
                         break;
 
                     }
 
                     case 185: {
-                        message = JavaString.FromString("Please specify a subject (Subject).");
+                        h = j2cs.ipw61aa.a("Please specify a subject (Subject).");
                         break;
 
                     }
 
                     case 186: {
-                        message = JavaString.FromString("Please specify at least a newsgroup to post to (CurrentGroup or Newsgroups).");
+                        h = j2cs.ipw61aa.a("Please specify at least a newsgroup to post to (CurrentGroup or Newsgroups).");
                         break;
 
                     }
 
                     case 187: {
-                        message = JavaString.FromString("Busy performing current action.");
+                        h = j2cs.ipw61aa.a("Busy performing current action.");
                         break;
 
                     }
                 
                     default: {
-                        base.GetMessage();
+                        base.a();
                         break;
 
                     }
@@ -83,7 +83,7 @@ namespace nsoftware.core {
                 }
             }
 
-            return message;
+            return h;
         }
     }
 }

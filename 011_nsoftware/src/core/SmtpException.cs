@@ -1,10 +1,10 @@
 namespace nsoftware.core {
 using nsoftware.core.j2cs;
 
-internal class SmtpException : ProtocolException
+internal class SmtpException : ipw61cs
 {
 	/// <summary>
-	/// GetMessage maps codes 161, 162 and 164 to 166; 163 has no case and falls to the default
+	/// a() maps codes 161, 162 and 164 to 166; 163 has no case and falls to the default
 	/// branch.
 	/// </summary>
 	public const int NSOERR_COMMRECV = 161;
@@ -13,7 +13,7 @@ internal class SmtpException : ProtocolException
 	public const int mibeno_PROP_RECIPIENTS = 165;
 	public const int mibeno_PROP_BUSY = 166;
 
-	internal SmtpException(int code, JString message)
+	internal SmtpException(int code, j2cs.ipw61aa message)
 	: base(code, message)
 	{
 	}
@@ -23,52 +23,52 @@ internal class SmtpException : ProtocolException
 	{
 	}
 	
-	public override JString GetMessage()
+	public override j2cs.ipw61aa a()
 	{
-		// Once status is non-null it is returned as is, so the code lookup runs only while no text
+		// Once h is non-null it is returned as is, so the code lookup runs only while no text
 		// is set.
-		if (status == null)
+		if (h == null)
 		{
-			switch (id_)
+			switch (g)
 			{
 				case NSOERR_COMMRECV:
 				{
-					status = JString.FromString("SMTP protocol error.");
+					h = j2cs.ipw61aa.a("SMTP protocol error.");
 					break;
 				}
 
 				case NSOERR_COMMSEND:
 				{
-					status = JString.FromString("Error communicating with server.");
+					h = j2cs.ipw61aa.a("Error communicating with server.");
 					break;
 				}
 
 				case mibeno_PROP_FROM:
 				{
-					status = JString.FromString("Please specify a sender (From).");
+					h = j2cs.ipw61aa.a("Please specify a sender (From).");
 					break;
 				}
 
 				case mibeno_PROP_RECIPIENTS:
 				{
-					status = JString.FromString("Please specify a recepient (To).");
+					h = j2cs.ipw61aa.a("Please specify a recepient (To).");
 					break;
 				}
 
 				case mibeno_PROP_BUSY:
 				{
-					status = JString.FromString("Busy performing current action.");
+					h = j2cs.ipw61aa.a("Busy performing current action.");
 					break;
 				}
 
 				default:
 				{
-					base.GetMessage();
+					base.a();
 					break;
 				}
 			}
 		}
-		return status;
+		return h;
 	}
 }
 

@@ -1,5 +1,5 @@
-// Stand-in (no counterpart in the library's present files): what the POP and IMAP engine
-// stand-ins share: the last server reply, the authentication mechanism, the local file a
+// Stand-in (no counterpart in the library's present files): what the POP, IMAP, SMTP and NNTP
+// engine stand-ins share: the last server reply, the authentication mechanism, the local file a
 // message is also written to, and the fields taken from a message's header block (parsed with
 // the present header parser ipw61ea).
 using System;
