@@ -5,14 +5,22 @@
 // on the whois port 43 (root only); host and service look-ups with Ipinfo. Given "mx" and a DNS
 // server ("host:port", e.g. a local dnsmasq) and a domain, an MX lookup with the Mx component; given
 // "rsh", an rsh server ("host:port", e.g. scripts/rshserver), a user and a command, the command's
-// output through Rshell.
+// output through Rshell. Given "smtp", an SMTP server ("host:port", e.g. that of scripts/mailserver)
+// and a recipient, a mail from each of Smtp, Filemailer (with an attached file) and Htmlmailer
+// (with an embedded image); given "nntp", a news server ("host:port", e.g. scripts/newsserver) and a
+// group, Nntp lists the groups, posts an article to the group and reads it back. The mail and news
+// components take no licence check only inside a web request from this machine: they run in one.
 //   mcs -r:build/nsoftware.BribeNex/nsoftware.BribeNex.dll -r:System.Web.dll \
 //       -out:build/nsoftware.BribeNex/Example.exe stubs/nsoftware/Example/Example.cs
 //   MONO_IOMAP=all mono build/nsoftware.BribeNex/Example.exe [mx 127.0.0.1:53 example.org]
-//       [rsh 127.0.0.1:514 renridor-rsh "echo hello"]
+//       [rsh 127.0.0.1:514 renridor-rsh "echo hello"] [smtp 127.0.0.1:10025 someone@example.org]
+//       [nntp 127.0.0.1:10119 renridor.test]
 using System;
+using System.IO;
 using System.Text;
 using System.Threading;
+using System.Web;
+using System.Web.Hosting;
 using nsoftware.BribeNex;
 
 class Example
@@ -140,6 +148,15 @@ class Example
 				i++;
 				continue;
 			}
+			if (args[i] == "smtp" || args[i] == "nntp") {
+				HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "Example.aspx", "", TextWriter.Null));
+				if (args[i] == "smtp")
+					Mail(server2, args[i + 2]);
+				else
+					News(server2, args[i + 2]);
+				HttpContext.Current = null;
+				continue;
+			}
 			if (args[i] != "mx")
 				continue;
 			Mx mx = new Mx();
@@ -153,5 +170,74 @@ class Example
 			mx.Resolve("postmaster@" + args[i + 2]);
 		}
 		return 0;
+	}
+
+	// A mail from each of Smtp, Filemailer (a file attached) and Htmlmailer (an image embedded).
+	static void Mail(string[] server, string recipient)
+	{
+		Smtp smtp = new Smtp();
+		smtp.MailServer = server[0];
+		if (server.Length > 1)
+			smtp.MailPort = Int32.Parse(server[1]);
+		smtp.From = "example@renridor.test";
+		smtp.SendTo = recipient;
+		smtp.Subject = "Smtp example";
+		smtp.MessageText = "Sent by the Smtp component.";
+		smtp.Send();
+		Console.WriteLine("Smtp: sent to " + recipient + " (" + smtp.LastReply + ")");
+
+		string file = Path.Combine(Path.GetTempPath(), "renridor-example.txt");
+		File.WriteAllText(file, "An attached file.\r\n");
+		Filemailer filemailer = new Filemailer();
+		filemailer.MailServer = smtp.MailServer;
+		filemailer.MailPort = smtp.MailPort;
+		filemailer.From = smtp.From;
+		filemailer.SendTo = recipient;
+		filemailer.Subject = "Filemailer example";
+		filemailer.MessageText = "A file is attached.";
+		filemailer.AddAttachment(file);
+		filemailer.Send();
+		Console.WriteLine("Filemailer: sent with " + filemailer.AttachmentCount + " attached file");
+
+		string image = Path.Combine(Path.GetTempPath(), "renridor-example.gif");
+		File.WriteAllBytes(image, Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs="));
+		Htmlmailer htmlmailer = new Htmlmailer();
+		htmlmailer.MailServer = smtp.MailServer;
+		htmlmailer.MailPort = smtp.MailPort;
+		htmlmailer.From = smtp.From;
+		htmlmailer.SendTo = recipient;
+		htmlmailer.Subject = "Htmlmailer example";
+		htmlmailer.MessageText = "Hello (the HTML version has an image).";
+		htmlmailer.MessageHTML = "<html><body><p>Hello</p><img src=\"" + image + "\"></body></html>";
+		htmlmailer.Send();
+		Console.WriteLine("Htmlmailer: sent with " + htmlmailer.ImageCount + " embedded image (" + htmlmailer.ImageTypes[0] + ")");
+	}
+
+	// Nntp: the groups of the server, an article posted to the group and read back.
+	static void News(string[] server, string group)
+	{
+		Nntp news = new Nntp();
+		news.OnGroupList += delegate(object sender, NntpGroupListEventArgs e) {
+			Console.WriteLine("Nntp group: " + e.Group + " (" + e.FirstArticle + "-" + e.LastArticle + ")");
+		};
+		news.OnHeader += delegate(object sender, NntpHeaderEventArgs e) {
+			if (e.Field == "Subject" || e.Field == "From")
+				Console.WriteLine("Nntp article " + e.Field + ": " + e.Value);
+		};
+		news.NewsServer = server[0];
+		if (server.Length > 1)
+			news.NewsPort = Int32.Parse(server[1]);
+		news.Connect();
+		news.ListGroups();
+		news.CurrentGroup = group;
+		news.ArticleFrom = "example@renridor.test";
+		news.ArticleSubject = "Nntp example";
+		news.ArticleText = "Posted by the Nntp component.";
+		news.PostArticle();
+		news.CurrentGroup = group;
+		news.CurrentArticle = news.LastArticle.ToString();
+		news.OnTransfer += delegate(object sender, NntpTransferEventArgs e) { Console.WriteLine("Nntp article text: " + e.Text); };
+		news.FetchArticle();
+		news.Disconnect();
 	}
 }
