@@ -1,7 +1,8 @@
 // Stand-ins for the library's missing licence helpers: ipw61e5 (key look-up and about-box
 // text), ipw61et (the licence object), ipw61a8 (the licence context used during web requests),
 // jgetpackagelist and ipw61dj (the about box). No key is made or found: every look-up returns
-// none, and what the components' own code does with that is unchanged.
+// none, a key given to a constructor is refused, and what the components' own code does with that
+// is unchanged.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -14,9 +15,10 @@ namespace nsoftware.core
 		// Error code of a look-up that found no key.
 		internal const int NoKey = 1;
 
-		// Registers a key given to a component's constructor: nothing is checked or stored.
+		// Checks a key given to a component's constructor: no key is valid, so it is refused.
 		internal static void a(int product, Type type, string key)
 		{
+			throw new LicenseException(type, null, "The licence key given to " + type.Name + " is not valid.");
 		}
 
 		// Looks up the stored key of a product: there is none.
