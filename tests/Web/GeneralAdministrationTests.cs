@@ -120,7 +120,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 			// export English: its file holds every label
 			string page = Filter(languages, "Enabled languages");
-			page = Click(languages, page, "Export", Fields(RowBox(page, "English (United States)"), "on"));
+			// the list's own export button (the form's toolbar has an export button too, for the format picker)
+			Match button = Regex.Match(page, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;(\\d+)&#39;\\);\"><img[^>]*alt=\"Export the selected language");
+			page = _web.Post(languages, page, button.Groups[1].Value, button.Groups[2].Value, Fields(RowBox(page, "English (United States)"), "on"));
 			string export = Opened(languages, page, "ExportLanguagePopup.aspx");
 			Match download = Regex.Match(_web.Get(export), "HiddenDownloadFrame\\.aspx\\?LanguageID=\\d+");
 			byte[] english;
