@@ -41,7 +41,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// is picked up there.
 			parameters.AddPopupName = "FindGroups";
 			parameters.AddPopupUrl = "SLAFindBusinessUnits.aspx";
-			parameters.ExportPopupName = ExportPopupNamesEnum.AdministrationDesktop_UserEdit_UserGroups.ToString();
+			parameters.ExportPopupName = ExportPopupNamesEnum.AdministrationDesktop_GroupEdit_Members.ToString();
 			// The toolbar is generated on every request, postbacks included, so its items exist
 			// again before their events are raised.
 			if(null != this.GGT )
