@@ -10,6 +10,8 @@ namespace nsoftware.BribeNex {
 	using System.Web.UI;
 	using nsoftware.core;
 	using nsoftware.core.j2cs;
+	using ipw61aa = nsoftware.core.j2cs.ipw61aa;
+	using ipw61i = nsoftware.core.j2cs.ipw61i;
 
 
 	[DefaultEvent("OnSearchResult")]

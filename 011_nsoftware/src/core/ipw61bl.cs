@@ -15,33 +15,33 @@ namespace nsoftware.core {
 		/// </summary>
 		public const int ERR_UNSUPP_VER = 305+0;
 
-		internal ipw61bl(int code, ipw61aa msg) : base(code, msg) {}
+		internal ipw61bl(int code, j2cs.ipw61aa msg) : base(code, msg) {}
 		internal ipw61bl(int code) : base(code, null) {}
 
 		/// <summary>
-		/// Builds the message only while sInfo is null; later calls return the cached text.
+		/// Builds the message only while h is null; later calls return the cached text.
 		/// </summary>
-		override public ipw61aa getInfo() {
-			if (sInfo == null) {
-				switch (code) {
+		override public j2cs.ipw61aa a() {
+			if (h == null) {
+				switch (g) {
 				case ERR_ENCODING:
-					sInfo = ipw61aa.a("Error encoding.");
+					h = j2cs.ipw61aa.a("Error encoding.");
 					break;
 				case ERR_DECODING:
-					sInfo = ipw61aa.a("Error decoding.");
+					h = j2cs.ipw61aa.a("Error decoding.");
 					break;
 				case ERR_MORE_DATA:
-					sInfo = ipw61aa.a("No more data.");
+					h = j2cs.ipw61aa.a("No more data.");
 					break;
 				case ERR_UNSUPP_VER:
-					sInfo = ipw61aa.a("Unsupported version.");
+					h = j2cs.ipw61aa.a("Unsupported version.");
 					break;
 				default:
-					base.getInfo();
+					base.a();
 					break;					
 				}
 			}
-			return sInfo;
+			return h;
 		}
 	}
 }

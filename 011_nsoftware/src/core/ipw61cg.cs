@@ -67,7 +67,7 @@ namespace nsoftware.core {
             }
             // Reaching the end of the data with parentheses still open means the group is
             // unbalanced.
-            throw new ipw61bz(SyntaxError);
+            throw new LdapException(SyntaxError);
         }
 
         private ipw61e6 ParseItem() {
@@ -77,7 +77,7 @@ namespace nsoftware.core {
             ipw61e6 substrings = null;
             int end;
             byte[] attribute;
-            ipw61m buffer;
+            ByteOutputStream buffer;
             try {
                 while (text[position] != EqualsChar) {
                     position++;
@@ -104,7 +104,7 @@ namespace nsoftware.core {
                 nsoftware.core.j2cs.ipw61c.a(text, start, attribute, 0, end - start);
                 item.c(attribute);
                 position++;
-                buffer = new ipw61m();
+                buffer = new ByteOutputStream();
                 while (true) {
                     byte ch;
                     switch (ch = text[position++]) {
@@ -122,10 +122,10 @@ namespace nsoftware.core {
                         case TagEquality:
                             tag = TagSubstrings;
                             substrings = new ipw61e6();
-                            substrings.c(buffer.a(), TagInitial);
+                            substrings.c(buffer.ToByteArray(), TagInitial);
                             break;
                         case TagSubstrings:
-                            byte[] chunk = buffer.a();
+                            byte[] chunk = buffer.ToByteArray();
                             // Empty chunks between consecutive stars are dropped rather than
                             // stored as empty "any" parts.
                             if (chunk.Length > 0) {
@@ -133,9 +133,9 @@ namespace nsoftware.core {
                             }
                             break;
                         default:
-                            throw new ipw61bz(SyntaxError);
+                            throw new LdapException(SyntaxError);
                         }
-                        buffer = new ipw61m();
+                        buffer = new ByteOutputStream();
                         break;
                     case CloseParen:
                         switch (tag) {
@@ -146,7 +146,7 @@ namespace nsoftware.core {
                             item.c(attribute, tag);
                             return item;
                         case TagSubstrings:
-                            byte[] last = buffer.a();
+                            byte[] last = buffer.ToByteArray();
                             if (last.Length > 0) {
                                 substrings.c(last, TagFinal);
                             }
@@ -159,7 +159,7 @@ namespace nsoftware.core {
                         case TagGreaterOrEqual:
                         case TagLessOrEqual:
                         case TagApprox:
-                            item.c(buffer.a());
+                            item.c(buffer.ToByteArray());
                             break;
                         }
                         item.n(tag);
@@ -181,20 +181,20 @@ namespace nsoftware.core {
                         if (ch == Backslash) {
                             ch = text[position++];
                         }
-                        buffer.b((int)ch);
+                        buffer.WriteByte((int)ch);
                         break;
                     }
                 }
             }
             catch (Exception) {
-                throw new ipw61bz(SyntaxError);
+                throw new LdapException(SyntaxError);
             }
         }
 
         private void Parse() {
             try {
                 if (text[position++] != OpenParen) {
-                    throw new ipw61bz(SyntaxError);
+                    throw new LdapException(SyntaxError);
                 }
                 result = new ipw61e6();
                 int tag;
@@ -225,7 +225,7 @@ namespace nsoftware.core {
                 result.n(tag);
             }
             catch (Exception) {
-                throw new ipw61bz(SyntaxError);
+                throw new LdapException(SyntaxError);
             }
         }
 

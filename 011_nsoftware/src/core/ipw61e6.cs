@@ -134,7 +134,7 @@ namespace nsoftware.core
     /// <summary>
     /// Holds the encoded output.
     /// </summary>
-    private j2cs.ipw61m output;
+    private j2cs.ByteOutputStream output;
 
     /// <summary>
     /// Position relative to Header.
@@ -873,7 +873,7 @@ namespace nsoftware.core
     internal ipw61e6()
     {
       // clear data stream
-      output = new j2cs.ipw61m();
+      output = new j2cs.ByteOutputStream();
     }
 
     internal static Int32[] a(j2cs.ipw61aa oid)
@@ -918,7 +918,7 @@ namespace nsoftware.core
     {
       try
       {
-        output.c(bytes);
+        output.Write(bytes);
       }
       catch (IOException ex)
       {
@@ -1054,7 +1054,7 @@ namespace nsoftware.core
       mask = unchecked((Int32) 0xFF000000);
       while (count > 0)
       {
-        output.b((Int32) ((byte) ((value & mask) >> 24)));
+        output.WriteByte((Int32) ((byte) ((value & mask) >> 24)));
         value = value << 8;
         count--;
       }
@@ -1094,14 +1094,14 @@ namespace nsoftware.core
 
       if (pad)
       {
-        output.b(0);
+        output.WriteByte(0);
         count--;
       }
 
       mask = unchecked((Int32) 0xFF000000);
       while (count > 0)
       {
-        output.b((Int32) ((byte) ((value & mask) >> 24)));
+        output.WriteByte((Int32) ((byte) ((value & mask) >> 24)));
         value = value << 8;
         count--;
       }
@@ -1135,13 +1135,13 @@ namespace nsoftware.core
 
       if (pad)
       {
-        output.b((Int32) 0);
+        output.WriteByte((Int32) 0);
         count--;
       }
 
       while (count > 0)
       {
-        output.b((Int32) ((byte) ((high & mask) >> 24)));
+        output.WriteByte((Int32) ((byte) ((high & mask) >> 24)));
         // Shifts the two 32-bit halves together as one 64-bit value.
         high = (UInt32) (high << 8 | (low & mask) >> 24);
         low <<= 8;
@@ -1159,7 +1159,7 @@ namespace nsoftware.core
       try
       {
         a(output, type, bytes.Length);
-        output.c(bytes);
+        output.Write(bytes);
       }
       catch (IOException ex)
       {
@@ -1228,26 +1228,26 @@ namespace nsoftware.core
       Int32 index = 0;
       UInt32 value, mask, probe;
       Int32 shift, probeShift;
-      j2cs.ipw61m buffer = new j2cs.ipw61m();
+      j2cs.ByteOutputStream buffer = new j2cs.ByteOutputStream();
 
       // This for loop encodes the OID values...
       if (count < 2)
       {
-        buffer.b(0);
+        buffer.WriteByte(0);
         index = index + 1;
       }
       else
       {
         // convert the first two digits 
         // x.y.z => ((40*x)+y).z
-        buffer.b(40 * oid[0] + oid[1]);
+        buffer.WriteByte(40 * oid[0] + oid[1]);
         index += 2;
       }
       while (index < count)
       {
         value = (UInt32) oid[index++];
         // Arcs below 127 take one octet; 127 goes through the loop below but still gives 7F.
-        if (0 <= value && value < 127) { buffer.b((long) value); }
+        if (0 <= value && value < 127) { buffer.WriteByte((long) value); }
         else
         {
           // Find the highest group of seven bits that holds a set bit, so that
@@ -1271,21 +1271,21 @@ namespace nsoftware.core
             // The topmost group has only 4 bits inside 32, so its shifted mask loses bits; this
             // restores the full 7-bit mask for the next group.
             if (mask == 0x1E00000) mask = 0xFE00000;
-            buffer.b((long) (((value & mask) >> shift) | 0x80));
+            buffer.WriteByte((long) (((value & mask) >> shift) | 0x80));
             mask = mask >> 7;
             shift -= 7;
           }
-          buffer.b((long) (value & mask));
+          buffer.WriteByte((long) (value & mask));
         }
       }
 
       // get bytes
-      byte[] encoded = buffer.a();
+      byte[] encoded = buffer.ToByteArray();
       // write value
       try
       {
         a(output, type, encoded.Length);
-        output.c(encoded);
+        output.Write(encoded);
       }
       catch (IOException ex)
       {
@@ -1305,11 +1305,11 @@ namespace nsoftware.core
         if (other.identifier != 0)
         {
           // write the tag and length
-          a(output, other.identifier, (Int32) other.output.e());
+          a(output, other.identifier, (Int32) other.output.Size());
         }
 
         // write the value
-        output.c(other.output.a());
+        output.Write(other.output.ToByteArray());
       }
       catch (IOException ex)
       {
@@ -1320,16 +1320,16 @@ namespace nsoftware.core
     /// <summary>
     /// Writes the tag followed by the encoded length.
     /// </summary>
-    private static void a(j2cs.ipw61ac stream, Int32 tag, Int32 length)
+    private static void a(j2cs.StreamAdapter stream, Int32 tag, Int32 length)
     {
-      stream.b(tag);
+      stream.WriteByte(tag);
       a(stream, length);
     }
 
     /// <summary>
     /// Writes a length in its definite form.
     /// </summary>
-    private static void a(j2cs.ipw61ac stream, Int32 length)
+    private static void a(j2cs.StreamAdapter stream, Int32 length)
     {
       // Determine the number of length bytes,
       // logically shift them down to the right byte,
@@ -1338,7 +1338,7 @@ namespace nsoftware.core
       {
         // Short form below 128; otherwise a count byte with 0x80 and the minimal big-endian bytes,
         // e.g. 500 gives 82 01 F4.
-        stream.b(length);
+        stream.WriteByte(length);
       }
       else
       {
@@ -1350,10 +1350,10 @@ namespace nsoftware.core
             byteCount = index + 1;
           }
         }
-        stream.b(byteCount | 0x80);
+        stream.WriteByte(byteCount | 0x80);
         for (Int32 index = byteCount; index > 0; index--)
         {
-          stream.b((long) ((length >> (8 * index - 8)) & 0xFF));
+          stream.WriteByte((long) ((length >> (8 * index - 8)) & 0xFF));
         }
       }
     }
@@ -1371,15 +1371,15 @@ namespace nsoftware.core
       {
         // Since we want to encode the tag and length with the current identifier and data 
         // array, we will need a new encoder for this operation.
-        j2cs.ipw61m wrapper = new j2cs.ipw61m();
+        j2cs.ByteOutputStream wrapper = new j2cs.ByteOutputStream();
 
         // Write first identifier, then write the data.
         try
         {
-          a(wrapper, identifier, (Int32) output.e());
-          wrapper.c(output.a());
+          a(wrapper, identifier, (Int32) output.Size());
+          wrapper.Write(output.ToByteArray());
 
-          result = wrapper.a(); // return this data set as the result.
+          result = wrapper.ToByteArray(); // return this data set as the result.
         }
         catch (IOException ex)
         {
@@ -1388,7 +1388,7 @@ namespace nsoftware.core
       }
       else
       {
-        result = output.a();
+        result = output.ToByteArray();
       }
       return result;
     }
