@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
+using ipw61i = nsoftware.core.j2cs.ipw61i;
 
 namespace nsoftware.BribeNex {
   [System.ComponentModel.LicenseProviderAttribute(typeof(SnmpagentExtraValues))]

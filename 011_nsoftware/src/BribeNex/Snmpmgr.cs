@@ -8,6 +8,8 @@ namespace nsoftware.BribeNex {
 
     using nsoftware.core;
     using nsoftware.core.j2cs;
+    using ipw61aa = nsoftware.core.j2cs.ipw61aa;
+    using ipw61i = nsoftware.core.j2cs.ipw61i;
 
 	/// <summary>The BribeNex SNMP Manager Control allows an application to send and receive SNMP messages.</summary>
 	/// <remarks>

@@ -310,7 +310,7 @@ namespace nsoftware.core
                     return ipw61em.c(w(index));
                 }
             }
-            throw new ipw61b(301);
+            throw new SnmpException(301);
         }
 
         public void a0()
@@ -714,7 +714,7 @@ namespace nsoftware.core
         private void g(int index)
         {
             if (index > asq || index < 1)
-                throw new ipw61b(301, nsoftware.core.j2cs.ipw61aa.a("Bad Object Index."));
+                throw new SnmpException(301, nsoftware.core.j2cs.ipw61aa.a("Bad Object Index."));
         }
 
         public void g(byte[] value)
@@ -759,7 +759,7 @@ namespace nsoftware.core
         {
             // The limit matches the 256-entry arrays asr, ass and ast.
             if (count > MaxObjects)
-                throw new ipw61b(302, nsoftware.core.j2cs.ipw61aa.a("Value exceeds maximum number of objects allowed."));
+                throw new SnmpException(302, nsoftware.core.j2cs.ipw61aa.a("Value exceeds maximum number of objects allowed."));
 
             // Growing fills new slots with an empty OID, type 4 and an empty value. Shrinking only
             // lowers asq, so old entries reappear if the count grows again without being
@@ -923,7 +923,7 @@ namespace nsoftware.core
                         // instead of being sent with boots and time set to 0.
                         if (asu == 0)
                         {
-                            throw new ipw61b(311, nsoftware.core.j2cs.ipw61aa.a("RemoteEngineTime must be known in order to complete the requested operation. Perform a discover first."));
+                            throw new SnmpException(311, nsoftware.core.j2cs.ipw61aa.a("RemoteEngineTime must be known in order to complete the requested operation. Perform a discover first."));
                         }
                         engineTime = asu + (nsoftware.core.j2cs.ipw61c.a() / 1000);
                     }
@@ -1122,7 +1122,7 @@ namespace nsoftware.core
                     case 11:
                         break;
                     default:
-                        throw new ipw61b(319, nsoftware.core.j2cs.ipw61aa.a("Operation not permited in curent role."));
+                        throw new SnmpException(319, nsoftware.core.j2cs.ipw61aa.a("Operation not permited in curent role."));
                 }
             }
             else if (role == 2)
@@ -1135,12 +1135,12 @@ namespace nsoftware.core
                     case 11:
                         break;
                     default:
-                        throw new ipw61b(319, nsoftware.core.j2cs.ipw61aa.a("Operation not permited in curent role."));
+                        throw new SnmpException(319, nsoftware.core.j2cs.ipw61aa.a("Operation not permited in curent role."));
                 }
             }
             else
             {
-                throw new ipw61b(319, nsoftware.core.j2cs.ipw61aa.a("Operation not permited in curent role."));
+                throw new SnmpException(319, nsoftware.core.j2cs.ipw61aa.a("Operation not permited in curent role."));
             }
         }
 
@@ -1180,7 +1180,7 @@ namespace nsoftware.core
                 }
 
                 if (asm != 0)
-                    throw new ipw61b(307, nsoftware.core.j2cs.ipw61aa.a("Busy performing current action."));
+                    throw new SnmpException(307, nsoftware.core.j2cs.ipw61aa.a("Busy performing current action."));
 
                 ap();
 
@@ -1199,7 +1199,7 @@ namespace nsoftware.core
                 // Discovery is only useful if the reply is awaited, so a zero value here is
                 // rejected before anything is sent.
                 if (((ipw61b7)this).c == 0)
-                    throw new ipw61b(312, nsoftware.core.j2cs.ipw61aa.a("Timeout must be positive for the requested operation."));
+                    throw new SnmpException(312, nsoftware.core.j2cs.ipw61aa.a("Timeout must be positive for the requested operation."));
                 // This runs a full discovery send first, including its own finally block. Perform
                 // increments the ids only after the outer Send returns, so the discovery and the
                 // request that follows carry the same requestId and messageId.

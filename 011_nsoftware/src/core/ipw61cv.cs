@@ -47,7 +47,7 @@ internal class ipw61cv {
       aq.i = t;
    }
 
-   internal void a(byte[] packet, ipw61aa remoteHost, int remotePort) {
+   internal void a(byte[] packet, j2cs.ipw61aa remoteHost, int remotePort) {
       this.u = packet;
       this.asz = remoteHost;
       this.ata = remotePort;
@@ -73,9 +73,9 @@ internal class ipw61cv {
       z = 0;
       aa = -1;
       ab = -1;
-      ac = ipw61aa.a("");
-      ad = ipw61aa.a("");
-      ae = ipw61aa.a("");
+      ac = j2cs.ipw61aa.a("");
+      ad = j2cs.ipw61aa.a("");
+      ae = j2cs.ipw61aa.a("");
       af = 0;
       ag = 0;
       ah = 0;
@@ -84,7 +84,7 @@ internal class ipw61cv {
       ak = 0;
       al = 0;
       am = 0;
-      an = new ipw61aa[256];
+      an = new j2cs.ipw61aa[256];
       ao = new int[256];
       ap = new byte[256][];
       ar = 0;
@@ -113,16 +113,16 @@ internal class ipw61cv {
       return ret;
    }
 
-   public ipw61aa b() {
+   public j2cs.ipw61aa b() {
       if (al == VERSION_1) {
          if (ad.c("1.3.6.1.6.3.1.1.5")) {
-            return ipw61aa.a(ipw61aa.a(ipw61aa.a(ad, ipw61aa.a("."))) + (af + 1));
+            return j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(ad, j2cs.ipw61aa.a("."))) + (af + 1));
          } else {
-            return ipw61aa.a(ipw61aa.a(ipw61aa.a(ad, ipw61aa.a("."))) + af + "." + ag);
+            return j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(ad, j2cs.ipw61aa.a("."))) + af + "." + ag);
          }
       }
 
-      byte[] valueBytes = this.a(ipw61aa.a("1.3.6.1.6.3.1.1.4.1.0"));
+      byte[] valueBytes = this.a(j2cs.ipw61aa.a("1.3.6.1.6.3.1.1.4.1.0"));
       return ipw61em.c(valueBytes);
    }
 
@@ -131,13 +131,13 @@ internal class ipw61cv {
          return ah;
       }
 
-      byte[] valueBytes = this.a(ipw61aa.a("1.3.6.1.2.1.1.3.0"));
+      byte[] valueBytes = this.a(j2cs.ipw61aa.a("1.3.6.1.2.1.1.3.0"));
       return ipw61em.e(valueBytes, 0, valueBytes.Length);
    }
 
-   private byte[] a(ipw61aa oid) {
+   private byte[] a(j2cs.ipw61aa oid) {
       for (int k = 0; k < am; k++) {
-         if (an[k].c(ipw61aa.a(oid))) {
+         if (an[k].c(j2cs.ipw61aa.a(oid))) {
             return ap[k];
          }
       }
@@ -151,7 +151,7 @@ internal class ipw61cv {
       }
       catch (ipw61bl x) {
          if (x.g == 447) {
-            throw new ipw61b(317, ipw61aa.a("Buffer size (" + t.a6() + ") might be too small."));
+            throw new SnmpException(317, j2cs.ipw61aa.a("Buffer size (" + t.a6() + ") might be too small."));
          } else {
             throw x;
          }
@@ -176,7 +176,7 @@ internal class ipw61cv {
             atd = vm.h(3);
 
             if (atd != 3) {
-               throw new ipw61b(316, ipw61aa.a("Security model used in incoming packed is not supported."));
+               throw new SnmpException(316, j2cs.ipw61aa.a("Security model used in incoming packed is not supported."));
             }
 
             ipw61e6 sp = new ipw61e6(w.l(2));
@@ -201,7 +201,7 @@ internal class ipw61cv {
             break;
 
          default:
-            throw new ipw61b(305, ipw61aa.a("Unsupported SNMP version (" + al + ")."));
+            throw new SnmpException(305, j2cs.ipw61aa.a("Unsupported SNMP version (" + al + ")."));
       }
    }
 
@@ -259,7 +259,7 @@ internal class ipw61cv {
             break;
 
          default:
-            throw new ipw61b(306, ipw61aa.a("Unknown PDU type."));
+            throw new SnmpException(306, j2cs.ipw61aa.a("Unknown PDU type."));
       }
 
       a(y);
@@ -287,13 +287,13 @@ internal class ipw61cv {
 
          switch (vf) {
             case TYPE_NO_SUCH_OBJECT:
-               ap[am] = ipw61em.b(ipw61aa.a("Error: noSuchObject"));
+               ap[am] = ipw61em.b(j2cs.ipw61aa.a("Error: noSuchObject"));
                continue;
             case TYPE_NO_SUCH_INSTANCE:
-               ap[am] = ipw61em.b(ipw61aa.a("Error: noSuchInstance"));
+               ap[am] = ipw61em.b(j2cs.ipw61aa.a("Error: noSuchInstance"));
                continue;
             case TYPE_END_OF_MIB_VIEW:
-               ap[am] = ipw61em.b(ipw61aa.a("Error: endOfMibView"));
+               ap[am] = ipw61em.b(j2cs.ipw61aa.a("Error: endOfMibView"));
                continue;
             case TYPE_INTEGER:
                ap[am] = a(v.h(1));
@@ -318,7 +318,7 @@ internal class ipw61cv {
                   ap[am] = ipw61em.c(v.b(1));
                }
                catch (Exception) {
-                  throw new ipw61b(303);
+                  throw new SnmpException(303);
                }
                continue;
             case TYPE_NULL:
@@ -362,15 +362,15 @@ internal class ipw61cv {
    }
 
    internal void f() {
-      if (t.a4 == ROLE_ANY) {
+      if (t.role == ROLE_ANY) {
          return;
       }
 
-      if ((t.a4 == ROLE_MANAGER && (ak == PDU_RESPONSE || ak == PDU_TRAP || ak == PDU_INFORM || ak == PDU_SNMPV2_TRAP || ak == PDU_REPORT)) || (t.a4 == ROLE_AGENT && (ak == PDU_GET || ak == PDU_GET_NEXT || ak == PDU_SET || ak == PDU_GET_BULK || ak == PDU_REPORT))) {
+      if ((t.role == ROLE_MANAGER && (ak == PDU_RESPONSE || ak == PDU_TRAP || ak == PDU_INFORM || ak == PDU_SNMPV2_TRAP || ak == PDU_REPORT)) || (t.role == ROLE_AGENT && (ak == PDU_GET || ak == PDU_GET_NEXT || ak == PDU_SET || ak == PDU_GET_BULK || ak == PDU_REPORT))) {
          return;
       }
 
-      throw new ipw61b(319, ipw61aa.a("Operation not permited in curent role."));
+      throw new SnmpException(319, j2cs.ipw61aa.a("Operation not permited in curent role."));
    }
 
    internal void j() {
@@ -415,7 +415,7 @@ internal class ipw61cv {
 
          long engineTime = nsoftware.core.j2cs.ipw61c.a() / 1000 + timeOffset;
 
-         if (atg + t.a3 < engineTime || engineTime + t.a3 < atg || atg == 0) {
+         if (atg + t.timeWindow < engineTime || engineTime + t.timeWindow < atg || atg == 0) {
             v = 2;
          } else if (engineId == t.asc) {
             t.asu = engineTime - nsoftware.core.j2cs.ipw61c.a() / 1000;
@@ -427,8 +427,8 @@ internal class ipw61cv {
       }
    }
 
-   internal void a(ipw61aa remoteHost, int remotePort) {
-      if (!t.a5 && t.asm == 0) {
+   internal void a(j2cs.ipw61aa remoteHost, int remotePort) {
+      if (!t.bf() && t.asm == 0) {
          return;
       }
 
@@ -446,11 +446,11 @@ internal class ipw61cv {
       }
 
       if (al == VERSION_3 && atb != t.aso) {
-         throw new ipw61b(320);
+         throw new SnmpException(320);
       }
 
       if (z != t.asn) {
-         throw new ipw61b(320);
+         throw new SnmpException(320);
       }
 
       t.asp = true;
@@ -465,15 +465,15 @@ internal class ipw61cv {
       bool rr = !((ate & 1) == 0);
 
       if (!rr && (r.Length > 0)) {
-         throw new ipw61b(321, ipw61aa.a("An authenticated message was expected, but the received message is not signed."));
+         throw new SnmpException(321, j2cs.ipw61aa.a("An authenticated message was expected, but the received message is not signed."));
       }
 
       if (rr && r.Length == 0) {
-         throw new ipw61b(309, ipw61aa.a("User authentication failed (incoming packet claims to be signed but local user credentials do not provide an authentication password)."));
+         throw new SnmpException(309, j2cs.ipw61aa.a("User authentication failed (incoming packet claims to be signed but local user credentials do not provide an authentication password)."));
       }
 
       if (rr && n.Length == 0) {
-         throw new ipw61b(310, ipw61aa.a("User authentication failed (incoming packet claims to be signed but it is missing the signature)."));
+         throw new SnmpException(310, j2cs.ipw61aa.a("User authentication failed (incoming packet claims to be signed but it is missing the signature)."));
       }
 
       if (rr && ath.Length == 0) {
@@ -481,7 +481,7 @@ internal class ipw61cv {
             return;
          }
 
-         throw new ipw61b(308, ipw61aa.a("User authentication failed (signature of incoming packet could not be verified with the local user credentials)."));
+         throw new SnmpException(308, j2cs.ipw61aa.a("User authentication failed (signature of incoming packet could not be verified with the local user credentials)."));
 
       } else if (rr) {
 
@@ -489,7 +489,7 @@ internal class ipw61cv {
          nsoftware.core.j2cs.ipw61c.a(ipw61dk.a4, 0, u, signatureOffset, 12);
 
          if (!aq.b(u, n)) {
-            throw new ipw61b(308, ipw61aa.a("User authentication failed (signature of incoming packet could not be verified with the local user credentials)."));
+            throw new SnmpException(308, j2cs.ipw61aa.a("User authentication failed (signature of incoming packet could not be verified with the local user credentials)."));
          }
 
          q   = aq.f;
@@ -520,7 +520,7 @@ internal class ipw61cv {
                   st3rslt = 11;
                }
             } else {
-               ((ipw61dr)t).a(320, ipw61aa.a("Malformed packet. Ignored."));
+               ((ipw61dr)t).a(320, j2cs.ipw61aa.a("Malformed packet. Ignored."));
                return;
             }
 
@@ -551,7 +551,7 @@ internal class ipw61cv {
                } 
 
             } else {
-               ((ipw61dr)t).a(320, ipw61aa.a("Invalid or unknown EngineId in packet. Packet ignored."));
+               ((ipw61dr)t).a(320, j2cs.ipw61aa.a("Invalid or unknown EngineId in packet. Packet ignored."));
                return;
             }
 
@@ -585,7 +585,7 @@ internal class ipw61cv {
                   }
                }
             } else {
-               ((ipw61dr)t).a(320, ipw61aa.a("Invalid packet timing paramters. Packet ignored."));
+               ((ipw61dr)t).a(320, j2cs.ipw61aa.a("Invalid packet timing paramters. Packet ignored."));
                return;
             }
 
@@ -670,7 +670,7 @@ internal class ipw61cv {
             t.q(q);
             t.d(r);
             t.f(s);
-            if (!t.a5) {
+            if (!t.bf()) {
                t.f(asz);
                t.ag(ata);
             }
@@ -717,26 +717,26 @@ internal class ipw61cv {
    }
 
    private static byte[] asx = new byte[0];
-   private static ipw61aa asy = ipw61aa.a("");
+   private static j2cs.ipw61aa asy = j2cs.ipw61aa.a("");
 
    private static byte[] a(ulong number) {
-      byte[] v = ipw61em.c(ipw61aa.a(number.ToString()));
+      byte[] v = ipw61em.c(j2cs.ipw61aa.a(number.ToString()));
       return v;
    }
 
    private static byte[] a(long number) {
-      byte[] v = ipw61em.c(ipw61aa.a(number.ToString()));
+      byte[] v = ipw61em.c(j2cs.ipw61aa.a(number.ToString()));
       return v;
    }
 
-   internal ipw61aa m      = asy;
+   internal j2cs.ipw61aa m      = asy;
    internal byte[]  n      = asx;
    internal byte[]  o      = asx;
    internal byte[]  p      = asx;
    internal int     q      = 1;
    internal byte[]  r      = asx;
    internal byte[]  s      = asx;
-   internal ipw61aa asz;
+   internal j2cs.ipw61aa asz;
    internal int     ata;
    internal int     atb    = 0;
    internal int     atc    = 0;
@@ -754,9 +754,9 @@ internal class ipw61cv {
    internal int     z      = 0;
    internal int     aa     = -1;
    internal int     ab     = -1;
-   internal ipw61aa ac     = ipw61aa.a("");
-   internal ipw61aa ad     = ipw61aa.a("");
-   internal ipw61aa ae     = ipw61aa.a("");
+   internal j2cs.ipw61aa ac     = j2cs.ipw61aa.a("");
+   internal j2cs.ipw61aa ad     = j2cs.ipw61aa.a("");
+   internal j2cs.ipw61aa ae     = j2cs.ipw61aa.a("");
    internal int     af     = 0;
    internal int     ag     = 0;
    internal int     ah     = 0;
@@ -765,7 +765,7 @@ internal class ipw61cv {
    internal int     ak     = 0;
    internal int     al     = 0;
    internal int     am     = 0;
-   internal ipw61aa[] an   = new ipw61aa[asw];
+   internal j2cs.ipw61aa[] an   = new j2cs.ipw61aa[asw];
    internal int[]   ao     = new int[asw];
    internal byte[][] ap    = new byte[asw][];
    internal int     ar     = 0;

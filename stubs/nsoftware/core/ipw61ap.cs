@@ -55,6 +55,25 @@ namespace nsoftware.core
 			return length;
 		}
 
+		// A buffer of an array's bytes (c: in place of the content; a: after it), for chained calls.
+		internal ipw61ap c(byte[] bytes)
+		{
+			length = 0;
+			return a(bytes);
+		}
+
+		internal ipw61ap a(byte[] bytes)
+		{
+			e(bytes);
+			return this;
+		}
+
+		// The first position of a pattern, -1 if absent.
+		internal int d(byte[] pattern)
+		{
+			return b(data, pattern, 0, length);
+		}
+
 		// The last position of a pattern, -1 if absent.
 		internal int b(byte[] pattern)
 		{

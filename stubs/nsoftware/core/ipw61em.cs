@@ -98,5 +98,41 @@ namespace nsoftware.core
 				value = (value << 8) | data[offset + i];
 			return value;
 		}
+
+		// Bytes to text (the SNMP core's community names and object identifiers).
+		internal static j2cs.ipw61aa a(byte[] data)
+		{
+			return c(data);
+		}
+
+		// Text to bytes and back where the value may be missing (null: none, empty).
+		internal static byte[] i(j2cs.ipw61aa text)
+		{
+			return text == null ? new byte[0] : c(text);
+		}
+
+		internal static j2cs.ipw61aa j(j2cs.ipw61aa text)
+		{
+			return text == null ? j2cs.ipw61aa.a("") : text;
+		}
+
+		// A copy of bytes, of all (null: none) or of [offset, offset + length).
+		internal static byte[] j(byte[] data)
+		{
+			return data == null ? new byte[0] : (byte[])data.Clone();
+		}
+
+		internal static byte[] g(byte[] data, int offset, int length)
+		{
+			byte[] part = new byte[length];
+			Array.Copy(data, offset, part, 0, length);
+			return part;
+		}
+
+		// A decimal number.
+		internal static int f(j2cs.ipw61aa text)
+		{
+			return Int32.Parse(j2cs.ipw61aa.a(text).Trim());
+		}
 	}
 }

@@ -21,9 +21,12 @@ namespace nsoftware.core.j2cs
 
 	internal sealed class ipw61c
 	{
+		// The clock counts from 1970 (the SNMP core makes its engine time of it).
+		private static readonly long Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).Ticks;
+
 		internal static long a()
 		{
-			return DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond;
+			return (DateTime.UtcNow.Ticks - Epoch) / TimeSpan.TicksPerMillisecond;
 		}
 
 		internal static void a(Array source, int sourceIndex, Array target, int targetIndex, int length)
