@@ -6,12 +6,13 @@ namespace nsoftware.BribeNex {
   using System.Net;
   using nsoftware.core;
   using nsoftware.core.j2cs;
+  using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
   [LicenseProvider(typeof(XmppExtraValues))]
   [DefaultEvent("OnSync")]
   public class Xmpp : System.Web.UI.Control, ipw61cr {
     #region "Event Hook Maintenance and Firing, Event and Exception Structures, Internal Methods"
-    internal ipw61ek obj;
+    internal XmppClient obj;
     private static readonly object licenseManagerLock = new object();
     /// <summary>
     /// This template takes three format slots: the control itself, its ID, and a product line.
@@ -72,7 +73,7 @@ namespace nsoftware.BribeNex {
       String initInfo = initstr;
       if (container != null) container.Add(this);
       try {
-        obj = new ipw61ek(this, this);
+        obj = new XmppClient(this, this);
         // The indexers share the engine instance held in obj, so they must be created after it and
         // they read live engine state rather than copies.
         this.BuddyGroup = new BuddyGroupIndexer(obj);
@@ -87,13 +88,13 @@ namespace nsoftware.BribeNex {
         obj.ar(0);
         obj.@as(0);
         obj.bc(ipw61aa.a(""));
-        obj.p(5222);
-        obj.ad(ipw61aa.a(""));
-        obj.z(ipw61aa.a(""));
-        obj.ab(ipw61aa.a(""));
-        obj.s(ipw61aa.a("IP*Works! XMPP Agent"));
+        obj.SetServerPort(5222);
+        obj.SetServer(ipw61aa.a(""));
+        obj.SetMessageOtherData(ipw61aa.a(""));
+        obj.SetPassword(ipw61aa.a(""));
+        obj.SetResource(ipw61aa.a("IP*Works! XMPP Agent"));
         obj.al(60);
-        obj.r(ipw61aa.a(""));
+        obj.SetUser(ipw61aa.a(""));
       }
       catch (ipw61cs noException) {}
     
@@ -411,7 +412,7 @@ namespace nsoftware.BribeNex {
     [DefaultValue(0)]
     public int BuddyCount { 
       get {
-        int retval = obj.an();
+        int retval = obj.GetBuddyCount();
         return retval; 
       }
 
@@ -558,12 +559,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue(5222)]
     public int IMPort { 
       get {
-        int retval = obj.aa();
+        int retval = obj.GetServerPort();
         return retval; 
       }
       set  {
         try {
-          obj.p(value);
+          obj.SetServerPort(value);
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -577,12 +578,12 @@ namespace nsoftware.BribeNex {
     [Description("This is the instant messaging server.")]
     public string IMServer { 
       get {
-        String retval = ipw61aa.a(obj.ak());
+        String retval = ipw61aa.a(obj.GetServer());
         return retval; 
       }
       set  {
         try {
-          obj.ad(ipw61aa.a(value));
+          obj.SetServer(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -597,12 +598,12 @@ namespace nsoftware.BribeNex {
     [Browsable(false)]
     public string MessageHTML { 
       get {
-        String retval = ipw61aa.a(obj.v());
+        String retval = ipw61aa.a(obj.GetMessageHTML());
         return retval; 
       }
       set  {
         try {
-          obj.y(ipw61aa.a(value));
+          obj.SetMessageHTML(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -617,12 +618,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string MessageSubject { 
       get {
-        String retval = ipw61aa.a(obj.au());
+        String retval = ipw61aa.a(obj.GetMessageSubject());
         return retval; 
       }
       set  {
         try {
-          obj.j(ipw61aa.a(value));
+          obj.SetMessageSubject(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -637,12 +638,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string MessageText { 
       get {
-        String retval = ipw61aa.a(obj.x());
+        String retval = ipw61aa.a(obj.GetMessageText());
         return retval; 
       }
       set  {
         try {
-          obj.n(ipw61aa.a(value));
+          obj.SetMessageText(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -657,12 +658,12 @@ namespace nsoftware.BribeNex {
     [Category("XMPP")]
     public string MessageThread { 
       get {
-        String retval = ipw61aa.a(obj.ae());
+        String retval = ipw61aa.a(obj.GetMessageThread());
         return retval; 
       }
       set  {
         try {
-          obj.aa(ipw61aa.a(value));
+          obj.SetMessageThread(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -677,12 +678,12 @@ namespace nsoftware.BribeNex {
     [Category("XMPP")]
     public XmppMessageTypes MessageType { 
       get {
-        XmppMessageTypes retval = (XmppMessageTypes)obj.@as();
+        XmppMessageTypes retval = (XmppMessageTypes)obj.GetMessageType();
         return retval; 
       }
       set  {
         try {
-          obj.f((int)value);
+          obj.SetMessageType((int)value);
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -696,12 +697,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string OtherData { 
       get {
-        String retval = ipw61aa.a(obj.ah());
+        String retval = ipw61aa.a(obj.GetMessageOtherData());
         return retval; 
       }
       set  {
         try {
-          obj.z(ipw61aa.a(value));
+          obj.SetMessageOtherData(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -715,12 +716,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string Password { 
       get {
-        String retval = ipw61aa.a(obj.aq());
+        String retval = ipw61aa.a(obj.GetPassword());
         return retval; 
       }
       set  {
         try {
-          obj.ab(ipw61aa.a(value));
+          obj.SetPassword(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -735,12 +736,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue(0)]
     public XmppPresences Presence { 
       get {
-        XmppPresences retval = (XmppPresences)obj.aw();
+        XmppPresences retval = (XmppPresences)obj.GetPresence();
         return retval; 
       }
       set  {
         try {
-          obj.i((int)value);
+          obj.SetPresence((int)value);
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -754,12 +755,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue("IP*Works! XMPP Agent")]
     public string Resource { 
       get {
-        String retval = ipw61aa.a(obj.w());
+        String retval = ipw61aa.a(obj.GetResource());
         return retval; 
       }
       set  {
         try {
-          obj.s(ipw61aa.a(value));
+          obj.SetResource(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -778,12 +779,12 @@ namespace nsoftware.BribeNex {
     [Category("XMPP")]
     public string Status { 
       get {
-        String retval = ipw61aa.a(obj.ax());
+        String retval = ipw61aa.a(obj.GetStatus());
         return retval; 
       }
       set  {
         try {
-          obj.m(ipw61aa.a(value));
+          obj.SetStatus(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -816,12 +817,12 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string User { 
       get {
-        String retval = ipw61aa.a(obj.y());
+        String retval = ipw61aa.a(obj.GetUser());
         return retval; 
       }
       set  {
         try {
-          obj.r(ipw61aa.a(value));
+          obj.SetUser(ipw61aa.a(value));
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -836,14 +837,14 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public int UserInfoCount { 
       get {
-        int retval = obj.u();
+        int retval = obj.GetUserInfoCount();
         return retval; 
       }
       // Writing this count resizes the named registration fields that UserInfoFields and
       // UserInfoValues index. Indexes run from 0 up to, but not including, this count.
       set  {
         try {
-          obj.m(value);
+          obj.SetUserInfoCount(value);
         }
         catch(ipw61cs e) {
           throw new BribeNexXmppException(e);
@@ -864,9 +865,9 @@ namespace nsoftware.BribeNex {
     }
 
     public class BuddyGroupIndexer {
-      private ipw61ek obj;
+      private XmppClient obj;
       internal BuddyGroupIndexer(object obj) {
-        this.obj = (ipw61ek) obj;
+        this.obj = (XmppClient) obj;
       }
 
       /// <summary>
@@ -875,7 +876,7 @@ namespace nsoftware.BribeNex {
       public string this[int index] {
         get {
           try {
-            return ipw61aa.a(obj.l(index));
+            return ipw61aa.a(obj.GetBuddyGroup(index));
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -883,7 +884,7 @@ namespace nsoftware.BribeNex {
         }
         set {
           try {
-            obj.f(index, ipw61aa.a(value));
+            obj.SetBuddyGroup(index, ipw61aa.a(value));
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -893,15 +894,15 @@ namespace nsoftware.BribeNex {
     }
 
     public class BuddyIdIndexer {
-      private ipw61ek obj;
+      private XmppClient obj;
       internal BuddyIdIndexer(object obj) {
-        this.obj = (ipw61ek) obj;
+        this.obj = (XmppClient) obj;
       }
 
       public string this[int index] {
         get {
           try {
-            return ipw61aa.a(obj.k(index));
+            return ipw61aa.a(obj.GetBuddyId(index));
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -911,15 +912,15 @@ namespace nsoftware.BribeNex {
     }
 
     public class BuddySubscriptionIndexer {
-      private ipw61ek obj;
+      private XmppClient obj;
       internal BuddySubscriptionIndexer(object obj) {
-        this.obj = (ipw61ek) obj;
+        this.obj = (XmppClient) obj;
       }
 
       public XmppBuddySubscriptions this[int index] {
         get {
           try {
-            return (XmppBuddySubscriptions)obj.d(index);
+            return (XmppBuddySubscriptions)obj.GetBuddySubscription(index);
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -929,15 +930,15 @@ namespace nsoftware.BribeNex {
     }
 
     public class UserInfoFieldsIndexer {
-      private ipw61ek obj;
+      private XmppClient obj;
       internal UserInfoFieldsIndexer(object obj) {
-        this.obj = (ipw61ek) obj;
+        this.obj = (XmppClient) obj;
       }
 
       public string this[int index] {
         get {
           try {
-            return ipw61aa.a(obj.e(index));
+            return ipw61aa.a(obj.GetUserInfoField(index));
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -945,7 +946,7 @@ namespace nsoftware.BribeNex {
         }
         set {
           try {
-            obj.g(index, ipw61aa.a(value));
+            obj.SetUserInfoField(index, ipw61aa.a(value));
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -955,15 +956,15 @@ namespace nsoftware.BribeNex {
     }
 
     public class UserInfoValuesIndexer {
-      private ipw61ek obj;
+      private XmppClient obj;
       internal UserInfoValuesIndexer(object obj) {
-        this.obj = (ipw61ek) obj;
+        this.obj = (XmppClient) obj;
       }
 
       public string this[int index] {
         get {
           try {
-            return ipw61aa.a(obj.o(index));
+            return ipw61aa.a(obj.GetUserInfoValue(index));
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -971,7 +972,7 @@ namespace nsoftware.BribeNex {
         }
         set {
           try {
-            obj.a(index, ipw61aa.a(value));
+            obj.SetUserInfoValue(index, ipw61aa.a(value));
           }
           catch(ipw61cs e) {
             throw new BribeNexXmppException(e);
@@ -997,7 +998,7 @@ namespace nsoftware.BribeNex {
     }
     public void Add(string jabberId, string name, string groups) {
       try {
-        obj.f(ipw61aa.a(jabberId), ipw61aa.a(name), ipw61aa.a(groups));
+        obj.AddBuddy(ipw61aa.a(jabberId), ipw61aa.a(name), ipw61aa.a(groups));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1006,7 +1007,7 @@ namespace nsoftware.BribeNex {
 
     public void Cancel(string jabberId) {
       try {
-        obj.v(ipw61aa.a(jabberId));
+        obj.DenySubscription(ipw61aa.a(jabberId));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1019,7 +1020,7 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public void ChangePresence(int presenceCode, string status) {
       try {
-        obj.h(presenceCode, ipw61aa.a(status));
+        obj.ChangePresence(presenceCode, ipw61aa.a(status));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1028,7 +1029,7 @@ namespace nsoftware.BribeNex {
 
     public void Connect(string user, string password) {
       try {
-        obj.c(ipw61aa.a(user), ipw61aa.a(password));
+        obj.Connect(ipw61aa.a(user), ipw61aa.a(password));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1037,7 +1038,7 @@ namespace nsoftware.BribeNex {
 
     public void Disconnect() {
       try {
-        obj.aj();
+        obj.Disconnect();
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1059,7 +1060,7 @@ namespace nsoftware.BribeNex {
 
     public void ProbePresence(string jabberId) {
       try {
-        obj.g(ipw61aa.a(jabberId));
+        obj.ProbePresence(ipw61aa.a(jabberId));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1068,7 +1069,7 @@ namespace nsoftware.BribeNex {
 
     public void QueryRegister(string XMPPServer) {
       try {
-        obj.q(ipw61aa.a(XMPPServer));
+        obj.QueryRegister(ipw61aa.a(XMPPServer));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1077,7 +1078,7 @@ namespace nsoftware.BribeNex {
 
     public void Register(string XMPPServer) {
       try {
-        obj.h(ipw61aa.a(XMPPServer));
+        obj.Register(ipw61aa.a(XMPPServer));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1086,7 +1087,7 @@ namespace nsoftware.BribeNex {
 
     public void Remove(string jabberId, string name, string group) {
       try {
-        obj.d(ipw61aa.a(jabberId), ipw61aa.a(name), ipw61aa.a(group));
+        obj.RemoveBuddy(ipw61aa.a(jabberId), ipw61aa.a(name), ipw61aa.a(group));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1095,7 +1096,7 @@ namespace nsoftware.BribeNex {
 
     public void RetrieveRoster() {
       try {
-        obj.ai();
+        obj.RetrieveRoster();
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1104,7 +1105,7 @@ namespace nsoftware.BribeNex {
 
     public void SendCommand(string command) {
       try {
-        obj.x(ipw61aa.a(command));
+        obj.SendCommand(ipw61aa.a(command));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1118,7 +1119,7 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public void SendMessage(string jabberId) {
       try {
-        obj.o(ipw61aa.a(jabberId));
+        obj.SendMessage(ipw61aa.a(jabberId));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1131,7 +1132,7 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public void SetUserInfoField(string field, string value) {
       try {
-        obj.d(ipw61aa.a(field), ipw61aa.a(value));
+        obj.AddUserInfoField(ipw61aa.a(field), ipw61aa.a(value));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1140,7 +1141,7 @@ namespace nsoftware.BribeNex {
 
     public void SubscribeTo(string jabberId) {
       try {
-        obj.k(ipw61aa.a(jabberId));
+        obj.Subscribe(ipw61aa.a(jabberId));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1149,7 +1150,7 @@ namespace nsoftware.BribeNex {
 
     public void Unregister() {
       try {
-        obj.ar();
+        obj.Unregister();
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);
@@ -1158,7 +1159,7 @@ namespace nsoftware.BribeNex {
 
     public void UnsubscribeTo(string jabberId) {
       try {
-        obj.i(ipw61aa.a(jabberId));
+        obj.Unsubscribe(ipw61aa.a(jabberId));
       }
       catch(ipw61cs e) {
         throw new BribeNexXmppException(e);

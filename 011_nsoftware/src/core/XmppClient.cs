@@ -873,7 +873,7 @@ internal class XmppClient : ipw61cc {
         if (eventSink != null) { try { eventSink.b(code, description); } catch (System.Exception) { } }
         streamOpen = streamStarted = false;
     }
-    public void FireConnectionStatus(int code, nsoftware.core.j2cs.ipw61aa description) {
+    public override void j(int code, nsoftware.core.j2cs.ipw61aa description) {
         if (eventSink != null) { try { eventSink.c(code, description); } catch (System.Exception) { } }
     }
     public void FireMessageIn(nsoftware.core.j2cs.ipw61aa from, nsoftware.core.j2cs.ipw61aa text, nsoftware.core.j2cs.ipw61aa html) {

@@ -6,23 +6,23 @@ namespace nsoftware.core
 	class ipw61d8
 	{
 		internal ipw61d8 ayv;
-		internal ipw61aa ayw;
-		internal ipw61aa ayx;
-		internal ipw61aa ayy;
-		internal ipw61aa ayz;
-		internal ipw61e h;
-		internal ipw61e i;
-		internal ipw61e j;
+		internal j2cs.ipw61aa ayw;
+		internal j2cs.ipw61aa ayx;
+		internal j2cs.ipw61aa ayy;
+		internal j2cs.ipw61aa ayz;
+		internal j2cs.ipw61e h;
+		internal j2cs.ipw61e i;
+		internal j2cs.ipw61e j;
 
-		internal ipw61e aza = new ipw61e();
-		internal ipw61e azb = new ipw61e();
-		private ipw61e children = new ipw61e();
-		private ipw61e childNames = new ipw61e();
-		private ipw61e childLocalNames = new ipw61e();
-		private ipw61e childKeys = new ipw61e();
+		internal j2cs.ipw61e aza = new j2cs.ipw61e();
+		internal j2cs.ipw61e azb = new j2cs.ipw61e();
+		private j2cs.ipw61e children = new j2cs.ipw61e();
+		private j2cs.ipw61e childNames = new j2cs.ipw61e();
+		private j2cs.ipw61e childLocalNames = new j2cs.ipw61e();
+		private j2cs.ipw61e childKeys = new j2cs.ipw61e();
 		internal Hashtable o = new Hashtable();
 		internal ipw61b p = new ipw61b();
-		internal ipw61d8(ipw61d8 parent, ipw61aa namespaceUri, ipw61aa name, ipw61aa localName, ipw61e attributes, ipw61e attributeValues, ipw61e namespaces)
+		internal ipw61d8(ipw61d8 parent, j2cs.ipw61aa namespaceUri, j2cs.ipw61aa name, j2cs.ipw61aa localName, j2cs.ipw61e attributes, j2cs.ipw61e attributeValues, j2cs.ipw61e namespaces)
 		{
 			ayv = parent;
 			ayw = namespaceUri;
@@ -30,17 +30,17 @@ namespace nsoftware.core
 			ayy = localName;
 			// The lookup key joins namespace URI and local name, so children with different
 			// prefixes for the same URI share one key.
-			ayz = ipw61aa.a(namespaceUri, localName);
+			ayz = j2cs.ipw61aa.a(namespaceUri, localName);
 			h = attributes;
 			i = attributeValues;
 			j = namespaces;
 		}
 
 
-		public ipw61aa c()
+		public j2cs.ipw61aa c()
 		{
-			ipw61aa path;
-			path = ipw61aa.a(ipw61aa.a(ayv != null ? ayv.c() : ipw61aa.a(""), ipw61aa.a("/")), ayx);
+			j2cs.ipw61aa path;
+			path = j2cs.ipw61aa.a(j2cs.ipw61aa.a(ayv != null ? ayv.c() : j2cs.ipw61aa.a(""), j2cs.ipw61aa.a("/")), ayx);
 			return path;
 		}
 
@@ -51,40 +51,40 @@ namespace nsoftware.core
 			count = children.c();
 			return count;
 		}
-		private ipw61e GetChildrenByKey(ipw61aa key)
+		private j2cs.ipw61e GetChildrenByKey(j2cs.ipw61aa key)
 		{
-			ipw61e list;
+			j2cs.ipw61e list;
 
-			list = (ipw61e) o[(object) key];
+			list = (j2cs.ipw61e) o[(object) key];
 			return list;
 		}
-		public int e(ipw61aa key)
+		public int e(j2cs.ipw61aa key)
 		{
 			int count;
-			ipw61e list;
+			j2cs.ipw61e list;
 
 			list = GetChildrenByKey(key);
 			count = list == null ? 0 : list.c();
 			return count;
 		}
-		public ipw61aa b(ipw61aa prefix)
+		public j2cs.ipw61aa b(j2cs.ipw61aa prefix)
 		{
 			int index;
-			ipw61aa uri;
+			j2cs.ipw61aa uri;
 
 			// Lookup order for a prefix is this node's own declarations, then azb, then the
 			// ancestors; an unknown prefix at the root gives an empty URI.
 			index = aza.b((object) prefix);
 			if (index != -1)
 			{
-				uri = (ipw61aa) azb.b(index);
+				uri = (j2cs.ipw61aa) azb.b(index);
 			}
 			else
 			{
 				index = azb.b((object) prefix);
 				if (index != -1)
 				{
-					uri = (ipw61aa) azb.b(index);
+					uri = (j2cs.ipw61aa) azb.b(index);
 				}
 				else
 				{
@@ -94,28 +94,28 @@ namespace nsoftware.core
 					}
 					else
 					{
-						uri = ipw61aa.a("");
+						uri = j2cs.ipw61aa.a("");
 					}
 				}
 			}
 			return uri;
 		}
-		public ipw61d8 d(ipw61aa path)
+		public ipw61d8 d(j2cs.ipw61aa path)
 		{
 			ipw61d8 node;
 
-			node = a(new ipw61h(path, ipw61aa.a("/")));
+			node = a(new ipw61h(path, j2cs.ipw61aa.a("/")));
 
 			return node;
 		}
 		public ipw61d8 a(ipw61h path)
 		{
 			ipw61d8 node = null;
-			ipw61aa name;
-			ipw61aa prefixUri;
+			j2cs.ipw61aa name;
+			j2cs.ipw61aa prefixUri;
 			int index;
 			int close;
-			ipw61e candidates;
+			j2cs.ipw61e candidates;
 			ipw61d8 result;
 
 			name = path.d();
@@ -130,16 +130,16 @@ namespace nsoftware.core
 			}
 			else
 			{
-				prefixUri = ipw61aa.a("");
+				prefixUri = j2cs.ipw61aa.a("");
 				index = 0;
 				// A prefixed step is rewritten to its namespace URI plus local name so it matches
 				// the child keys.
 				if ((index = name.f(":")) != -1)
 				{
-					prefixUri = b(ipw61aa.a(name.a(0, index)));
-					name = ipw61aa.a(prefixUri, ipw61aa.a(name.a(index + 1)));
+					prefixUri = b(j2cs.ipw61aa.a(name.a(0, index)));
+					name = j2cs.ipw61aa.a(prefixUri, j2cs.ipw61aa.a(name.a(index + 1)));
 				}
-				if ((index = name.f("[")) > 0)
+				if ((index = name.f("[")) >= 0)
 				{
 					try
 					{
@@ -152,7 +152,7 @@ namespace nsoftware.core
 					{
 						return null;
 					}
-					name = ipw61aa.a(name.a(0, name.f("[")));
+					name = j2cs.ipw61aa.a(name.a(0, name.f("[")));
 				}
 				if (index != -1)
 				{
@@ -205,20 +205,20 @@ namespace nsoftware.core
 			childKeys.f((object) child.ayz);
 			childLocalNames.f((object) child.ayy);
 			child.ayv = this;
-			ipw61e list;
+			j2cs.ipw61e list;
 			list = GetChildrenByKey(child.ayz);
 			if (list == null)
 			{
-				list = new ipw61e();
+				list = new j2cs.ipw61e();
 				o[(object) child.ayz] = list;
 			}
 			list.f((object) child);
 		}
-		public void f(ipw61aa path)
+		public void f(j2cs.ipw61aa path)
 		{
 			ipw61d8 node;
 			int index;
-			ipw61e list;
+			j2cs.ipw61e list;
 
 			node = d(path);
 			index = node != null ? children.b((object) node) : -1;
@@ -237,7 +237,7 @@ namespace nsoftware.core
 			}
 		}
 
-		public int g(ipw61aa name)
+		public int g(j2cs.ipw61aa name)
 		{
 			int index;
 
@@ -262,17 +262,17 @@ namespace nsoftware.core
 			return node;
 		}
 
-		public ipw61aa a()
+		public j2cs.ipw61aa a()
 		{
-			ipw61aa text;
+			j2cs.ipw61aa text;
 
 			text = p.b();
 			return text;
 		}
-		public void c(ipw61aa text)
+		public void c(j2cs.ipw61aa text)
 		{
 			p.b(0);
-			p.a(ipw61aa.a(text));
+			p.a(j2cs.ipw61aa.a(text));
 		}
 	}
 }

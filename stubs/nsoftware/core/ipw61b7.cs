@@ -93,21 +93,23 @@ namespace nsoftware.core
 			Monitor.Wait(ah, Math.Max(milliseconds, 1));
 		}
 
-		// Waits (holding the lock) for a notification within the current operation's timeout,
-		// first waking the other threads that wait on the lock (one may wait for what this one
-		// has just handed on).
+		// Waits (holding the lock, which it takes when the caller does not) for a notification
+		// within the current operation's timeout, first waking the other threads that wait on the
+		// lock (one may wait for what this one has just handed on).
 		internal void c0()
 		{
-			Monitor.PulseAll(ah);
-			if (e == 0)
-				throw new ipw61cs(j2cs.ipw61aa.a("Operation interrupted."));
-			if (c == 0) {
-				Monitor.Wait(ah);
-			} else {
-				long left = e + c * 1000L - nsoftware.core.j2cs.ipw61c.a();
-				if (left <= 0)
-					throw new ipw61cs(201, j2cs.ipw61aa.a("Timeout."));
-				Monitor.Wait(ah, (int)left);
+			lock (ah) {
+				Monitor.PulseAll(ah);
+				if (e == 0)
+					throw new ipw61cs(j2cs.ipw61aa.a("Operation interrupted."));
+				if (c == 0) {
+					Monitor.Wait(ah);
+				} else {
+					long left = e + c * 1000L - nsoftware.core.j2cs.ipw61c.a();
+					if (left <= 0)
+						throw new ipw61cs(201, j2cs.ipw61aa.a("Timeout."));
+					Monitor.Wait(ah, (int)left);
+				}
 			}
 		}
 
@@ -157,7 +159,7 @@ namespace nsoftware.core
 				object v = settings[key];
 				return j2cs.ipw61aa.a(v == null ? "" : (string)v);
 			}
-			settings[key] = property.e();
+			settings[key] = j2cs.ipw61aa.a(property.b());
 			return ipw61ez.r;
 		}
 

@@ -43,6 +43,9 @@ namespace nsoftware.core
 		private bool keepAlive;
 		private bool linger = true;
 		private int bytesSent;
+		// Turns received bytes into text and text to send into bytes (the lines of an FTP listing,
+		// the XMPP stream).
+		internal TextCodec ag = new TextCodec();
 		// Data the reader thread received and has not handed on yet.
 		private readonly MemoryStream received = new MemoryStream();
 		private bool reading;
@@ -188,6 +191,12 @@ namespace nsoftware.core
 		internal void bd(j2cs.ipw61aa text)
 		{
 			h(nsoftware.core.j2cs.ipw61i.a(j2cs.ipw61aa.a(text) + "\r\n"));
+		}
+
+		// The error that ended the current operation (null: none).
+		internal ipw61cs c1()
+		{
+			return fp;
 		}
 
 		// Reports an error that does not end the operation (Error event).

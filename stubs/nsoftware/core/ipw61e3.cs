@@ -15,8 +15,6 @@ namespace nsoftware.core
 		// The local file and the offset an upload starts from.
 		internal j2cs.ipw61aa m = ipw61ez.r;
 		internal long q;
-		// Decodes the lines of a listing.
-		internal ipw61ag ag = new ipw61ag();
 		private FileStream localFile;
 
 		internal ipw61e3(object owner, object context) : base(owner, context)
@@ -175,15 +173,6 @@ namespace nsoftware.core
 		{
 			b8();
 			base.Dispose();
-		}
-	}
-
-	// Stand-in for nsoftware.core.ipw61ag (missing): decodes a line of received text.
-	internal class ipw61ag
-	{
-		internal j2cs.ipw61aa l(byte[] data)
-		{
-			return j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61i.a(data));
 		}
 	}
 }

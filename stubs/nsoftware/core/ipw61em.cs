@@ -129,6 +129,24 @@ namespace nsoftware.core
 			return part;
 		}
 
+		// Bytes transformed: 7 their SHA-1 hash, 8 their hexadecimal digits (lower case).
+		internal static byte[] a(int transform, byte[] data)
+		{
+			if (transform == 7)
+				return System.Security.Cryptography.SHA1.Create().ComputeHash(data);
+			if (transform == 8)
+				return c(j2cs.ipw61aa.a(BitConverter.ToString(data).Replace("-", "").ToLower()));
+			throw new ipw61cs(j2cs.ipw61aa.a("Unknown transformation " + transform + "."));
+		}
+
+		// Text transformed: 1 its bytes in base64.
+		internal static j2cs.ipw61aa a(int transform, j2cs.ipw61aa text)
+		{
+			if (transform == 1)
+				return j2cs.ipw61aa.a(Convert.ToBase64String(c(text)));
+			throw new ipw61cs(j2cs.ipw61aa.a("Unknown transformation " + transform + "."));
+		}
+
 		// A decimal number.
 		internal static int f(j2cs.ipw61aa text)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for nsoftware.core.ipw61y (missing): one configuration setting as passed to Config,
-// "Name" (a query) or "Name=Value" (a change).
+// "Name" (a query) or "Name=Value" (a change); "Name[i]" names the setting of the i-th item.
 using System;
 using nsoftware.core.j2cs;
 
@@ -9,6 +9,7 @@ namespace nsoftware.core
 	{
 		private readonly string name;
 		private readonly string value;
+		private readonly int index;
 
 		internal ipw61y(j2cs.ipw61aa setting)
 		{
@@ -21,6 +22,11 @@ namespace nsoftware.core
 			} else {
 				name = text.Substring(0, eq).Trim();
 				value = text.Substring(eq + 1).Trim();
+			}
+			int bracket = name.IndexOf('[');
+			if (bracket > 0 && name.EndsWith("]")) {
+				index = Int32.Parse(name.Substring(bracket + 1, name.Length - bracket - 2));
+				name = name.Substring(0, bracket);
 			}
 		}
 
@@ -53,9 +59,10 @@ namespace nsoftware.core
 			return j2cs.ipw61aa.a(value);
 		}
 
-		internal string e()
+		// The item's index (Name[i]; 0 when none is given).
+		internal int e()
 		{
-			return value;
+			return index;
 		}
 
 		// The value as a number.
