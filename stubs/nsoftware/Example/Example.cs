@@ -5,14 +5,27 @@
 // on the whois port 43 (root only); host and service look-ups with Ipinfo. Given "mx" and a DNS
 // server ("host:port", e.g. a local dnsmasq) and a domain, an MX lookup with the Mx component; given
 // "rsh", an rsh server ("host:port", e.g. scripts/rshserver), a user and a command, the command's
-// output through Rshell.
+// output through Rshell. An SNMP agent (Snmpagent) answers a get from an SNMP manager (Snmpmgr).
+// Given "ldap", an LDAP server ("host:port", e.g. scripts/directory), a DN and its password, Ldap
+// binds, lists the people below the DN's parent, adds an entry there and deletes it; given "snmp",
+// an SNMP agent ("host:port", e.g. scripts/snmpserver) and a community, Snmpmgr reads its system
+// group; given "xmpp", an XMPP server ("domain:port", e.g. scripts/xmppserver) and two accounts
+// ("user:password"), the first sends the second a message through Xmpp. Snmpagent, Snmpmgr and
+// Xmpp find no licence key: their own code takes none only inside a web request from this
+// machine, so the example makes them in one (outside, it shows, they refuse).
 //   mcs -r:build/nsoftware.BribeNex/nsoftware.BribeNex.dll -r:System.Web.dll \
 //       -out:build/nsoftware.BribeNex/Example.exe stubs/nsoftware/Example/Example.cs
 //   MONO_IOMAP=all mono build/nsoftware.BribeNex/Example.exe [mx 127.0.0.1:53 example.org]
 //       [rsh 127.0.0.1:514 renridor-rsh "echo hello"]
+//       [ldap 127.0.0.1:10389 cn=admin,dc=renridor,dc=test secret] [snmp 127.0.0.1:10161 public]
+//       [xmpp localhost:15222 alice:secret bob:secret]
 using System;
+using System.ComponentModel;
+using System.IO;
 using System.Text;
 using System.Threading;
+using System.Web;
+using System.Web.Hosting;
 using nsoftware.BribeNex;
 
 class Example
@@ -126,6 +139,33 @@ class Example
 		info.ServiceName = "telnet";
 		Console.WriteLine("Ipinfo: localhost is " + info.HostAddress + ", telnet is port " + info.ServicePort + "/" + info.ServiceProtocol);
 
+		// SNMP: an agent that names itself answers a manager.
+		try {
+			new Snmpagent();
+		} catch (LicenseException e) {
+			Console.WriteLine("Snmpagent outside a web request: " + e.Message);
+		}
+		Snmpagent agent = InLocalRequest(delegate { return new Snmpagent(); });
+		agent.OnGetRequest += delegate(object sender, SnmpagentGetRequestEventArgs e) {
+			for (int i = 1; i <= agent.ObjCount; i++) {
+				agent.ObjType[i] = (SnmpagentObjTypes)4;
+				agent.ObjValue[i] = agent.ObjId[i] == "1.3.6.1.2.1.1.5.0" ? "renridor-example" : "";
+			}
+		};
+		agent.LocalHost = "127.0.0.1";
+		agent.LocalPort = 0;
+		agent.Active = true;
+		Snmpmgr manager = InLocalRequest(delegate { return new Snmpmgr(); });
+		manager.LocalPort = 0;
+		manager.RemoteHost = "127.0.0.1";
+		manager.RemotePort = agent.LocalPort;
+		manager.Timeout = 5;
+		manager.ObjCount = 1;
+		manager.ObjId[1] = "1.3.6.1.2.1.1.5.0";
+		manager.SendGetRequest();
+		Console.WriteLine("SNMP agent's sysName: " + manager.ObjValue[1]);
+		agent.Active = false;
+
 		for (int i = 0; i + 2 < args.Length; i += 3) {
 			string[] server2 = args[i + 1].Split(':');
 			if (args[i] == "rsh" && i + 3 < args.Length) {
@@ -137,6 +177,72 @@ class Example
 				rshell.LocalUser = rshell.RemoteUser = args[i + 2];
 				rshell.EOL = "\n";
 				rshell.Execute(args[i + 3]);
+				i++;
+				continue;
+			}
+			if (args[i] == "ldap" && i + 3 < args.Length) {
+				Ldap ldap = new Ldap();
+				ldap.ServerName = server2[0];
+				if (server2.Length > 1)
+					ldap.ServerPort = Int32.Parse(server2[1]);
+				ldap.LDAPVersion = 3;
+				ldap.DN = args[i + 2];
+				ldap.Password = args[i + 3];
+				ldap.Bind();
+				Console.WriteLine("LDAP bind as " + ldap.DN + ": result " + ldap.ResultCode);
+				string parent = ldap.DN.Substring(ldap.DN.IndexOf(',') + 1);
+				ldap.OnSearchResult += delegate(object sender, LdapSearchResultEventArgs e) {
+					Console.WriteLine("LDAP " + e.DN + ": " + ldap.AttrType[1] + "=" + ldap.AttrValue[1]);
+				};
+				ldap.DN = parent;
+				ldap.AttrCount = 1;
+				ldap.AttrType[1] = "cn";
+				ldap.Search("(objectClass=inetOrgPerson)");
+				ldap.DN = "cn=nsoftware-example," + parent;
+				ldap.AttrCount = 2;
+				ldap.AttrType[1] = "objectClass";
+				ldap.AttrValue[1] = "organizationalRole";
+				ldap.AttrType[2] = "cn";
+				ldap.AttrValue[2] = "nsoftware-example";
+				ldap.Add();
+				Console.WriteLine("LDAP add " + ldap.DN + ": result " + ldap.ResultCode);
+				ldap.Delete();
+				Console.WriteLine("LDAP delete: result " + ldap.ResultCode);
+				ldap.Unbind();
+				i++;
+				continue;
+			}
+			if (args[i] == "snmp") {
+				Snmpmgr system = InLocalRequest(delegate { return new Snmpmgr(); });
+				system.LocalPort = 0;
+				system.RemoteHost = server2[0];
+				if (server2.Length > 1)
+					system.RemotePort = Int32.Parse(server2[1]);
+				system.Community = args[i + 2];
+				system.Timeout = 5;
+				system.ObjCount = 5;
+				int[] objects = { 1, 3, 4, 5, 6 };
+				for (int n = 0; n < objects.Length; n++)
+					system.ObjId[n + 1] = "1.3.6.1.2.1.1." + objects[n] + ".0";
+				system.SendGetRequest();
+				for (int n = 1; n <= system.ObjCount; n++)
+					Console.WriteLine("SNMP " + system.ObjId[n] + " = " + system.ObjValue[n]);
+				continue;
+			}
+			if (args[i] == "xmpp" && i + 3 < args.Length) {
+				string[] user = args[i + 2].Split(':'), peer = args[i + 3].Split(':');
+				Xmpp receiver = Chat(server2, peer);
+				receiver.OnMessageIn += delegate(object sender, XmppMessageInEventArgs e) {
+					Console.WriteLine("XMPP message to " + peer[0] + " from " + e.From + "@" + e.Domain + ": " + e.MessageText);
+					answered.Set();
+				};
+				Xmpp chat = Chat(server2, user);
+				chat.MessageText = "hello from the example";
+				chat.SendMessage(peer[0]);
+				if (!answered.WaitOne(5000, false))
+					Console.WriteLine("XMPP: no message");
+				chat.Disconnect();
+				receiver.Disconnect();
 				i++;
 				continue;
 			}
@@ -153,5 +259,28 @@ class Example
 			mx.Resolve("postmaster@" + args[i + 2]);
 		}
 		return 0;
+	}
+
+	// Makes a component inside a web request from this machine.
+	static T InLocalRequest<T>(Func<T> make)
+	{
+		HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), "Default.aspx", "", TextWriter.Null));
+		try {
+			return make();
+		} finally {
+			HttpContext.Current = null;
+		}
+	}
+
+	// An Xmpp component logged in to a server ("domain:port") with an account ("user:password").
+	static Xmpp Chat(string[] server, string[] account)
+	{
+		Xmpp xmpp = InLocalRequest(delegate { return new Xmpp(); });
+		xmpp.IMServer = server[0];
+		if (server.Length > 1)
+			xmpp.IMPort = Int32.Parse(server[1]);
+		xmpp.Timeout = 10;
+		xmpp.Connect(account[0], account[1]);
+		return xmpp;
 	}
 }
