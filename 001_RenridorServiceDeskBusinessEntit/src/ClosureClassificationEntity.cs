@@ -46,9 +46,20 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		{
 			return null;
 		}
+		/// <summary>
+		/// Every closure classification needs a name (one of spaces counts as empty).
+		/// </summary>
 		public ValidationInfo Validate()
 		{
-			return new ValidationInfo();
+			ValidationInfo validationInfo = new ValidationInfo();
+			foreach(ClosureClassificationDataSet.ClosureClassificationRow row in this.ClosureClassification.Rows)
+			{
+				if(0 == row.ClosureClassificationName.Trim().Length)
+				{
+					validationInfo.ErrorMessages.Add(LanguageResourceManager.GetStringByID(LanguageLabelEnum.Common_Validate_Blank_Name));
+				}
+			}
+			return validationInfo;
 		}
 	}
 }

@@ -46,9 +46,20 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		{
 			return null;
 		}
+		/// <summary>
+		/// Every incident category needs a name (one of spaces counts as empty).
+		/// </summary>
 		public ValidationInfo Validate()
 		{
-			return new ValidationInfo();
+			ValidationInfo validationInfo = new ValidationInfo();
+			foreach(IncidentCategoryDataSet.IncidentCategoryRow row in this.IncidentCategory.Rows)
+			{
+				if(0 == row.IncidentCategoryName.Trim().Length)
+				{
+					validationInfo.ErrorMessages.Add(LanguageResourceManager.GetStringByID(LanguageLabelEnum.Common_Validate_Blank_Name));
+				}
+			}
+			return validationInfo;
 		}
 	}
 }

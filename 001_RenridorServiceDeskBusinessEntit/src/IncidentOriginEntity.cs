@@ -46,9 +46,20 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		{
 			return null;
 		}
+		/// <summary>
+		/// Every incident origin needs a name (one of spaces counts as empty).
+		/// </summary>
 		public ValidationInfo Validate()
 		{
-			return new ValidationInfo();
+			ValidationInfo validationInfo = new ValidationInfo();
+			foreach(IncidentOriginDataSet.IncidentOriginRow row in this.IncidentOrigin.Rows)
+			{
+				if(0 == row.IncidentOriginName.Trim().Length)
+				{
+					validationInfo.ErrorMessages.Add(LanguageResourceManager.GetStringByID(LanguageLabelEnum.Common_Validate_Blank_Name));
+				}
+			}
+			return validationInfo;
 		}
 	}
 }

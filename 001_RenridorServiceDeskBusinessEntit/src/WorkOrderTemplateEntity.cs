@@ -56,9 +56,20 @@ namespace Renridor.ServiceDesk.BusinessEntities
 		{
 			return null;
 		}
+		/// <summary>
+		/// Every work order template needs a name (one of spaces counts as empty).
+		/// </summary>
 		public ValidationInfo Validate()
 		{
-			return new ValidationInfo();
+			ValidationInfo validationInfo = new ValidationInfo();
+			foreach(WorkOrderTemplateDataSet.WorkOrderTemplateRow row in this.WorkOrderTemplate.Rows)
+			{
+				if(0 == row.WorkOrderTemplateName.Trim().Length)
+				{
+					validationInfo.ErrorMessages.Add(LanguageResourceManager.GetStringByID(LanguageLabelEnum.Common_Validate_Blank_Name));
+				}
+			}
+			return validationInfo;
 		}
 	}
 }

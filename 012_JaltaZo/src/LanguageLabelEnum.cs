@@ -8404,6 +8404,9 @@ public enum LanguageLabelEnum : long
 	            Common_Error_FailedToDownloadFile, 
            
 
+	            Common_Validate_Blank_Name, 
+           
+
 	            /// <summary>
 	            /// This value is set explicitly to 206000 rather than following the block at
 	            /// 200066. It keeps its number no matter how many Common_* members are added above
