@@ -74,5 +74,19 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
                 this.Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
             }
         }
+
+        /// <summary>
+        /// Performs the save or delete the menu or toolbar asked for, as the other edit popups do.
+        /// </summary>
+        protected override void OnPreRender(EventArgs e)
+        {
+            string name = "";
+            if(this.PopupEntity != null)
+            {
+                name = ((Renridor.ServiceDesk.BusinessEntities.IncidentTemplateCategoryEntity)this.PopupEntity).IncidentTemplateCategory[0].IncidentTemplateCategoryName;
+            }
+            this.PerformRequestedOperation(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.IncidentTemplateCategoryEntityManager, this.GPE, name);
+            base.OnPreRender(e);
+        }
     }
 }
