@@ -412,6 +412,14 @@ INSERT INTO Role_WorkOrderTemplate (RoleWorkOrderTemplateID, RoleID, WorkOrderTe
 SET IDENTITY_INSERT Role_WorkOrderTemplate OFF;
 GO
 
+-- the report groups a report definition is filed under (those the report groups list names)
+SET IDENTITY_INSERT ReportGroup ON;
+INSERT INTO ReportGroup (ReportGroupID, ReportGroupName, ReportGroupOrder) VALUES (1, N'Incidents', 1);
+INSERT INTO ReportGroup (ReportGroupID, ReportGroupName, ReportGroupOrder) VALUES (2, N'Support Representatives', 2);
+INSERT INTO ReportGroup (ReportGroupID, ReportGroupName, ReportGroupOrder) VALUES (3, N'SLA Results', 3);
+SET IDENTITY_INSERT ReportGroup OFF;
+GO
+
 -- ids = 001 OptionsEntityEnum
 SET IDENTITY_INSERT Options ON;
 INSERT INTO Options (OptionID, OptionName, OptionValue) VALUES (1, N'NumberOfRowInDesktop', N'20');

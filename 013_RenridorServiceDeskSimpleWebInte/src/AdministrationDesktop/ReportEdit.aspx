@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.ReportEdit" %>
+<%@ Register TagPrefix="hc" Namespace="System.Web.UI.HtmlControls" Assembly="System.Web" %>
+<%@ Register TagPrefix="uc" TagName="GeneralPopUpEdit" Src="~/CommonControls/GeneralPopUpEdit.ascx" %>
+<!DOCTYPE html>
+<html>
+<head>
+	<hc:HtmlGenericControl id="PageTitle" TagName="title" runat="server" />
+	<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+	<link rel="stylesheet" type="text/css" href="../Styles/Styles.css" />
+	<script type="text/javascript" src="../Javascript/ModalDialog.js"></script>
+</head>
+<body class="psDialog">
+	<form id="ReportEditForm" method="post" enctype="multipart/form-data" runat="server">
+		<uc:GeneralPopUpEdit id="GPE" runat="server" />
+	</form>
+</body>
+</html>
