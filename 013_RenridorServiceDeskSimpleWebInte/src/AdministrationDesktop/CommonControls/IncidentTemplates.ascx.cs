@@ -39,7 +39,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
         public void InitDesktopGeneralDataGrid() {
             this.PageViewDesktopGeneralDataGrid.NewPopupUrl = "../AdministrationDesktop/IncidentTemplateEdit.aspx";
-            this.PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "IncidentTemplateEdit.aspx";
+            this.PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "../AdministrationDesktop/IncidentTemplateEdit.aspx";
             this.PageViewDesktopGeneralDataGrid.FilterVisible = false;
             this.PageViewDesktopGeneralDataGrid.FindVisible = false;
             PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.IncidentTemplateEntityManager;

@@ -34,7 +34,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
             // Viewcontrol
 
-            this.ViewPropertiesButton.Attributes.Add("onclick", JavascriptHelper.BuildShowPopupScript("KnowledgeBaseEdit.aspx", 1L, ""));
+            this.ViewPropertiesButton.Attributes.Add("onclick", JavascriptHelper.BuildShowPopupScript("../AdministrationDesktop/KnowledgeBaseEdit.aspx", 1L, ""));
             // Label texts are fixed English strings, not language labels as in the other controls.
             this.ViewPropertiesLabel.Text = "Setting Knowledge Base View Properties";
             this.ViewPropertiesButton.Text = "View Properties";

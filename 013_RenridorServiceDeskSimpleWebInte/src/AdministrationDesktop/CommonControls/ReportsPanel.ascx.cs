@@ -69,10 +69,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
   public void InitDesktopGeneralDataGrid()
   {
-    // The new-item popup URL is given relative to the desktop folder, while
-    // PathSetupStandardDataGrid is only the page name.
+    // Both popup URLs are given relative to the desktop folder (the frame is in ServiceDeskDesktop).
     PageViewDesktopGeneralDataGrid.NewPopupUrl = "../AdministrationDesktop/ReportEdit.aspx";
-    PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "ReportEdit.aspx";
+    PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "../AdministrationDesktop/ReportEdit.aspx";
     PageViewDesktopGeneralDataGrid.FilterVisible = false;
     PageViewDesktopGeneralDataGrid.FindVisible = false;
     PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.ReportEntityManager;

@@ -47,7 +47,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		public void InitDesktopGeneralDataGrid()
 		{
 			PageViewDesktopGeneralDataGrid.NewPopupUrl = "../AdministrationDesktop/WorkOrderTemplateEdit.aspx";
-			PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "WorkOrderTemplateEdit.aspx";
+			PageViewDesktopGeneralDataGrid.PathSetupStandardDataGrid = "../AdministrationDesktop/WorkOrderTemplateEdit.aspx";
 			PageViewDesktopGeneralDataGrid.FilterVisible = false;
 			PageViewDesktopGeneralDataGrid.FindVisible = false;
 			PageViewDesktopGeneralDataGrid.DesktopEntityManagerEnum = EntityManagerEnum.WorkOrderTemplateEntityManager;
