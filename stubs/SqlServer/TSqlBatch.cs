@@ -269,8 +269,45 @@ namespace SqlServerStandIn
 			}
 			else
 			{
-				Run(TSqlLexer.Join(Translate(t)), t, w, doneToken);
+				Run(TSqlLexer.Join(Translate(ClusteredOrder(t))), t, w, doneToken);
 			}
+		}
+
+		/// <summary>
+		/// SELECT columns FROM table [WHERE ...] with no order of its own: SQL Server reads the table's
+		/// clustered primary key, here its IDENTITY column, in order, and some code reads the rows by
+		/// position; PostgreSQL returns them in the order they were last written.
+		/// </summary>
+		private List<Token> ClusteredOrder(List<Token> t)
+		{
+			int from = -1;
+			int depth = 0;
+			for (int i = 0; i < t.Count; i++)
+			{
+				depth += t[i].Is("(") ? 1 : t[i].Is(")") ? -1 : 0;
+				if (depth > 0 || t[i].Kind != TokenKind.Word)
+				{
+					continue;
+				}
+				switch (t[i].Upper)
+				{
+					case "FROM":
+						from = from < 0 ? i : t.Count;
+						break;
+					case "ORDER": case "GROUP": case "UNION": case "JOIN": case "DISTINCT": case "TOP": case "INTO": case "COUNT": case "SUM": case "MIN": case "MAX": case "AVG":
+						return t;
+				}
+			}
+			if (!t[0].IsWord("SELECT") || from < 0 || from + 1 >= t.Count || t[from + 1].Kind != TokenKind.Word || from + 2 < t.Count && !t[from + 2].IsWord("WHERE"))
+			{
+				return t;
+			}
+			string column = IdentityColumn(t[from + 1].Text);
+			if (column != null)
+			{
+				t.AddRange(TSqlLexer.Lex("ORDER BY \"" + column + "\""));
+			}
+			return t;
 		}
 
 		private static string Name(Token t)
