@@ -8209,8 +8209,8 @@ public enum LanguageLabelEnum : long
            
 
 	            /// <summary>
-	            /// Shared wording used across screens: 200000 to 200065
-	            /// (Common_Error_FailedToDownloadFile = 200065).
+	            /// Shared wording used across screens: 200000 to 200066
+	            /// (Common_Validate_Blank_Name = 200066).
 	            /// </summary>
 	            Common_General = 200000L, 
            
@@ -8415,8 +8415,8 @@ public enum LanguageLabelEnum : long
 
 	            /// <summary>
 	            /// This value is set explicitly to 206000 rather than following the block at
-	            /// 200066. It keeps its number no matter how many Common_* members are added above
-	            /// it, provided fewer than 5935 are added, since the 5935th would reach 206000.
+	            /// 200067. It keeps its number no matter how many Common_* members are added above
+	            /// it, provided fewer than 5934 are added, since the 5934th would reach 206000.
 	            /// </summary>
 	            Common_PageLoadingMessage = 206000L
 }
