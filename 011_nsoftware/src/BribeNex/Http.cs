@@ -6,6 +6,7 @@ using nsoftware.BribeNex;
 using System.Web;
 using System.Web.UI;
 using nsoftware.core;
+using j2cs = nsoftware.core.j2cs;
 
 namespace nsoftware.BribeNex {
   /// <summary>
@@ -72,12 +73,12 @@ namespace nsoftware.BribeNex {
       {
         get
         {
-          try {return j2cs.ipw61aa.fc(obj.getCookieName(index));}
+          try {return j2cs.ipw61aa.a(obj.ai(index));}
           catch(ipw61cs e) {throw new BribeNexHttpException(e);}
         }
         set
         {
-          try {obj.setCookieName(index, j2cs.ipw61aa.fc(value));}
+          try {obj.t(index, j2cs.ipw61aa.a(value));}
           catch(ipw61cs e) {throw new BribeNexHttpException(e);}
         }
       }
@@ -100,12 +101,12 @@ namespace nsoftware.BribeNex {
       {
         get
         {
-          try {return j2cs.ipw61aa.fc(obj.getCookieValue(index));}
+          try {return j2cs.ipw61aa.a(obj.af(index));}
           catch(ipw61cs e) {throw new BribeNexHttpException(e);}
         }
         set
         {
-          try {obj.setCookieValue(index, j2cs.ipw61aa.fc(value));}
+          try {obj.s(index, j2cs.ipw61aa.a(value));}
           catch(ipw61cs e) {throw new BribeNexHttpException(e);}
         }
       }
@@ -207,38 +208,38 @@ namespace nsoftware.BribeNex {
   
         // These defaults should match the DefaultValue attributes on the properties, such as
         // ProxyPort 80 and Timeout 60. Otherwise designer serialization writes the wrong values.
-        obj.setAccept(j2cs.ipw61aa.fc(""));
-        obj.setAuthScheme(0);
-        obj.setFirewallHost(j2cs.ipw61aa.fc(""));
-        obj.setFirewallPassword(j2cs.ipw61aa.fc(""));
-        obj.setFirewallPort(0);
-        obj.setFirewallType(0);
-        obj.setFirewallUser(j2cs.ipw61aa.fc(""));
-        obj.setFollowRedirects(0);
-        obj.setFrom(j2cs.ipw61aa.fc(""));
-        obj.setIfModifiedSince(j2cs.ipw61aa.fc(""));
-        obj.setLocalFile(j2cs.ipw61aa.fc(""));
-        obj.setLocalHost(j2cs.ipw61aa.fc(""));
-        obj.setOtherHeaders(j2cs.ipw61aa.fc(""));
-        obj.setPassword(j2cs.ipw61aa.fc(""));
-        obj.setPragma(j2cs.ipw61aa.fc(""));
-        obj.setProxyAuthorization(j2cs.ipw61aa.fc(""));
-        obj.setProxyPassword(j2cs.ipw61aa.fc(""));
-        obj.setProxyPort(80);
-        obj.setProxyServer(j2cs.ipw61aa.fc(""));
-        obj.setProxyUser(j2cs.ipw61aa.fc(""));
-        obj.setRange(j2cs.ipw61aa.fc(""));
-        obj.setReferer(j2cs.ipw61aa.fc(""));
-        obj.setTimeout(60);
-        obj.setURL(j2cs.ipw61aa.fc(""));
-        obj.setUser(j2cs.ipw61aa.fc(""));
+        obj.am(j2cs.ipw61aa.a(""));
+        obj.ag(0);
+        obj.bg(j2cs.ipw61aa.a(""));
+        obj.bb(j2cs.ipw61aa.a(""));
+        obj.ar(0);
+        obj.@as(0);
+        obj.bc(j2cs.ipw61aa.a(""));
+        obj.z(0);
+        obj.ah(j2cs.ipw61aa.a(""));
+        obj.setIfModifiedSince(j2cs.ipw61aa.a(""));
+        obj.ak(j2cs.ipw61aa.a(""));
+        obj.ba(j2cs.ipw61aa.a(""));
+        obj.q(j2cs.ipw61aa.a(""));
+        obj.ax(j2cs.ipw61aa.a(""));
+        obj.setPragma(j2cs.ipw61aa.a(""));
+        obj.ar(j2cs.ipw61aa.a(""));
+        obj.ai(j2cs.ipw61aa.a(""));
+        obj.aj(80);
+        obj.ap(j2cs.ipw61aa.a(""));
+        obj.aq(j2cs.ipw61aa.a(""));
+        obj.setRange(j2cs.ipw61aa.a(""));
+        obj.az(j2cs.ipw61aa.a(""));
+        obj.al(60);
+        obj.aj(j2cs.ipw61aa.a(""));
+        obj.av(j2cs.ipw61aa.a(""));
       }
       catch(ipw61cs e) { }
     
       if (licenseKey != null) {
         // With a key string the check is made only by this call, and LicenseManager is not
         // consulted.
-        ipw61e5.validate(18, typeof(Http), licenseKey);
+        ipw61e5.a(18, typeof(Http), licenseKey);
         return;
       }
 
@@ -270,7 +271,7 @@ namespace nsoftware.BribeNex {
             // The ref argument only satisfies the call's signature, and its value is not read
             // afterwards.
             int dummyCounter = 0;
-            ipw61e5.validate(18, typeof(Http), ref dummyCounter);
+            ipw61e5.a(18, typeof(Http), ref dummyCounter);
           }
           finally {
             // Unlocking happens before the restore, since the saved context cannot be assigned
@@ -342,12 +343,12 @@ namespace nsoftware.BribeNex {
     /// Called by the inner object through the sink interface. Without subscribers no argument
     /// object is built.
     /// </summary>
-    void nsoftware.core.ipw61er.fc(int statusCode, j2cs.ipw61aa description) {
+    void nsoftware.core.ipw61er.a(int statusCode, j2cs.ipw61aa description) {
       if (connectedHandler == null) return;
       
       HttpConnectedEventArgs e = new HttpConnectedEventArgs();
       e._StatusCode = statusCode;
-      e._Description = j2cs.ipw61aa.fc(description);
+      e._Description = j2cs.ipw61aa.a(description);
       // Exceptions thrown by handlers are discarded so they cannot break the transfer in progress.
       // Every event below follows the same pattern.
       try {
@@ -366,13 +367,13 @@ namespace nsoftware.BribeNex {
       remove { connectionStatusHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.m(j2cs.ipw61aa connectionEvent, int statusCode, j2cs.ipw61aa description) {
+    void nsoftware.core.ipw61er.a(j2cs.ipw61aa connectionEvent, int statusCode, j2cs.ipw61aa description) {
       if (connectionStatusHandler == null) return;
       
       HttpConnectionStatusEventArgs e = new HttpConnectionStatusEventArgs();
-      e._ConnectionEvent = j2cs.ipw61aa.fc(connectionEvent);
+      e._ConnectionEvent = j2cs.ipw61aa.a(connectionEvent);
       e._StatusCode = statusCode;
-      e._Description = j2cs.ipw61aa.fc(description);
+      e._Description = j2cs.ipw61aa.a(description);
       try {
         connectionStatusHandler(this, e);
       } catch (Exception) {}
@@ -389,12 +390,12 @@ namespace nsoftware.BribeNex {
       remove { disconnectedHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.eb(int statusCode, j2cs.ipw61aa description) {
+    void nsoftware.core.ipw61er.b(int statusCode, j2cs.ipw61aa description) {
       if (disconnectedHandler == null) return;
       
       HttpDisconnectedEventArgs e = new HttpDisconnectedEventArgs();
       e._StatusCode = statusCode;
-      e._Description = j2cs.ipw61aa.fc(description);
+      e._Description = j2cs.ipw61aa.a(description);
       try {
         disconnectedHandler(this, e);
       } catch (Exception) {}
@@ -411,7 +412,7 @@ namespace nsoftware.BribeNex {
       remove { endTransferHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.hb(int direction) {
+    void nsoftware.core.ipw61er.a(int direction) {
       if (endTransferHandler == null) return;
       
       HttpEndTransferEventArgs e = new HttpEndTransferEventArgs();
@@ -432,12 +433,12 @@ namespace nsoftware.BribeNex {
       remove { errorHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.fd(int errorCode, j2cs.ipw61aa description) {
+    void nsoftware.core.ipw61er.c(int errorCode, j2cs.ipw61aa description) {
       if (errorHandler == null) return;
       
       HttpErrorEventArgs e = new HttpErrorEventArgs();
       e._ErrorCode = errorCode;
-      e._Description = j2cs.ipw61aa.fc(description);
+      e._Description = j2cs.ipw61aa.a(description);
       try {
         errorHandler(this, e);
       } catch (Exception) {}
@@ -454,12 +455,12 @@ namespace nsoftware.BribeNex {
       remove { headerHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.i(j2cs.ipw61aa field, j2cs.ipw61aa value) {
+    void nsoftware.core.ipw61er.a(j2cs.ipw61aa field, j2cs.ipw61aa value) {
       if (headerHandler == null) return;
       
       HttpHeaderEventArgs e = new HttpHeaderEventArgs();
-      e._Field = j2cs.ipw61aa.fc(field);
-      e._Value = j2cs.ipw61aa.fc(value);
+      e._Field = j2cs.ipw61aa.a(field);
+      e._Value = j2cs.ipw61aa.a(value);
       try {
         headerHandler(this, e);
       } catch (Exception) {}
@@ -480,11 +481,11 @@ namespace nsoftware.BribeNex {
     /// Accept is passed in a one-element array so that a handler's decision can travel back to the
     /// inner object.
     /// </summary>
-    void nsoftware.core.ipw61er.g(j2cs.ipw61aa location, bool[] accept) {
+    void nsoftware.core.ipw61er.a(j2cs.ipw61aa location, bool[] accept) {
       if (redirectHandler == null) return;
       
       HttpRedirectEventArgs e = new HttpRedirectEventArgs();
-      e._Location = j2cs.ipw61aa.fc(location);
+      e._Location = j2cs.ipw61aa.a(location);
       // The handler sees the inner object's current choice as its starting value.
       e._Accept = accept[0];
       try {
@@ -506,15 +507,15 @@ namespace nsoftware.BribeNex {
       remove { setCookieHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.k(j2cs.ipw61aa name, j2cs.ipw61aa value, j2cs.ipw61aa expires, j2cs.ipw61aa domain, j2cs.ipw61aa path, bool secure) {
+    void nsoftware.core.ipw61er.a(j2cs.ipw61aa name, j2cs.ipw61aa value, j2cs.ipw61aa expires, j2cs.ipw61aa domain, j2cs.ipw61aa path, bool secure) {
       if (setCookieHandler == null) return;
       
       HttpSetCookieEventArgs e = new HttpSetCookieEventArgs();
-      e._Name = j2cs.ipw61aa.fc(name);
-      e._Value = j2cs.ipw61aa.fc(value);
-      e._Expires = j2cs.ipw61aa.fc(expires);
-      e._Domain = j2cs.ipw61aa.fc(domain);
-      e._Path = j2cs.ipw61aa.fc(path);
+      e._Name = j2cs.ipw61aa.a(name);
+      e._Value = j2cs.ipw61aa.a(value);
+      e._Expires = j2cs.ipw61aa.a(expires);
+      e._Domain = j2cs.ipw61aa.a(domain);
+      e._Path = j2cs.ipw61aa.a(path);
       e._Secure = secure;
       try {
         setCookieHandler(this, e);
@@ -532,7 +533,7 @@ namespace nsoftware.BribeNex {
       remove { startTransferHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.gb(int direction) {
+    void nsoftware.core.ipw61er.b(int direction) {
       if (startTransferHandler == null) return;
       
       HttpStartTransferEventArgs e = new HttpStartTransferEventArgs();
@@ -553,13 +554,13 @@ namespace nsoftware.BribeNex {
       remove { statusHandler -= value; }
     }
     
-    void nsoftware.core.ipw61er.l(j2cs.ipw61aa HTTPVersion, int statusCode, j2cs.ipw61aa description) {
+    void nsoftware.core.ipw61er.b(j2cs.ipw61aa HTTPVersion, int statusCode, j2cs.ipw61aa description) {
       if (statusHandler == null) return;
       
       HttpStatusEventArgs e = new HttpStatusEventArgs();
-      e._HTTPVersion = j2cs.ipw61aa.fc(HTTPVersion);
+      e._HTTPVersion = j2cs.ipw61aa.a(HTTPVersion);
       e._StatusCode = statusCode;
-      e._Description = j2cs.ipw61aa.fc(description);
+      e._Description = j2cs.ipw61aa.a(description);
       try {
         statusHandler(this, e);
       } catch (Exception) {}
@@ -579,7 +580,7 @@ namespace nsoftware.BribeNex {
     /// <summary>
     /// The text array is handed over as is, without a copy.
     /// </summary>
-    void nsoftware.core.ipw61er.j(int direction, long bytesTransferred, byte[] text) {
+    void nsoftware.core.ipw61er.a(int direction, long bytesTransferred, byte[] text) {
       if (transferHandler == null) return;
       
       HttpTransferEventArgs e = new HttpTransferEventArgs();
@@ -599,11 +600,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string Accept {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getAccept());
+        string val = j2cs.ipw61aa.a(obj.bj());
         return val;
       }
       set {
-        try {obj.setAccept(j2cs.ipw61aa.fc(value));}
+        try {obj.am(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -615,11 +616,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string AttachedFile {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getAttachedFile());
+        string val = j2cs.ipw61aa.a(obj.getAttachedFile());
         return val;
       }
       set {
-        try {obj.setAttachedFile(j2cs.ipw61aa.fc(value));}
+        try {obj.a9(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -631,11 +632,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string Authorization {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getAuthorization());
+        string val = j2cs.ipw61aa.a(obj.a0());
         return val;
       }
       set {
-        try {obj.setAuthorization(j2cs.ipw61aa.fc(value));}
+        try {obj.a1(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -647,11 +648,11 @@ namespace nsoftware.BribeNex {
     public HttpAuthSchemes AuthScheme {
       get {
         // The cast does not check that the number matches a defined enum member.
-        HttpAuthSchemes val = (HttpAuthSchemes) obj.getAuthScheme();
+        HttpAuthSchemes val = (HttpAuthSchemes) obj.a9();
         return val;
       }
       set {
-        try {obj.setAuthScheme((int) value);}
+        try {obj.ag((int) value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -663,11 +664,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool Connected {
       get {
-        bool val = obj.getConnected();
+        bool val = obj.bs();
         return val;
       }
       set {
-        try {obj.setConnected(value);}
+        try {obj.e(value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -679,11 +680,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string ContentType {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getContentType());
+        string val = j2cs.ipw61aa.a(obj.bk());
         return val;
       }
       set {
-        try {obj.setContentType(j2cs.ipw61aa.fc(value));}
+        try {obj.ao(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -695,13 +696,13 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public int CookieCount {
       get {
-        int val = obj.getCookieCount();
+        int val = obj.@as();
         return val;
       }
       set {
         // Writing the count changes how many entries the CookieName and CookieValue indexers
         // address.
-        try {obj.setCookieCount(value);}
+        try {obj.ah(value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -724,11 +725,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string FirewallHost {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getFirewallHost());
+        string val = j2cs.ipw61aa.a(obj.cl());
         return val;
       }
       set {
-        try {obj.setFirewallHost(j2cs.ipw61aa.fc(value));}
+        try {obj.bg(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -739,11 +740,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string FirewallPassword {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getFirewallPassword());
+        string val = j2cs.ipw61aa.a(obj.cv());
         return val;
       }
       set {
-        try {obj.setFirewallPassword(j2cs.ipw61aa.fc(value));}
+        try {obj.bb(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -754,11 +755,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue(0)]
     public int FirewallPort {
       get {
-        int val = obj.getFirewallPort();
+        int val = obj.cq();
         return val;
       }
       set {
-        try {obj.setFirewallPort(value);}
+        try {obj.ar(value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -769,11 +770,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue(0)]
     public HttpFirewallTypes FirewallType {
       get {
-        HttpFirewallTypes val = (HttpFirewallTypes) obj.getFirewallType();
+        HttpFirewallTypes val = (HttpFirewallTypes) obj.cm();
         return val;
       }
       set {
-        try {obj.setFirewallType((int) value);}
+        try {obj.@as((int) value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -784,11 +785,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string FirewallUser {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getFirewallUser());
+        string val = j2cs.ipw61aa.a(obj.cc());
         return val;
       }
       set {
-        try {obj.setFirewallUser(j2cs.ipw61aa.fc(value));}
+        try {obj.bc(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -799,11 +800,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue(0)]
     public HttpFollowRedirects FollowRedirects {
       get {
-        HttpFollowRedirects val = (HttpFollowRedirects) obj.getFollowRedirects();
+        HttpFollowRedirects val = (HttpFollowRedirects) obj.a6();
         return val;
       }
       set {
-        try {obj.setFollowRedirects((int) value);}
+        try {obj.z((int) value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -815,11 +816,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string From {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getFrom());
+        string val = j2cs.ipw61aa.a(obj.be());
         return val;
       }
       set {
-        try {obj.setFrom(j2cs.ipw61aa.fc(value));}
+        try {obj.ah(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -831,11 +832,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string HTTPMethod {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getHTTPMethod());
+        string val = j2cs.ipw61aa.a(obj.getHTTPMethod());
         return val;
       }
       set {
-        try {obj.setHTTPMethod(j2cs.ipw61aa.fc(value));}
+        try {obj.setHTTPMethod(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -848,7 +849,7 @@ namespace nsoftware.BribeNex {
     public bool Idle {
       // Read-only. It reports whether the inner object is busy with a request.
       get {
-        bool val = obj.getIdle();
+        bool val = obj.am();
         return val;
       }
     }
@@ -860,11 +861,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string IfModifiedSince {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getIfModifiedSince());
+        string val = j2cs.ipw61aa.a(obj.getIfModifiedSince());
         return val;
       }
       set {
-        try {obj.setIfModifiedSince(j2cs.ipw61aa.fc(value));}
+        try {obj.setIfModifiedSince(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -875,11 +876,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string LocalFile {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getLocalFile());
+        string val = j2cs.ipw61aa.a(obj.bp());
         return val;
       }
       set {
-        try {obj.setLocalFile(j2cs.ipw61aa.fc(value));}
+        try {obj.ak(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -891,11 +892,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string LocalHost {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getLocalHost());
+        string val = j2cs.ipw61aa.a(obj.cd());
         return val;
       }
       set {
-        try {obj.setLocalHost(j2cs.ipw61aa.fc(value));}
+        try {obj.ba(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -907,11 +908,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string OtherHeaders {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getOtherHeaders());
+        string val = j2cs.ipw61aa.a(obj.ah());
         return val;
       }
       set {
-        try {obj.setOtherHeaders(j2cs.ipw61aa.fc(value));}
+        try {obj.q(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -922,11 +923,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string Password {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getPassword());
+        string val = j2cs.ipw61aa.a(obj.bl());
         return val;
       }
       set {
-        try {obj.setPassword(j2cs.ipw61aa.fc(value));}
+        try {obj.ax(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -955,11 +956,11 @@ namespace nsoftware.BribeNex {
       get {
         // A string view of the same bytes as PostDataB, so setting either property replaces the
         // other.
-        string val = j2cs.ipw61i.fc(obj.getPostData());
+        string val = j2cs.ipw61i.a(obj.getPostData());
         return val;
       }
       set {
-        try {obj.setPostData(j2cs.ipw61i.fc(value));}
+        try {obj.setPostData(j2cs.ipw61i.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -981,11 +982,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string Pragma {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getPragma());
+        string val = j2cs.ipw61aa.a(obj.getPragma());
         return val;
       }
       set {
-        try {obj.setPragma(j2cs.ipw61aa.fc(value));}
+        try {obj.setPragma(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -997,11 +998,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string ProxyAuthorization {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getProxyAuthorization());
+        string val = j2cs.ipw61aa.a(obj.au());
         return val;
       }
       set {
-        try {obj.setProxyAuthorization(j2cs.ipw61aa.fc(value));}
+        try {obj.ar(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1012,11 +1013,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string ProxyPassword {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getProxyPassword());
+        string val = j2cs.ipw61aa.a(obj.av());
         return val;
       }
       set {
-        try {obj.setProxyPassword(j2cs.ipw61aa.fc(value));}
+        try {obj.ai(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1027,11 +1028,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue(80)]
     public int ProxyPort {
       get {
-        int val = obj.getProxyPort();
+        int val = obj.a4();
         return val;
       }
       set {
-        try {obj.setProxyPort(value);}
+        try {obj.aj(value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1042,11 +1043,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string ProxyServer {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getProxyServer());
+        string val = j2cs.ipw61aa.a(obj.bh());
         return val;
       }
       set {
-        try {obj.setProxyServer(j2cs.ipw61aa.fc(value));}
+        try {obj.ap(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1057,11 +1058,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string ProxyUser {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getProxyUser());
+        string val = j2cs.ipw61aa.a(obj.ay());
         return val;
       }
       set {
-        try {obj.setProxyUser(j2cs.ipw61aa.fc(value));}
+        try {obj.aq(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1072,11 +1073,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string Range {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getRange());
+        string val = j2cs.ipw61aa.a(obj.getRange());
         return val;
       }
       set {
-        try {obj.setRange(j2cs.ipw61aa.fc(value));}
+        try {obj.setRange(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1088,11 +1089,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string Referer {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getReferer());
+        string val = j2cs.ipw61aa.a(obj.a3());
         return val;
       }
       set {
-        try {obj.setReferer(j2cs.ipw61aa.fc(value));}
+        try {obj.az(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1104,7 +1105,7 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string StatusLine {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getStatusLine());
+        string val = j2cs.ipw61aa.a(obj.at());
         return val;
       }
     }
@@ -1115,11 +1116,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue(60)]
     public int Timeout {
       get {
-        int val = obj.getTimeout();
+        int val = obj.cy();
         return val;
       }
       set {
-        try {obj.setTimeout(value);}
+        try {obj.al(value);}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1130,7 +1131,7 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public byte[] TransferredDataB {
       get {
-        byte[] val = obj.getTransferredData();
+        byte[] val = obj.bb();
         return val;
       }
     }
@@ -1141,7 +1142,7 @@ namespace nsoftware.BribeNex {
     public string TransferredData {
       get {
         // Converted on every read, so each call builds a new string from the last transfer.
-        string val = j2cs.ipw61i.fc(obj.getTransferredData());
+        string val = j2cs.ipw61i.a(obj.bb());
         return val;
       }
     }
@@ -1153,7 +1154,7 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string TransferredHeaders {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getTransferredHeaders());
+        string val = j2cs.ipw61aa.a(obj.bo());
         return val;
       }
     }
@@ -1164,11 +1165,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string URL {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getURL());
+        string val = j2cs.ipw61aa.a(obj.ax());
         return val;
       }
       set {
-        try {obj.setURL(j2cs.ipw61aa.fc(value));}
+        try {obj.aj(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1180,11 +1181,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string URLPath {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getURLPath());
+        string val = j2cs.ipw61aa.a(obj.getURLPath());
         return val;
       }
       set {
-        try {obj.setURLPath(j2cs.ipw61aa.fc(value));}
+        try {obj.setURLPath(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1212,11 +1213,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string URLScheme {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getURLScheme());
+        string val = j2cs.ipw61aa.a(obj.getURLScheme());
         return val;
       }
       set {
-        try {obj.setURLScheme(j2cs.ipw61aa.fc(value));}
+        try {obj.setURLScheme(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1228,11 +1229,11 @@ namespace nsoftware.BribeNex {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string URLServer {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getURLServer());
+        string val = j2cs.ipw61aa.a(obj.getURLServer());
         return val;
       }
       set {
-        try {obj.setURLServer(j2cs.ipw61aa.fc(value));}
+        try {obj.setURLServer(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1243,11 +1244,11 @@ namespace nsoftware.BribeNex {
     [DefaultValue("")]
     public string User {
       get {
-        string val = j2cs.ipw61aa.fc(obj.getUser());
+        string val = j2cs.ipw61aa.a(obj.a1());
         return val;
       }
       set {
-        try {obj.setUser(j2cs.ipw61aa.fc(value));}
+        try {obj.av(j2cs.ipw61aa.a(value));}
         catch(ipw61cs e) {throw new BribeNexHttpException(e);}
       }
     }
@@ -1258,7 +1259,7 @@ namespace nsoftware.BribeNex {
     public string Config(string configurationString) {
       try {
       // Sends a configuration string to the inner object and returns its reply unchanged.
-      string retval = j2cs.ipw61aa.fc(obj.doConfig(j2cs.ipw61aa.fc(configurationString)));
+      string retval = j2cs.ipw61aa.a(obj.bi(j2cs.ipw61aa.a(configurationString)));
       return retval;
       }
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
@@ -1268,7 +1269,7 @@ namespace nsoftware.BribeNex {
     /// Adds a cookie to the list that is sent with the next request.
     /// </summary>
     public void AddCookie(string cookieName, string cookieValue) {
-      try {obj.doAddCookie(j2cs.ipw61aa.fc(cookieName), j2cs.ipw61aa.fc(cookieValue));}
+      try {obj.g(j2cs.ipw61aa.a(cookieName), j2cs.ipw61aa.a(cookieValue));}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 
@@ -1276,7 +1277,7 @@ namespace nsoftware.BribeNex {
     /// Lets the inner object process pending work. Events may fire during this call.
     /// </summary>
     public void DoEvents() {
-      try {obj.doDoEvents();}
+      try {obj.cx();}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 
@@ -1285,12 +1286,12 @@ namespace nsoftware.BribeNex {
     /// property.
     /// </summary>
     public void Get(string URL) {
-      try {obj.doGet(j2cs.ipw61aa.fc(URL));}
+      try {obj.aj(j2cs.ipw61aa.a(URL)); obj.l(1);}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 
     public void Head(string URL) {
-      try {obj.doHead(j2cs.ipw61aa.fc(URL));}
+      try {obj.aj(j2cs.ipw61aa.a(URL)); obj.l(3);}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 
@@ -1298,17 +1299,17 @@ namespace nsoftware.BribeNex {
     /// Stops the current operation in the inner object.
     /// </summary>
     public void Interrupt() {
-      try {obj.doInterrupt();}
+      try {obj.q();}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 
     public void Post(string URL) {
-      try {obj.doPost(j2cs.ipw61aa.fc(URL));}
+      try {obj.aj(j2cs.ipw61aa.a(URL)); obj.l(2);}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 
     public void Put(string URL) {
-      try {obj.doPut(j2cs.ipw61aa.fc(URL));}
+      try {obj.aj(j2cs.ipw61aa.a(URL)); obj.l(5);}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 
@@ -1316,7 +1317,7 @@ namespace nsoftware.BribeNex {
     /// Clears the request headers held by the inner object.
     /// </summary>
     public void ResetHeaders() {
-      try {obj.doResetHeaders();}
+      try {obj.l(4);}
       catch(ipw61cs e) {throw new BribeNexHttpException(e);}
     }
 

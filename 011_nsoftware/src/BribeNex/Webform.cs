@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using nsoftware.core;
 using nsoftware.core.j2cs;
 using j2cs = nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 
 
 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipw61aa = nsoftware.core.j2cs.ipw61aa;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
@@ -783,7 +784,7 @@ namespace nsoftware.BribeNex {
 			get {
 				// This returns the same bytes as TransferredDataB, decoded into a string by
 				// ipw61i.a.
-				string val = ipw61i.a(obj.bb());
+				string val = nsoftware.core.j2cs.ipw61i.a(obj.bb());
 				return val;
       }
 		}

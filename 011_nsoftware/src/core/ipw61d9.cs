@@ -14,11 +14,11 @@ namespace nsoftware.core
 		private const int ActionReset = 2;
 		private int currentAction = 0;
 
-		private ipw61aa[] varNames = new ipw61aa[0];
-		private ipw61aa[] varValues = new ipw61aa[0];
+		private j2cs.ipw61aa[] varNames = new j2cs.ipw61aa[0];
+		private j2cs.ipw61aa[] varValues = new j2cs.ipw61aa[0];
 
-		private ipw61aa[] fileVarNames = new ipw61aa[0];
-		private ipw61aa[] fileNames = new ipw61aa[0];
+		private j2cs.ipw61aa[] fileVarNames = new j2cs.ipw61aa[0];
+		private j2cs.ipw61aa[] fileNames = new j2cs.ipw61aa[0];
 		protected internal ipw61e1 ayn;
 
 
@@ -37,7 +37,7 @@ namespace nsoftware.core
 		}
 
 
-		public void a(ipw61aa name, ipw61aa fileName)
+		public void a(j2cs.ipw61aa name, j2cs.ipw61aa fileName)
 		{
 			int index;
 
@@ -49,7 +49,7 @@ namespace nsoftware.core
 			e(index, fileName);
 		}
 
-		public void c(ipw61aa name, ipw61aa value)
+		public void c(j2cs.ipw61aa name, j2cs.ipw61aa value)
 		{
 			int index;
 
@@ -74,7 +74,7 @@ namespace nsoftware.core
 			l(ayg);
 		}
 
-		public void a(ipw61aa url)
+		public void a(j2cs.ipw61aa url)
 		{
 			aj(url);
 			l(ayg);
@@ -89,8 +89,8 @@ namespace nsoftware.core
 		public void k(int count)
 		{
 			int size;
-			ipw61aa[] oldNames;
-			ipw61aa[] oldFiles;
+			j2cs.ipw61aa[] oldNames;
+			j2cs.ipw61aa[] oldFiles;
 			// A negative count empties the list; growing keeps existing entries, shrinking drops
 			// those past the new size.
 			size = (count < 0) ? 0 : count;
@@ -99,8 +99,8 @@ namespace nsoftware.core
 			lock (((ipw61ez) this).ah)
 			{
 
-				fileVarNames = new ipw61aa[((int) (size))];
-				fileNames = new ipw61aa[((int) (size))];
+				fileVarNames = new j2cs.ipw61aa[((int) (size))];
+				fileNames = new j2cs.ipw61aa[((int) (size))];
 				if (size > oldNames.Length)
 				{
 					size = oldNames.Length;
@@ -122,7 +122,7 @@ namespace nsoftware.core
 			return count;
 		}
 
-		public void a(int index, ipw61aa name)
+		public void a(int index, j2cs.ipw61aa name)
 		{
 			// Public indexes are 1-based and converted here; index 0 or past the count throws
 			// error 158.
@@ -136,9 +136,9 @@ namespace nsoftware.core
 			}
 		}
 
-		public ipw61aa f(int index)
+		public j2cs.ipw61aa f(int index)
 		{
-			ipw61aa name;
+			j2cs.ipw61aa name;
 			index--;
 
 			CheckFileIndex(index);
@@ -148,7 +148,7 @@ namespace nsoftware.core
 
 			return name;
 		}
-		public void e(int index, ipw61aa fileName)
+		public void e(int index, j2cs.ipw61aa fileName)
 		{
 			index--;
 			lock (((ipw61ez) this).ah)
@@ -160,9 +160,9 @@ namespace nsoftware.core
 			}
 		}
 
-		public ipw61aa i(int index)
+		public j2cs.ipw61aa i(int index)
 		{
-			ipw61aa fileName;
+			j2cs.ipw61aa fileName;
 			index--;
 
 			CheckFileIndex(index);
@@ -182,16 +182,16 @@ namespace nsoftware.core
 		public void j(int count)
 		{
 			int size;
-			ipw61aa[] oldNames;
-			ipw61aa[] oldValues;
+			j2cs.ipw61aa[] oldNames;
+			j2cs.ipw61aa[] oldValues;
 			size = (count < 0) ? 0 : count;
 			oldNames = varNames;
 			oldValues = varValues;
 			lock (((ipw61ez) this).ah)
 			{
 
-				varNames = new ipw61aa[((int) (size))];
-				varValues = new ipw61aa[((int) (size))];
+				varNames = new j2cs.ipw61aa[((int) (size))];
+				varValues = new j2cs.ipw61aa[((int) (size))];
 				if (size > oldNames.Length)
 				{
 					size = oldNames.Length;
@@ -213,7 +213,7 @@ namespace nsoftware.core
 			return count;
 		}
 
-		public void c(int index, ipw61aa name)
+		public void c(int index, j2cs.ipw61aa name)
 		{
 			// Same 1-based rule as for files, but a bad index throws error 159.
 			index--;
@@ -226,9 +226,9 @@ namespace nsoftware.core
 			}
 		}
 
-		public ipw61aa g(int index)
+		public j2cs.ipw61aa g(int index)
 		{
-			ipw61aa name;
+			j2cs.ipw61aa name;
 			index--;
 
 			CheckVarIndex(index);
@@ -239,7 +239,7 @@ namespace nsoftware.core
 			return name;
 		}
 
-		public void f(int index, ipw61aa value)
+		public void f(int index, j2cs.ipw61aa value)
 		{
 			index--;
 			lock (((ipw61ez) this).ah)
@@ -251,9 +251,9 @@ namespace nsoftware.core
 			}
 		}
 
-		public ipw61aa h(int index)
+		public j2cs.ipw61aa h(int index)
 		{
-			ipw61aa value;
+			j2cs.ipw61aa value;
 			index--;
 
 			CheckVarIndex(index);
@@ -299,7 +299,7 @@ namespace nsoftware.core
 					// progress throws rather than waits.
 					if (currentAction != ActionNone)
 					{
-						throw new ipw61cs(532, ipw61aa.a("Busy performing current action."));
+						throw new ipw61cs(532, j2cs.ipw61aa.a("Busy performing current action."));
 					}
 					ap();
 					currentAction = action;
@@ -335,18 +335,18 @@ namespace nsoftware.core
 								ayn.b(varIndex, 0);
 								// Each plain field part gets a Content-Disposition header naming
 								// the field, terminated by the line ending in ipw61ez.u.
-								ayn.b(varIndex, ipw61aa.a(ipw61aa.a(ipw61aa.a(ipw61aa.a("Content-Disposition: form-data; name=\""), varNames[varIndex]), ipw61aa.a("\"")), ipw61ez.u));
+								ayn.b(varIndex, j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a("Content-Disposition: form-data; name=\""), varNames[varIndex]), j2cs.ipw61aa.a("\"")), ipw61ez.u));
 							}
 							for (fileIndex = 0; fileIndex < fileCount; fileIndex++)
 							{
 								ayn.c(varCount + fileIndex, fileNames[fileIndex]);
-								ayn.a(varCount + fileIndex, ipw61aa.a("form-data"));
-								ayn.e(varCount + fileIndex, ipw61aa.a("application/octet-stream"));
+								ayn.a(varCount + fileIndex, j2cs.ipw61aa.a("form-data"));
+								ayn.e(varCount + fileIndex, j2cs.ipw61aa.a("application/octet-stream"));
 								ayn.b(varCount + fileIndex, 4);
 								// Each file part carries its field name and file name in
 								// Content-Disposition and is always typed
 								// application/octet-stream.
-								ayn.b(varCount + fileIndex, ipw61aa.a(ipw61aa.a(ipw61aa.a(ipw61aa.a(ipw61aa.a(ipw61aa.a(ipw61aa.a(ipw61aa.a("Content-Disposition: form-data; name=\""), fileVarNames[fileIndex]), ipw61aa.a("\"; filename=\"")), fileNames[fileIndex]), ipw61aa.a("\"")), ipw61ez.u), ipw61aa.a("Content-Type: application/octet-stream")), ipw61ez.u));
+								ayn.b(varCount + fileIndex, j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a("Content-Disposition: form-data; name=\""), fileVarNames[fileIndex]), j2cs.ipw61aa.a("\"; filename=\"")), fileNames[fileIndex]), j2cs.ipw61aa.a("\"")), ipw61ez.u), j2cs.ipw61aa.a("Content-Type: application/octet-stream")), ipw61ez.u));
 							}
 							if (varCount + fileCount > 0)
 							{
@@ -354,12 +354,12 @@ namespace nsoftware.core
 								// that file then becomes the request body, so its length is known
 								// before sending.
 								tempFile = ipw61x.a("ipw", "tmp");
-								ayn.a(ipw61em.c(ipw61aa.a(tempFile.m())));
+								ayn.a(ipw61em.c(j2cs.ipw61aa.a(tempFile.m())));
 								ayn.v(3);
 								// The content type must carry the same boundary string that the
 								// part writer used to separate parts.
-								ao(ipw61aa.a(ipw61aa.a(ipw61aa.a("multipart/form-data; boundary=\""), ayn.l()), ipw61aa.a("\"")));
-								a9(ipw61aa.a(tempFile.m()));
+								ao(j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a("multipart/form-data; boundary=\""), ayn.l()), j2cs.ipw61aa.a("\"")));
+								a9(j2cs.ipw61aa.a(tempFile.m()));
 
 							}
 							// totalLength is never zero, so the percentage division below cannot
@@ -389,7 +389,7 @@ namespace nsoftware.core
 						{
 							// A temporary file that cannot be deleted is reported through c rather
 							// than thrown, so it does not hide the outcome of the post.
-							c((ipw61cs) new ipw61a(304, ipw61aa.a(ipw61aa.a(ipw61aa.a("Could not delete temporary file \""), tempFile.e()), ipw61aa.a("\"."))));
+							c((ipw61cs) new ipw61a(304, j2cs.ipw61aa.a(j2cs.ipw61aa.a(j2cs.ipw61aa.a("Could not delete temporary file \""), tempFile.e()), j2cs.ipw61aa.a("\"."))));
 						}
 					}
 
@@ -430,7 +430,7 @@ namespace nsoftware.core
 			}
 		}
 
-		public override void k(int code, ipw61aa text)
+		public override void k(int code, j2cs.ipw61aa text)
 		{
 			if (eventSink != null)
 			{
@@ -438,7 +438,7 @@ namespace nsoftware.core
 			}
 		}
 
-		public override void l(ipw61aa host, int port, ipw61aa text, ipw61aa extra)
+		public override void l(j2cs.ipw61aa host, int port, j2cs.ipw61aa text, j2cs.ipw61aa extra)
 		{
 			if (eventSink != null)
 			{
@@ -446,14 +446,14 @@ namespace nsoftware.core
 			}
 		}
 
-		public override void a(ipw61aa location, bool[] accept)
+		public override void a(j2cs.ipw61aa location, bool[] accept)
 		{
 			if (eventSink != null)
 			{
 				eventSink.a(location, accept);
 			}
 		}
-		public override void m(int code, ipw61aa text)
+		public override void m(int code, j2cs.ipw61aa text)
 		{
 			base.m(code, text);
 			if (eventSink != null)
@@ -469,14 +469,14 @@ namespace nsoftware.core
 				eventSink.c(error.c(), error.a());
 			}
 		}
-		public override void b(ipw61aa field, ipw61aa value)
+		public override void b(j2cs.ipw61aa field, j2cs.ipw61aa value)
 		{
 			if (eventSink != null)
 			{
 				eventSink.a(field, value);
 			}
 		}
-		public override void a(ipw61aa name, ipw61aa value, ipw61aa expiration, ipw61aa domain, ipw61aa path, bool secure)
+		public override void a(j2cs.ipw61aa name, j2cs.ipw61aa value, j2cs.ipw61aa expiration, j2cs.ipw61aa domain, j2cs.ipw61aa path, bool secure)
 		{
 			if (eventSink != null)
 			{

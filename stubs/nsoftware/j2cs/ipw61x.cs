@@ -33,5 +33,27 @@ namespace nsoftware.core.j2cs
 		{
 			return ipw61aa.a(path);
 		}
+
+		internal string m()
+		{
+			return path;
+		}
+
+		internal string e()
+		{
+			return path;
+		}
+
+		// The length in bytes.
+		internal long n()
+		{
+			return new FileInfo(path).Length;
+		}
+
+		// Deletes the file.
+		internal void f()
+		{
+			File.Delete(path);
+		}
 	}
 }
