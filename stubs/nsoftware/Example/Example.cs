@@ -5,14 +5,24 @@
 // on the whois port 43 (root only); host and service look-ups with Ipinfo. Given "mx" and a DNS
 // server ("host:port", e.g. a local dnsmasq) and a domain, an MX lookup with the Mx component; given
 // "rsh", an rsh server ("host:port", e.g. scripts/rshserver), a user and a command, the command's
-// output through Rshell.
+// output through Rshell. Given "web" and the web application's address (scripts/start), Http gets
+// its first page, following the redirect, and logs in as the administrator, and Webupload sends a
+// one-user file, with Http's session, to the user import page, which adds the user; Webform is made
+// (outside a web request from this machine its licence provider refuses it). Given "dav" and the
+// WebDAV server's address (scripts/davserver), Http puts a feed file there and gets it back; Webdav
+// and Rss are made (refused as Webform is).
 //   mcs -r:build/nsoftware.BribeNex/nsoftware.BribeNex.dll -r:System.Web.dll \
 //       -out:build/nsoftware.BribeNex/Example.exe stubs/nsoftware/Example/Example.cs
 //   MONO_IOMAP=all mono build/nsoftware.BribeNex/Example.exe [mx 127.0.0.1:53 example.org]
-//       [rsh 127.0.0.1:514 renridor-rsh "echo hello"]
+//       [rsh 127.0.0.1:514 renridor-rsh "echo hello"] [web http://127.0.0.1:8080/ -]
+//       [dav http://127.0.0.1:10080/ -]
 using System;
+using System.Collections.Specialized;
+using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
+using System.Web;
 using nsoftware.BribeNex;
 
 class Example
@@ -140,6 +150,14 @@ class Example
 				i++;
 				continue;
 			}
+			if (args[i] == "web") {
+				Web(args[i + 1]);
+				continue;
+			}
+			if (args[i] == "dav") {
+				Dav(args[i + 1]);
+				continue;
+			}
 			if (args[i] != "mx")
 				continue;
 			Mx mx = new Mx();
@@ -153,5 +171,89 @@ class Example
 			mx.Resolve("postmaster@" + args[i + 2]);
 		}
 		return 0;
+	}
+
+	// The hidden and text fields, the text areas and the first option of each list of a page's form.
+	static NameValueCollection Fields(string page)
+	{
+		NameValueCollection fields = new NameValueCollection();
+		foreach (Match input in Regex.Matches(page, "<input type=\"(?:hidden|text)\"[^>]*>"))
+			fields[Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value] = HttpUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+		foreach (Match area in Regex.Matches(page, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>([^<]*)</textarea>"))
+			fields[area.Groups[1].Value] = HttpUtility.HtmlDecode(area.Groups[2].Value);
+		foreach (Match list in Regex.Matches(page, "<select name=\"([^\"]*)\"[^>]*>\\s*<option[^>]*value=\"([^\"]*)\""))
+			fields[list.Groups[1].Value] = list.Groups[2].Value;
+		return fields;
+	}
+
+	static string Encoded(NameValueCollection fields)
+	{
+		StringBuilder text = new StringBuilder();
+		foreach (string name in fields)
+			text.Append(text.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(name)).Append('=').Append(HttpUtility.UrlEncode(fields[name]));
+		return text.ToString();
+	}
+
+	static void Web(string site)
+	{
+		Http http = new Http();
+		http.OnRedirect += delegate(object sender, HttpRedirectEventArgs e) {
+			Console.WriteLine("Http: redirected to " + e.Location);
+			e.Accept = true;
+		};
+		http.Get(site);
+		Console.WriteLine("Http: " + http.StatusLine + ", " + http.TransferredData.Length + " bytes");
+		http.ContentType = "application/x-www-form-urlencoded";
+		NameValueCollection form = Fields(http.TransferredData);
+		form["UserNameTextBox"] = "administrator";
+		form["PasswordTextBox"] = "admin";
+		form["LogInButton"] = "Log In";
+		http.PostData = Encoded(form);
+		http.Post(site + "LogIn.aspx");
+		Console.WriteLine("Http: logged in, " + http.StatusLine);
+
+		string path = site + "AdministrationDesktop/UserImportFromFilePopUp.aspx";
+		http.Get(path);
+		string page = http.TransferredData;
+		Webupload upload = new Webupload();
+		for (int i = 1; i <= http.CookieCount; i++)
+			upload.AddCookie(http.CookieName[i], http.CookieValue[i]);
+		form = Fields(page);
+		form[Regex.Match(page, "name=\"([^\"]*DelimiterTextbox)\"").Groups[1].Value] = ";";
+		form["__EVENTTARGET"] = "GPE$GT$MT";
+		form["__EVENTARGUMENT"] = "0";
+		foreach (string name in form)
+			upload.AddFormVar(name, form[name]);
+		string file = Path.Combine(Path.GetTempPath(), "example.txt");
+		string user = "example" + DateTime.Now.Ticks.ToString("x");
+		File.WriteAllText(file, "USERNAME;FIRSTNAME;LASTNAME\r\n" + user + ";Example;Upload");
+		upload.AddFileVar(Regex.Match(page, "name=\"([^\"]*SourceFileINPUT)\"").Groups[1].Value, file);
+		upload.UploadTo(path);
+		File.Delete(file);
+		Console.WriteLine("Webupload: " + user + ": " + Regex.Match(HttpUtility.UrlDecode(upload.TransferredData), "The users[^.]*\\.").Value);
+
+		Try("Webform", delegate { new Webform(); });
+	}
+
+	static void Dav(string server)
+	{
+		Http http = new Http();
+		http.PostData = "<rss version=\"2.0\"><channel><title>Example</title><item><title>One</title></item></channel></rss>";
+		http.Put(server + "example.rss");
+		Console.WriteLine("Http: put example.rss, " + http.StatusLine);
+		http.Get(server + "example.rss");
+		Console.WriteLine("Http: got " + http.TransferredData);
+		Try("Webdav", delegate { new Webdav(); });
+		Try("Rss", delegate { new Rss(); });
+	}
+
+	static void Try(string name, ThreadStart make)
+	{
+		try {
+			make();
+			Console.WriteLine(name + ": made");
+		} catch (System.ComponentModel.LicenseException e) {
+			Console.WriteLine(name + ": " + e.Message);
+		}
 	}
 }
