@@ -14,9 +14,9 @@ public enum LanguageLabelEnum : long
 {
 
 	            /// <summary>
-	            /// This block has no explicit start, so it begins at 0 and runs to 2125
-	            /// (var761). Members after EmailNotifier_Incident_Body_Attachments (825) were
-	            /// appended from 826 on. That leaves 2126 through 9999 free before the next block
+	            /// This block has no explicit start, so it begins at 0 and runs to 2126
+	            /// (ServiceLevelEscalationTimeWarningMessage). Members after EmailNotifier_Incident_Body_Attachments (825) were
+	            /// appended from 826 on. That leaves 2127 through 9999 free before the next block
 	            /// starts at 10000.
 	            /// </summary>
 	            ApplicationName, 
@@ -6410,6 +6410,9 @@ public enum LanguageLabelEnum : long
 	            var761, 
            
 
+	            ServiceLevelEscalationTimeWarningMessage, 
+           
+
 	            /// <summary>
 	            /// Desktop block: 10000 to 10009, with HelpDeskDesktop = 10001 and
 	            /// HelpDesk_MyProfile = 10009. The explicit value also shields this block from
@@ -7939,7 +7942,7 @@ public enum LanguageLabelEnum : long
            
 
 	            /// <summary>
-	            /// Knowledge base: 170000 to 170027.
+	            /// Knowledge base: 170000 to 170028.
 	            /// </summary>
 	            KnowledgeBase_Item = 170000L, 
            
@@ -8023,6 +8026,9 @@ public enum LanguageLabelEnum : long
            
 
 	            KnowledgeBase_Item_Warning_PermanentArticleDelete, 
+           
+
+	            KnowledgeBase_Item_Validate_Blank_Title, 
            
 
 	            /// <summary>

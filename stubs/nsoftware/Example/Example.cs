@@ -5,16 +5,22 @@
 // on the whois port 43 (root only); host and service look-ups with Ipinfo. Given "mx" and a DNS
 // server ("host:port", e.g. a local dnsmasq) and a domain, an MX lookup with the Mx component; given
 // "rsh", an rsh server ("host:port", e.g. scripts/rshserver), a user and a command, the command's
-// output through Rshell. Given "web" and the web application's address (scripts/start), Http gets
-// its first page, following the redirect, and logs in as the administrator, and Webupload sends a
-// one-user file, with Http's session, to the user import page, which adds the user; Webform is made
-// (outside a web request from this machine its licence provider refuses it). Given "dav" and the
-// WebDAV server's address (scripts/davserver), Http puts a feed file there and gets it back; Webdav
-// and Rss are made (refused as Webform is).
+// output through Rshell. Given "smtp", an SMTP server ("host:port", e.g. that of scripts/mailserver)
+// and a recipient, a mail from each of Smtp, Filemailer (with an attached file) and Htmlmailer
+// (with an embedded image); given "nntp", a news server ("host:port", e.g. scripts/newsserver) and a
+// group, Nntp lists the groups, posts an article to the group and reads it back. Given "web" and the
+// web application's address (scripts/start), Http gets its first page, following the redirect, and
+// logs in as the administrator, and Webupload sends a one-user file, with Http's session, to the user
+// import page, which adds the user; Webform posts the log-in form and follows its redirect. Given
+// "dav" and the WebDAV server's address (scripts/davserver), Http puts a feed file there and gets it
+// back; Webdav makes a folder, puts, lists, gets and deletes a file in it; Rss reads the feed file
+// and lists its items. The mail, news, Webform, Webdav and Rss components take no licence check only
+// inside a web request from this machine: these sections run in one.
 //   mcs -r:build/nsoftware.BribeNex/nsoftware.BribeNex.dll -r:System.Web.dll \
 //       -out:build/nsoftware.BribeNex/Example.exe stubs/nsoftware/Example/Example.cs
 //   MONO_IOMAP=all mono build/nsoftware.BribeNex/Example.exe [mx 127.0.0.1:53 example.org]
-//       [rsh 127.0.0.1:514 renridor-rsh "echo hello"] [web http://127.0.0.1:8080/ -]
+//       [rsh 127.0.0.1:514 renridor-rsh "echo hello"] [smtp 127.0.0.1:10025 someone@example.org]
+//       [nntp 127.0.0.1:10119 renridor.test] [web http://127.0.0.1:8080/ -]
 //       [dav http://127.0.0.1:10080/ -]
 using System;
 using System.Collections.Specialized;
@@ -23,6 +29,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
+using System.Web.Hosting;
 using nsoftware.BribeNex;
 
 class Example
@@ -150,12 +157,17 @@ class Example
 				i++;
 				continue;
 			}
-			if (args[i] == "web") {
-				Web(args[i + 1]);
-				continue;
-			}
-			if (args[i] == "dav") {
-				Dav(args[i + 1]);
+			if (args[i] == "smtp" || args[i] == "nntp" || args[i] == "web" || args[i] == "dav") {
+				HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "Example.aspx", "", TextWriter.Null));
+				if (args[i] == "smtp")
+					Mail(server2, args[i + 2]);
+				else if (args[i] == "nntp")
+					News(server2, args[i + 2]);
+				else if (args[i] == "web")
+					Web(args[i + 1]);
+				else
+					Dav(args[i + 1]);
+				HttpContext.Current = null;
 				continue;
 			}
 			if (args[i] != "mx")
@@ -255,5 +267,74 @@ class Example
 		} catch (System.ComponentModel.LicenseException e) {
 			Console.WriteLine(name + ": " + e.Message);
 		}
+	}
+
+	// A mail from each of Smtp, Filemailer (a file attached) and Htmlmailer (an image embedded).
+	static void Mail(string[] server, string recipient)
+	{
+		Smtp smtp = new Smtp();
+		smtp.MailServer = server[0];
+		if (server.Length > 1)
+			smtp.MailPort = Int32.Parse(server[1]);
+		smtp.From = "example@renridor.test";
+		smtp.SendTo = recipient;
+		smtp.Subject = "Smtp example";
+		smtp.MessageText = "Sent by the Smtp component.";
+		smtp.Send();
+		Console.WriteLine("Smtp: sent to " + recipient + " (" + smtp.LastReply + ")");
+
+		string file = Path.Combine(Path.GetTempPath(), "renridor-example.txt");
+		File.WriteAllText(file, "An attached file.\r\n");
+		Filemailer filemailer = new Filemailer();
+		filemailer.MailServer = smtp.MailServer;
+		filemailer.MailPort = smtp.MailPort;
+		filemailer.From = smtp.From;
+		filemailer.SendTo = recipient;
+		filemailer.Subject = "Filemailer example";
+		filemailer.MessageText = "A file is attached.";
+		filemailer.AddAttachment(file);
+		filemailer.Send();
+		Console.WriteLine("Filemailer: sent with " + filemailer.AttachmentCount + " attached file");
+
+		string image = Path.Combine(Path.GetTempPath(), "renridor-example.gif");
+		File.WriteAllBytes(image, Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs="));
+		Htmlmailer htmlmailer = new Htmlmailer();
+		htmlmailer.MailServer = smtp.MailServer;
+		htmlmailer.MailPort = smtp.MailPort;
+		htmlmailer.From = smtp.From;
+		htmlmailer.SendTo = recipient;
+		htmlmailer.Subject = "Htmlmailer example";
+		htmlmailer.MessageText = "Hello (the HTML version has an image).";
+		htmlmailer.MessageHTML = "<html><body><p>Hello</p><img src=\"" + image + "\"></body></html>";
+		htmlmailer.Send();
+		Console.WriteLine("Htmlmailer: sent with " + htmlmailer.ImageCount + " embedded image (" + htmlmailer.ImageTypes[0] + ")");
+	}
+
+	// Nntp: the groups of the server, an article posted to the group and read back.
+	static void News(string[] server, string group)
+	{
+		Nntp news = new Nntp();
+		news.OnGroupList += delegate(object sender, NntpGroupListEventArgs e) {
+			Console.WriteLine("Nntp group: " + e.Group + " (" + e.FirstArticle + "-" + e.LastArticle + ")");
+		};
+		news.OnHeader += delegate(object sender, NntpHeaderEventArgs e) {
+			if (e.Field == "Subject" || e.Field == "From")
+				Console.WriteLine("Nntp article " + e.Field + ": " + e.Value);
+		};
+		news.NewsServer = server[0];
+		if (server.Length > 1)
+			news.NewsPort = Int32.Parse(server[1]);
+		news.Connect();
+		news.ListGroups();
+		news.CurrentGroup = group;
+		news.ArticleFrom = "example@renridor.test";
+		news.ArticleSubject = "Nntp example";
+		news.ArticleText = "Posted by the Nntp component.";
+		news.PostArticle();
+		news.CurrentGroup = group;
+		news.CurrentArticle = news.LastArticle.ToString();
+		news.OnTransfer += delegate(object sender, NntpTransferEventArgs e) { Console.WriteLine("Nntp article text: " + e.Text); };
+		news.FetchArticle();
+		news.Disconnect();
 	}
 }
