@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			}
 		}
 
-		static void InLocalRequest(ThreadStart test)
+		internal static void InLocalRequest(ThreadStart test)
 		{
 			HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "Test.aspx", "", TextWriter.Null));
 			try

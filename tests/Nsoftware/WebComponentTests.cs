@@ -13,8 +13,10 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 	/// <summary>
 	/// The web components of the vendored nsoftware part against peers on this machine: Http against the web
 	/// application (scripts/start) and the WebDAV server of scripts/davserver (RENRIDOR_DAV_PORT), Webupload
-	/// against the web application's user import page, which keeps the users of the file it is sent. They run
-	/// outside a web request: the licence providers of Http and Webupload admit that.
+	/// against the web application's user import page, which keeps the users of the file it is sent, Webform
+	/// against its log-in page, Webdav and Rss against the WebDAV server. Http and Webupload run outside a web
+	/// request, which their licence providers admit; the licence providers of Webform, Webdav and Rss find no
+	/// key, so their tests run inside a web request from this machine, which these components let through.
 	/// </summary>
 	public class WebComponentTests
 	{
@@ -100,6 +102,79 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			Assert.Equal(100, percent);
 			Assert.Contains("The users were imported.", HttpUtility.UrlDecode(upload.TransferredData));
 			Assert.Equal("Upload", WebSession.Scalar("SELECT LastName FROM Users WHERE UserName = @Name", "@Name", "uma" + _stamp));
+		}
+
+		[Fact]
+		public void WebformPostsTheLogInFormAndFollowsItsRedirectToTheDesktop()
+		{
+			Http http = new Http();
+			http.Get(WebSession.Site + "LogIn.aspx");
+			NameValueCollection form = WebSession.Form(http.TransferredData);
+			form["UserNameTextBox"] = "administrator";
+			form["PasswordTextBox"] = "admin";
+			form["LogInButton"] = "Log In";
+			MailNewsComponentTests.InLocalRequest(delegate
+			{
+				Webform webform = new Webform();
+				ArrayList redirects = new ArrayList();
+				webform.OnRedirect += delegate(object sender, WebformRedirectEventArgs e) { redirects.Add(e.Location); e.Accept = true; };
+				foreach (string key in form)
+					webform.AddFormVar(key, form[key]);
+				webform.SubmitTo(WebSession.Site + "LogIn.aspx");
+
+				Assert.Equal(new object[] { WebSession.Site + "default.aspx" }, redirects.ToArray());
+				Assert.Equal("HTTP/1.1 200 OK", webform.StatusLine);
+				Assert.Contains("id=\"PSDDesktopFRAME\"", webform.TransferredData);
+			});
+		}
+
+		[Fact]
+		public void WebdavMakesAFolderPutsListsGetsAndDeletesAFile()
+		{
+			string folder = Dav + "webdav" + _stamp + "/";
+			string file = Path.Combine(Path.GetTempPath(), "webdav" + _stamp + ".txt");
+			File.WriteAllText(file, "put " + _stamp);
+			MailNewsComponentTests.InLocalRequest(delegate
+			{
+				Webdav dav = new Webdav();
+				ArrayList listed = new ArrayList();
+				dav.OnDirList += delegate(object sender, WebdavDirListEventArgs e) { listed.Add(e.ResourceURI + " " + e.ContentLength); };
+				dav.MakeDirectory(folder);
+				Assert.StartsWith("HTTP/1.1 201", dav.StatusLine);
+				dav.LocalFile = file;
+				dav.PutResource(folder + "file.txt");
+				Assert.StartsWith("HTTP/1.1 201", dav.StatusLine);
+				dav.ListDirectory(folder);
+				Assert.Equal(new object[] { "/webdav" + _stamp + "/ ", "/webdav" + _stamp + "/file.txt " + (4 + _stamp.Length) }, listed.ToArray());
+
+				dav.LocalFile = "";
+				dav.GetResource(folder + "file.txt");
+				Assert.Equal("put " + _stamp, dav.TransferredData);
+				dav.DeleteResource(folder + "file.txt");
+				MibeNodavException error = Assert.Throws<MibeNodavException>(delegate { dav.GetResource(folder + "file.txt"); });
+				Assert.Contains("404", error.Message);
+				dav.DeleteResource(folder);
+				Assert.StartsWith("HTTP/1.1 204", dav.StatusLine);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void RssReadsAFeedFileServedByTheWebDavServerAndListsItsItems()
+		{
+			Http http = new Http();
+			http.PostData = "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Feed " + _stamp + "</title>"
+				+ "<item><title>First</title><link>http://127.0.0.1/1</link></item><item><title>Second</title><link>http://127.0.0.1/2</link></item></channel></rss>";
+			http.Put(Dav + "feed" + _stamp + ".rss");
+			MailNewsComponentTests.InLocalRequest(delegate
+			{
+				Rss rss = new Rss();
+				rss.GetFeed(Dav + "feed" + _stamp + ".rss");
+				Assert.Equal("Feed " + _stamp, rss.ChannelTitle);
+				Assert.Equal(2, rss.ItemCount);
+				Assert.Equal("First", rss.ItemTitle[1]);
+				Assert.Equal("http://127.0.0.1/2", rss.ItemLink[2]);
+			});
 		}
 
 		static string Encoded(NameValueCollection form)

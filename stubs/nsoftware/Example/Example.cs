@@ -220,6 +220,18 @@ class Example
 		form["UserNameTextBox"] = "administrator";
 		form["PasswordTextBox"] = "admin";
 		form["LogInButton"] = "Log In";
+
+		// Webform posts the same log-in form and follows the redirect to the desktop.
+		Webform webform = new Webform();
+		webform.OnRedirect += delegate(object sender, WebformRedirectEventArgs e) {
+			Console.WriteLine("Webform: redirected to " + e.Location);
+			e.Accept = true;
+		};
+		foreach (string name in form)
+			webform.AddFormVar(name, form[name]);
+		webform.SubmitTo(site + "LogIn.aspx");
+		Console.WriteLine("Webform: " + webform.StatusLine + ", the desktop's frame " + Regex.Match(webform.TransferredData, "<frame id=\"(\\w+)\"").Groups[1].Value);
+
 		http.PostData = Encoded(form);
 		http.Post(site + "LogIn.aspx");
 		Console.WriteLine("Http: logged in, " + http.StatusLine);
@@ -243,30 +255,44 @@ class Example
 		upload.UploadTo(path);
 		File.Delete(file);
 		Console.WriteLine("Webupload: " + user + ": " + Regex.Match(HttpUtility.UrlDecode(upload.TransferredData), "The users[^.]*\\.").Value);
-
-		Try("Webform", delegate { new Webform(); });
 	}
 
 	static void Dav(string server)
 	{
 		Http http = new Http();
-		http.PostData = "<rss version=\"2.0\"><channel><title>Example</title><item><title>One</title></item></channel></rss>";
+		http.PostData = "<rss version=\"2.0\"><channel><title>Example</title><item><title>One</title></item><item><title>Two</title></item></channel></rss>";
 		http.Put(server + "example.rss");
 		Console.WriteLine("Http: put example.rss, " + http.StatusLine);
 		http.Get(server + "example.rss");
 		Console.WriteLine("Http: got " + http.TransferredData);
-		Try("Webdav", delegate { new Webdav(); });
-		Try("Rss", delegate { new Rss(); });
-	}
 
-	static void Try(string name, ThreadStart make)
-	{
-		try {
-			make();
-			Console.WriteLine(name + ": made");
-		} catch (System.ComponentModel.LicenseException e) {
-			Console.WriteLine(name + ": " + e.Message);
-		}
+		// Webdav: a folder, a file put into it, listed, got back and deleted, then the folder.
+		string folder = server + "example" + DateTime.Now.Ticks.ToString("x") + "/";
+		string file = Path.Combine(Path.GetTempPath(), "renridor-example-dav.txt");
+		File.WriteAllText(file, "Put by the Webdav component.");
+		Webdav dav = new Webdav();
+		dav.OnDirList += delegate(object sender, WebdavDirListEventArgs e) {
+			Console.WriteLine("Webdav: listed " + e.ResourceURI + (e.ContentLength.Length > 0 ? ", " + e.ContentLength + " bytes" : ""));
+		};
+		dav.MakeDirectory(folder);
+		Console.WriteLine("Webdav: made " + folder + ", " + dav.StatusLine);
+		dav.LocalFile = file;
+		dav.PutResource(folder + "example.txt");
+		dav.ListDirectory(folder);
+		dav.LocalFile = "";
+		dav.GetResource(folder + "example.txt");
+		Console.WriteLine("Webdav: got " + dav.TransferredData);
+		dav.DeleteResource(folder + "example.txt");
+		dav.DeleteResource(folder);
+		Console.WriteLine("Webdav: deleted, " + dav.StatusLine);
+		File.Delete(file);
+
+		// Rss: the feed Http put there, and its items.
+		Rss rss = new Rss();
+		rss.GetFeed(server + "example.rss");
+		Console.WriteLine("Rss: " + rss.ChannelTitle + ", " + rss.ItemCount + " items");
+		for (int i = 1; i <= rss.ItemCount; i++)
+			Console.WriteLine("Rss item " + i + ": " + rss.ItemTitle[i]);
 	}
 
 	// A mail from each of Smtp, Filemailer (a file attached) and Htmlmailer (an image embedded).
