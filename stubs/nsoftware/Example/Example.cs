@@ -8,8 +8,14 @@
 // output through Rshell. Given "smtp", an SMTP server ("host:port", e.g. that of scripts/mailserver)
 // and a recipient, a mail from each of Smtp, Filemailer (with an attached file) and Htmlmailer
 // (with an embedded image); given "nntp", a news server ("host:port", e.g. scripts/newsserver) and a
-// group, Nntp lists the groups, posts an article to the group and reads it back. The mail and news
-// components take no licence check only inside a web request from this machine: they run in one.
+// group, Nntp lists the groups, posts an article to the group and reads it back. Given "web" and the
+// web application's address (scripts/start), Http gets its first page, following the redirect, and
+// logs in as the administrator, and Webupload sends a one-user file, with Http's session, to the user
+// import page, which adds the user; Webform posts the log-in form and follows its redirect. Given
+// "dav" and the WebDAV server's address (scripts/davserver), Http puts a feed file there and gets it
+// back; Webdav makes a folder, puts, lists, gets and deletes a file in it; Rss reads the feed file
+// and lists its items. The mail, news, Webform, Webdav and Rss components take no licence check only
+// inside a web request from this machine: these sections run in one.
 // An SNMP agent (Snmpagent) answers a get from an SNMP manager (Snmpmgr). Given "ldap", an LDAP
 // server ("host:port", e.g. scripts/directory), a DN and its password, Ldap binds, lists the
 // people below the DN's parent, adds an entry there and deletes it; given "snmp", an SNMP agent
@@ -22,13 +28,16 @@
 //       -out:build/nsoftware.BribeNex/Example.exe stubs/nsoftware/Example/Example.cs
 //   MONO_IOMAP=all mono build/nsoftware.BribeNex/Example.exe [mx 127.0.0.1:53 example.org]
 //       [rsh 127.0.0.1:514 renridor-rsh "echo hello"] [smtp 127.0.0.1:10025 someone@example.org]
-//       [nntp 127.0.0.1:10119 renridor.test] [snmp 127.0.0.1:10161 public]
+//       [nntp 127.0.0.1:10119 renridor.test] [web http://127.0.0.1:8080/ -]
+//       [dav http://127.0.0.1:10080/ -] [snmp 127.0.0.1:10161 public]
 //       [ldap 127.0.0.1:10389 cn=admin,dc=renridor,dc=test secret]
 //       [xmpp localhost:15222 alice:secret bob:secret]
 using System;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Web.Hosting;
@@ -252,12 +261,16 @@ class Example
 				i++;
 				continue;
 			}
-			if (args[i] == "smtp" || args[i] == "nntp") {
+			if (args[i] == "smtp" || args[i] == "nntp" || args[i] == "web" || args[i] == "dav") {
 				HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "Example.aspx", "", TextWriter.Null));
 				if (args[i] == "smtp")
 					Mail(server2, args[i + 2]);
-				else
+				else if (args[i] == "nntp")
 					News(server2, args[i + 2]);
+				else if (args[i] == "web")
+					Web(args[i + 1]);
+				else
+					Dav(args[i + 1]);
 				HttpContext.Current = null;
 				continue;
 			}
@@ -297,6 +310,116 @@ class Example
 		xmpp.Timeout = 10;
 		xmpp.Connect(account[0], account[1]);
 		return xmpp;
+	}
+
+	// The hidden and text fields, the text areas and the first option of each list of a page's form.
+	static NameValueCollection Fields(string page)
+	{
+		NameValueCollection fields = new NameValueCollection();
+		foreach (Match input in Regex.Matches(page, "<input type=\"(?:hidden|text)\"[^>]*>"))
+			fields[Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value] = HttpUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+		foreach (Match area in Regex.Matches(page, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>([^<]*)</textarea>"))
+			fields[area.Groups[1].Value] = HttpUtility.HtmlDecode(area.Groups[2].Value);
+		foreach (Match list in Regex.Matches(page, "<select name=\"([^\"]*)\"[^>]*>\\s*<option[^>]*value=\"([^\"]*)\""))
+			fields[list.Groups[1].Value] = list.Groups[2].Value;
+		return fields;
+	}
+
+	static string Encoded(NameValueCollection fields)
+	{
+		StringBuilder text = new StringBuilder();
+		foreach (string name in fields)
+			text.Append(text.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(name)).Append('=').Append(HttpUtility.UrlEncode(fields[name]));
+		return text.ToString();
+	}
+
+	static void Web(string site)
+	{
+		Http http = new Http();
+		http.OnRedirect += delegate(object sender, HttpRedirectEventArgs e) {
+			Console.WriteLine("Http: redirected to " + e.Location);
+			e.Accept = true;
+		};
+		http.Get(site);
+		Console.WriteLine("Http: " + http.StatusLine + ", " + http.TransferredData.Length + " bytes");
+		http.ContentType = "application/x-www-form-urlencoded";
+		NameValueCollection form = Fields(http.TransferredData);
+		form["UserNameTextBox"] = "administrator";
+		form["PasswordTextBox"] = "admin";
+		form["LogInButton"] = "Log In";
+
+		// Webform posts the same log-in form and follows the redirect to the desktop.
+		Webform webform = new Webform();
+		webform.OnRedirect += delegate(object sender, WebformRedirectEventArgs e) {
+			Console.WriteLine("Webform: redirected to " + e.Location);
+			e.Accept = true;
+		};
+		foreach (string name in form)
+			webform.AddFormVar(name, form[name]);
+		webform.SubmitTo(site + "LogIn.aspx");
+		Console.WriteLine("Webform: " + webform.StatusLine + ", the desktop's frame " + Regex.Match(webform.TransferredData, "<frame id=\"(\\w+)\"").Groups[1].Value);
+
+		http.PostData = Encoded(form);
+		http.Post(site + "LogIn.aspx");
+		Console.WriteLine("Http: logged in, " + http.StatusLine);
+
+		string path = site + "AdministrationDesktop/UserImportFromFilePopUp.aspx";
+		http.Get(path);
+		string page = http.TransferredData;
+		Webupload upload = new Webupload();
+		for (int i = 1; i <= http.CookieCount; i++)
+			upload.AddCookie(http.CookieName[i], http.CookieValue[i]);
+		form = Fields(page);
+		form[Regex.Match(page, "name=\"([^\"]*DelimiterTextbox)\"").Groups[1].Value] = ";";
+		form["__EVENTTARGET"] = "GPE$GT$MT";
+		form["__EVENTARGUMENT"] = "0";
+		foreach (string name in form)
+			upload.AddFormVar(name, form[name]);
+		string file = Path.Combine(Path.GetTempPath(), "example.txt");
+		string user = "example" + DateTime.Now.Ticks.ToString("x");
+		File.WriteAllText(file, "USERNAME;FIRSTNAME;LASTNAME\r\n" + user + ";Example;Upload");
+		upload.AddFileVar(Regex.Match(page, "name=\"([^\"]*SourceFileINPUT)\"").Groups[1].Value, file);
+		upload.UploadTo(path);
+		File.Delete(file);
+		Console.WriteLine("Webupload: " + user + ": " + Regex.Match(HttpUtility.UrlDecode(upload.TransferredData), "The users[^.]*\\.").Value);
+	}
+
+	static void Dav(string server)
+	{
+		Http http = new Http();
+		http.PostData = "<rss version=\"2.0\"><channel><title>Example</title><item><title>One</title></item><item><title>Two</title></item></channel></rss>";
+		http.Put(server + "example.rss");
+		Console.WriteLine("Http: put example.rss, " + http.StatusLine);
+		http.Get(server + "example.rss");
+		Console.WriteLine("Http: got " + http.TransferredData);
+
+		// Webdav: a folder, a file put into it, listed, got back and deleted, then the folder.
+		string folder = server + "example" + DateTime.Now.Ticks.ToString("x") + "/";
+		string file = Path.Combine(Path.GetTempPath(), "renridor-example-dav.txt");
+		File.WriteAllText(file, "Put by the Webdav component.");
+		Webdav dav = new Webdav();
+		dav.OnDirList += delegate(object sender, WebdavDirListEventArgs e) {
+			Console.WriteLine("Webdav: listed " + e.ResourceURI + (e.ContentLength.Length > 0 ? ", " + e.ContentLength + " bytes" : ""));
+		};
+		dav.MakeDirectory(folder);
+		Console.WriteLine("Webdav: made " + folder + ", " + dav.StatusLine);
+		dav.LocalFile = file;
+		dav.PutResource(folder + "example.txt");
+		dav.ListDirectory(folder);
+		dav.LocalFile = "";
+		dav.GetResource(folder + "example.txt");
+		Console.WriteLine("Webdav: got " + dav.TransferredData);
+		dav.DeleteResource(folder + "example.txt");
+		dav.DeleteResource(folder);
+		Console.WriteLine("Webdav: deleted, " + dav.StatusLine);
+		File.Delete(file);
+
+		// Rss: the feed Http put there, and its items.
+		Rss rss = new Rss();
+		rss.GetFeed(server + "example.rss");
+		Console.WriteLine("Rss: " + rss.ChannelTitle + ", " + rss.ItemCount + " items");
+		for (int i = 1; i <= rss.ItemCount; i++)
+			Console.WriteLine("Rss item " + i + ": " + rss.ItemTitle[i]);
 	}
 
 	// A mail from each of Smtp, Filemailer (a file attached) and Htmlmailer (an image embedded).
