@@ -269,48 +269,45 @@ namespace SqlServerStandIn
 			}
 			else
 			{
-				Run(TSqlLexer.Join(Translate(first == "SELECT" ? InKeyOrder(t) : t)), t, w, doneToken);
+				Run(TSqlLexer.Join(Translate(ClusteredOrder(t))), t, w, doneToken);
 			}
 		}
 
 		/// <summary>
-		/// SQL Server reads a table without ORDER BY in the order of its clustered primary key, and the code relies
-		/// on it (options read by their position); PostgreSQL gives the stored order, which an update changes. A
-		/// plain SELECT of one table (no join, subquery, aggregate, grouping or ordering) is read in its key's order.
+		/// SELECT columns FROM table [WHERE ...] with no order of its own: SQL Server reads the table's
+		/// clustered primary key, here its IDENTITY column, in order, and some code reads the rows by
+		/// position; PostgreSQL returns them in the order they were last written.
 		/// </summary>
-		private List<Token> InKeyOrder(List<Token> t)
+		private List<Token> ClusteredOrder(List<Token> t)
 		{
 			int from = -1;
-			for (int i = 1; i < t.Count; i++)
+			int depth = 0;
+			for (int i = 0; i < t.Count; i++)
 			{
-				switch (t[i].Kind == TokenKind.Word ? t[i].Upper : "")
+				depth += t[i].Is("(") ? 1 : t[i].Is(")") ? -1 : 0;
+				if (depth > 0 || t[i].Kind != TokenKind.Word)
+				{
+					continue;
+				}
+				switch (t[i].Upper)
 				{
 					case "FROM":
-						if (from >= 0)
-						{
-							return t;
-						}
-						from = i;
+						from = from < 0 ? i : t.Count;
 						break;
-					case "SELECT": case "JOIN": case "ORDER": case "GROUP": case "UNION": case "DISTINCT": case "TOP": case "INTO":
-					case "COUNT": case "SUM": case "MAX": case "MIN": case "AVG":
+					case "ORDER": case "GROUP": case "UNION": case "JOIN": case "DISTINCT": case "TOP": case "INTO": case "COUNT": case "SUM": case "MIN": case "MAX": case "AVG":
 						return t;
 				}
 			}
-			if (from < 0 || from + 1 >= t.Count || t[from + 1].Kind != TokenKind.Word || from + 2 < t.Count && !t[from + 2].IsWord("WHERE"))
+			if (!t[0].IsWord("SELECT") || from < 0 || from + 1 >= t.Count || t[from + 1].Kind != TokenKind.Word || from + 2 < t.Count && !t[from + 2].IsWord("WHERE"))
 			{
 				return t;
 			}
-			string key = IdentityColumn(t[from + 1].Text);
-			if (key == null)
+			string column = IdentityColumn(t[from + 1].Text);
+			if (column != null)
 			{
-				return t;
+				t.AddRange(TSqlLexer.Lex("ORDER BY \"" + column + "\""));
 			}
-			List<Token> ordered = new List<Token>(t);
-			ordered.Add(new Token(TokenKind.Word, "ORDER"));
-			ordered.Add(new Token(TokenKind.Word, "BY"));
-			ordered.Add(new Token(TokenKind.Word, key));
-			return ordered;
+			return t;
 		}
 
 		private static string Name(Token t)

@@ -98,5 +98,59 @@ namespace nsoftware.core
 				value = (value << 8) | data[offset + i];
 			return value;
 		}
+
+		// Bytes to text (the SNMP core's community names and object identifiers).
+		internal static j2cs.ipw61aa a(byte[] data)
+		{
+			return c(data);
+		}
+
+		// Text to bytes and back where the value may be missing (null: none, empty).
+		internal static byte[] i(j2cs.ipw61aa text)
+		{
+			return text == null ? new byte[0] : c(text);
+		}
+
+		internal static j2cs.ipw61aa j(j2cs.ipw61aa text)
+		{
+			return text == null ? j2cs.ipw61aa.a("") : text;
+		}
+
+		// A copy of bytes, of all (null: none) or of [offset, offset + length).
+		internal static byte[] j(byte[] data)
+		{
+			return data == null ? new byte[0] : (byte[])data.Clone();
+		}
+
+		internal static byte[] g(byte[] data, int offset, int length)
+		{
+			byte[] part = new byte[length];
+			Array.Copy(data, offset, part, 0, length);
+			return part;
+		}
+
+		// Bytes transformed: 7 their SHA-1 hash, 8 their hexadecimal digits (lower case).
+		internal static byte[] a(int transform, byte[] data)
+		{
+			if (transform == 7)
+				return System.Security.Cryptography.SHA1.Create().ComputeHash(data);
+			if (transform == 8)
+				return c(j2cs.ipw61aa.a(BitConverter.ToString(data).Replace("-", "").ToLower()));
+			throw new ipw61cs(j2cs.ipw61aa.a("Unknown transformation " + transform + "."));
+		}
+
+		// Text transformed: 1 its bytes in base64.
+		internal static j2cs.ipw61aa a(int transform, j2cs.ipw61aa text)
+		{
+			if (transform == 1)
+				return j2cs.ipw61aa.a(Convert.ToBase64String(c(text)));
+			throw new ipw61cs(j2cs.ipw61aa.a("Unknown transformation " + transform + "."));
+		}
+
+		// A decimal number.
+		internal static int f(j2cs.ipw61aa text)
+		{
+			return Int32.Parse(j2cs.ipw61aa.a(text).Trim());
+		}
 	}
 }
