@@ -9,24 +9,24 @@ namespace nsoftware.core {
 
 		internal ipw61ai() : this(0, null) {}
 		internal ipw61ai(int code) : this(code, null) {}
-		internal ipw61ai(int code, ipw61aa msg) : base(code, msg) {}
+		internal ipw61ai(int code, j2cs.ipw61aa msg) : base(code, msg) {}
 
 		/// <summary>
 		/// Only 10144 gets its own text here. Other codes, 10143 included, go to the parent's
 		/// lookup.
 		/// </summary>
-		public override ipw61aa getErrorText() {
-			if (sInfo == null) {
-				switch (code) {
+		public override j2cs.ipw61aa a() {
+			if (h == null) {
+				switch (g) {
 				case WBSX_NO_CERTIFICATE_SELECTED :
-					sInfo = ipw61aa.a("No certificate selected.  Please select a certificate first.");
+					h = j2cs.ipw61aa.a("No certificate selected.  Please select a certificate first.");
 					break;
 				default:
-					base.getErrorText();
+					base.a();
 					break;					
 				}
 			}
-			return sInfo;
+			return h;
 		}
 	}
 }

@@ -1,10 +1,10 @@
 namespace nsoftware.core {
     internal class ipw61an : nsoftware.core.ipw61a2 {
         /// <summary>
-        /// These hide the ipw61a2 constants of the same names, so inside this class a means 151,
+        /// These hide the ipw61a2 constants of the same names, so inside this class za means 151,
         /// not 100. zj and d are both 153.
         /// </summary>
-        public const int a = 151;
+        public const int za = 151;
         public const int b = 152;
         public const int zj = 153;
         public const int d = 153;
@@ -18,7 +18,7 @@ namespace nsoftware.core {
         internal ipw61an(int code) : base(code, null) {
         }
 
-        public override nsoftware.core.j2cs.ipw61aa c() {
+        public override nsoftware.core.j2cs.ipw61aa a() {
             // The cast reaches the inherited fields, because the constants g here and h in ipw61a2
             // hide them.
             if (((ipw61cs)this).h == null) {
@@ -50,7 +50,7 @@ namespace nsoftware.core {
                     default:
                         // Codes not matched here go through the connection codes in ipw61a2, which
                         // set the same field read below.
-                        base.c();
+                        base.a();
                         break;
                 }
             }

@@ -19,13 +19,13 @@ namespace nsoftware.core {
 		private int operation;
 
 		private ipw61cs info;
-		private ipw61aa iqId;
+		private j2cs.ipw61aa iqId;
 		private object sender;
 		private object param;
 		private byte[] body;
-		private ipw61aa from;
-		private ipw61aa to;
-		private ipw61aa type;
+		private j2cs.ipw61aa from;
+		private j2cs.ipw61aa to;
+		private j2cs.ipw61aa type;
 		private bool[] encrypted;
 
 		internal ipw61bd(ipw61cc xmpp) {
@@ -37,7 +37,7 @@ namespace nsoftware.core {
 			info = c;
 		}
 
-		internal void a(ipw61aa id, ipw61cs c) {
+		internal void a(j2cs.ipw61aa id, ipw61cs c) {
 			operation = OP_FIRE_IQ;
 			iqId = id;
 			info = c;
@@ -48,7 +48,7 @@ namespace nsoftware.core {
 			this.info = info;
 		}
 
-		internal void a(byte[] body, ipw61aa from, ipw61aa to, ipw61aa type, bool[] encrypted) {
+		internal void a(byte[] body, j2cs.ipw61aa from, j2cs.ipw61aa to, j2cs.ipw61aa type, bool[] encrypted) {
 			operation = OP_FIRE_DID_RECEIVE_MESSAGE;
 
 			this.body = body;
@@ -58,7 +58,7 @@ namespace nsoftware.core {
 			this.encrypted = encrypted;
 		}
 
-		internal void a(ipw61aa type) {
+		internal void a(j2cs.ipw61aa type) {
 			operation = OP_FIRE_DID_CONNECT;
 
 			this.type = type;

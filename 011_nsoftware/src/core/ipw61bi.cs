@@ -40,57 +40,57 @@ namespace nsoftware.core {
 		public const int WBSX_NO_CLIENT_CERT_SELECTED	= 10221;
 		public const int WBSX_NO_KEY_SELECTED		  	= 10222;
 
-		internal ipw61bi(int code, ipw61aa msg) : base(code, msg) {}
+		internal ipw61bi(int code, j2cs.ipw61aa msg) : base(code, msg) {}
 		internal ipw61bi(int code) : base(code, null) {}
 
 		/// <summary>
-		/// The message is created on the first call and then kept in sInfo.
+		/// The message is created on the first call and then kept in h.
 		/// </summary>
-		public override ipw61aa getErrorText() {
-			if (sInfo == null) {
-				switch (code) {
+		public override j2cs.ipw61aa a() {
+			if (h == null) {
+				switch (g) {
 				case WBSX_CERTSTORE_ERROR:
-					sInfo = ipw61aa.a("to implement");
+					h = j2cs.ipw61aa.a("to implement");
 					break;
 				case WBSX_CERTSTORE_NOT_OPENED:
-					sInfo = ipw61aa.a("The certificate store could not be opened.");
+					h = j2cs.ipw61aa.a("The certificate store could not be opened.");
 					break;
 				case WBSX_CERTIFICATE_NOT_FOUND:
-					sInfo = ipw61aa.a("The certificate could not be found.");
+					h = j2cs.ipw61aa.a("The certificate could not be found.");
 					break;
 				case WBSX_CERTIFICATE_NOT_CACHED:
-					sInfo = ipw61aa.a("to implement");
+					h = j2cs.ipw61aa.a("to implement");
 					break;
 				case WBSX_CANT_GET_CETIFICATE_CHAIN:
-					sInfo = ipw61aa.a("Can't get certificate chain");
+					h = j2cs.ipw61aa.a("Can't get certificate chain");
 					break;
 				case WBSX_NO_CERTS_RETURNED:
-					sInfo = ipw61aa.a("to implement");
+					h = j2cs.ipw61aa.a("to implement");
 					break;
 				case WBSX_NO_CLIENT_CERT_FOUND:
-					sInfo = ipw61aa.a("to implement");
+					h = j2cs.ipw61aa.a("to implement");
 					break;
 				case WBSX_CANT_FIND_SERVER_NAME:
-					sInfo = ipw61aa.a("to implement");
+					h = j2cs.ipw61aa.a("to implement");
 					break;
 				case WBSX_CANT_USE_CERT_CONTEXT:
-					sInfo = ipw61aa.a("to implement");
+					h = j2cs.ipw61aa.a("to implement");
 					break;
 				case WBSX_COULD_NOT_BUILD_CHAIN:
-					sInfo = ipw61aa.a("to implement");
+					h = j2cs.ipw61aa.a("to implement");
 					break;
 				case WBSX_CERT_CANT_BE_DECODED:
-					sInfo = ipw61aa.a("The certificate could not be decoded");
+					h = j2cs.ipw61aa.a("The certificate could not be decoded");
 					break;
 				case WBSX_CANT_FIND_SECURITY_PROVIDER:
-					sInfo = ipw61aa.a("Cannot find the security provider.");
+					h = j2cs.ipw61aa.a("Cannot find the security provider.");
 					break;
 				default:
-					base.getInfo();
+					base.a();
 					break;					
 				}
 			}
-			return sInfo;
+			return h;
 		}
 	}
 }

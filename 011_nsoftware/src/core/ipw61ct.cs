@@ -5,7 +5,7 @@ using nsoftware.core.j2cs;
 
 
 namespace nsoftware.core {
-	internal class ipw61ct : global::nsoftware.core.j2cs.ipw61d {
+	internal class ipw61ct : global::nsoftware.core.j2cs.ipw61ac {
 		private static byte Dot = 46;
 
 		private byte[] pending;

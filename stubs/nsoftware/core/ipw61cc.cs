@@ -88,6 +88,16 @@ namespace nsoftware.core
 		{
 		}
 
+		// Events that the holder of an engine's pending event (ipw61bd) fires: an error of the IQ
+		// of an id, and of a presence. No engine here raises or handles them.
+		public virtual void a(j2cs.ipw61aa id, ipw61cs error)
+		{
+		}
+
+		public virtual void b(ipw61cs error)
+		{
+		}
+
 		// Connects to host:port and starts a thread that hands on the data as it arrives (b, holding
 		// the lock, then waking the threads that wait on it) until the connection closes.
 		internal void c(j2cs.ipw61aa host, int port)

@@ -5,10 +5,10 @@
 // and each header are reported, cookies that the server sets are kept and sent with later requests,
 // the body is read by its length, in chunks or up to the end of the connection into TransferredData
 // or LocalFile, and a redirect is followed when FollowRedirects (1 always, 2 same scheme) or the
-// Redirect event accepts it. A status of 400 or more is an error (151, "HTTP protocol error.", as
-// the library's HTTP error class ipw61an names its codes). Members that only the Http component
-// calls keep the names it calls them by; the others have the names that the Webupload engine and
-// the Webform, Webdav and Rss components call. The firewall settings are kept, not used.
+// Redirect event accepts it. A status of 400 or more is an error (151, "HTTP protocol error."); its
+// errors are the library's HTTP errors ipw61an. Members that only the Http component calls keep
+// the names it calls them by; the others have the names that the Webupload engine and the
+// Webform, Webdav and Rss components call. The firewall settings are kept, not used.
 using System;
 using System.Collections;
 using System.IO;
@@ -103,7 +103,7 @@ namespace nsoftware.core
 		private int Cookie(int index)
 		{
 			if (index < 1 || index > cookieNames.Count)
-				throw new ipw61cs(156, A("Invalid cookie index."));
+				throw new ipw61an(156);
 			return index - 1;
 		}
 
@@ -187,9 +187,9 @@ namespace nsoftware.core
 		{
 			Uri uri;
 			if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || uri.Host.Length == 0)
-				throw new ipw61cs(152, A("No server specified in URL."));
+				throw new ipw61an(152);
 			if (uri.Scheme != "http")
-				throw new ipw61cs(153, A("Specified URLScheme is invalid."));
+				throw new ipw61an(153);
 			return uri;
 		}
 
@@ -293,7 +293,7 @@ namespace nsoftware.core
 		{
 			lock (((ipw61ez)this).ah) {
 				if (!idle)
-					throw new ipw61cs(143, A("Busy performing other action."));
+					throw new ipw61an(143);
 				idle = false;
 			}
 			try {
@@ -309,11 +309,11 @@ namespace nsoftware.core
 						body = null;
 					}
 					if (redirects == 20)
-						throw new ipw61cs(151, A("HTTP protocol error. Too many redirects."));
+						throw new ipw61an(151, A("HTTP protocol error. Too many redirects."));
 				}
 				int code = StatusCode();
 				if (code >= 400)
-					throw new ipw61cs(151, A("HTTP protocol error. " + statusLine));
+					throw new ipw61an(151, A("HTTP protocol error. " + statusLine));
 			} finally {
 				idle = true;
 			}
