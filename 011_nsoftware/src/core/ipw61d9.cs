@@ -278,7 +278,7 @@ namespace nsoftware.core
 		}
 		private void DoAction(int action)
 		{
-			ipw61x tempFile;
+			j2cs.ipw61x tempFile;
 			int varCount;
 			int fileCount;
 			int varIndex;
@@ -353,7 +353,7 @@ namespace nsoftware.core
 								// The multipart body is written to a temporary file first, and
 								// that file then becomes the request body, so its length is known
 								// before sending.
-								tempFile = ipw61x.a("ipw", "tmp");
+								tempFile = j2cs.ipw61x.a("ipw", "tmp");
 								ayn.a(ipw61em.c(j2cs.ipw61aa.a(tempFile.m())));
 								ayn.v(3);
 								// The content type must carry the same boundary string that the

@@ -270,7 +270,7 @@ namespace nsoftware.core
 			CheckCall("EndReceive");
 			PerformCall("EndReceive");
 			// we never read more than was asked for
-      Int32 available = Math.Min(trace.e.b(), receiveCount);
+      Int32 available = Math.Min(trace.received.b(), receiveCount);
 			trace.b(receiveBuffer, receiveOffset, available);
       Int32 result = available;
       return result;
