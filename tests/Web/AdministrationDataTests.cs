@@ -42,13 +42,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.Contains("../AdministrationDesktop/" + popups[i] + ".aspx?PrimaryKey=0", _web.Get(frame));
 				string path = "AdministrationDesktop/" + popups[i] + ".aspx?PrimaryKey=0";
 				string page = _web.Get(path);
-				_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "NameTextBox", name + " new", "ActiveCheckBox", "on"));
+				_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "NameTextBox", name + " new", "ActiveCheckBox", "on"));
 				long id = Convert.ToInt64(WebSession.Scalar("SELECT " + tables[i] + "ID FROM " + tables[i] + " WHERE " + tables[i] + "Name = @Name", "@Name", name + " new"));
 
 				path = "AdministrationDesktop/" + popups[i] + ".aspx?PrimaryKey=" + id;
 				page = _web.Get(path);
 				Assert.Contains("value=\"" + name + " new\"", page);
-				_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "NameTextBox", name));
+				_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "NameTextBox", name));
 				Assert.Equal(name, WebSession.Scalar("SELECT " + tables[i] + "Name FROM " + tables[i] + " WHERE " + tables[i] + "ID = @ID", "@ID", id));
 
 				// ticked and deleted in the tab's grid (sorted by name, twice for downwards): 002 keeps incident data and says why
@@ -60,8 +60,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 				}
 				string row = Regex.Match(page, "name=\"([^\"]*" + grid + "[^\"]*SelectCheckBox)\"[^>]*></td><td[^>]*>(<[^>]*>)*" + name + "<").Groups[1].Value;
 				Assert.NotEqual("", row);
-				Confirm(page);
-				page = _web.Post(frame, page, "CFS$ctl00$" + grid + "$GGT$MT", "1", Fields(page, row, "on"));
+				_web.Confirm(page, "PopupConfirmation_Delete");
+				page = _web.Post(frame, page, "CFS$ctl00$" + grid + "$GGT$MT", "1", WebSession.Fields(page, row, "on"));
 				Assert.Contains(refusals[i], HttpUtility.UrlDecode(page));
 				Assert.Equal(name, WebSession.Scalar("SELECT " + tables[i] + "Name FROM " + tables[i] + " WHERE " + tables[i] + "ID = @ID", "@ID", id));
 
@@ -77,13 +77,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string category = "Printers " + _stamp;
 			string path = "AdministrationDesktop/IncidentCategoryEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "NameTextBox", category, "ActiveCheckBox", "on"));
+			_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "NameTextBox", category, "ActiveCheckBox", "on"));
 			long categoryID = Convert.ToInt64(WebSession.Scalar("SELECT IncidentCategoryID FROM IncidentCategory WHERE IncidentCategoryName = @Name", "@Name", category));
 
 			string name = "Printer jam " + _stamp;
 			path = "AdministrationDesktop/IncidentTemplateEdit.aspx?PrimaryKey=0";
 			page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "IncidentTemplateNameTextBox", name, "TitleTextBox", "The printer jams",
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "IncidentTemplateNameTextBox", name, "TitleTextBox", "The printer jams",
 				"IncidentCategoryDropdownList", categoryID.ToString()));
 			DataTable template = WebSession.Query("SELECT IncidentTemplateID, Title, IncidentCategoryID FROM IncidentTemplate WHERE IncidentTemplateName = @Name", "@Name", name);
 			Assert.Equal(1, template.Rows.Count);
@@ -94,14 +94,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 			name = "Replace toner " + _stamp;
 			path = "AdministrationDesktop/WorkOrderTemplateEdit.aspx?PrimaryKey=0";
 			page = _web.Get(path);
-			_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "TemplateTitleTextbox", name, "TitleTextBox", "Toner"));
+			_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TemplateTitleTextbox", name, "TitleTextBox", "Toner"));
 			Assert.Equal("Toner", WebSession.Scalar("SELECT WorkOrderTitle FROM WorkOrderTemplate WHERE WorkOrderTemplateName = @Name", "@Name", name));
 			Assert.Contains(">" + name + "</option>", _web.Get("CommonDialogs/SelectWorkOrderTemplatePopup.aspx"));
 
 			// a template category through its popup
 			path = "AdministrationDesktop/TemplateCategoryEdit.aspx?PrimaryKey=0";
 			page = _web.Get(path);
-			_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "NameTextBox", "Hardware " + _stamp));
+			_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "NameTextBox", "Hardware " + _stamp));
 			Assert.NotNull(WebSession.Scalar("SELECT IncidentTemplateCategoryID FROM IncidentTemplateCategory WHERE IncidentTemplateCategoryName = @Name", "@Name", "Hardware " + _stamp));
 		}
 
@@ -147,7 +147,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			page = Import(path, page, file + ".rdl", definition);
 			Assert.Contains("value=\"" + file + "\"", page);
 			Assert.True(((ArrayList)new ReportPublisher(ReportServer).GetReportsFromReportServerPath(SummaryReports)).Contains(file));
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "ReportNameTextBox", "Report " + _stamp, "SelectReportGroupDropDownList", "Support Representatives"));
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "ReportNameTextBox", "Report " + _stamp, "SelectReportGroupDropDownList", "Support Representatives"));
 			DataTable report = WebSession.Query("SELECT Report.ReportID, ReportFile, ReportGroupName FROM Report INNER JOIN ReportGroup ON Report.ReportGroupID = ReportGroup.ReportGroupID " +
 				"WHERE ReportName = @Name", "@Name", "Report " + _stamp);
 			Assert.Equal(1, report.Rows.Count);
@@ -176,7 +176,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// a file that is not a report definition: the report server's message, nothing published
 			page = _web.Get(path);
 			using (HttpWebResponse response = _web.Upload(path, page, WebSession.Name(page, "FileInput"), "Notes" + _stamp + ".txt", Encoding.UTF8.GetBytes("Call the vendor."),
-				Fields(page, WebSession.Name(page, "ImportReportDefinitionButton"), "Import Definition")))
+				WebSession.Fields(page, WebSession.Name(page, "ImportReportDefinitionButton"), "Import Definition")))
 			{
 				Assert.Contains("The report definition is not valid", HttpUtility.HtmlDecode(WebSession.Text(response)));
 			}
@@ -188,19 +188,19 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string path = "AdministrationDesktop/IncidentCategoryEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "NameTextBox", " ", "ActiveCheckBox", "on"));
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "NameTextBox", " ", "ActiveCheckBox", "on"));
 			Assert.Contains("Please enter the name.", HttpUtility.UrlDecode(page));
 			Assert.Equal(0L, Convert.ToInt64(WebSession.Scalar("SELECT COUNT(*) FROM IncidentCategory WHERE IncidentCategoryName = @Name", "@Name", " ")));
 
 			path = "AdministrationDesktop/IncidentTemplateEdit.aspx?PrimaryKey=0";
 			page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "IncidentTemplateNameTextBox", "", "TitleTextBox", "Untitled " + _stamp));
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "IncidentTemplateNameTextBox", "", "TitleTextBox", "Untitled " + _stamp));
 			Assert.Contains("Please enter the name.", HttpUtility.UrlDecode(page));
 			Assert.Null(WebSession.Scalar("SELECT IncidentTemplateID FROM IncidentTemplate WHERE Title = @Title", "@Title", "Untitled " + _stamp));
 
 			path = "AdministrationDesktop/ReportEdit.aspx?PrimaryKey=0";
 			page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "ReportPathTextBox", "Unnamed" + _stamp));
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "ReportPathTextBox", "Unnamed" + _stamp));
 			Assert.Contains("Please enter the name.", HttpUtility.UrlDecode(page));
 			Assert.Null(WebSession.Scalar("SELECT ReportID FROM Report WHERE ReportFile = @File", "@File", "Unnamed" + _stamp));
 		}
@@ -237,22 +237,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private string Import(string path, string page, string fileName, string content)
 		{
 			using (HttpWebResponse response = _web.Upload(path, page, WebSession.Name(page, "FileInput"), fileName, Encoding.UTF8.GetBytes(content),
-				Fields(page, "ImportReportDefinitionButton", "Import Definition")))
+				WebSession.Fields(page, "ImportReportDefinitionButton", "Import Definition")))
 			{
 				string text = WebSession.Text(response);
 				Assert.True(HttpStatusCode.OK == response.StatusCode, text);
 				return text;
 			}
-		}
-
-		/// <summary>
-		/// Answers OK in the confirmation popup that a grid's delete button opens (the same for every grid).
-		/// </summary>
-		private void Confirm(string page)
-		{
-			string url = WebUtility.HtmlDecode(Regex.Match(page, "(ConfirmationPopup\\.aspx\\?PopupName=PopupConfirmation_Delete&amp;[^&]*&amp;[^']*?)&#39;").Groups[1].Value);
-			string dialog = _web.Get("CommonDialogs/" + url);
-			_web.Post("CommonDialogs/" + url, dialog, null, null, Fields(dialog, "OkButton", "OK"));
 		}
 
 		/// <summary>
@@ -272,20 +262,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 				values[i] = table.Rows[i][0].ToString();
 			}
 			return values;
-		}
-
-		/// <summary>
-		/// The form changes for the fields named, or whose names end with, the given IDs (ID, value, ID, value, ...).
-		/// </summary>
-		private static NameValueCollection Fields(string page, params string[] idsAndValues)
-		{
-			NameValueCollection changes = new NameValueCollection();
-			for (int i = 0; i + 1 < idsAndValues.Length; i += 2)
-			{
-				string id = idsAndValues[i];
-				changes[page.Contains("name=\"" + id + "\"") ? id : WebSession.Name(page, id)] = idsAndValues[i + 1];
-			}
-			return changes;
 		}
 	}
 }

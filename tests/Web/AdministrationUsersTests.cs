@@ -28,7 +28,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("../AdministrationDesktop/UserEdit.aspx?PrimaryKey=0", WebUtility.HtmlDecode(_web.Get("ServiceDeskDesktop/UserFrame.aspx")));
 			const string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "FirstNameTextBox", "Wendy", "LastNameTextBox", "Web",
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "FirstNameTextBox", "Wendy", "LastNameTextBox", "Web",
 				"EmailTextBox", name + "@renridor.test", "UserNameTextBox", name, "PasswordTextBox", "secret1"));
 			DataTable user = WebSession.Query("SELECT UserID, Password FROM Users WHERE UserName = @Name", "@Name", name);
 			Assert.Equal(1, user.Rows.Count);
@@ -36,9 +36,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 			long id = Convert.ToInt64(user.Rows[0]["UserID"]);
 
 			// two groups and a role through their find popups, and a changed last name, saved together
-			page = AddThroughPopup(path, page, "UserFindGroups", null, null, "Administrators", "Support Representatives");
-			page = AddThroughPopup(path, page, "UserFindRoles", null, null, "Administrator");
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "LastNameTextBox", "Webber"));
+			page = _web.AddThroughPopup(path, page, "UserFindGroups", null, null, "Administrators", "Support Representatives");
+			page = _web.AddThroughPopup(path, page, "UserFindRoles", null, null, "Administrator");
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "LastNameTextBox", "Webber"));
 			Assert.Equal("1,3,4", Ids("SELECT GroupID FROM User_Group WHERE UserID = @ID ORDER BY GroupID", id));
 			Assert.Equal("2,4", Ids("SELECT RoleID FROM User_Role WHERE UserID = @ID ORDER BY RoleID", id));
 			Assert.Equal("Webber", WebSession.Scalar("SELECT LastName FROM Users WHERE UserID = @ID", "@ID", id));
@@ -53,10 +53,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains(">" + name + "<", frame.Substring(frame.IndexOf("UserLoginLog_DesktopDataGridBase")));
 
 			// found by name, ticked and deleted from the users tab: the dependency viewer deletes a user nothing refers to
-			frame = _web.Post("ServiceDeskDesktop/UserFrame.aspx", frame, null, null, Fields(frame, "DGDG$FindTextBox", name, "DGDG$GoButton", "Go"));
+			frame = _web.Post("ServiceDeskDesktop/UserFrame.aspx", frame, null, null, WebSession.Fields(frame, "DGDG$FindTextBox", name, "DGDG$GoButton", "Go"));
 			string row = Regex.Match(frame, "name=\"([^\"]*DGDG[^\"]*SelectCheckBox)\"[^>]*></td><td[^>]*><div[^>]*><span[^>]*>" + name + "<").Groups[1].Value;
-			Confirm(frame, "PopupConfirmation_Delete");
-			frame = _web.Post("ServiceDeskDesktop/UserFrame.aspx", frame, "CFS$ctl00$DGDG$GGT$MT", "1", Fields(frame, row, "on"));
+			_web.Confirm(frame, "PopupConfirmation_Delete");
+			frame = _web.Post("ServiceDeskDesktop/UserFrame.aspx", frame, "CFS$ctl00$DGDG$GGT$MT", "1", WebSession.Fields(frame, row, "on"));
 			string viewer = Regex.Match(frame, "window.open\\(\"\\.\\./(CommonDialogs/DependencyViewerPopup\\.aspx\\?[^\"]*)\"").Groups[1].Value;
 			Assert.Contains("PrimaryKeyArray=" + id + "&", viewer);
 			_web.Get(viewer);
@@ -89,8 +89,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 			const string path = "AdministrationDesktop/GroupEdit.aspx?PrimaryKey=0";
 			long member = CreateUser("gus" + _stamp);
 			string page = _web.Get(path);
-			page = AddThroughPopup(path, page, "GroupFindMembers", "4", "gus" + _stamp, "gus" + _stamp);
-			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", name, "DescriptionTextBox", "Night shift"));
+			page = _web.AddThroughPopup(path, page, "GroupFindMembers", "4", "gus" + _stamp, "gus" + _stamp);
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", name, "DescriptionTextBox", "Night shift"));
 			long id = Convert.ToInt64(WebSession.Scalar("SELECT GroupID FROM Groups WHERE GroupName = @Name", "@Name", name));
 			Assert.Equal("2," + member, Ids("SELECT UserID FROM User_Group WHERE GroupID = @ID AND UserID <> 1 ORDER BY UserID", id));
 
@@ -108,12 +108,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 			long member = CreateUser("rob" + _stamp);
 			const string path = "AdministrationDesktop/RoleEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			page = AddThroughPopup(path, page, "RoleFindIncidentTemplates", null, null, "Default");
-			page = AddThroughPopup(path, page, "RoleFindWorkOrderTemplates", null, null, "Default");
-			page = AddThroughPopup(path, page, "RoleFindMembers", "4", "rob" + _stamp, "rob" + _stamp);
+			page = _web.AddThroughPopup(path, page, "RoleFindIncidentTemplates", null, null, "Default");
+			page = _web.AddThroughPopup(path, page, "RoleFindWorkOrderTemplates", null, null, "Default");
+			page = _web.AddThroughPopup(path, page, "RoleFindMembers", "4", "rob" + _stamp, "rob" + _stamp);
 			// read on incidents (item 5), which 002 requires of a role, as the permission grid's script posts it (RoleEdit
 			// shows that grid's tab under the Professional licence only; its page view is in the form under every licence)
-			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", name, "DescriptionTextBox", "Reads incidents",
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", name, "DescriptionTextBox", "Reads incidents",
 				"RoleItemData", Grant(page, 5)));
 			long id = Convert.ToInt64(WebSession.Scalar("SELECT RoleID FROM Role WHERE RoleName = @Name", "@Name", name));
 			DataTable read = WebSession.Query("SELECT ItemID FROM Permission WHERE RoleID = @ID AND PermissionRead = @Read", "@ID", id, "@Read", true);
@@ -135,13 +135,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "FirstNameTextBox", "No", "LastNameTextBox", "Mail",
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "FirstNameTextBox", "No", "LastNameTextBox", "Mail",
 				"UserNameTextBox", "nomail" + _stamp, "PasswordTextBox", "secret1"));
 			Assert.Contains("The e-mail address is not valid.", HttpUtility.UrlDecode(page));
 			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @Name", "@Name", "nomail" + _stamp));
 
 			page = _web.Get("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=0");
-			page = _web.Post("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=0", page, "GPE$GM$MM", "Save", Fields(page, "DescriptionTextBox", _stamp));
+			page = _web.Post("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=0", page, "GPE$GM$MM", "Save", WebSession.Fields(page, "DescriptionTextBox", _stamp));
 			Assert.Contains("Please enter the group name.", HttpUtility.UrlDecode(page));
 			Assert.Null(WebSession.Scalar("SELECT GroupID FROM Groups WHERE Description = @Text", "@Text", _stamp));
 		}
@@ -183,7 +183,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// the user names get the prefix "<stamp>\" (the translation's method), so each run makes its own users
 			string translation = "<translation version=\"1\"><translate from=\"uid\" to=\"UserName\" method=\"" + _stamp + "\"/>" +
 				"<translate from=\"givenName\" to=\"FirstName\"/><translate from=\"sn\" to=\"LastName\"/><translate from=\"mail\" to=\"Email\"/></translation>";
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page,
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page,
 				"PathTextBox", "LDAP://127.0.0.1:" + WebSession.Setting("RENRIDOR_LDAP_PORT", "10389") + "/ou=people,dc=renridor,dc=test",
 				"UsernameTextbox", "cn=admin,dc=renridor,dc=test", "PasswordTextbox", "secret",
 				"FilterTextBox", "(objectClass=inetOrgPerson)", "TranslationTableTextBox", translation));
@@ -196,7 +196,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 			// a wrong directory password: the page's message, and nobody more
 			page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "PathTextBox", "LDAP://127.0.0.1:" + WebSession.Setting("RENRIDOR_LDAP_PORT", "10389") +
+			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "PathTextBox", "LDAP://127.0.0.1:" + WebSession.Setting("RENRIDOR_LDAP_PORT", "10389") +
 				"/ou=people,dc=renridor,dc=test", "UsernameTextbox", "cn=admin,dc=renridor,dc=test", "PasswordTextbox", "wrong",
 				"FilterTextBox", "(objectClass=inetOrgPerson)", "TranslationTableTextBox", translation.Replace(_stamp, "x" + _stamp)));
 			Assert.Contains("The users could not be imported: Invalid Credentials", HttpUtility.UrlDecode(page));
@@ -211,7 +211,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "AdministrationDesktop/UserImportFromFilePopUp.aspx";
 			string page = _web.Get(path);
-			NameValueCollection changes = Fields(page, "DelimiterTextbox", ";");
+			NameValueCollection changes = WebSession.Fields(page, "DelimiterTextbox", ";");
 			changes["__EVENTTARGET"] = "GPE$GT$MT";
 			changes["__EVENTARGUMENT"] = "0";
 			using (HttpWebResponse response = _web.Upload(path, page, WebSession.Name(page, "SourceFileINPUT"), fileName, Encoding.UTF8.GetBytes(content), changes))
@@ -222,48 +222,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
-		/// A grid's Add button as a browser runs it: the find popup it opens (for users: the group filter set and the
-		/// text found), the rows whose first text column is one of names ticked, Add, OK; then the click that opened the popup posts
-		/// back the opener, which takes the chosen rows. The opener's page is returned.
-		/// </summary>
-		private string AddThroughPopup(string path, string page, string popup, string group, string find, params string[] names)
-		{
-			Match add = Regex.Match(page, "showModalDialog\\(&#39;(" + popup + "\\.aspx\\?.*?)&#39;.*?__doPostBack\\(&#39;([^&]*)&#39;,&#39;(\\d+)&#39;\\)");
-			Assert.True(add.Success, "no " + popup + " on " + path);
-			string url = "AdministrationDesktop/" + WebUtility.HtmlDecode(add.Groups[1].Value);
-			string popupPage = _web.Get(url);
-			if (group != null)
-			{
-				string filter = WebSession.Name(popupPage, "SelectGroupFilterDropDownList");
-				popupPage = _web.Post(url, popupPage, filter, "", Fields(popupPage, filter, group));
-				popupPage = _web.Post(url, popupPage, null, null, Fields(popupPage, "FindTextBox", find, "GoButton", "Go"));
-			}
-			NameValueCollection ticks = new NameValueCollection();
-			foreach (Match row in Regex.Matches(popupPage, "name=\"([^\"]*AvailableDataGrid[^\"]*SelectCheckBox)\" /></td><td>([^<]*)</td>"))
-			{
-				if (Array.IndexOf(names, row.Groups[2].Value) >= 0)
-				{
-					ticks[row.Groups[1].Value] = "on";
-				}
-			}
-			Assert.Equal(names.Length, ticks.Count);
-			ticks[Regex.Match(popupPage, "name=\"([^\"]*(AddButton|AddUsersButton))\"").Groups[1].Value] = "&gt;&gt;";
-			popupPage = _web.Post(url, popupPage, null, null, ticks);
-			_web.Post(url, popupPage, null, null, Fields(popupPage, "OkButton", "OK"));
-			return _web.Post(path, page, add.Groups[2].Value, add.Groups[3].Value, null);
-		}
-
-		/// <summary>
-		/// Answers OK in the confirmation popup that the page's button named by popupName opens.
-		/// </summary>
-		private void Confirm(string page, string popupName)
-		{
-			string url = WebUtility.HtmlDecode(Regex.Match(page, "(ConfirmationPopup\\.aspx\\?PopupName=" + popupName + "&amp;[^&]*&amp;[^']*?)&#39;").Groups[1].Value);
-			string dialog = _web.Get("CommonDialogs/" + url);
-			_web.Post("CommonDialogs/" + url, dialog, null, null, Fields(dialog, "OkButton", "OK"));
-		}
-
-		/// <summary>
 		/// A user made through the user popup (name as user and first name, password secret1) and put into the group
 		/// Support Representatives, so that the group filters of the find popups list it.
 		/// </summary>
@@ -271,24 +229,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			page = AddThroughPopup(path, page, "UserFindGroups", null, null, "Support Representatives");
-			_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "FirstNameTextBox", name, "LastNameTextBox", "Test",
+			page = _web.AddThroughPopup(path, page, "UserFindGroups", null, null, "Support Representatives");
+			_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "FirstNameTextBox", name, "LastNameTextBox", "Test",
 				"EmailTextBox", name + "@renridor.test", "UserNameTextBox", name, "PasswordTextBox", "secret1"));
 			return Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @Name", "@Name", name));
-		}
-
-		/// <summary>
-		/// The form changes for the fields named, or whose names end with, the given IDs (ID, value, ID, value, ...).
-		/// </summary>
-		private static NameValueCollection Fields(string page, params string[] idsAndValues)
-		{
-			NameValueCollection changes = new NameValueCollection();
-			for (int i = 0; i + 1 < idsAndValues.Length; i += 2)
-			{
-				string id = idsAndValues[i];
-				changes[page.Contains("name=\"" + id + "\"") ? id : WebSession.Name(page, id)] = idsAndValues[i + 1];
-			}
-			return changes;
 		}
 
 		/// <summary>

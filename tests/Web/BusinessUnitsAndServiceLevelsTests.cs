@@ -45,8 +45,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string parent = "Parent " + _stamp;
 			const string path = "AdministrationDesktop/BusinessUnitEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			page = AddThroughPopup(path, page, "GroupFindMembers", ((long)GroupEntityEnum.ServiceUsers).ToString(), _stamp, "ada" + _stamp, "bob" + _stamp);
-			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "BusinessUnitNameTextBox", parent, "CityTextBox", "Springfield", "ActiveCheckbox", "on"));
+			page = _web.AddThroughPopup(path, page, "GroupFindMembers", ((long)GroupEntityEnum.ServiceUsers).ToString(), _stamp, "ada" + _stamp, "bob" + _stamp);
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "BusinessUnitNameTextBox", parent, "CityTextBox", "Springfield", "ActiveCheckbox", "on"));
 			long parentID = Id("SELECT BusinessUnitID FROM BusinessUnit WHERE BusinessUnitName = @Name", parent);
 			Assert.Equal(2, WebSession.Query("SELECT UserID FROM User_BusinessUnit WHERE BusinessUnitID = @ID", "@ID", parentID).Rows.Count);
 
@@ -54,7 +54,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string child = "Child " + _stamp;
 			page = _web.Get(path);
 			page = FindSingle(path, page, "ParentBusinessUnitFindSingleEntity", parent);
-			_web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "BusinessUnitNameTextBox", child));
+			_web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "BusinessUnitNameTextBox", child));
 			Assert.Equal(parentID, Id("SELECT ParentBusinessUnitID FROM BusinessUnit WHERE BusinessUnitName = @Name", child));
 
 			Assert.Matches(">" + child + "</span></div></td><td[^>]*><div[^>]*><span[^>]*>" + parent + "<", _web.Get("AdministrationDesktop/BusinessUnitFrame.aspx"));
@@ -68,7 +68,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// a member ticked and removed, then the unit saved
 			string row = Regex.Match(page, "name=\"([^\"]*MembersDataGridBase[^\"]*SelectCheckBox)\"[^>]*></td><td[^>]*>(<[^>]*>)*Test(<[^>]*>)*</td><td[^>]*>(<[^>]*>)*bob" + _stamp + "<").Groups[1].Value;
 			Assert.NotEqual("", row);
-			page = _web.Post(edit, page, Toolbar(page, "MembersDataGridBase"), "1", Fields(page, row, "on"));
+			page = _web.Post(edit, page, Toolbar(page, "MembersDataGridBase"), "1", WebSession.Fields(page, row, "on"));
 			Assert.DoesNotContain(">bob" + _stamp + "<", page);
 			_web.Post(edit, page, "GPE$GM$MM", "Save", null);
 			Assert.Equal("ada" + _stamp, WebSession.Scalar("SELECT Users.UserName FROM User_BusinessUnit INNER JOIN Users ON Users.UserID = User_BusinessUnit.UserID WHERE BusinessUnitID = @ID", "@ID", parentID));
@@ -85,7 +85,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			page = ChooseBlockedDate(path, page, out blocked);
 			// Monday 7:30 to 18:00 and Saturday 9:00 to 12:00 worked; the creation notified to the incident's user, a
 			// close to its assignee; Planning escalated after 2:15 with a mail to the assigned group
-			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", name, "DescriptionTextBox", "Weekdays",
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", name, "DescriptionTextBox", "Weekdays",
 				"BeginHourTextBox1", "7", "BeginMinuteTextBox1", "30", "EndHourTextBox1", "18", "ActivateCheckbox1", "on",
 				"BeginHourTextBox6", "9", "EndHourTextBox6", "12", "ActivateCheckbox6", "on",
 				"IncidentCreatedListBox", ((long)UsersToNotifyEnum.IncidentOwner).ToString(),
@@ -125,35 +125,35 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// eight at each next priority, and a business unit
 			string serviceName = "Printing " + _stamp;
 			string page = _web.Get("AdministrationDesktop/ServiceEdit.aspx?PrimaryKey=0");
-			_web.Post("AdministrationDesktop/ServiceEdit.aspx?PrimaryKey=0", page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", serviceName, "DescriptionTextBox", "Printers"));
+			_web.Post("AdministrationDesktop/ServiceEdit.aspx?PrimaryKey=0", page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", serviceName, "DescriptionTextBox", "Printers"));
 			long serviceID = Id("SELECT ServiceID FROM Service WHERE ServiceName = @Name", serviceName);
 
 			string levelName = "Around the clock " + _stamp;
 			string level = "AdministrationDesktop/ServiceLevelEdit.aspx?PrimaryKey=0";
 			page = _web.Get(level);
-			NameValueCollection fields = Fields(page, "NameTextBox", levelName, "PriorityRepeater$ctl00$HoursTextBox", "1");
+			NameValueCollection fields = WebSession.Fields(page, "NameTextBox", levelName, "PriorityRepeater$ctl00$HoursTextBox", "1");
 			for (int day = 1; day <= 7; day++)
 			{
-				fields.Add(Fields(page, "BeginHourTextBox" + day, "0", "BeginMinuteTextBox" + day, "0", "EndHourTextBox" + day, "23", "EndMinuteTextBox" + day, "59", "ActivateCheckbox" + day, "on"));
+				fields.Add(WebSession.Fields(page, "BeginHourTextBox" + day, "0", "BeginMinuteTextBox" + day, "0", "EndHourTextBox" + day, "23", "EndMinuteTextBox" + day, "59", "ActivateCheckbox" + day, "on"));
 			}
 			for (int priority = 1; priority <= 3; priority++)
 			{
-				fields.Add(Fields(page, "PriorityRepeater$ctl0" + priority + "$HoursTextBox", "8"));
+				fields.Add(WebSession.Fields(page, "PriorityRepeater$ctl0" + priority + "$HoursTextBox", "8"));
 			}
 			_web.Post(level, page, "GPE$GM$MM", "Save", fields);
 			long levelID = Id("SELECT ServiceLevelID FROM ServiceLevel WHERE ServiceLevelName = @Name", levelName);
 
 			string unit = "Print room " + _stamp;
 			page = _web.Get("AdministrationDesktop/BusinessUnitEdit.aspx?PrimaryKey=0");
-			_web.Post("AdministrationDesktop/BusinessUnitEdit.aspx?PrimaryKey=0", page, "GPE$GM$MM", "Save", Fields(page, "BusinessUnitNameTextBox", unit));
+			_web.Post("AdministrationDesktop/BusinessUnitEdit.aspx?PrimaryKey=0", page, "GPE$GM$MM", "Save", WebSession.Fields(page, "BusinessUnitNameTextBox", unit));
 			long unitID = Id("SELECT BusinessUnitID FROM BusinessUnit WHERE BusinessUnitName = @Name", unit);
 
 			// the SLA joins them; the service's SLA tab and the SLA tab of the desktop list it
 			string slaName = "Printing for the print room " + _stamp;
 			const string sla = "AdministrationDesktop/SLAEdit.aspx?PrimaryKey=0";
 			page = _web.Get(sla);
-			page = AddThroughPopup(sla, page, "SLAFindBusinessUnits", null, _stamp, unit);
-			_web.Post(sla, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", slaName, "ServiceDropdownlist", serviceID.ToString(),
+			page = _web.AddThroughPopup(sla, page, "SLAFindBusinessUnits", null, _stamp, unit);
+			_web.Post(sla, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", slaName, "ServiceDropdownlist", serviceID.ToString(),
 				"ServiceLevelDropdownlist", levelID.ToString()));
 			long slaID = Id("SELECT SLAID FROM SLA WHERE SLAName = @Name AND ServiceID = @Service AND ServiceLevelID = @Level", slaName, "@Service", serviceID, "@Level", levelID);
 			Assert.Equal(unitID, Convert.ToInt64(WebSession.Scalar("SELECT BusinessUnitID FROM SLA_BusinessUnit WHERE SLAID = @ID", "@ID", slaID)));
@@ -182,7 +182,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("value=\"" + slaName + "\"", page);
 			string row = Regex.Match(page, "name=\"([^\"]*MembersDataGridBase[^\"]*SelectCheckBox)\"[^>]*></td>(<td[^>]*>(<[^>]*>)*[^<]*(<[^>]*>)*</td>)?<td[^>]*>(<[^>]*>)*" + unit + "<").Groups[1].Value;
 			Assert.NotEqual("", row);
-			page = _web.Post(edit, page, Toolbar(page, "MembersDataGridBase"), "1", Fields(page, row, "on"));
+			page = _web.Post(edit, page, Toolbar(page, "MembersDataGridBase"), "1", WebSession.Fields(page, row, "on"));
 			_web.Post(edit, page, "GPE$GM$MM", "Save", null);
 			Assert.Null(WebSession.Scalar("SELECT BusinessUnitID FROM SLA_BusinessUnit WHERE SLAID = @ID", "@ID", slaID));
 		}
@@ -192,12 +192,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "AdministrationDesktop/ServiceLevelEdit.aspx?PrimaryKey=0";
 			string page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", "No hours " + _stamp, "BeginHourTextBox3", ""));
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", "No hours " + _stamp, "BeginHourTextBox3", ""));
 			Assert.Contains("Please enter valid working hours (hh:mm) for each day.", HttpUtility.UrlDecode(page));
 			Assert.Null(WebSession.Scalar("SELECT ServiceLevelID FROM ServiceLevel WHERE ServiceLevelName = @Name", "@Name", "No hours " + _stamp));
 
 			page = _web.Get(path);
-			page = _web.Post(path, page, "GPE$GM$MM", "Save", Fields(page, "NameTextBox", "No limit " + _stamp, "PriorityRepeater$ctl02$MinutesTextBox", ""));
+			page = _web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", "No limit " + _stamp, "PriorityRepeater$ctl02$MinutesTextBox", ""));
 			Assert.Contains("Please enter valid time limits (hours and minutes) for each priority.", HttpUtility.UrlDecode(page));
 			Assert.Null(WebSession.Scalar("SELECT ServiceLevelID FROM ServiceLevel WHERE ServiceLevelName = @Name", "@Name", "No limit " + _stamp));
 		}
@@ -252,38 +252,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
-		/// A grid's Add button as a browser runs it: the find popup it opens (for users: the group filter set; the text
-		/// found), the rows whose first text column is one of names ticked, Add, OK; then the click that opened the popup
-		/// posts back the opener, which takes the chosen rows. The opener's page is returned.
-		/// </summary>
-		private string AddThroughPopup(string path, string page, string popup, string group, string find, params string[] names)
-		{
-			Match add = Regex.Match(page, "showModalDialog\\(&#39;(" + popup + "\\.aspx\\?.*?)&#39;.*?__doPostBack\\(&#39;([^&]*)&#39;,&#39;(\\d+)&#39;\\)");
-			Assert.True(add.Success, "no " + popup + " on " + path);
-			string url = "AdministrationDesktop/" + WebUtility.HtmlDecode(add.Groups[1].Value);
-			string popupPage = _web.Get(url);
-			if (group != null)
-			{
-				string filter = WebSession.Name(popupPage, "SelectGroupFilterDropDownList");
-				popupPage = _web.Post(url, popupPage, filter, "", Fields(popupPage, filter, group));
-			}
-			popupPage = _web.Post(url, popupPage, null, null, Fields(popupPage, "FindTextBox", find, "GoButton", "Go"));
-			NameValueCollection ticks = new NameValueCollection();
-			foreach (Match row in Regex.Matches(popupPage, "name=\"([^\"]*AvailableDataGrid[^\"]*SelectCheckBox)\" /></td><td>([^<]*)</td>"))
-			{
-				if (Array.IndexOf(names, row.Groups[2].Value) >= 0)
-				{
-					ticks[row.Groups[1].Value] = "on";
-				}
-			}
-			Assert.Equal(names.Length, ticks.Count);
-			ticks[Regex.Match(popupPage, "name=\"([^\"]*(AddButton|AddUsersButton))\"").Groups[1].Value] = "&gt;&gt;";
-			popupPage = _web.Post(url, popupPage, null, null, ticks);
-			_web.Post(url, popupPage, null, null, Fields(popupPage, "OkButton", "OK"));
-			return _web.Post(path, page, add.Groups[2].Value, add.Groups[3].Value, null);
-		}
-
-		/// <summary>
 		/// The finder of one entity named finder: its popup with the entity found by name and chosen, OK, then the
 		/// finder's button posts back the opener, which shows the choice. The opener's page is returned.
 		/// </summary>
@@ -291,9 +259,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string url = Regex.Match(WebUtility.HtmlDecode(page), "showModalDialog\\('/(CommonDialogs/FindSingleEntityPopup\\.aspx\\?PopupName=[^']*" + finder + "[^']*)'").Groups[1].Value;
 			string popupPage = _web.Get(url);
-			popupPage = _web.Post(url, popupPage, null, null, Fields(popupPage, "FindTextBox", name, "GoButton", "Go"));
+			popupPage = _web.Post(url, popupPage, null, null, WebSession.Fields(popupPage, "FindTextBox", name, "GoButton", "Go"));
 			string value = Regex.Match(popupPage, "<option value=\"(\\d+)\">" + name + "</option>").Groups[1].Value;
-			_web.Post(url, popupPage, null, null, Fields(popupPage, "EntityListBox", value, "OkButton", "OK"));
+			_web.Post(url, popupPage, null, null, WebSession.Fields(popupPage, "EntityListBox", value, "OkButton", "OK"));
 			string button = WebSession.Name(page, finder + "$FindImageButton");
 			NameValueCollection click = new NameValueCollection();
 			click[button + ".x"] = "1";
@@ -316,8 +284,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 			}
 			date = new DateTime(2000, 1, 1).AddDays(day);
 			popupPage = _web.Post(url, popupPage, "DateCalendar", day.ToString(), null);
-			_web.Post(url, popupPage, null, null, Fields(popupPage, "OkButton", "OK"));
-			return _web.Post(path, page, null, null, Fields(page, "ChooseBlockedButton", "Choose"));
+			_web.Post(url, popupPage, null, null, WebSession.Fields(popupPage, "OkButton", "OK"));
+			return _web.Post(path, page, null, null, WebSession.Fields(page, "ChooseBlockedButton", "Choose"));
 		}
 
 		/// <summary>
@@ -328,20 +296,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string owner = Regex.Match(page, "name=\"([^\"]*)\\$" + grid + "\\$").Groups[1].Value;
 			return owner + "$GGT$MT";
-		}
-
-		/// <summary>
-		/// The form changes for the fields named, or whose names end with, the given IDs (ID, value, ID, value, ...).
-		/// </summary>
-		private static NameValueCollection Fields(string page, params string[] idsAndValues)
-		{
-			NameValueCollection changes = new NameValueCollection();
-			for (int i = 0; i + 1 < idsAndValues.Length; i += 2)
-			{
-				string id = idsAndValues[i];
-				changes[page.Contains("name=\"" + id + "\"") ? id : WebSession.Name(page, id)] = idsAndValues[i + 1];
-			}
-			return changes;
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string page = _web.Get(EmailSettings);
 				Assert.Equal("127.0.0.1", WebSession.Form(page)[WebSession.Name(page, "OutgoingEmailServerTextbox")]);
 
-				Deliver("New Sender <" + sender + "@example.org>", sender + " printer");
+				WebSession.Deliver("New Sender <" + sender + "@example.org>", sender + " printer", "Sent to the help desk.");
 				RunNow();
 			}
 			finally
@@ -66,7 +66,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				SaveEmailSettings(former);
 			}
 			string mail = null;
-			foreach (string file in Directory.GetFiles(Path.Combine(MailServer("outgoing"), "new")))
+			foreach (string file in Directory.GetFiles(Path.Combine(WebSession.MailServer("outgoing"), "new")))
 			{
 				string text = File.ReadAllText(file);
 				mail = text.Contains("To: <" + sender + "@example.org>") ? text : mail;
@@ -82,7 +82,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			NameValueCollection former = SaveEmailSettings(Mailbox(Fields("EmailAutomationModeRadioButtonList", "0")));
 			try
 			{
-				Deliver("someone@example.org", subject);
+				WebSession.Deliver("someone@example.org", subject, "Sent to the help desk.");
 				RunNow();
 			}
 			finally
@@ -331,29 +331,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		static string Port(string setting, string port)
 		{
 			return WebSession.Setting(setting, port);
-		}
-
-		// Delivers a message from sender into the mailbox of scripts/mailserver.
-		static void Deliver(string from, string subject)
-		{
-			string maildir = MailServer("maildir"), name = Regex.Replace(subject, "\\W", ".") + ".renridor";
-			File.WriteAllText(Path.Combine(maildir, "tmp/" + name), "From: " + from + "\nTo: helpdesk@localhost\nMessage-ID: <" + name
-				+ "@example.org>\nSubject: " + subject + "\n\nSent to the help desk.\n", Encoding.ASCII);
-			File.Move(Path.Combine(maildir, "tmp/" + name), Path.Combine(maildir, "new/" + name));
-		}
-
-		// A folder that scripts/mailserver names (maildir, outgoing).
-		static string MailServer(string folder)
-		{
-			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" " + folder);
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			using (Process script = Process.Start(start))
-			{
-				string output = script.StandardOutput.ReadToEnd().Trim();
-				script.WaitForExit();
-				return output;
-			}
 		}
 	}
 }

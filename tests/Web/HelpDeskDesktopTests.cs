@@ -310,7 +310,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string sender = data.Tag + "@example.org";
 			string subject = data.Tag + " printer";
-			string maildir = MailServer("maildir");
+			string maildir = WebSession.MailServer("maildir");
 			foreach (string folder in new string[] { "new", "cur" })
 			{
 				foreach (string file in Directory.GetFiles(Path.Combine(maildir, folder)))
@@ -318,10 +318,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 					File.Delete(file);
 				}
 			}
-			string name = data.Tag + ".renridor";
-			File.WriteAllText(Path.Combine(maildir, "tmp/" + name), "From: Ann <" + sender + ">\nTo: helpdesk@localhost\nMessage-ID: <" + name + "@example.org>\nDate: "
-				+ DateTime.UtcNow.ToString("r").Replace("GMT", "+0000") + "\nSubject: " + subject + "\n\nThe printer jams.\n");
-			File.Move(Path.Combine(maildir, "tmp/" + name), Path.Combine(maildir, "new/" + name));
+			WebSession.Deliver("Ann <" + sender + ">", subject, "The printer jams.");
 
 			object[] options = { OptionsEntityEnum.POPEnable, "true", OptionsEntityEnum.IncomingEmailServer, "127.0.0.1",
 				OptionsEntityEnum.IncomingEmailServerPortNumber, WebSession.Setting("RENRIDOR_POP3_PORT", "10110"),
@@ -413,21 +410,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.DoesNotContain(frame, frames);
 				frames.Add(frame);
 				Assert.Contains(controls.ContainsKey(frame) ? controls[frame] : "GeneralTreeViewBaseControl", web.Get("IncidentManagementDesktop/" + frame));
-			}
-		}
-
-		// Runs scripts/mailserver with a command; gives back its output.
-		static string MailServer(string command)
-		{
-			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" " + command);
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			using (Process script = Process.Start(start))
-			{
-				string output = script.StandardOutput.ReadToEnd().Trim();
-				script.WaitForExit();
-				Assert.True(0 == script.ExitCode, "scripts/mailserver " + command + " failed");
-				return output;
 			}
 		}
 

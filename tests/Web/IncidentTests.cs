@@ -86,7 +86,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			long requester = NewUser(name + "-requester", 5);
 			long group = Insert("Groups", "GroupName", name);
 			NewUser(name + "-technician", group);
-			string outgoing = Path.Combine(MailServer("outgoing"), "new");
+			string outgoing = Path.Combine(WebSession.MailServer("outgoing"), "new");
 			string[] before = Directory.GetFiles(outgoing);
 			// the service level tells the incident's owner of new incidents and the members of the new group of a reassignment
 			object rules = WebSession.Scalar("SELECT MAX(ServiceLevelNotificationUserID) FROM ServiceLevel_NotificationRule_UserToNotify");
@@ -302,20 +302,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Match id = Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>");
 			Assert.True(id.Success, page);
 			return long.Parse(id.Groups[1].Value);
-		}
-
-		// scripts/mailserver's answer to a command (its SMTP server keeps the mail sent through it)
-		private static string MailServer(string command)
-		{
-			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Renridor.ServiceDesk.Tests.Business.BusinessDomain.Checkout, "scripts/mailserver") + "\" " + command);
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			using (Process script = Process.Start(start))
-			{
-				string output = script.StandardOutput.ReadToEnd().Trim();
-				script.WaitForExit();
-				return output;
-			}
 		}
 	}
 }

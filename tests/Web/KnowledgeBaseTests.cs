@@ -43,7 +43,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string url = "KnowledgeBaseDesktop/ArticleEdit.aspx?PrimaryKey=" + id;
 			string page = _web.Get(url);
 			Assert.Equal("<p>Open the <b>tray</b>.</p>", WebSession.Form(page)["ArticleBodyTEXTAREA"]);
-			_web.Post(url, page, "GPE$GT$MT", "0", Fields(page, "TitleTextBox", title + " (edited)", "ArticleBodyTEXTAREA", "<p>Pull the sheet out.</p>"));
+			_web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TitleTextBox", title + " (edited)", "ArticleBodyTEXTAREA", "<p>Pull the sheet out.</p>"));
 			row = Article(id);
 			Assert.Equal(title + " (edited)", row["Title"]);
 			Assert.Equal("<p>Pull the sheet out.</p>", row["Body"]);
@@ -60,13 +60,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Equal(2L, Convert.ToInt64(Article(folder)["KnowledgeBaseItemTypeID"]));
 			string url = "KnowledgeBaseDesktop/ArticleEdit.aspx?PrimaryKey=" + folder;
 			string page = _web.Get(url);
-			_web.Post(url, page, "GPE$GT$MT", "0", Fields(page, "TitleTextBox", name + " (renamed)"));
+			_web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TitleTextBox", name + " (renamed)"));
 			Assert.Equal(name + " (renamed)", Article(folder)["Title"]);
 
 			// the folder picker lists it; the article form takes the folder it hands back
 			Assert.Contains("<option value=\"" + folder + "\">", _web.Get("CommonDialogs/SelectKnowledgeBaseFolderPopup.aspx"));
 			page = _web.Get(NewArticle);
-			_web.Post(NewArticle, page, "GPE$GT$MT", "0", Fields(page, "TitleTextBox", "Toner " + _stamp, "FolderIDINPUT", folder.ToString()));
+			_web.Post(NewArticle, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TitleTextBox", "Toner " + _stamp, "FolderIDINPUT", folder.ToString()));
 			long article = Convert.ToInt64(WebSession.Scalar("SELECT KnowledgeBaseItemID FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", "Toner " + _stamp));
 			Assert.Equal(folder, Convert.ToInt64(Article(article)["ParentKnowledgeBaseItemID"]));
 			Assert.Equal(1, Convert.ToInt32(Article(folder)["ChildrenCount"]));
@@ -119,7 +119,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		public void EmptyTitleGivesThePagesMessageAndStoresNothing()
 		{
 			string page = _web.Get(NewArticle);
-			page = _web.Post(NewArticle, page, "GPE$GT$MT", "0", Fields(page, "TitleTextBox", " ", "KeyWordsTextBox", _stamp));
+			page = _web.Post(NewArticle, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TitleTextBox", " ", "KeyWordsTextBox", _stamp));
 			Assert.Contains("Please enter the title.", HttpUtility.UrlDecode(page));
 			Assert.Null(WebSession.Scalar("SELECT KnowledgeBaseItemID FROM KnowledgeBaseItem WHERE KeyWords = @Stamp", "@Stamp", _stamp));
 		}
@@ -128,7 +128,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private long Save(string path, string title, string body)
 		{
 			string page = _web.Get(path);
-			_web.Post(path, page, "GPE$GT$MT", "0", Fields(page, "TitleTextBox", title, "ArticleBodyTEXTAREA", body));
+			_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TitleTextBox", title, "ArticleBodyTEXTAREA", body));
 			object id = WebSession.Scalar("SELECT KnowledgeBaseItemID FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", title);
 			Assert.NotNull(id);
 			return Convert.ToInt64(id);
@@ -146,17 +146,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string body = WebSession.Attribute(Regex.Match(contents, "<iframe\\b[^>]*ArticleBodyIFRAME[^>]*>").Value, "src");
 			Assert.Equal("/Printing/ViewArticleBodyFrame.aspx?PrimaryKey=" + id, body);
 			return _web.Get(body.Substring(1));
-		}
-
-		// The changes to the form: server controls by their ID (the form's own fields by name), then values.
-		private static NameValueCollection Fields(string page, params string[] idsAndValues)
-		{
-			NameValueCollection fields = new NameValueCollection();
-			for (int i = 0; i + 1 < idsAndValues.Length; i += 2)
-			{
-				fields[idsAndValues[i] == "ArticleBodyTEXTAREA" ? idsAndValues[i] : WebSession.Name(page, idsAndValues[i])] = idsAndValues[i + 1];
-			}
-			return fields;
 		}
 	}
 }

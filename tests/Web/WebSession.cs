@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using System.Data.SqlClient;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -284,6 +285,93 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Match match = Regex.Match(page, "name=\"([^\"]*[$:_]" + Regex.Escape(id) + "|" + Regex.Escape(id) + ")\"");
 			Assert.True(match.Success, "no field " + id + " on the page");
 			return match.Groups[1].Value;
+		}
+
+		/// <summary>
+		/// The form changes for the fields named, or whose names end with, the given IDs (ID, value, ID, value, ...).
+		/// </summary>
+		public static NameValueCollection Fields(string page, params string[] idsAndValues)
+		{
+			NameValueCollection changes = new NameValueCollection();
+			for (int i = 0; i + 1 < idsAndValues.Length; i += 2)
+			{
+				string id = idsAndValues[i];
+				changes[page.Contains("name=\"" + id + "\"") ? id : Name(page, id)] = idsAndValues[i + 1];
+			}
+			return changes;
+		}
+
+		/// <summary>
+		/// A grid's Add button as a browser runs it: the find popup it opens (the group filter set, the text found,
+		/// each where given), the rows whose first text column is one of names ticked, Add, OK; then the click that
+		/// opened the popup posts back the opener, which takes the chosen rows. The opener's page is returned.
+		/// </summary>
+		public string AddThroughPopup(string path, string page, string popup, string group, string find, params string[] names)
+		{
+			Match add = Regex.Match(page, "showModalDialog\\(&#39;(" + popup + "\\.aspx\\?.*?)&#39;.*?__doPostBack\\(&#39;([^&]*)&#39;,&#39;(\\d+)&#39;\\)");
+			Assert.True(add.Success, "no " + popup + " on " + path);
+			string url = "AdministrationDesktop/" + WebUtility.HtmlDecode(add.Groups[1].Value);
+			string popupPage = Get(url);
+			if (group != null)
+			{
+				string filter = Name(popupPage, "SelectGroupFilterDropDownList");
+				popupPage = Post(url, popupPage, filter, "", Fields(popupPage, filter, group));
+			}
+			if (find != null)
+			{
+				popupPage = Post(url, popupPage, null, null, Fields(popupPage, "FindTextBox", find, "GoButton", "Go"));
+			}
+			NameValueCollection ticks = new NameValueCollection();
+			foreach (Match row in Regex.Matches(popupPage, "name=\"([^\"]*AvailableDataGrid[^\"]*SelectCheckBox)\" /></td><td>([^<]*)</td>"))
+			{
+				if (Array.IndexOf(names, row.Groups[2].Value) >= 0)
+				{
+					ticks[row.Groups[1].Value] = "on";
+				}
+			}
+			Assert.Equal(names.Length, ticks.Count);
+			ticks[Regex.Match(popupPage, "name=\"([^\"]*(AddButton|AddUsersButton))\"").Groups[1].Value] = "&gt;&gt;";
+			popupPage = Post(url, popupPage, null, null, ticks);
+			Post(url, popupPage, null, null, Fields(popupPage, "OkButton", "OK"));
+			return Post(path, page, add.Groups[2].Value, add.Groups[3].Value, null);
+		}
+
+		/// <summary>
+		/// Answers OK in the confirmation popup that the page's button named by popupName opens.
+		/// </summary>
+		public void Confirm(string page, string popupName)
+		{
+			string url = WebUtility.HtmlDecode(Regex.Match(page, "(ConfirmationPopup\\.aspx\\?PopupName=" + popupName + "&amp;[^&]*&amp;[^']*?)&#39;").Groups[1].Value);
+			string dialog = Get("CommonDialogs/" + url);
+			Post("CommonDialogs/" + url, dialog, null, null, Fields(dialog, "OkButton", "OK"));
+		}
+
+		/// <summary>
+		/// scripts/mailserver's answer to a command (maildir: the POP mailbox; outgoing: the mail its SMTP server kept).
+		/// </summary>
+		public static string MailServer(string command)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Renridor.ServiceDesk.Tests.Business.BusinessDomain.Checkout, "scripts/mailserver") + "\" " + command);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			using (Process script = Process.Start(start))
+			{
+				string output = script.StandardOutput.ReadToEnd().Trim();
+				script.WaitForExit();
+				Assert.True(0 == script.ExitCode, "scripts/mailserver " + command + " failed");
+				return output;
+			}
+		}
+
+		/// <summary>
+		/// Delivers a message from sender into the POP mailbox of scripts/mailserver.
+		/// </summary>
+		public static void Deliver(string from, string subject, string body)
+		{
+			string maildir = MailServer("maildir"), name = Regex.Replace(subject, "\\W", ".") + ".renridor";
+			File.WriteAllText(Path.Combine(maildir, "tmp/" + name), "From: " + from + "\nTo: helpdesk@localhost\nMessage-ID: <" + name + "@example.org>\nDate: "
+				+ DateTime.UtcNow.ToString("r").Replace("GMT", "+0000") + "\nSubject: " + subject + "\n\n" + body + "\n", Encoding.ASCII);
+			File.Move(Path.Combine(maildir, "tmp/" + name), Path.Combine(maildir, "new/" + name));
 		}
 
 		/// <summary>
