@@ -23,6 +23,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 				TitleLabel.Text = GetLanguageLabel(LanguageLabelEnum.AdvancedSearchLinkButton);
 				FindLabel.Text = GetLanguageLabel(LanguageLabelEnum.FindCriteriaLabel);
 				FindButton.Text = GetLanguageLabel(LanguageLabelEnum.GoButton);
+				ClearSearchButton.Text = GetLanguageLabel(LanguageLabelEnum.Common_ClearAll);
 				StatusLabel.Text = GetLanguageLabel(LanguageLabelEnum.IncidentStatusLabel);
 				ServiceLabel.Text = GetLanguageLabel(LanguageLabelEnum.ServiceLabel);
 				CategoryLabel.Text = GetLanguageLabel(LanguageLabelEnum.IncidentGeneral_CategoryLabel_Text);
@@ -60,7 +61,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 		/// <summary>
 		/// Finds the incidents whose text matches the find box (every incident when it is empty)
 		/// and keeps those that meet each criterion switched on; their IDs become the constraint
-		/// list that Display shows.
+		/// list that Display shows; when none is left, the description line says so.
 		/// </summary>
 		private void FindButton_Click(object sender, System.EventArgs e)
 		{
@@ -95,6 +96,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 			}
 
 			this.ViewState[ViewStateEnum.Available.ToString()] = searchConstraint;
+			DescriptionLabel.Text = (0 == searchConstraint.Count) ? GetLanguageLabel(LanguageLabelEnum.NoRecordsFountMessageLabel) : "";
 			Display(null, null);
 		}
 

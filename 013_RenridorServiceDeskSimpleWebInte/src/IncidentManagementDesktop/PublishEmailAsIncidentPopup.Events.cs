@@ -48,6 +48,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				IncidentTemplateLabel.Text = GetLanguageLabel(LanguageLabelEnum.TemplatesIncidentGeneral_TemplateNameLabel_Text);
 				EmailTitleLabel.Text = GetLanguageLabel(LanguageLabelEnum.SubjectLabel);
 				DescriptionLabel.Text = GetLanguageLabel(LanguageLabelEnum.DescriptionLabel);
+				EmailDataLabel.Text = GetLanguageLabel(LanguageLabelEnum.HelpDesk_Email);
+				IncidentDescriptionSectionLabel.Text = GetLanguageLabel(LanguageLabelEnum.HelpDesk_Email_CreateIncidentBasedOnEmail);
+				CreateUserButton.Text = GetLanguageLabel(LanguageLabelEnum.HelpDesk_Email_CreateNewUser);
+				CreateButton.Text = GetLanguageLabel(LanguageLabelEnum.HelpDesk_Email_CreateIncident);
+				CreateAndOpenButton.Text = GetLanguageLabel(LanguageLabelEnum.HelpDesk_Email_CreateAndOpenIncident);
 				CreateUserButton.Attributes["onclick"] = JavascriptHelper.BuildShowPopupScript("../AdministrationDesktop/UserEdit.aspx", 0, "") + "return false;";
 
 				EmailTitleTextBox.Text = email.Email[0].Title;
@@ -143,9 +148,20 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 				return;
 			}
 
-			IEntityManager emailManager = businessService.CreateEntityManager(EntityManagerEnum.EmailEntityManager);
-			email.Email[0].EmailStatusID = (long)EmailStatusEnum.IncidentCreated;
-			emailManager.UpdateEntity(email);
+			// The queue reads an e-mail's status from the record of its receipt.
+			IEntityManager receivedManager = businessService.CreateEntityManager(EntityManagerEnum.ReceivedEmailEntityManager);
+			ReceivedEmailEntity received = (ReceivedEmailEntity)receivedManager.CreateEmptyEntity();
+			ReceivedEmailEntity mask = (ReceivedEmailEntity)receivedManager.CreateEmptyEntity();
+			received.AddReceivedEmailRow(email.Email[0].MessageID);
+			mask.AddReceivedEmailRow("true");
+			received = (ReceivedEmailEntity)receivedManager.FindEntity(new FindEntityData(received, mask));
+			foreach (ReceivedEmailDataSet.ReceivedEmailRow row in received.ReceivedEmail.Rows)
+			{
+				row.EmailStatusID = (long)EmailStatusEnum.IncidentCreated;
+				row.IncidentID = (long)incidentKeys[0];
+				row.ServiceUserID = userID;
+			}
+			receivedManager.UpdateEntity(received);
 
 			RefreshParent();
 			if (bOpenIncident)

@@ -1,0 +1,263 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Renridor.ServiceDesk.BusinessEntities;
+using Renridor.ServiceDesk.BusinessProcesses;
+using Renridor.ServiceDesk.Tests.Business;
+using Xunit;
+
+namespace Renridor.ServiceDesk.Tests.Web
+{
+	/// <summary>
+	/// The advanced incident search (top menu Search), the incoming e-mail queue's publish and block actions with the
+	/// blocked senders popup, and the dependency viewer a user's delete goes through, over HTTP as the administrator.
+	/// The queue is filled by a scheduler run that reads the POP mailbox of scripts/mailserver.
+	/// </summary>
+	public class SearchAndEmailQueueTests
+	{
+		private const string Search = "CommonDialogs/IncidentAdvancedSearchPopup.aspx", Emails = "IncidentManagementDesktop/EmailFrame.aspx";
+		private const long New = 1, InProgress = 2;
+
+		private readonly WebSession _web = WebSession.Administrator();
+		private readonly string _tag = "s" + Guid.NewGuid().ToString("N").Substring(0, 10);
+
+		// Words of the subject, then a status, then a date range narrow the list to exactly the incidents that match.
+		[Fact]
+		public void AdvancedSearchFindsTheIncidentsOfTheWordsStatusAndDateRange()
+		{
+			long jams = Incident(_tag + " printer jams", New, DateTime.Now);
+			long smokes = Incident(_tag + " printer smokes", InProgress, DateTime.Now);
+			long old = Incident(_tag + " printer hums", New, DateTime.Now.AddDays(-60));
+			Incident(_tag + " scanner", New, DateTime.Now);
+			// the top menu's Search opens the popup
+			Assert.Contains("/CommonDialogs/IncidentAdvancedSearchPopup.aspx", _web.Get("IncidentManagementDesktop/HomeFrame.aspx"));
+
+			string page = _web.Get(Search);
+			page = Find(page, "FindTextBox", _tag + " printer");
+			Assert.Equal(new long[] { jams, smokes, old }, Listed(page));
+			page = _web.Post(Search, page, WebSession.Name(page, "StatusCheckbox"), "", Change(page, "StatusCheckbox", "on"));
+			page = Find(page, "StatusDropdownlist", New.ToString());
+			Assert.Equal(new long[] { jams, old }, Listed(page));
+			page = _web.Post(Search, page, WebSession.Name(page, "TimeCheckbox"), "", Change(page, "TimeCheckbox", "on"));
+			page = Find(page, "TimeDropdownlist", "Last 30 days");
+			Assert.Equal(new long[] { jams }, Listed(page));
+		}
+
+		[Fact]
+		public void AdvancedSearchThatMatchesNothingSaysSo()
+		{
+			string page = Find(_web.Get(Search), "FindTextBox", _tag + " nowhere");
+			Assert.Empty(Listed(page));
+			Assert.Contains("No records found.", page);
+		}
+
+		// A queued message of an unregistered sender, published for a chosen user, becomes an incident with its subject,
+		// body and attachment, and leaves the queue.
+		[Fact]
+		public void QueuedMessageIsPublishedAsAnIncident()
+		{
+			string subject = _tag + " printer";
+			long email = Queue(_tag + "@example.org", subject, true);
+			string row = Row(_web.Get(Emails), email);
+			Assert.Contains("fPublishEmailAsIncident(" + email + ")", row);
+			string popup = "IncidentManagementDesktop/PublishEmailAsIncidentPopup.aspx?EmailID=" + email;
+			string page = _web.Get(popup);
+			Assert.Contains("value=\"" + subject + "\"", page);
+			Assert.Contains("See the attached log.", page);
+
+			page = Pick(popup, page, "ServiceUserFindSingleEntity", 2);
+			_web.Post(popup, page, null, null, Change(page, "CreateButton", "Create incident"));
+
+			Assert.Equal("See the attached log.", ((string)WebSession.Scalar("SELECT Description FROM Incident WHERE Title = @Title", "@Title", subject)).Trim());
+			Assert.Equal(2L, WebSession.Scalar("SELECT ServiceUserID FROM Incident WHERE Title = @Title", "@Title", subject));
+			Assert.Equal("error.log", WebSession.Scalar("SELECT a.AttachmentName FROM Attachment a JOIN Attachment_IncidentHistory l ON l.AttachmentID = a.AttachmentID"
+				+ " JOIN IncidentHistory h ON h.IncidentHistoryID = l.IncidentHistoryID JOIN Incident i ON i.IncidentID = h.IncidentID WHERE i.Title = @Title", "@Title", subject));
+			Assert.Null(Row(_web.Get(Emails), email));
+		}
+
+		// Blocking a queued message's sender lists it in the blocked senders popup, and the sender's next message is not
+		// queued; removing it from the list unblocks it.
+		[Fact]
+		public void SenderIsBlockedListedNotQueuedAndUnblocked()
+		{
+			string sender = _tag + "@example.org";
+			long email = Queue(sender, _tag + " first", false);
+			string page = _web.Get(Emails);
+			string box = Regex.Match(Row(page, email), "name=\"([^\"]*SelectCheckBox)\"").Groups[1].Value;
+			Confirm(page, "PopupConfirmation_MT");
+			page = _web.Post(Emails, page, "CFS$ctl00$GGT$MT", "0", Change(page, box, "on"));
+
+			string popup = "IncidentManagementDesktop/" + Regex.Match(page, "window\\.open\\(&#39;\\.\\./IncidentManagementDesktop/(BlockedSendersPopup\\.aspx)&#39;").Groups[1].Value;
+			string list = _web.Get(popup);
+			Assert.Contains(">" + sender + "<", list);
+
+			long second = Queue(sender, _tag + " second", false);
+			Assert.Equal(3L, WebSession.Scalar("SELECT r.EmailStatusID FROM ReceivedEmail r JOIN Email e ON e.MessageID = r.MessageID WHERE e.EmailID = @ID", "@ID", second));
+			Assert.Null(Row(_web.Get(Emails), second));
+
+			box = Regex.Match(list, "name=\"([^\"]*SelectCheckBox)\"[^>]*></td><td>" + Regex.Escape(sender) + "<").Groups[1].Value;
+			list = _web.Post(popup, list, "GGT$MT", "0", Change(list, box, "on"));
+			Assert.DoesNotContain(sender, list);
+			Assert.Null(WebSession.Scalar("SELECT BlockedEmailID FROM BlockedEmail WHERE BlockedEmail = @Sender", "@Sender", sender));
+		}
+
+		// Deleting a user in the user editor opens the dependency viewer: it shows the work orders the user made, then the
+		// incidents the user reported, was given and wrote, each deleted in turn, and at last deletes the user.
+		[Fact]
+		public void DependencyViewerShowsAUsersWorkOrdersAndIncidentsBeforeTheUserIsDeleted()
+		{
+			WebSession.Query("INSERT INTO Users (UserName, FirstName, LastName, Email, ReceiveEmails, Active) VALUES (@Name, @Name, 'Test', @Email, 1, 1)",
+				"@Name", _tag, "@Email", _tag + "@example.org");
+			long user = Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @Name", "@Name", _tag));
+			WebSession.Query("INSERT INTO WorkOrder (CreatedBy, WorkOrderTitle, WorkOrderStatusID, PriorityID, AssigeeGroupID) VALUES (@User, @Title, 1, 2, 1)",
+				"@User", user, "@Title", _tag + " cabling");
+			WebSession.Query("INSERT INTO Incident (CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, AssigneeID, ServiceID, BusinessUnitID)"
+				+ " VALUES (@User, @Title, @User, 1, 2, 1, @User, 1, 1)", "@User", user, "@Title", _tag + " own printer");
+			WebSession.Query("INSERT INTO IncidentHistory (IncidentID, CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, AssigneeID)"
+				+ " SELECT IncidentID, CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, AssigneeID FROM Incident WHERE Title = @Title", "@Title", _tag + " own printer");
+
+			// the user editor's Delete, confirmed, opens the viewer on the user
+			string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + user;
+			string page = _web.Get(path);
+			Confirm(page, "PopupConfirmation_MM");
+			page = _web.Post(path, page, "GPE$GM$MM", "Delete", null);
+			string viewer = WebUtility.HtmlDecode(Regex.Match(page, "window.open\\(\"\\.\\./(CommonDialogs/DependencyViewerPopup\\.aspx\\?[^\"]*)\"").Groups[1].Value);
+			Assert.Contains("PrimaryKeyArray=" + user + "&", viewer);
+
+			page = _web.Get(viewer);
+			Assert.Contains(">" + _tag + " cabling<", page);
+			page = _web.Post(viewer, page, null, null, Change(page, "DeleteButton", "Delete"));
+			Assert.Null(WebSession.Scalar("SELECT WorkOrderID FROM WorkOrder WHERE WorkOrderTitle = @Title", "@Title", _tag + " cabling"));
+			Assert.Contains(">" + _tag + " own printer<", page);
+			_web.Post(viewer, page, null, null, Change(page, "DeleteButton", "Delete"));
+			Assert.Null(WebSession.Scalar("SELECT IncidentID FROM Incident WHERE Title = @Title", "@Title", _tag + " own printer"));
+			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserID = @ID", "@ID", user));
+		}
+
+		// An incident with its first history entry, the words of its title searchable, changed at modified.
+		private static long Incident(string title, long status, DateTime modified)
+		{
+			WebSession.Query("INSERT INTO Incident (CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, ServiceID, BusinessUnitID, CreatedOn, ModifiedOn)"
+				+ " VALUES (2, @Title, 2, @Status, 2, 1, 1, 1, @On, @On)", "@Title", title, "@Status", status, "@On", modified);
+			long id = Convert.ToInt64(WebSession.Scalar("SELECT IncidentID FROM Incident WHERE Title = @Title", "@Title", title));
+			WebSession.Query("INSERT INTO IncidentHistory (IncidentID, CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, CreatedOn, ModifiedOn)"
+				+ " VALUES (@ID, 2, @Title, 2, @Status, 2, 1, @On, @On)", "@ID", id, "@Title", title, "@Status", status, "@On", modified);
+			return id;
+		}
+
+		// Sets field to value and presses the search popup's Find button.
+		private string Find(string page, string field, string value)
+		{
+			NameValueCollection changes = Change(page, field, value);
+			changes[WebSession.Name(page, "FindButton")] = "Go";
+			return _web.Post(Search, page, null, null, changes);
+		}
+
+		// The incidents the search grid lists, in the grid's order.
+		private static long[] Listed(string page)
+		{
+			List<long> keys = new List<long>();
+			foreach (Match match in Regex.Matches(page, "IncidentEdit\\.aspx\\?PrimaryKey=(\\d+)&amp;"))
+			{
+				long key = long.Parse(match.Groups[1].Value);
+				if (!keys.Contains(key))
+				{
+					keys.Add(key);
+				}
+			}
+			keys.Sort();
+			return keys.ToArray();
+		}
+
+		// Delivers a message from sender to the POP mailbox of scripts/mailserver (with error.log attached when attach) and
+		// runs the scheduler as its service calls it, reading that mailbox into the queue; gives back the e-mail's key.
+		private static long Queue(string sender, string subject, bool attach)
+		{
+			string maildir = MailServer("maildir"), name = Regex.Replace(subject, "\\W", ".") + ".renridor";
+			string message = "From: " + sender + "\nTo: helpdesk@localhost\nMessage-ID: <" + name + "@example.org>\nSubject: " + subject + "\n";
+			message += attach ? "MIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"b1\"\n\n--b1\nContent-Type: text/plain\n\nSee the attached log.\n"
+				+ "--b1\nContent-Type: application/octet-stream; name=\"error.log\"\nContent-Disposition: attachment; filename=\"error.log\"\n"
+				+ "Content-Transfer-Encoding: base64\n\n" + Convert.ToBase64String(Encoding.ASCII.GetBytes("line 1\n")) + "\n--b1--\n" : "\nSent to the help desk.\n";
+			File.WriteAllText(Path.Combine(maildir, "tmp/" + name), message, Encoding.ASCII);
+			File.Move(Path.Combine(maildir, "tmp/" + name), Path.Combine(maildir, "new/" + name));
+
+			object[] options = { OptionsEntityEnum.POPEnable, "true", OptionsEntityEnum.IncomingEmailServer, "127.0.0.1",
+				OptionsEntityEnum.IncomingEmailServerPortNumber, WebSession.Setting("RENRIDOR_POP3_PORT", "10110"),
+				OptionsEntityEnum.IncomingEmailServerUserName, "helpdesk", OptionsEntityEnum.IncomingEmailServerPassword, "secret",
+				OptionsEntityEnum.EmailAutomationMode, ((int)EmailAutomationModeEnum.Normal).ToString() };
+			object[] former = new object[options.Length];
+			try
+			{
+				for (int i = 0; i < options.Length; i += 2)
+				{
+					former[i + 1] = WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = @ID", "@ID", (long)(OptionsEntityEnum)options[i]);
+					WebSession.Query("UPDATE Options SET OptionValue = @Value WHERE OptionID = @ID", "@Value", options[i + 1], "@ID", (long)(OptionsEntityEnum)options[i]);
+				}
+				using (HttpWebResponse response = new WebSession().Send("SchedulerTrigger.aspx", "Renridor Help Desk Scheduler Service", null))
+				{
+					Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+				}
+			}
+			finally
+			{
+				for (int i = 0; i < options.Length; i += 2)
+				{
+					WebSession.Query("UPDATE Options SET OptionValue = @Value WHERE OptionID = @ID", "@Value", former[i + 1], "@ID", (long)(OptionsEntityEnum)options[i]);
+				}
+			}
+			return Convert.ToInt64(WebSession.Scalar("SELECT EmailID FROM Email WHERE Title = @Title", "@Title", subject));
+		}
+
+		// The row of the e-mail list that shows an e-mail; null when it lists none.
+		private static string Row(string page, long email)
+		{
+			Match row = Regex.Match(page, "<tr[^>]*>((?:(?!</tr>).)*fDisplaySelectedEmail\\(" + email + "\\)(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline);
+			return row.Success ? row.Value : null;
+		}
+
+		// Chooses an entity in the finder of a FindSingleEntity control; the held-back click of its button then posts the page.
+		private string Pick(string url, string page, string finder, long id)
+		{
+			string button = WebSession.Name(page, finder + "$FindImageButton");
+			Match tag = Regex.Match(page, "<input[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
+			string popup = Regex.Match(WebSession.Attribute(tag.Value, "onclick"), "showModalDialog\\('/?([^']*)'").Groups[1].Value;
+			string list = _web.Get(popup);
+			_web.Post(popup, list, null, null, new NameValueCollection { { WebSession.Name(list, "EntityListBox"), id.ToString() }, { WebSession.Name(list, "OkButton"), "OK" } });
+			return _web.Post(url, page, null, null, new NameValueCollection { { button + ".x", "5" }, { button + ".y", "5" } });
+		}
+
+		// Answers OK in the confirmation popup that the page's script opens under popupName.
+		private void Confirm(string page, string popupName)
+		{
+			string url = WebUtility.HtmlDecode(Regex.Match(page, "(ConfirmationPopup\\.aspx\\?PopupName=" + popupName + "&amp;[^&]*&amp;[^']*?)&#39;").Groups[1].Value);
+			string dialog = _web.Get("CommonDialogs/" + url);
+			_web.Post("CommonDialogs/" + url, dialog, null, null, Change(dialog, "OkButton", "OK"));
+		}
+
+		// A folder that scripts/mailserver names.
+		private static string MailServer(string folder)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" " + folder);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			using (Process script = Process.Start(start))
+			{
+				string output = script.StandardOutput.ReadToEnd().Trim();
+				script.WaitForExit();
+				return output;
+			}
+		}
+
+		private static NameValueCollection Change(string page, string field, string value)
+		{
+			NameValueCollection changes = new NameValueCollection();
+			changes[page.Contains("name=\"" + field + "\"") ? field : WebSession.Name(page, field)] = value;
+			return changes;
+		}
+	}
+}
