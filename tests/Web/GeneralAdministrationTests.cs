@@ -58,7 +58,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string page = _web.Get(EmailSettings);
 				Assert.Equal("127.0.0.1", WebSession.Form(page)[WebSession.Name(page, "OutgoingEmailServerTextbox")]);
 
-				WebSession.Deliver("New Sender <" + sender + "@example.org>", sender + " printer", "Sent to the help desk.");
+				WebSession.Deliver("New Sender <" + sender + "@example.org>", sender + " printer", "\nSent to the help desk.\n");
 				RunNow();
 			}
 			finally
@@ -82,7 +82,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			NameValueCollection former = SaveEmailSettings(Mailbox(Fields("EmailAutomationModeRadioButtonList", "0")));
 			try
 			{
-				WebSession.Deliver("someone@example.org", subject, "Sent to the help desk.");
+				WebSession.Deliver("someone@example.org", subject, "\nSent to the help desk.\n");
 				RunNow();
 			}
 			finally

@@ -318,33 +318,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 					File.Delete(file);
 				}
 			}
-			WebSession.Deliver("Ann <" + sender + ">", subject, "The printer jams.");
+			WebSession.Deliver("Ann <" + sender + ">", subject, "\nThe printer jams.\n");
 
-			object[] options = { OptionsEntityEnum.POPEnable, "true", OptionsEntityEnum.IncomingEmailServer, "127.0.0.1",
-				OptionsEntityEnum.IncomingEmailServerPortNumber, WebSession.Setting("RENRIDOR_POP3_PORT", "10110"),
-				OptionsEntityEnum.IncomingEmailServerUserName, "helpdesk", OptionsEntityEnum.IncomingEmailServerPassword, "secret",
-				OptionsEntityEnum.EmailAutomationMode, ((int)EmailAutomationModeEnum.Normal).ToString() };
-			object[] former = new object[options.Length];
-			try
-			{
-				for (int i = 0; i < options.Length; i += 2)
-				{
-					former[i + 1] = WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = @id", "@id", (long)(OptionsEntityEnum)options[i]);
-					WebSession.Query("UPDATE Options SET OptionValue = @value WHERE OptionID = @id", "@value", options[i + 1], "@id", (long)(OptionsEntityEnum)options[i]);
-				}
-				// as the scheduler service calls it: a session of its own, which it logs in as the system account
-				using (HttpWebResponse response = new WebSession().Send("SchedulerTrigger.aspx", "Renridor Help Desk Scheduler Service", null))
-				{
-					Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-				}
-			}
-			finally
-			{
-				for (int i = 0; i < options.Length; i += 2)
-				{
-					WebSession.Query("UPDATE Options SET OptionValue = @value WHERE OptionID = @id", "@value", former[i + 1], "@id", (long)(OptionsEntityEnum)options[i]);
-				}
-			}
+			WebSession.ReadMailbox();
 
 			long email = Convert.ToInt64(WebSession.Scalar("SELECT EmailID FROM Email WHERE Title = @subject", "@subject", subject));
 			string list = web.Get("IncidentManagementDesktop/EmailFrame.aspx");

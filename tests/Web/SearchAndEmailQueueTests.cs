@@ -40,10 +40,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string page = _web.Get(Search);
 			page = Find(page, "FindTextBox", _tag + " printer");
 			Assert.Equal(new long[] { jams, smokes, old }, Listed(page));
-			page = _web.Post(Search, page, WebSession.Name(page, "StatusCheckbox"), "", Change(page, "StatusCheckbox", "on"));
+			page = _web.Post(Search, page, WebSession.Name(page, "StatusCheckbox"), "", WebSession.Fields(page, "StatusCheckbox", "on"));
 			page = Find(page, "StatusDropdownlist", New.ToString());
 			Assert.Equal(new long[] { jams, old }, Listed(page));
-			page = _web.Post(Search, page, WebSession.Name(page, "TimeCheckbox"), "", Change(page, "TimeCheckbox", "on"));
+			page = _web.Post(Search, page, WebSession.Name(page, "TimeCheckbox"), "", WebSession.Fields(page, "TimeCheckbox", "on"));
 			page = Find(page, "TimeDropdownlist", "Last 30 days");
 			Assert.Equal(new long[] { jams }, Listed(page));
 		}
@@ -71,7 +71,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("See the attached log.", page);
 
 			page = Pick(popup, page, "ServiceUserFindSingleEntity", 2);
-			_web.Post(popup, page, null, null, Change(page, "CreateButton", "Create incident"));
+			_web.Post(popup, page, null, null, WebSession.Fields(page, "CreateButton", "Create incident"));
 
 			Assert.Equal("See the attached log.", ((string)WebSession.Scalar("SELECT Description FROM Incident WHERE Title = @Title", "@Title", subject)).Trim());
 			Assert.Equal(2L, WebSession.Scalar("SELECT ServiceUserID FROM Incident WHERE Title = @Title", "@Title", subject));
@@ -89,8 +89,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 			long email = Queue(sender, _tag + " first", false);
 			string page = _web.Get(Emails);
 			string box = Regex.Match(Row(page, email), "name=\"([^\"]*SelectCheckBox)\"").Groups[1].Value;
-			Confirm(page, "PopupConfirmation_MT");
-			page = _web.Post(Emails, page, "CFS$ctl00$GGT$MT", "0", Change(page, box, "on"));
+			_web.Confirm(page, "PopupConfirmation_MT");
+			page = _web.Post(Emails, page, "CFS$ctl00$GGT$MT", "0", WebSession.Fields(page, box, "on"));
 
 			string popup = "IncidentManagementDesktop/" + Regex.Match(page, "window\\.open\\(&#39;\\.\\./IncidentManagementDesktop/(BlockedSendersPopup\\.aspx)&#39;").Groups[1].Value;
 			string list = _web.Get(popup);
@@ -101,7 +101,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Null(Row(_web.Get(Emails), second));
 
 			box = Regex.Match(list, "name=\"([^\"]*SelectCheckBox)\"[^>]*></td><td>" + Regex.Escape(sender) + "<").Groups[1].Value;
-			list = _web.Post(popup, list, "GGT$MT", "0", Change(list, box, "on"));
+			list = _web.Post(popup, list, "GGT$MT", "0", WebSession.Fields(list, box, "on"));
 			Assert.DoesNotContain(sender, list);
 			Assert.Null(WebSession.Scalar("SELECT BlockedEmailID FROM BlockedEmail WHERE BlockedEmail = @Sender", "@Sender", sender));
 		}
@@ -124,17 +124,17 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// the user editor's Delete, confirmed, opens the viewer on the user
 			string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + user;
 			string page = _web.Get(path);
-			Confirm(page, "PopupConfirmation_MM");
+			_web.Confirm(page, "PopupConfirmation_MM");
 			page = _web.Post(path, page, "GPE$GM$MM", "Delete", null);
 			string viewer = WebUtility.HtmlDecode(Regex.Match(page, "window.open\\(\"\\.\\./(CommonDialogs/DependencyViewerPopup\\.aspx\\?[^\"]*)\"").Groups[1].Value);
 			Assert.Contains("PrimaryKeyArray=" + user + "&", viewer);
 
 			page = _web.Get(viewer);
 			Assert.Contains(">" + _tag + " cabling<", page);
-			page = _web.Post(viewer, page, null, null, Change(page, "DeleteButton", "Delete"));
+			page = _web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
 			Assert.Null(WebSession.Scalar("SELECT WorkOrderID FROM WorkOrder WHERE WorkOrderTitle = @Title", "@Title", _tag + " cabling"));
 			Assert.Contains(">" + _tag + " own printer<", page);
-			_web.Post(viewer, page, null, null, Change(page, "DeleteButton", "Delete"));
+			_web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
 			Assert.Null(WebSession.Scalar("SELECT IncidentID FROM Incident WHERE Title = @Title", "@Title", _tag + " own printer"));
 			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserID = @ID", "@ID", user));
 		}
@@ -153,7 +153,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		// Sets field to value and presses the search popup's Find button.
 		private string Find(string page, string field, string value)
 		{
-			NameValueCollection changes = Change(page, field, value);
+			NameValueCollection changes = WebSession.Fields(page, field, value);
 			changes[WebSession.Name(page, "FindButton")] = "Go";
 			return _web.Post(Search, page, null, null, changes);
 		}
@@ -178,38 +178,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 		// runs the scheduler as its service calls it, reading that mailbox into the queue; gives back the e-mail's key.
 		private static long Queue(string sender, string subject, bool attach)
 		{
-			string maildir = MailServer("maildir"), name = Regex.Replace(subject, "\\W", ".") + ".renridor";
-			string message = "From: " + sender + "\nTo: helpdesk@localhost\nMessage-ID: <" + name + "@example.org>\nSubject: " + subject + "\n";
-			message += attach ? "MIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"b1\"\n\n--b1\nContent-Type: text/plain\n\nSee the attached log.\n"
+			WebSession.Deliver(sender, subject, attach ? "MIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"b1\"\n\n--b1\nContent-Type: text/plain\n\nSee the attached log.\n"
 				+ "--b1\nContent-Type: application/octet-stream; name=\"error.log\"\nContent-Disposition: attachment; filename=\"error.log\"\n"
-				+ "Content-Transfer-Encoding: base64\n\n" + Convert.ToBase64String(Encoding.ASCII.GetBytes("line 1\n")) + "\n--b1--\n" : "\nSent to the help desk.\n";
-			File.WriteAllText(Path.Combine(maildir, "tmp/" + name), message, Encoding.ASCII);
-			File.Move(Path.Combine(maildir, "tmp/" + name), Path.Combine(maildir, "new/" + name));
-
-			object[] options = { OptionsEntityEnum.POPEnable, "true", OptionsEntityEnum.IncomingEmailServer, "127.0.0.1",
-				OptionsEntityEnum.IncomingEmailServerPortNumber, WebSession.Setting("RENRIDOR_POP3_PORT", "10110"),
-				OptionsEntityEnum.IncomingEmailServerUserName, "helpdesk", OptionsEntityEnum.IncomingEmailServerPassword, "secret",
-				OptionsEntityEnum.EmailAutomationMode, ((int)EmailAutomationModeEnum.Normal).ToString() };
-			object[] former = new object[options.Length];
-			try
-			{
-				for (int i = 0; i < options.Length; i += 2)
-				{
-					former[i + 1] = WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = @ID", "@ID", (long)(OptionsEntityEnum)options[i]);
-					WebSession.Query("UPDATE Options SET OptionValue = @Value WHERE OptionID = @ID", "@Value", options[i + 1], "@ID", (long)(OptionsEntityEnum)options[i]);
-				}
-				using (HttpWebResponse response = new WebSession().Send("SchedulerTrigger.aspx", "Renridor Help Desk Scheduler Service", null))
-				{
-					Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-				}
-			}
-			finally
-			{
-				for (int i = 0; i < options.Length; i += 2)
-				{
-					WebSession.Query("UPDATE Options SET OptionValue = @Value WHERE OptionID = @ID", "@Value", former[i + 1], "@ID", (long)(OptionsEntityEnum)options[i]);
-				}
-			}
+				+ "Content-Transfer-Encoding: base64\n\n" + Convert.ToBase64String(Encoding.ASCII.GetBytes("line 1\n")) + "\n--b1--\n" : "\nSent to the help desk.\n");
+			WebSession.ReadMailbox();
 			return Convert.ToInt64(WebSession.Scalar("SELECT EmailID FROM Email WHERE Title = @Title", "@Title", subject));
 		}
 
@@ -229,35 +201,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string list = _web.Get(popup);
 			_web.Post(popup, list, null, null, new NameValueCollection { { WebSession.Name(list, "EntityListBox"), id.ToString() }, { WebSession.Name(list, "OkButton"), "OK" } });
 			return _web.Post(url, page, null, null, new NameValueCollection { { button + ".x", "5" }, { button + ".y", "5" } });
-		}
-
-		// Answers OK in the confirmation popup that the page's script opens under popupName.
-		private void Confirm(string page, string popupName)
-		{
-			string url = WebUtility.HtmlDecode(Regex.Match(page, "(ConfirmationPopup\\.aspx\\?PopupName=" + popupName + "&amp;[^&]*&amp;[^']*?)&#39;").Groups[1].Value);
-			string dialog = _web.Get("CommonDialogs/" + url);
-			_web.Post("CommonDialogs/" + url, dialog, null, null, Change(dialog, "OkButton", "OK"));
-		}
-
-		// A folder that scripts/mailserver names.
-		private static string MailServer(string folder)
-		{
-			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" " + folder);
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			using (Process script = Process.Start(start))
-			{
-				string output = script.StandardOutput.ReadToEnd().Trim();
-				script.WaitForExit();
-				return output;
-			}
-		}
-
-		private static NameValueCollection Change(string page, string field, string value)
-		{
-			NameValueCollection changes = new NameValueCollection();
-			changes[page.Contains("name=\"" + field + "\"") ? field : WebSession.Name(page, field)] = value;
-			return changes;
 		}
 	}
 }

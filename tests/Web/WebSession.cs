@@ -8,6 +8,8 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using Renridor.ServiceDesk.BusinessEntities;
+using Renridor.ServiceDesk.BusinessProcesses;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Web
@@ -364,14 +366,48 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
-		/// Delivers a message from sender into the POP mailbox of scripts/mailserver.
+		/// Delivers a message from sender into the POP mailbox of scripts/mailserver; rest is what follows its Subject
+		/// line (further headers, an empty line, the body).
 		/// </summary>
-		public static void Deliver(string from, string subject, string body)
+		public static void Deliver(string from, string subject, string rest)
 		{
 			string maildir = MailServer("maildir"), name = Regex.Replace(subject, "\\W", ".") + ".renridor";
 			File.WriteAllText(Path.Combine(maildir, "tmp/" + name), "From: " + from + "\nTo: helpdesk@localhost\nMessage-ID: <" + name + "@example.org>\nDate: "
-				+ DateTime.UtcNow.ToString("r").Replace("GMT", "+0000") + "\nSubject: " + subject + "\n\n" + body + "\n", Encoding.ASCII);
+				+ DateTime.UtcNow.ToString("r").Replace("GMT", "+0000") + "\nSubject: " + subject + "\n" + rest, Encoding.ASCII);
 			File.Move(Path.Combine(maildir, "tmp/" + name), Path.Combine(maildir, "new/" + name));
+		}
+
+		/// <summary>
+		/// A scheduler run as the scheduler service calls it, with the POP mailbox of scripts/mailserver set in the
+		/// options (normal automation mode) for that run, so that it reads the mailbox into the e-mail queue.
+		/// </summary>
+		public static void ReadMailbox()
+		{
+			object[] options = { OptionsEntityEnum.POPEnable, "true", OptionsEntityEnum.IncomingEmailServer, "127.0.0.1",
+				OptionsEntityEnum.IncomingEmailServerPortNumber, Setting("RENRIDOR_POP3_PORT", "10110"),
+				OptionsEntityEnum.IncomingEmailServerUserName, "helpdesk", OptionsEntityEnum.IncomingEmailServerPassword, "secret",
+				OptionsEntityEnum.EmailAutomationMode, ((int)EmailAutomationModeEnum.Normal).ToString() };
+			object[] former = new object[options.Length];
+			try
+			{
+				for (int i = 0; i < options.Length; i += 2)
+				{
+					former[i + 1] = Scalar("SELECT OptionValue FROM Options WHERE OptionID = @id", "@id", (long)(OptionsEntityEnum)options[i]);
+					Query("UPDATE Options SET OptionValue = @value WHERE OptionID = @id", "@value", options[i + 1], "@id", (long)(OptionsEntityEnum)options[i]);
+				}
+				// as the scheduler service calls it: a session of its own, which it logs in as the system account
+				using (HttpWebResponse response = new WebSession().Send("SchedulerTrigger.aspx", "Renridor Help Desk Scheduler Service", null))
+				{
+					Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+				}
+			}
+			finally
+			{
+				for (int i = 0; i < options.Length; i += 2)
+				{
+					Query("UPDATE Options SET OptionValue = @value WHERE OptionID = @id", "@value", former[i + 1], "@id", (long)(OptionsEntityEnum)options[i]);
+				}
+			}
 		}
 
 		/// <summary>
