@@ -236,6 +236,14 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			}
 		}
 
+		public override string ConvertFindEntityDataToSQLQuery(FindEntityData objFindEntityData)
+		{
+			return _SqlSelect + DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.WHERE,
+				new string[] {"GroupID", "GroupName", "Description"},
+				new SqlDbType[] {SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar},
+				objFindEntityData);
+		}
+
 		public override string ConvertFindEntityDataToSQLQuery(ArrayList entityIDs)
 		{
 			return _SqlSelect + DataAccessUtility.GenerateWhereClause("GroupID", enumWhereClauseConnectionKeyword.WHERE, entityIDs);

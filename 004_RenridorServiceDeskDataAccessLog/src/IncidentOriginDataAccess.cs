@@ -153,6 +153,14 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			}
 		}
 
+		public override string ConvertFindEntityDataToSQLQuery(FindEntityData objFindEntityData)
+		{
+			return _SqlSelect + DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.WHERE, 
+				new String[] {"IncidentOriginID","IncidentOriginName", "Active"}, 
+				new SqlDbType[] {SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.Bit}, 
+				objFindEntityData);
+		}
+
 		public override string  ConvertFindEntityDataToSQLQuery(ArrayList entityIDs)
 		{
 			try

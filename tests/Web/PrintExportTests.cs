@@ -33,13 +33,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string user = Printed(web.Get("AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + data.ServiceUser), 3, data.ServiceUser, "ViewUserFrame");
 			Assert.Contains("value=\"" + data.Tag + "user@example.org\"", user);
 
-			// the address the incident and work-order editors' print buttons open (PrintPreviewPopup.BuildShowPopupScript)
-			string incident = Frames("Printing/PrintPreviewPopup.aspx?PrimaryKey=" + data.Incidents[0] + "&PrintType=1", "ViewIncidentFrame");
+			string incident = Printed(web.Get("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + data.Incidents[0]), 1, data.Incidents[0], "ViewIncidentFrame");
 			Assert.Contains("value=\"" + data.Tag + " incident 0\"", incident);
 			Assert.Contains("value=\"" + data.Tag + " A\"", incident);
 			Assert.Contains("Description of " + data.Tag + " incident 0", incident);
 
-			string workOrder = Frames("Printing/PrintPreviewPopup.aspx?PrimaryKey=" + data.WorkOrders[1] + "&PrintType=2", "ViewWorkOrderFrame");
+			string workOrder = Printed(web.Get("IncidentManagementDesktop/WorkOrderEdit.aspx?PrimaryKey=" + data.WorkOrders[1]), 2, data.WorkOrders[1], "ViewWorkOrderFrame");
 			Assert.Contains("value=\"" + data.Tag + " work order 1\"", workOrder);
 			Assert.Contains("value=\"" + data.Incidents[0] + "\"", workOrder);
 			Assert.Contains("Description of " + data.Tag + " work order 1</textarea>", workOrder);
@@ -80,38 +79,64 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 		// The export button of a list (the user editor's groups) opens the format picker under the list's name; the
 		// format chosen there and the button's postback download the list's rows in that format through the hidden
-		// download frame.
+		// download frame, in each format the picker offers. A form's export button (the group editor's) does the same
+		// with the form's record.
 		[Fact]
-		public void ExportOfAListDownloadsItsRowsInTheChosenFormat()
+		public void ExportOfAListAndAFormDownloadsTheirRowsInTheChosenFormat()
 		{
 			string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + data.Administrator;
+			DataTable groups = WebSession.Query("SELECT g.GroupID, g.GroupName, g.Description FROM Groups g JOIN User_Group u ON u.GroupID = g.GroupID WHERE u.UserID = @ID ORDER BY g.GroupID", "@ID", data.Administrator);
+			StringBuilder expected = new StringBuilder("GroupID,GroupName,Description\r\n");
+			foreach (DataRow row in groups.Rows)
+			{
+				expected.Append(row[0]).Append(',').Append(row[1]).Append(',').Append(row[2]).Append("\r\n");
+			}
+			MatchCollection formats = Regex.Matches(Exported(path, "AdministrationDesktop_UserEdit_UserGroups", null), "<option (?:selected=\"selected\" )?value=\"([^\"]*)\">");
+			Assert.Equal(9, formats.Count);
+			foreach (Match format in formats)
+			{
+				string file = Exported(path, "AdministrationDesktop_UserEdit_UserGroups", format.Groups[1].Value);
+				if (format.Groups[1].Value == "CSV")
+				{
+					Assert.Equal(expected.ToString(), file);
+				}
+				foreach (DataRow row in groups.Rows)
+				{
+					Assert.True(format.Groups[1].Value == "IMAGE" ? file.StartsWith("II*") : file.Contains((string)row[1]), format.Groups[1].Value + ": " + row[1]);
+				}
+			}
+
+			Assert.Equal("GroupID,GroupName,Description\r\n" + data.Groups[0] + "," + data.Tag + " A,\r\n",
+				Exported("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=" + data.Groups[0], "AdministrationDesktop_GroupEdit", "CSV"));
+		}
+
+		// The file the export button of popupName on the page at path downloads in the format (a web archive's page
+		// decoded), or, with no format, the format picker it opens.
+		string Exported(string path, string popupName, string format)
+		{
 			string page = web.Get(path);
 			Match export = Regex.Match(WebUtility.HtmlDecode(page),
-				"window.showModalDialog\\('\\.\\./(CommonDialogs/ExportFormatPickerWebDialog\\.aspx\\?PopupName=AdministrationDesktop_UserEdit_UserGroups&PopupSession=\\d+)'.*?__doPostBack\\('([^']*)','(\\d+)'\\)");
-			Assert.True(export.Success, "no export button on the groups list");
-
+				"window.showModalDialog\\('\\.\\./(CommonDialogs/ExportFormatPickerWebDialog\\.aspx\\?PopupName=" + popupName + "&PopupSession=\\d+)'.*?__doPostBack\\('([^']*)','(\\d+)'\\)");
+			Assert.True(export.Success, "no export button for " + popupName);
 			string picker = web.Get(export.Groups[1].Value);
-			Assert.Contains(">CSV (comma delimited)</option>", picker);
+			if (format == null)
+			{
+				return picker;
+			}
 			NameValueCollection choice = new NameValueCollection();
-			choice[WebSession.Name(picker, "DropDownListFormats")] = "CSV";
+			choice[WebSession.Name(picker, "DropDownListFormats")] = format;
 			choice[WebSession.Name(picker, "ButtonOk")] = "OK";
 			Assert.Contains("window.close();", web.Post(export.Groups[1].Value, picker, null, null, choice));
 
 			page = web.Post(path, page, export.Groups[2].Value, export.Groups[3].Value, null);
 			string download = WebUtility.HtmlDecode(Regex.Match(page, "<iframe id=\"DownloadFrame\" src=\"\\.\\./([^\"]*)\"").Groups[1].Value);
-			Assert.Contains("FileName=export.csv", download);
-			byte[] file;
+			string extension = (string)WebSession.Scalar("SELECT Extension FROM ExportFormat WHERE Type = @Type", "@Type", format);
 			using (HttpWebResponse response = web.Send(download, "Mozilla/5.0", null))
 			{
-				Assert.Equal("attachment; filename=export.csv", response.Headers["content-disposition"]);
-				file = WebSession.Bytes(response);
+				Assert.Equal("attachment; filename=export." + extension, response.Headers["content-disposition"]);
+				string file = Encoding.UTF8.GetString(WebSession.Bytes(response));
+				return format == "MHTML" ? Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Match(file, "base64\r\n\r\n([^-]*)").Groups[1].Value)) : file;
 			}
-			StringBuilder expected = new StringBuilder("GroupID,GroupName,Description\r\n");
-			foreach (DataRow row in WebSession.Query("SELECT g.GroupID, g.GroupName, g.Description FROM Groups g JOIN User_Group u ON u.GroupID = g.GroupID WHERE u.UserID = @ID ORDER BY g.GroupID", "@ID", data.Administrator).Rows)
-			{
-				expected.Append(row[0]).Append(',').Append(row[1]).Append(',').Append(row[2]).Append("\r\n");
-			}
-			Assert.Equal(expected.ToString(), Encoding.UTF8.GetString(file));
 		}
 
 		// The print popup the page's print button opens for the record key of that print type, its print toolbar, and

@@ -399,6 +399,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 case ExportReportEnum.AdministrationDesktop_RoleEdit_RoleWorkOrderTemplates:
                     return strReportsExportPath + "AdministrationDesktop.RoleEdit.WorkOrderTemplates";
 				case ExportReportEnum.AdministrationDesktop_Groups:
+				case ExportReportEnum.AdministrationDesktop_GroupEdit_General:
 					return strReportsExportPath + "AdministrationDesktop.Groups";
 				case ExportReportEnum.AdministrationDesktop_GroupEdit_Members:
 					return strReportsExportPath + "AdministrationDesktop.GroupEdit.Members";
@@ -411,6 +412,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				case ExportReportEnum.AdministrationDesktop_IncidentData_IncidentClosureClassification:
 					return strReportsExportPath + "AdministrationDesktop.IncidentData.IncidentClosureClassification";
 				case ExportReportEnum.AdministrationDesktop_Reports:
+				case ExportReportEnum.AdministrationDesktop_ReportEdit:
 					return strReportsExportPath + "AdministrationDesktop.Reports";
                 case ExportReportEnum.AdministrationDesktop_BusinessUnits:
                     return strReportsExportPath + "AdministrationDesktop.BusinessUnits";
