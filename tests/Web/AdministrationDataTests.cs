@@ -65,8 +65,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.Contains(refusals[i], HttpUtility.UrlDecode(page));
 				Assert.Equal(name, WebSession.Scalar("SELECT " + tables[i] + "Name FROM " + tables[i] + " WHERE " + tables[i] + "ID = @ID", "@ID", id));
 
-				// the incident template editor's list, filled through 002 as the incident editor's is, offers it
-				Assert.Contains("<option value=\"" + id + "\">" + name + "</option>", Select(_web.Get("AdministrationDesktop/IncidentTemplateEdit.aspx?PrimaryKey=0"), lists[i]));
+				// the incident editor's list offers it (a new incident, as the top menu's New opens it from the default template)
+				Assert.Contains("<option value=\"" + id + "\">" + name + "</option>", Select(_web.Get("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=0&IncidentTemplateID=1&UserID=0"), lists[i]));
 			}
 		}
 
