@@ -100,16 +100,21 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void ArticleMadeFromAnIncidentOpens()
 		{
-			// the row that the incident editor's "send to knowledge base" writes: a draft article at the root, titled
-			// as the incident, its history as HTML
+			// the incident editor's "send to knowledge base" button saves the incident and makes a draft article at the
+			// root, titled as the incident, its history as HTML
+			const string path = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=0&IncidentTemplateID=1&UserID=0";
 			string title = "Scanner offline " + _stamp;
-			const string body = "<p><b>Description - Administrator, 1/2/2007 10:00:00 AM</b><br>No light</p>";
-			WebSession.Query("INSERT INTO KnowledgeBaseItem (Title, Body, KnowledgeBaseItemStatusID, KnowledgeBaseItemTypeID, KeyWords, CreatedBy) " +
-				"VALUES (@Title, @Body, 1, 1, '', 2)", "@Title", title, "@Body", body);
-			long id = Convert.ToInt64(WebSession.Scalar("SELECT KnowledgeBaseItemID FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", title));
+			string page = _web.Get(path);
+			string button = Regex.Match(page, "__doPostBack\\(&#39;GPE\\$GT\\$MT&#39;,&#39;(\\d+)&#39;\\);\"><img [^>]*>&nbsp;Send to Knowledge Base").Groups[1].Value;
+			_web.Post(path, page, "GPE$GT$MT", button, Fields(page, "TitleTextBox", title, "DescriptionTextArea", "No light\r\non the front"));
+			DataTable article = WebSession.Query("SELECT KnowledgeBaseItemID, Body FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", title);
+			Assert.Equal(1, article.Rows.Count);
+			long id = Convert.ToInt64(article.Rows[0]["KnowledgeBaseItemID"]);
+			string body = (string)article.Rows[0]["Body"];
+			Assert.Matches("^<p><b>Description - Administrator User, [^<]*</b><br>No light<br>on the front</p>$", body);
 
 			Assert.Contains(body, Shown(id, "KnowledgeBaseDesktop/ContentsFrame.aspx"));
-			string page = _web.Get("KnowledgeBaseDesktop/ArticleEdit.aspx?PrimaryKey=" + id);
+			page = _web.Get("KnowledgeBaseDesktop/ArticleEdit.aspx?PrimaryKey=" + id);
 			Assert.Equal(title, WebSession.Form(page)[WebSession.Name(page, "TitleTextBox")]);
 			Assert.Equal(body, WebSession.Form(page)["ArticleBodyTEXTAREA"]);
 			Assert.Contains("<option selected=\"selected\" value=\"1\">", page);
