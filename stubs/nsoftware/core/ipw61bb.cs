@@ -38,17 +38,6 @@ namespace nsoftware.core
 			sink = owner as ipw61d5;
 		}
 
-		private static string S(j2cs.ipw61aa value)
-		{
-			string text = j2cs.ipw61aa.a(value);
-			return text == null ? "" : text;
-		}
-
-		private static j2cs.ipw61aa A(string value)
-		{
-			return j2cs.ipw61aa.a(value);
-		}
-
 		private static int Index(ArrayList list, int index)
 		{
 			if (index < 1 || index > list.Count)

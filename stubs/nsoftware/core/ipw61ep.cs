@@ -37,17 +37,6 @@ namespace nsoftware.core
 			channel = document.DocumentElement["channel"];
 		}
 
-		private static string S(j2cs.ipw61aa value)
-		{
-			string text = j2cs.ipw61aa.a(value);
-			return text == null ? "" : text;
-		}
-
-		private static j2cs.ipw61aa A(string value)
-		{
-			return j2cs.ipw61aa.a(value);
-		}
-
 		private XmlNamespaceManager Namespaces()
 		{
 			XmlNamespaceManager manager = new XmlNamespaceManager(document.NameTable);

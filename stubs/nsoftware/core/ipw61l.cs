@@ -61,13 +61,13 @@ namespace nsoftware.core
 		{
 		}
 
-		private static string S(j2cs.ipw61aa value)
+		protected static string S(j2cs.ipw61aa value)
 		{
 			string text = j2cs.ipw61aa.a(value);
 			return text == null ? "" : text;
 		}
 
-		private static j2cs.ipw61aa A(string value)
+		protected static j2cs.ipw61aa A(string value)
 		{
 			return j2cs.ipw61aa.a(value);
 		}
