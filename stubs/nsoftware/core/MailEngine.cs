@@ -1,7 +1,7 @@
 // Stand-in (no counterpart in the library's present files): what the POP, IMAP, SMTP and NNTP
 // engine stand-ins share: the last server reply, the authentication mechanism, the local file a
-// message is also written to, and the fields taken from a message's header block (parsed with
-// the present header parser ipw61ea).
+// message is also written to, the fields taken from a message's header block (parsed with
+// the present header parser ipw61ea), and the writing of a message to send.
 using System;
 using System.Collections;
 using System.IO;
@@ -157,6 +157,32 @@ namespace nsoftware.core
 			using (FileStream f = new FileStream(localFile, FileMode.Create, FileAccess.Write)) {
 				byte[] data = nsoftware.core.j2cs.ipw61i.a(text);
 				f.Write(data, 0, data.Length);
+			}
+		}
+
+		// A header line, written when its value is not blank.
+		protected static void Header(StringBuilder block, string name, string value)
+		{
+			if (value.Trim().Length > 0)
+				block.Append(name).Append(": ").Append(value.Trim()).Append("\r\n");
+		}
+
+		// A message as sent after DATA or POST: its lines dot-stuffed, each ending in CRLF, then ".".
+		protected static string DotStuffed(string message)
+		{
+			StringBuilder stuffed = new StringBuilder();
+			string text = message.Replace("\r\n", "\n");
+			foreach (string line in (text.EndsWith("\n") ? text.Substring(0, text.Length - 1) : text).Split('\n'))
+				stuffed.Append(line.StartsWith(".") ? "." : "").Append(line).Append("\r\n");
+			return stuffed.Append(".\r\n").ToString();
+		}
+
+		protected static byte[] ReadFile(string path)
+		{
+			try {
+				return File.ReadAllBytes(path);
+			} catch (Exception ex) {
+				throw new ipw61cs(145, j2cs.ipw61aa.a("Cannot open the file " + path + ": " + ex.Message));
 			}
 		}
 

@@ -278,13 +278,7 @@ namespace nsoftware.core
 			foreach (string recipient in recipients)
 				Command("RCPT TO:<" + recipient + ">", 250);
 			Command("DATA", 354);
-			StringBuilder stuffed = new StringBuilder();
-			foreach (string line in message.Replace("\r\n", "\n").Split('\n'))
-				stuffed.Append(line.StartsWith(".") ? "." : "").Append(line).Append("\r\n");
-			if (message.EndsWith("\n"))
-				stuffed.Length -= 2;
-			stuffed.Append(".\r\n");
-			byte[] data = nsoftware.core.j2cs.ipw61i.a(stuffed.ToString());
+			byte[] data = nsoftware.core.j2cs.ipw61i.a(DotStuffed(message));
 			Report(StartEvent, "", 0);
 			for (int done = 0; done < data.Length; ) {
 				int n = Math.Min(8192, data.Length - done);
@@ -320,12 +314,6 @@ namespace nsoftware.core
 			return block.ToString();
 		}
 
-		private static void Header(StringBuilder block, string name, string value)
-		{
-			if (value.Trim().Length > 0)
-				block.Append(name).Append(": ").Append(value.Trim()).Append("\r\n");
-		}
-
 		// The headers that say what the body is (none for plain text) and the body: MessageText
 		// followed by the text of AttachedFile. The mailers send MIME bodies.
 		protected virtual string ContentHeaders()
@@ -338,15 +326,6 @@ namespace nsoftware.core
 			if (attachedFile.Length == 0)
 				return messageText;
 			return messageText + nsoftware.core.j2cs.ipw61i.a(ReadFile(attachedFile));
-		}
-
-		protected static byte[] ReadFile(string path)
-		{
-			try {
-				return File.ReadAllBytes(path);
-			} catch (Exception ex) {
-				throw new ipw61cs(145, j2cs.ipw61aa.a("Cannot open the file " + path + ": " + ex.Message));
-			}
 		}
 
 		// The addresses of the lists, each without its name.

@@ -305,20 +305,11 @@ namespace nsoftware.core
 			if (other.Length > 0)
 				article.Append(other.Replace("\n", "\r\n")).Append("\r\n");
 			article.Append("\r\n").Append(articleText);
-			if (attachedFile.Length > 0) {
-				try {
-					article.Append(nsoftware.core.j2cs.ipw61i.a(System.IO.File.ReadAllBytes(attachedFile)));
-				} catch (Exception ex) {
-					throw new ipw61cs(145, j2cs.ipw61aa.a("Cannot open the file " + attachedFile + ": " + ex.Message));
-				}
-			}
+			if (attachedFile.Length > 0)
+				article.Append(nsoftware.core.j2cs.ipw61i.a(ReadFile(attachedFile)));
 			Run(delegate {
 				Command("POST", 340);
-				StringBuilder stuffed = new StringBuilder();
-				string text = article.ToString().Replace("\r\n", "\n");
-				foreach (string line in (text.EndsWith("\n") ? text.Substring(0, text.Length - 1) : text).Split('\n'))
-					stuffed.Append(line.StartsWith(".") ? "." : "").Append(line).Append("\r\n");
-				byte[] data = nsoftware.core.j2cs.ipw61i.a(stuffed.Append(".\r\n").ToString());
+				byte[] data = nsoftware.core.j2cs.ipw61i.a(DotStuffed(article.ToString()));
 				if (sink != null)
 					sink.b();
 				WriteBytes(data);
@@ -328,12 +319,6 @@ namespace nsoftware.core
 				}
 				Reply(240);
 			});
-		}
-
-		private static void Header(StringBuilder block, string name, string value)
-		{
-			if (value.Trim().Length > 0)
-				block.Append(name).Append(": ").Append(value.Trim()).Append("\r\n");
 		}
 
 		private static int Number(string text)
