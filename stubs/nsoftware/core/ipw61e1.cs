@@ -1,5 +1,5 @@
 // Stand-in for nsoftware.core.ipw61e1 (missing): the library's MIME engine, here as far as the
-// Webupload engine (ipw61d9) and the Webform engine use it: a multipart message of parts, each with
+// Webupload engine (ipw61d9) uses it: a multipart message of parts, each with
 // its headers (or a content type and disposition), its data or the file it is read from, written to
 // the file that Message names (action 3) under a boundary of its own; action 5 resets it. With the
 // headers off (a(false)), the file holds the body alone, as an HTTP request sends it after its
