@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
-using System.IO;
 using System.Text;
 using System.Threading;
-using System.Web;
-using System.Web.Hosting;
 using nsoftware.BribeNex;
 using Xunit;
 
@@ -25,31 +22,19 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 		const int Wait = 5000;
 		const string Base = "dc=renridor,dc=test";
 
-		static int Port(string name, int port)
-		{
-			string value = Environment.GetEnvironmentVariable(name);
-			return String.IsNullOrEmpty(value) ? port : Int32.Parse(value);
-		}
-
 		// Makes a component inside a web request from this machine.
 		static T InLocalRequest<T>(Func<T> make)
 		{
-			HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), "Default.aspx", "", TextWriter.Null));
-			try
-			{
-				return make();
-			}
-			finally
-			{
-				HttpContext.Current = null;
-			}
+			T made = default(T);
+			MailNewsComponentTests.InLocalRequest(delegate { made = make(); });
+			return made;
 		}
 
 		static Ldap Directory(string dn, string password)
 		{
 			Ldap ldap = new Ldap();
 			ldap.ServerName = "127.0.0.1";
-			ldap.ServerPort = Port("RENRIDOR_LDAP_PORT", 10389);
+			ldap.ServerPort = MailNewsComponentTests.Port("RENRIDOR_LDAP_PORT", 10389);
 			ldap.LDAPVersion = 3;
 			ldap.DN = dn;
 			ldap.Password = password;
@@ -137,7 +122,7 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 		[Fact]
 		public void SnmpmgrReadsTheSystemGroupOfAnAgent()
 		{
-			Snmpmgr manager = Manager(Port("RENRIDOR_SNMP_PORT", 10161));
+			Snmpmgr manager = Manager(MailNewsComponentTests.Port("RENRIDOR_SNMP_PORT", 10161));
 			Assert.Equal(new string[] { "1.3.6.1.2.1.1.4.0=helpdesk@renridor.test", "1.3.6.1.2.1.1.6.0=Renridor test lab" },
 				Get(manager, "1.3.6.1.2.1.1.4.0", "1.3.6.1.2.1.1.6.0"));
 			manager.ObjCount = 1;
@@ -200,7 +185,7 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 		{
 			Xmpp xmpp = InLocalRequest(delegate { return new Xmpp(); });
 			xmpp.IMServer = "localhost";
-			xmpp.IMPort = Port("RENRIDOR_XMPP_PORT", 15222);
+			xmpp.IMPort = MailNewsComponentTests.Port("RENRIDOR_XMPP_PORT", 15222);
 			xmpp.Timeout = 5;
 			xmpp.Connect(user, password);
 			return xmpp;

@@ -23,7 +23,7 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 	/// </summary>
 	public class MailNewsComponentTests
 	{
-		static int Port(string setting, int port)
+		internal static int Port(string setting, int port)
 		{
 			string value = Environment.GetEnvironmentVariable(setting);
 			return String.IsNullOrEmpty(value) ? port : Int32.Parse(value);
