@@ -45,14 +45,6 @@ namespace nsoftware.core
 			return index - 1;
 		}
 
-		private static void Count(ArrayList list, int count, object empty)
-		{
-			while (list.Count > Math.Max(count, 0))
-				list.RemoveAt(list.Count - 1);
-			while (list.Count < count)
-				list.Add(empty);
-		}
-
 		// Depth and the lock's owner, scope, timeout (seconds, 0 none), tokens and type.
 		internal int k() { return depth; }
 		internal void q(int value) { depth = value; }

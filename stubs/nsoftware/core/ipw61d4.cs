@@ -32,14 +32,8 @@ namespace nsoftware.core
 
 		internal void e(int count)
 		{
-			while (names.Count > Math.Max(count, 0)) {
-				names.RemoveAt(names.Count - 1);
-				values.RemoveAt(values.Count - 1);
-			}
-			while (names.Count < count) {
-				names.Add("");
-				values.Add("");
-			}
+			Count(names, count, "");
+			Count(values, count, "");
 		}
 
 		private int Index(int index)

@@ -228,14 +228,8 @@ namespace nsoftware.core
 
 		internal void r(int count)
 		{
-			while (namespaces.Count > Math.Max(count, 0)) {
-				namespaces.RemoveAt(namespaces.Count - 1);
-				prefixes.RemoveAt(prefixes.Count - 1);
-			}
-			while (namespaces.Count < count) {
-				namespaces.Add("");
-				prefixes.Add("");
-			}
+			Count(namespaces, count, "");
+			Count(prefixes, count, "");
 		}
 
 		private int Namespace(int index)

@@ -88,16 +88,17 @@ namespace nsoftware.core
 
 		internal void ah(int count)
 		{
-			if (count < 0)
-				count = 0;
-			while (cookieNames.Count > count) {
-				cookieNames.RemoveAt(count);
-				cookieValues.RemoveAt(count);
-			}
-			while (cookieNames.Count < count) {
-				cookieNames.Add("");
-				cookieValues.Add("");
-			}
+			Count(cookieNames, count, "");
+			Count(cookieValues, count, "");
+		}
+
+		// A list made count long: items dropped from its end or empty ones added.
+		protected static void Count(ArrayList list, int count, object empty)
+		{
+			while (list.Count > Math.Max(count, 0))
+				list.RemoveAt(list.Count - 1);
+			while (list.Count < count)
+				list.Add(empty);
 		}
 
 		private int Cookie(int index)
