@@ -40,7 +40,6 @@ namespace nsoftware.core
 		internal void b(byte[] value) { errEol = value == null ? new byte[0] : value; }
 		internal byte[] r() { return errEol; }
 		internal void b(byte[] value, int offset, int length) { b(Part(value, offset, length)); }
-		// EOL.
 
 		// Stdin: sends data to the command.
 		internal void a(byte[] data)
