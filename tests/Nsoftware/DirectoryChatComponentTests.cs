@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Text;
 using System.Threading;
@@ -95,6 +96,36 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			Assert.False(ldap.Connected);
 		}
 
+		[Fact]
+		public void LdapReportsTheServersResultsPagesASearchAndRefusesABadFilter()
+		{
+			Ldap refused = Directory("uid=alice,ou=people," + Base, "wrong");
+			Assert.Equal(49, refused.ResultCode);
+
+			Ldap ldap = Directory("uid=alice,ou=people," + Base, "secret");
+			ldap.DN = "uid=alice,ou=people," + Base;
+			ldap.AttrCount = 1;
+			ldap.AttrType[1] = "sn";
+			ldap.AttrValue[1] = "Archer";
+			ldap.Compare();
+			Assert.Equal(6, ldap.ResultCode);
+			ldap.AttrValue[1] = "Baker";
+			ldap.Compare();
+			Assert.Equal(5, ldap.ResultCode);
+
+			int pages = 0;
+			ldap.OnSearchPage += delegate { pages++; };
+			ldap.PageSize = 2;
+			ArrayList people = Search(ldap, "ou=people," + Base, "(uid=*)", "uid");
+			Assert.Equal(new object[] { "uid=alice,ou=people," + Base + " uid=alice", "uid=bob,ou=people," + Base + " uid=bob",
+				"uid=carol,ou=people," + Base + " uid=carol" }, people.ToArray());
+			Assert.Equal(1, pages);
+
+			BribeNexLdapException bad = Assert.Throws<BribeNexLdapException>(delegate { ldap.Search("(uid=alice"); });
+			Assert.Equal(335, bad.Code);
+			Assert.True(ldap.Idle);
+		}
+
 		static Snmpmgr Manager(int port)
 		{
 			Snmpmgr manager = InLocalRequest(delegate { return new Snmpmgr(); });
@@ -130,6 +161,26 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			manager.SendGetNextRequest();
 			Assert.Equal("1.3.6.1.2.1.1.1.0", manager.ObjId[1]);
 			Assert.StartsWith("Linux", manager.ObjValue[1]);
+		}
+
+		[Fact]
+		public void SnmpmgrSignsSnmpV3RequestsAndAWrongPasswordGetsOnlyAReport()
+		{
+			Snmpmgr manager = Manager(Port("RENRIDOR_SNMP_PORT", 10161));
+			manager.SNMPVersion = (SnmpmgrSNMPVersions)3;
+			manager.User = "renridor";
+			manager.Password = "renridor-secret";
+			manager.Discover();
+			Assert.NotEmpty(manager.RemoteEngineIdB);
+			Assert.Equal(new string[] { "1.3.6.1.2.1.1.4.0=helpdesk@renridor.test" }, Get(manager, "1.3.6.1.2.1.1.4.0"));
+
+			int responses = 0, reports = 0;
+			manager.OnResponse += delegate { responses++; };
+			manager.OnReport += delegate { reports++; };
+			manager.Password = "wrong-secret";
+			Get(manager, "1.3.6.1.2.1.1.4.0");
+			Assert.Equal(0, responses);
+			Assert.Equal(1, reports);
 		}
 
 		[Fact]
@@ -209,6 +260,28 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			alice.Disconnect();
 			bob.Disconnect();
 			Assert.False(alice.Connected);
+		}
+
+		[Fact]
+		public void XmppReportsARefusedLogIn()
+		{
+			Xmpp xmpp = InLocalRequest(delegate { return new Xmpp(); });
+			ArrayList errors = ArrayList.Synchronized(new ArrayList());
+			xmpp.OnError += delegate(object sender, XmppErrorEventArgs e) { errors.Add(e.ErrorCode); };
+			xmpp.IMServer = "localhost";
+			xmpp.IMPort = Port("RENRIDOR_XMPP_PORT", 15222);
+			xmpp.Timeout = 2;
+			Assert.Throws<BribeNexXmppException>(delegate { xmpp.Connect("alice", "wrong"); });
+			Assert.Equal(new object[] { 600 }, errors.ToArray());
+			xmpp.Disconnect();
+		}
+
+		[Fact]
+		public void ComponentsWhoseLicenceProviderFindsNoKeyRefuseOutsideAWebRequest()
+		{
+			Assert.Throws<LicenseException>(delegate { new Snmpmgr(); });
+			Assert.Throws<LicenseException>(delegate { new Snmpagent(); });
+			Assert.Throws<LicenseException>(delegate { new Xmpp(); });
 		}
 	}
 }

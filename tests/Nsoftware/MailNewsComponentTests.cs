@@ -124,6 +124,29 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 		}
 
 		[Fact]
+		public void SmtpQueuesAMessageAsAFileAndSendsTheQueueLater()
+		{
+			Script("mailserver", "start");
+			InLocalRequest(delegate
+			{
+				string folder = Folder();
+				string subject = "Queue test " + Guid.NewGuid().ToString("N");
+				Smtp smtp = new Smtp();
+				smtp.MailServer = "127.0.0.1";
+				smtp.MailPort = Port("RENRIDOR_SMTP_PORT", 10025);
+				smtp.From = "helpdesk@renridor.test";
+				smtp.BCc = "dave@renridor.test";
+				smtp.Subject = subject;
+				smtp.MessageText = "Queued\r\n";
+				string file = smtp.Queue(folder);
+				Assert.True(File.Exists(file));
+				smtp.ProcessQueue(folder);
+				Assert.Empty(Directory.GetFiles(folder));
+				Assert.Equal("Queued\r\n", Decoded(Delivered(subject)).PartDecodedString[0]);
+			});
+		}
+
+		[Fact]
 		public void FilemailerSendsTheTextAndEachAttachedFile()
 		{
 			Script("mailserver", "start");

@@ -47,6 +47,24 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 		}
 
 		[Fact]
+		public void HttpPutsAFileOnTheWebDavServerAndGetsItBackIntoALocalFile()
+		{
+			Http http = new Http();
+			http.PostData = "put " + _stamp;
+			http.Put(Dav + "http" + _stamp + ".txt");
+			Assert.StartsWith("HTTP/1.1 201", http.StatusLine);
+
+			string file = Path.Combine(Path.GetTempPath(), "http" + _stamp + ".txt");
+			http.LocalFile = file;
+			long transferred = 0;
+			http.OnTransfer += delegate(object sender, HttpTransferEventArgs e) { transferred = e.BytesTransferred; };
+			http.Get(Dav + "http" + _stamp + ".txt");
+			Assert.Equal("put " + _stamp, File.ReadAllText(file));
+			Assert.Equal(4 + _stamp.Length, transferred);
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void WebuploadUploadsAUserFileThatTheImportPageStores()
 		{
 			// The administrator logs in through Http, which keeps the session's cookie.
