@@ -166,7 +166,7 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 		[Fact]
 		public void SnmpmgrSignsSnmpV3RequestsAndAWrongPasswordGetsOnlyAReport()
 		{
-			Snmpmgr manager = Manager(Port("RENRIDOR_SNMP_PORT", 10161));
+			Snmpmgr manager = Manager(MailNewsComponentTests.Port("RENRIDOR_SNMP_PORT", 10161));
 			manager.SNMPVersion = (SnmpmgrSNMPVersions)3;
 			manager.User = "renridor";
 			manager.Password = "renridor-secret";
@@ -269,7 +269,7 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			ArrayList errors = ArrayList.Synchronized(new ArrayList());
 			xmpp.OnError += delegate(object sender, XmppErrorEventArgs e) { errors.Add(e.ErrorCode); };
 			xmpp.IMServer = "localhost";
-			xmpp.IMPort = Port("RENRIDOR_XMPP_PORT", 15222);
+			xmpp.IMPort = MailNewsComponentTests.Port("RENRIDOR_XMPP_PORT", 15222);
 			xmpp.Timeout = 2;
 			Assert.Throws<BribeNexXmppException>(delegate { xmpp.Connect("alice", "wrong"); });
 			Assert.Equal(new object[] { 600 }, errors.ToArray());
