@@ -51,8 +51,6 @@ namespace ReportServerStandIn
 				case "HTML4.0":
 				case "HTML3.2":
 				case "HTML":
-					mimeType = "text/html";
-					return WriteHtml(title, table);
 				case "HTMLOWC":
 					mimeType = "text/html";
 					return WriteHtml(title, table);
