@@ -4,7 +4,6 @@
 <%@ Import Namespace="Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop" %>
 <div class="psHome">
 	<div class="psHomeTitle"><%= GetLanguageLabel( LanguageLabelEnum.TabStrip_Items_Text_MyProfile ) %></div>
-	<p><%= GetLanguageLabel( LanguageLabelEnum.UserProfile_DescriptionLabel_Text ) %></p>
 	<input type="button" class="psButton" value="<%= Server.HtmlEncode( GetLanguageLabel( LanguageLabelEnum.UserProfile_ViewButton_Text ) ) %>"
 		onclick="<%= Server.HtmlEncode( UserEdit.BuildShowPopupScript( BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID, 0 ) ) %>" />
 </div>
