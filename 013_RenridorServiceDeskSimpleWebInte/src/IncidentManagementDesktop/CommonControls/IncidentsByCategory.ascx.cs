@@ -373,6 +373,27 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
     #endregion
 
+    #region MoveTreeEntityID
+
+    /// <summary>
+    /// Moves the chosen node's ID and its mask from the category to the given column of the
+    /// incident, for the panels whose tree is by another field.
+    /// </summary>
+    protected static FindEntityData MoveTreeEntityID( FindEntityData fed, string column )
+    {
+      IncidentDataSet.IncidentRow incident = ( fed.Entity as IncidentEntity ).Incident[0];
+      IncidentDataSet.IncidentRow mask = ( fed.EntityMask as IncidentEntity ).Incident[0];
+
+      incident[column] = incident.IncidentCategoryID;
+      mask[column] = mask.IncidentCategoryID;
+      incident.IncidentCategoryID = 0;
+      mask.IncidentCategoryID = 0;
+
+      return fed;
+    }
+
+    #endregion
+
     #region GeneralTreeViewDataGrid1_PreRenderUserControl
 
     private void GeneralTreeViewDataGrid1_PreRenderUserControl()

@@ -24,17 +24,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		/// </summary>
 		public override FindEntityData GetGridFindEntityData()
 		{
-			FindEntityData fed = base.GetGridFindEntityData();
-
-			IncidentDataSet.IncidentRow incident = ( fed.Entity as IncidentEntity ).Incident[0];
-			IncidentDataSet.IncidentRow mask = ( fed.EntityMask as IncidentEntity ).Incident[0];
-
-			incident.ServiceID = incident.IncidentCategoryID;
-			mask.ServiceID = mask.IncidentCategoryID;
-			incident.IncidentCategoryID = 0;
-			mask.IncidentCategoryID = 0;
-
-			return fed;
+			return MoveTreeEntityID( base.GetGridFindEntityData(), "ServiceID" );
 		}
 	}
 }

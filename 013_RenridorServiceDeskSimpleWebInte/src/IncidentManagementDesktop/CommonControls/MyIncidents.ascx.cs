@@ -7,10 +7,10 @@ using Renridor.ServiceDesk.SimpleWebInterface.CommonControls;
 namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.CommonControls
 {
 	/// <summary>
-	/// The incidents assigned to the logged user, by status: the panel by category with the tree
+	/// The incidents assigned to the logged user, by status: the panel by status with the tree
 	/// of ServiceDeskIncidents, which counts the user's incidents by status.
 	/// </summary>
-	public class MyIncidents : IncidentsByCategory
+	public class MyIncidents : IncidentsByStatus
 	{
 		protected override void OnInit(EventArgs e)
 		{
@@ -20,9 +20,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		}
 
 		/// <summary>
-		/// The find of the panel by category, with the chosen node's ID and its mask moved from
-		/// the category to the status, the logged user as the assignee, and the incidents of
-		/// other groups kept, as the tree counts them.
+		/// The find of the panel by status, with the logged user as the assignee, and the incidents
+		/// of other groups kept, as the tree counts them.
 		/// </summary>
 		public override FindEntityData GetGridFindEntityData()
 		{
@@ -30,11 +29,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 			IncidentDataSet.IncidentRow incident = ( fed.Entity as IncidentEntity ).Incident[0];
 			IncidentDataSet.IncidentRow mask = ( fed.EntityMask as IncidentEntity ).Incident[0];
-
-			incident.IncidentStatusID = incident.IncidentCategoryID;
-			mask.IncidentStatusID = mask.IncidentCategoryID;
-			incident.IncidentCategoryID = 0;
-			mask.IncidentCategoryID = 0;
 
 			incident.AssigneeID = BusinessFactory.CreateService().GetIdentificationManager().LoggedUserID;
 			mask.AssigneeID = 1;
