@@ -114,7 +114,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			try
 			{
 				SaveProperties(true, false, "Display search results in main frame");
-				Assert.Equal("True,False,1", string.Join(",", Values("SELECT OptionValue FROM Options WHERE OptionID IN (29, 30, 31) ORDER BY OptionID")));
+				Assert.Equal("True,False,1", WebSession.Rows("SELECT OptionValue FROM Options WHERE OptionID IN (29, 30, 31) ORDER BY OptionID"));
 
 				page = _web.Get(KnowledgeBaseProperties);
 				Assert.Matches("name=\"[^\"]*PublicKnowledgeBaseCheckBox\" checked=\"checked\"", page);
@@ -251,17 +251,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private static string Select(string page, string id)
 		{
 			return Regex.Match(page, "<select name=\"[^\"]*" + id + "\".*?</select>", RegexOptions.Singleline).Value;
-		}
-
-		private static string[] Values(string sql)
-		{
-			DataTable table = WebSession.Query(sql);
-			string[] values = new string[table.Rows.Count];
-			for (int i = 0; i < values.Length; i++)
-			{
-				values[i] = table.Rows[i][0].ToString();
-			}
-			return values;
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -32,15 +31,15 @@ namespace Renridor.ServiceDesk.Tests.Web
 				"EmailTextBox", name + "@renridor.test", "UserNameTextBox", name, "PasswordTextBox", "secret1"));
 			DataTable user = WebSession.Query("SELECT UserID, Password FROM Users WHERE UserName = @Name", "@Name", name);
 			Assert.Equal(1, user.Rows.Count);
-			Assert.Equal(Sha1("secret1"), user.Rows[0]["Password"]);
+			Assert.Equal(WebSession.Sha1("secret1"), user.Rows[0]["Password"]);
 			long id = Convert.ToInt64(user.Rows[0]["UserID"]);
 
 			// two groups and a role through their find popups, and a changed last name, saved together
 			page = _web.AddThroughPopup(path, page, "UserFindGroups", null, null, "Administrators", "Support Representatives");
 			page = _web.AddThroughPopup(path, page, "UserFindRoles", null, null, "Administrator");
 			page = _web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "LastNameTextBox", "Webber"));
-			Assert.Equal("1,3,4", Ids("SELECT GroupID FROM User_Group WHERE UserID = @ID ORDER BY GroupID", id));
-			Assert.Equal("2,4", Ids("SELECT RoleID FROM User_Role WHERE UserID = @ID ORDER BY RoleID", id));
+			Assert.Equal("1,3,4", WebSession.Rows("SELECT GroupID FROM User_Group WHERE UserID = @ID ORDER BY GroupID", "@ID", id));
+			Assert.Equal("2,4", WebSession.Rows("SELECT RoleID FROM User_Role WHERE UserID = @ID ORDER BY RoleID", "@ID", id));
 			Assert.Equal("Webber", WebSession.Scalar("SELECT LastName FROM Users WHERE UserID = @ID", "@ID", id));
 			Assert.Contains("value=\"Webber\"", _web.Get("AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + id));
 
@@ -92,7 +91,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			page = _web.AddThroughPopup(path, page, "GroupFindMembers", "4", "gus" + _stamp, "gus" + _stamp);
 			page = _web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "NameTextBox", name, "DescriptionTextBox", "Night shift"));
 			long id = Convert.ToInt64(WebSession.Scalar("SELECT GroupID FROM Groups WHERE GroupName = @Name", "@Name", name));
-			Assert.Equal("2," + member, Ids("SELECT UserID FROM User_Group WHERE GroupID = @ID AND UserID <> 1 ORDER BY UserID", id));
+			Assert.Equal("2," + member, WebSession.Rows("SELECT UserID FROM User_Group WHERE GroupID = @ID AND UserID <> 1 ORDER BY UserID", "@ID", id));
 
 			page = _web.Get("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=" + id);
 			Assert.Contains("value=\"" + name + "\"", page);
@@ -119,9 +118,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 			DataTable read = WebSession.Query("SELECT ItemID FROM Permission WHERE RoleID = @ID AND PermissionRead = @Read", "@ID", id, "@Read", true);
 			Assert.Equal(1, read.Rows.Count);
 			Assert.Equal(5L, Convert.ToInt64(read.Rows[0][0]));
-			Assert.Equal("1", Ids("SELECT IncidentTemplateID FROM Role_IncidentTemplate WHERE RoleID = @ID", id));
-			Assert.Equal("1", Ids("SELECT WorkOrderTemplateID FROM Role_WorkOrderTemplate WHERE RoleID = @ID", id));
-			Assert.Equal(member.ToString(), Ids("SELECT UserID FROM User_Role WHERE RoleID = @ID", id));
+			Assert.Equal("1", WebSession.Rows("SELECT IncidentTemplateID FROM Role_IncidentTemplate WHERE RoleID = @ID", "@ID", id));
+			Assert.Equal("1", WebSession.Rows("SELECT WorkOrderTemplateID FROM Role_WorkOrderTemplate WHERE RoleID = @ID", "@ID", id));
+			Assert.Equal(member.ToString(), WebSession.Rows("SELECT UserID FROM User_Role WHERE RoleID = @ID", "@ID", id));
 
 			page = _web.Get("AdministrationDesktop/RoleEdit.aspx?PrimaryKey=" + id);
 			Assert.Contains("value=\"" + name + "\"", page);
@@ -156,7 +155,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			DataTable users = WebSession.Query("SELECT UserName, Password FROM Users WHERE UserName IN (@Ann, @Ben) ORDER BY UserName",
 				"@Ann", "ann" + _stamp, "@Ben", "ben" + _stamp);
 			Assert.Equal(2, users.Rows.Count);
-			Assert.Equal(Sha1("secret2"), users.Rows[1]["Password"]);
+			Assert.Equal(WebSession.Sha1("secret2"), users.Rows[1]["Password"]);
 		}
 
 		[Fact]
@@ -249,25 +248,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 				}
 			}
 			return string.Join(",", values);
-		}
-
-		private static string Ids(string sql, long id)
-		{
-			DataTable table = WebSession.Query(sql, "@ID", id);
-			string[] ids = new string[table.Rows.Count];
-			for (int i = 0; i < ids.Length; i++)
-			{
-				ids[i] = table.Rows[i][0].ToString();
-			}
-			return string.Join(",", ids);
-		}
-
-		private static string Sha1(string password)
-		{
-			using (SHA1 sha1 = SHA1.Create())
-			{
-				return BitConverter.ToString(sha1.ComputeHash(Encoding.UTF8.GetBytes(password))).Replace("-", "");
-			}
 		}
 	}
 }

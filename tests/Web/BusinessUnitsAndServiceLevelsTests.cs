@@ -53,7 +53,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// the child names its parent through the finder of one business unit
 			string child = "Child " + _stamp;
 			page = _web.Get(path);
-			page = FindSingle(path, page, "ParentBusinessUnitFindSingleEntity", parent);
+			page = _web.Pick(path, page, "ParentBusinessUnitFindSingleEntity", parent, parentID);
 			_web.Post(path, page, "GPE$GM$MM", "Save", WebSession.Fields(page, "BusinessUnitNameTextBox", child));
 			Assert.Equal(parentID, Id("SELECT ParentBusinessUnitID FROM BusinessUnit WHERE BusinessUnitName = @Name", child));
 
@@ -102,8 +102,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.False((bool)hours.Rows[1]["Active"]);
 			Assert.True((bool)hours.Rows[5]["Active"]);
 			Assert.Equal(blocked, ((DateTime)WebSession.Scalar("SELECT BlockedDate FROM BlockedDate WHERE ServiceLevelID = @ID", "@ID", id)).Date);
-			Assert.Equal("1:1,9:2", Pairs("SELECT NotificationRuleID, UserToNotifyID FROM ServiceLevel_NotificationRule_UserToNotify WHERE ServiceLevelID = @ID ORDER BY NotificationRuleID", id));
-			Assert.Equal("1:4:2:15,2::0:0,3::0:0,4::0:0,5::0:0", Pairs("SELECT PriorityID, UserToNotifyID, HourValue, MinuteValue FROM ServiceLevel_PriorityEscalationTime WHERE ServiceLevelID = @ID ORDER BY PriorityID", id));
+			Assert.Equal("1:1,9:2", WebSession.Rows("SELECT NotificationRuleID, UserToNotifyID FROM ServiceLevel_NotificationRule_UserToNotify WHERE ServiceLevelID = @ID ORDER BY NotificationRuleID", "@ID", id));
+			Assert.Equal("1:4:2:15,2::0:0,3::0:0,4::0:0,5::0:0", WebSession.Rows("SELECT PriorityID, UserToNotifyID, HourValue, MinuteValue FROM ServiceLevel_PriorityEscalationTime WHERE ServiceLevelID = @ID ORDER BY PriorityID", "@ID", id));
 
 			page = _web.Get("AdministrationDesktop/ServiceLevelEdit.aspx?PrimaryKey=" + id);
 			Assert.Contains("value=\"" + name + "\"", page);
@@ -252,24 +252,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
-		/// The finder of one entity named finder: its popup with the entity found by name and chosen, OK, then the
-		/// finder's button posts back the opener, which shows the choice. The opener's page is returned.
-		/// </summary>
-		private string FindSingle(string path, string page, string finder, string name)
-		{
-			string url = Regex.Match(WebUtility.HtmlDecode(page), "showModalDialog\\('/(CommonDialogs/FindSingleEntityPopup\\.aspx\\?PopupName=[^']*" + finder + "[^']*)'").Groups[1].Value;
-			string popupPage = _web.Get(url);
-			popupPage = _web.Post(url, popupPage, null, null, WebSession.Fields(popupPage, "FindTextBox", name, "GoButton", "Go"));
-			string value = Regex.Match(popupPage, "<option value=\"(\\d+)\">" + name + "</option>").Groups[1].Value;
-			_web.Post(url, popupPage, null, null, WebSession.Fields(popupPage, "EntityListBox", value, "OkButton", "OK"));
-			string button = WebSession.Name(page, finder + "$FindImageButton");
-			NameValueCollection click = new NameValueCollection();
-			click[button + ".x"] = "1";
-			click[button + ".y"] = "1";
-			return _web.Post(path, page, null, null, click);
-		}
-
-		/// <summary>
 		/// The operating time tab's choose button: the date popup it opens, the last day its calendar shows chosen, OK;
 		/// then the button's postback, which lists the day as blocked. The opener's page is returned and the day given.
 		/// </summary>
@@ -311,20 +293,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 			DataTable table = WebSession.Query(sql, all);
 			Assert.True(1 == table.Rows.Count, sql + " " + name + ": " + table.Rows.Count + " rows");
 			return Convert.ToInt64(table.Rows[0][0]);
-		}
-
-		/// <summary>
-		/// The rows of a query on @ID as "a:b,c:d" (a null as nothing).
-		/// </summary>
-		private static string Pairs(string sql, long id)
-		{
-			DataTable table = WebSession.Query(sql, "@ID", id);
-			string[] rows = new string[table.Rows.Count];
-			for (int i = 0; i < rows.Length; i++)
-			{
-				rows[i] = string.Join(":", Array.ConvertAll(table.Rows[i].ItemArray, delegate (object value) { return Convert.ToString(value); }));
-			}
-			return string.Join(",", rows);
 		}
 	}
 }

@@ -1,6 +1,6 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -32,14 +32,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string changed = (int.Parse(former) + 1).ToString();
 			try
 			{
-				Click(properties, page, "Save", Fields(rows, changed));
+				Click(properties, page, "Save", WebSession.Fields(page, rows, changed));
 				Assert.Equal(changed, Option(1));
 				Assert.Equal(changed, WebSession.Form(_web.Get(properties))[rows]);
 			}
 			finally
 			{
 				page = _web.Get(properties);
-				Click(properties, page, "Save", Fields(rows, former));
+				Click(properties, page, "Save", WebSession.Fields(page, rows, former));
 			}
 		}
 
@@ -48,9 +48,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			// an unknown sender's mail makes him a user (mode 2), and he is mailed his new account
 			string sender = "i25" + Guid.NewGuid().ToString("N").Substring(0, 10);
-			NameValueCollection former = SaveEmailSettings(Mailbox(Fields("EmailAutomationModeRadioButtonList", "2",
+			string[] former = SaveEmailSettings(Mailbox("EmailAutomationModeRadioButtonList", "2",
 				"OutgoingEmailServerTextbox", "127.0.0.1", "OutgoingEmailServerPortNumberTextbox", Port("RENRIDOR_SMTP_PORT", "10025"),
-				"EnableSendingEmailsCheckBox", "on")));
+				"EnableSendingEmailsCheckBox", "on"));
 			try
 			{
 				Assert.Equal("127.0.0.1", Option(9));
@@ -65,12 +65,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			{
 				SaveEmailSettings(former);
 			}
-			string mail = null;
-			foreach (string file in Directory.GetFiles(Path.Combine(WebSession.MailServer("outgoing"), "new")))
-			{
-				string text = File.ReadAllText(file);
-				mail = text.Contains("To: <" + sender + "@example.org>") ? text : mail;
-			}
+			string mail = Array.FindLast(WebSession.OutgoingMails(), delegate (string text) { return text.Contains("To: <" + sender + "@example.org>"); });
 			Assert.True(null != mail, "no mail to " + sender + " went through the SMTP server");
 			Assert.Contains("User name: " + sender, mail);
 		}
@@ -79,7 +74,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		public void RunNowQueuesThePOPMailboxsMessages()
 		{
 			string subject = "i25 run now " + Guid.NewGuid().ToString("N").Substring(0, 10);
-			NameValueCollection former = SaveEmailSettings(Mailbox(Fields("EmailAutomationModeRadioButtonList", "0")));
+			string[] former = SaveEmailSettings(Mailbox("EmailAutomationModeRadioButtonList", "0"));
 			try
 			{
 				WebSession.Deliver("someone@example.org", subject, "\nSent to the help desk.\n");
@@ -103,9 +98,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string button = "POP3" == server ? "TestPOPButton" : "TestIMAPButton";
 				foreach (string password in new string[] { "secret", "wrong" })
 				{
-					NameValueCollection fields = Fields(WebSession.Name(page, server + "ServerTextbox"), "127.0.0.1",
-						WebSession.Name(page, server + "PortTextbox"), port, WebSession.Name(page, server + "UsernameTextbox"), "helpdesk",
-						server + "PasswordINPUT", password, WebSession.Name(page, button), "Test");
+					NameValueCollection fields = WebSession.Fields(page, server + "ServerTextbox", "127.0.0.1", server + "PortTextbox", port,
+						server + "UsernameTextbox", "helpdesk", server + "PasswordINPUT", password, button, "Test");
 					string answer = HttpUtility.UrlDecode(_web.Post(settings, page, null, null, fields));
 					Assert.Contains("The connection to the " + server + " server " + ("secret" == password ? "succeeded." : "failed."), answer);
 				}
@@ -122,7 +116,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string page = Filter(languages, "Enabled languages");
 			// the list's own export button (the form's toolbar has an export button too, for the format picker)
 			Match button = Regex.Match(page, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;(\\d+)&#39;\\);\"><img[^>]*alt=\"Export the selected language");
-			page = _web.Post(languages, page, button.Groups[1].Value, button.Groups[2].Value, Fields(RowBox(page, "English (United States)"), "on"));
+			page = _web.Post(languages, page, button.Groups[1].Value, button.Groups[2].Value, WebSession.Fields(page, RowBox(page, "English (United States)"), "on"));
 			string export = Opened(languages, page, "ExportLanguagePopup.aspx");
 			Match download = Regex.Match(_web.Get(export), "HiddenDownloadFrame\\.aspx\\?LanguageID=\\d+");
 			byte[] english;
@@ -156,12 +150,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string former = WebSession.Form(page)[defaultLanguage];
 				try
 				{
-					Click(languages, page, "Save", Fields(defaultLanguage, language.ToString()));
+					Click(languages, page, "Save", WebSession.Fields(page, defaultLanguage, language.ToString()));
 					Assert.Contains(text, new WebSession().Get("LogIn.aspx"));
 				}
 				finally
 				{
-					Click(languages, _web.Get(languages), "Save", Fields(defaultLanguage, former));
+					page = _web.Get(languages);
+					Click(languages, page, "Save", WebSession.Fields(page, defaultLanguage, former));
 				}
 				Assert.Contains("E-mail:", new WebSession().Get("LogIn.aspx"));
 			}
@@ -180,19 +175,18 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string active = "SELECT Active FROM Languages WHERE LanguageName = @Name";
 
 			string page = Filter(languages, "Enabled languages");
-			page = Click(languages, page, "Disable", Fields(RowBox(page, name), "on"));
+			page = Click(languages, page, "Disable", WebSession.Fields(page, RowBox(page, name), "on"));
 			Assert.False(Convert.ToBoolean(WebSession.Scalar(active, "@Name", name)));
 			Assert.DoesNotContain(">" + name + "<", page);
 
 			page = Filter(languages, "Disabled languages");
-			page = Click(languages, page, "Enable", Fields(RowBox(page, name), "on"));
+			page = Click(languages, page, "Enable", WebSession.Fields(page, RowBox(page, name), "on"));
 			Assert.True(Convert.ToBoolean(WebSession.Scalar(active, "@Name", name)));
 
 			// removing asks first
 			page = Filter(languages, "Enabled languages");
-			string confirmation = Opened(languages, page, "ConfirmationPopup.aspx");
-			_web.Post(confirmation, _web.Get(confirmation), null, null, Fields("OkButton", "OK"));
-			page = Click(languages, page, "Remove Selected", Fields(RowBox(page, name), "on"));
+			_web.Confirm(page, "PopupConfirmation_MT");
+			page = Click(languages, page, "Remove Selected", WebSession.Fields(page, RowBox(page, name), "on"));
 			Assert.Null(WebSession.Scalar(active, "@Name", name));
 			Assert.DoesNotContain(">" + name + "<", page);
 		}
@@ -202,8 +196,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string languages = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=1");
 			string import = Opened(languages, _web.Get(languages), "ImportLanguagePopup.aspx");
-			using (HttpWebResponse response = _web.Upload(import, _web.Get(import), "ImportLanguageInputField", "other.xml",
-				Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?>\n<other><data id=\"Email_Csharp\" /></other>\n"), Fields("ImportLanguageButton", "Import")))
+			string popup = _web.Get(import);
+			using (HttpWebResponse response = _web.Upload(import, popup, "ImportLanguageInputField", "other.xml",
+				Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?>\n<other><data id=\"Email_Csharp\" /></other>\n"), WebSession.Fields(popup, "ImportLanguageButton", "Import")))
 			{
 				string page = WebSession.Text(response);
 				Assert.Contains("The file is not a language file.", page);
@@ -223,7 +218,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.Equal("", WebSession.Form(page)["LicenceKeyText"]);
 				Assert.Matches(new Regex("MembersDataGridBase.*>Administrator</span>", RegexOptions.Singleline), page);
 
-				string answer = HttpUtility.UrlDecode(Click(licensing, page, "Save", Fields("LicenceKeyText", "RENRIDOR-MADE-UP-KEY-0001")));
+				string answer = HttpUtility.UrlDecode(Click(licensing, page, "Save", WebSession.Fields(page, "LicenceKeyText", "RENRIDOR-MADE-UP-KEY-0001")));
 				Assert.Contains("The license key is not valid.", answer);
 				Assert.Equal("", WebSession.Scalar("SELECT LicenseKey FROM License"));
 			}
@@ -235,28 +230,29 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 		const string EmailSettings = "AdministrationDesktop/EmailSettingsEdit.aspx?PrimaryKey=0";
 
-		// Saves the e-mail settings popup with fields (control ID or raw field name, then the value; null for a box
-		// left unchecked) and gives back those fields as they were.
-		NameValueCollection SaveEmailSettings(NameValueCollection fields)
+		// Saves the e-mail settings popup with the fields (ID, value, ...; null for a box left unchecked) and gives back
+		// those fields as they were.
+		string[] SaveEmailSettings(params string[] idsAndValues)
 		{
 			string page = _web.Get(EmailSettings);
-			NameValueCollection form = WebSession.Form(page), changes = new NameValueCollection(), former = new NameValueCollection();
-			foreach (string id in fields)
+			NameValueCollection form = WebSession.Form(page), changes = WebSession.Fields(page, idsAndValues);
+			List<string> former = new List<string>();
+			foreach (string name in changes)
 			{
-				string name = id.EndsWith("INPUT") ? id : WebSession.Name(page, id);
-				former.Add(id, form[name]);
-				changes.Add(name, fields[id]);
+				former.Add(name);
+				former.Add(form[name]);
 			}
 			Click(EmailSettings, page, "Save", changes);
-			return former;
+			return former.ToArray();
 		}
 
-		// The fields with the POP3 settings of the mailbox of scripts/mailserver.
-		static NameValueCollection Mailbox(NameValueCollection fields)
+		// The fields (ID, value, ...) with the POP3 settings of the mailbox of scripts/mailserver added.
+		static string[] Mailbox(params string[] fields)
 		{
-			fields.Add(Fields("POP3ServerTextbox", "127.0.0.1", "POP3PortTextbox", Port("RENRIDOR_POP3_PORT", "10110"),
-				"POP3UsernameTextbox", "helpdesk", "POP3PasswordINPUT", "secret", "POPEnableCheckBox", "on"));
-			return fields;
+			List<string> all = new List<string>(fields);
+			all.AddRange(new string[] { "POP3ServerTextbox", "127.0.0.1", "POP3PortTextbox", Port("RENRIDOR_POP3_PORT", "10110"),
+				"POP3UsernameTextbox", "helpdesk", "POP3PasswordINPUT", "secret", "POPEnableCheckBox", "on" });
+			return all.ToArray();
 		}
 
 		// Presses the scheduler's Run Now, on the scheduler tab of the general settings.
@@ -264,7 +260,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string scheduler = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=2");
 			string page = _web.Get(scheduler);
-			_web.Post(scheduler, page, null, null, Fields(WebSession.Name(page, "ForceSchedulerButton"), "Run Now"));
+			_web.Post(scheduler, page, null, null, WebSession.Fields(page, "ForceSchedulerButton", "Run Now"));
 		}
 
 		// Imports file under name through the import popup of the language tab at path, as its toolbar button does:
@@ -273,8 +269,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string page = _web.Get(path);
 			string import = Opened(path, page, "ImportLanguagePopup.aspx");
-			using (HttpWebResponse response = _web.Upload(import, _web.Get(import), "ImportLanguageInputField", "language.xml", file,
-				Fields("LanguageNameTextBox", name, "ImportLanguageButton", "Import")))
+			string popup = _web.Get(import);
+			using (HttpWebResponse response = _web.Upload(import, popup, "ImportLanguageInputField", "language.xml", file,
+				WebSession.Fields(popup, "LanguageNameTextBox", name, "ImportLanguageButton", "Import")))
 			{
 				Assert.Contains("window.close();", WebSession.Text(response));
 			}
@@ -286,7 +283,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string page = _web.Get(path);
 			string filter = WebSession.Name(page, "LanguageFilterDropdownList");
-			return _web.Post(path, page, filter, "", Fields(filter, Regex.Match(page, "<option[^>]*value=\"(\\d)\">" + text + "<").Groups[1].Value));
+			return _web.Post(path, page, filter, "", WebSession.Fields(page, filter, Regex.Match(page, "<option[^>]*value=\"(\\d)\">" + text + "<").Groups[1].Value));
 		}
 
 		// Clicks the toolbar button with text on page: the toolbar's postback with the button's index.
@@ -311,16 +308,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Match row = Regex.Match(page, "name=\"([^\"]+\\$SelectCheckBox)\"[^>]*/>\\s*</td><td[^>]*>(?:<div[^>]*><span[^>]*>)?" + Regex.Escape(text) + "<");
 			Assert.True(row.Success, "no row " + text);
 			return row.Groups[1].Value;
-		}
-
-		static NameValueCollection Fields(params string[] pairs)
-		{
-			NameValueCollection fields = new NameValueCollection();
-			for (int i = 0; i + 1 < pairs.Length; i += 2)
-			{
-				fields[pairs[i]] = pairs[i + 1];
-			}
-			return fields;
 		}
 
 		static string Option(long id)

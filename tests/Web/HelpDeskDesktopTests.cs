@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -213,7 +212,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.Equal(count, Count(page, node));
 
 				string list = web.Post(path, page, Tree(page), node, null);
-				List<long> listed = Listed(list, "IncidentPreviewFrame.aspx");
+				List<long> listed = WebSession.Listed(list, "IncidentPreviewFrame.aspx");
 				foreach (long incident in listed)
 				{
 					Assert.Equal(value, Convert.ToInt64(WebSession.Scalar("SELECT " + column + " FROM Incident WHERE IncidentID = @id", "@id", incident)));
@@ -249,7 +248,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string node = "0." + WebSession.Scalar("SELECT COUNT(*) FROM IncidentStatus WHERE IncidentStatusID < @status", "@status", status);
 				int count = Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Incident WHERE AssigneeID = 2 AND IncidentStatusID = @status", "@status", status));
 				Assert.Equal(count, Count(page, node));
-				List<long> listed = Listed(web.Post(path, page, Tree(page), node, null), "IncidentPreviewFrame.aspx");
+				List<long> listed = WebSession.Listed(web.Post(path, page, Tree(page), node, null), "IncidentPreviewFrame.aspx");
 				foreach (long incident in listed)
 				{
 					Assert.Equal(2L, Convert.ToInt64(WebSession.Scalar("SELECT AssigneeID FROM Incident WHERE IncidentID = @id", "@id", incident)));
@@ -260,7 +259,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				}
 			}
 
-			List<long> mine = Listed(web.Get("IncidentManagementDesktop/MyWorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
+			List<long> mine = WebSession.Listed(web.Get("IncidentManagementDesktop/MyWorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
 			Assert.Contains(data.WorkOrders[0], mine);
 			Assert.DoesNotContain(data.WorkOrders[1], mine);
 			foreach (long workOrder in mine)
@@ -274,7 +273,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void WorkOrdersTabListsTheWorkOrdersAndThePreviewShowsTheChosenOne()
 		{
-			List<long> listed = Listed(web.Get("IncidentManagementDesktop/WorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
+			List<long> listed = WebSession.Listed(web.Get("IncidentManagementDesktop/WorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
 			Assert.Contains(data.WorkOrders[0], listed);
 			Assert.Contains(data.WorkOrders[1], listed);
 
@@ -290,11 +289,11 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "IncidentManagementDesktop/UsersFrame.aspx";
 			string page = web.Get(path);
-			Assert.NotEmpty(Listed(page, "UsersPreviewFrame.aspx"));
+			Assert.NotEmpty(WebSession.Listed(page, "UsersPreviewFrame.aspx"));
 			NameValueCollection find = new NameValueCollection();
 			find[WebSession.Name(page, "FindTextBox")] = data.Tag;
 			find[WebSession.Name(page, "GoButton")] = "Go";
-			List<long> found = Listed(web.Post(path, page, null, null, find), "UsersPreviewFrame.aspx");
+			List<long> found = WebSession.Listed(web.Post(path, page, null, null, find), "UsersPreviewFrame.aspx");
 			found.Sort();
 			Assert.Equal(new long[] { data.ServiceUser, data.InactiveUser, data.Administrator }, found.ToArray());
 
@@ -324,10 +323,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 			long email = Convert.ToInt64(WebSession.Scalar("SELECT EmailID FROM Email WHERE Title = @subject", "@subject", subject));
 			string list = web.Get("IncidentManagementDesktop/EmailFrame.aspx");
-			Match row = Regex.Match(list, "<tr[^>]*>((?:(?!</tr>).)*fDisplaySelectedEmail\\(" + email + "\\)(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline);
-			Assert.True(row.Success, "no row of e-mail " + email);
-			Assert.Contains(sender, row.Value);
-			Assert.Contains(subject, row.Value);
+			string row = SearchAndEmailQueueTests.Row(list, email);
+			Assert.True(row != null, "no row of e-mail " + email);
+			Assert.Contains(sender, row);
+			Assert.Contains(subject, row);
 
 			string preview = web.Get("IncidentManagementDesktop/EmailPreviewFrame.aspx?PrimaryKey=" + email);
 			Assert.Contains(subject, preview);
@@ -406,24 +405,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// The event target of the page's tree.
-		static string Tree(string page)
+		internal static string Tree(string page)
 		{
 			return Regex.Match(page, "__doPostBack\\(&#39;([^&]*GeneralTreeViewBaseControl)&#39;").Groups[1].Value;
-		}
-
-		// The keys of the rows a grid lists, as its rows load them into the preview frame.
-		static List<long> Listed(string page, string previewFrame)
-		{
-			List<long> keys = new List<long>();
-			foreach (Match match in Regex.Matches(page, Regex.Escape(previewFrame) + "\\?PrimaryKey=(\\d+)"))
-			{
-				long key = long.Parse(match.Groups[1].Value);
-				if (!keys.Contains(key))
-				{
-					keys.Add(key);
-				}
-			}
-			return keys;
 		}
 	}
 }

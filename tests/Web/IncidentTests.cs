@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -36,11 +33,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 			long technician = NewUser(name + "-technician", group);
 
 			string page = _web.Get(NewIncident);
-			page = Pick(NewIncident, page, "ServiceUserFindSingleEntity", requester);
-			long incident = Save(NewIncident, page, new NameValueCollection {
-				{ Field(page, "TitleTextBox"), name }, { Field(page, "DescriptionTextArea"), "The printer is on fire" },
-				{ Field(page, "PriorityDropdownList"), High.ToString() }, { Field(page, "IncidentCategoryDropdownList"), category.ToString() },
-				{ Field(page, "OriginDropdownlist"), origin.ToString() }, { Field(page, "GroupDropdownList"), SupportRepresentatives.ToString() } });
+			page = _web.Pick(NewIncident, page, "ServiceUserFindSingleEntity", null, requester);
+			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name, "DescriptionTextArea", "The printer is on fire",
+				"PriorityDropdownList", High.ToString(), "IncidentCategoryDropdownList", category.ToString(), "OriginDropdownlist", origin.ToString(),
+				"GroupDropdownList", SupportRepresentatives.ToString()));
 			DataRow row = WebSession.Query("SELECT * FROM Incident WHERE IncidentID = @ID", "@ID", incident).Rows[0];
 			Assert.Equal(name, row["Title"]);
 			Assert.Equal(new object[] { requester, High, category, origin, SupportRepresentatives, Open },
@@ -50,11 +46,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// reassigned to another group and its technician, pending, with a note
 			string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
 			page = _web.Get(url);
-			page = _web.Post(url, page, Field(page, "GroupDropdownList"), "", new NameValueCollection { { Field(page, "GroupDropdownList"), group.ToString() } });
-			page = Pick(url, page, "SupportRepresentativeFindSingleEntity", technician);
-			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection {
-				{ Field(page, "StatusDropDownList"), Pending.ToString() }, { Field(page, "ResolutionTextArea"), "Fire brigade called" },
-				{ Field(page, "NoteTextBox"), "Keep away from the printer" } });
+			page = _web.Post(url, page, WebSession.Name(page, "GroupDropdownList"), "", WebSession.Fields(page, "GroupDropdownList", group.ToString()));
+			page = _web.Pick(url, page, "SupportRepresentativeFindSingleEntity", null, technician);
+			page = _web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "StatusDropDownList", Pending.ToString(),
+				"ResolutionTextArea", "Fire brigade called", "NoteTextBox", "Keep away from the printer"));
 			DataTable history = History(incident);
 			Assert.Equal(2, history.Rows.Count);
 			Assert.Equal(new object[] { group, technician, Pending, "Keep away from the printer" },
@@ -66,11 +61,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// the history tab opens each entry in its own window
 			Assert.Contains("IncidentHistoryEdit.aspx?PrimaryKey=" + history.Rows[1]["IncidentHistoryID"], page);
 			string entry = _web.Get("IncidentManagementDesktop/IncidentHistoryEdit.aspx?PrimaryKey=" + history.Rows[1]["IncidentHistoryID"]);
-			Assert.Equal("Fire brigade called", WebSession.Form(entry)[Field(entry, "ResolutionTextArea")]);
+			Assert.Equal("Fire brigade called", WebSession.Form(entry)[WebSession.Name(entry, "ResolutionTextArea")]);
 
 			// closed with a closure classification
-			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection {
-				{ Field(page, "StatusDropDownList"), Closed.ToString() }, { Field(page, "ClosureClassificationDropdownlist"), closure.ToString() } });
+			page = _web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "StatusDropDownList", Closed.ToString(), "ClosureClassificationDropdownlist", closure.ToString()));
 			row = WebSession.Query("SELECT * FROM Incident WHERE IncidentID = @ID", "@ID", incident).Rows[0];
 			Assert.Equal(new object[] { Closed, closure }, new object[] { row["IncidentStatusID"], row["ClosureClassificationID"] });
 			history = History(incident);
@@ -86,8 +80,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			long requester = NewUser(name + "-requester", 5);
 			long group = Insert("Groups", "GroupName", name);
 			NewUser(name + "-technician", group);
-			string outgoing = Path.Combine(WebSession.MailServer("outgoing"), "new");
-			string[] before = Directory.GetFiles(outgoing);
+			string[] before = WebSession.OutgoingMails();
 			// the service level tells the incident's owner of new incidents and the members of the new group of a reassignment
 			object rules = WebSession.Scalar("SELECT MAX(ServiceLevelNotificationUserID) FROM ServiceLevel_NotificationRule_UserToNotify");
 			WebSession.Query("INSERT INTO ServiceLevel_NotificationRule_UserToNotify (NotificationRuleID, ServiceLevelID, UserToNotifyID) VALUES (1, @Level, 1)", "@Level", DefaultServiceLevel);
@@ -98,11 +91,11 @@ namespace Renridor.ServiceDesk.Tests.Web
 			try
 			{
 				string page = _web.Get(NewIncident);
-				page = Pick(NewIncident, page, "ServiceUserFindSingleEntity", requester);
-				incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name }, { Field(page, "DescriptionTextArea"), "Mail me" } });
+				page = _web.Pick(NewIncident, page, "ServiceUserFindSingleEntity", null, requester);
+				incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name, "DescriptionTextArea", "Mail me"));
 				string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
 				page = _web.Get(url);
-				_web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection { { Field(page, "GroupDropdownList"), group.ToString() } });
+				_web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "GroupDropdownList", group.ToString()));
 			}
 			finally
 			{
@@ -110,7 +103,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				WebSession.Query("DELETE FROM ServiceLevel_NotificationRule_UserToNotify WHERE ServiceLevelNotificationUserID > @Last", "@Last", rules is DBNull ? 0L : rules);
 			}
 
-			string[] mails = Directory.GetFiles(outgoing).Except(before).Select(File.ReadAllText).ToArray();
+			string[] mails = WebSession.OutgoingMails().Except(before).ToArray();
 			string created = Assert.Single(mails, mail => mail.Contains("To: <" + name + "-requester@example.org>"));
 			Assert.Contains("Subject: New incident [ID: " + incident + "]", created);
 			Assert.Contains("A new incident was logged in Renridor Help Desk.", created);
@@ -127,21 +120,21 @@ namespace Renridor.ServiceDesk.Tests.Web
 			byte[] content = new byte[5000];
 			new Random().NextBytes(content);
 			string page = _web.Get(NewIncident);
-			string button = Field(page, "UploadAttachementsButton");
+			string button = WebSession.Name(page, "UploadAttachementsButton");
 			string popup = Popup(page, button).Replace("../", "");
 			string upload = _web.Get(popup);
-			using (HttpWebResponse response = _web.Upload(popup, upload, Field(upload, "UploadFileInputField"), name + ".bin", content,
-				new NameValueCollection { { Field(upload, "UploadFileButton"), "Upload" } }))
+			using (HttpWebResponse response = _web.Upload(popup, upload, WebSession.Name(upload, "UploadFileInputField"), name + ".bin", content,
+				WebSession.Fields(upload, "UploadFileButton", "Upload")))
 			{
 				upload = WebSession.Text(response);
 			}
 			Assert.Contains(name + ".bin", upload);
-			_web.Post(popup, upload, null, null, new NameValueCollection { { Field(upload, "OkButton"), "OK" } });
+			_web.Post(popup, upload, null, null, WebSession.Fields(upload, "OkButton", "OK"));
 			// the strip's button, held back while the popup was open, posts the page back
 			page = _web.Post(NewIncident, page, null, null, new NameValueCollection { { button, "Attach Files" } });
 			Assert.Contains("'\">" + name + ".bin</span>", page);
 
-			long incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name } });
+			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name));
 			long attachment = Convert.ToInt64(WebSession.Scalar("SELECT a.AttachmentID FROM Attachment_IncidentHistory a JOIN IncidentHistory h ON h.IncidentHistoryID = a.IncidentHistoryID WHERE h.IncidentID = @ID", "@ID", incident));
 			page = _web.Get("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident);
 			Assert.Contains("HiddenDownloadFrame.aspx?FileID=" + attachment + "'\">" + name + ".bin</span>", page);
@@ -163,15 +156,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 			WebSession.Query("INSERT INTO Role_IncidentTemplate (RoleID, IncidentTemplateID) VALUES (2, @ID)", "@ID", template);
 
 			string picker = _web.Get("CommonDialogs/SelectIncidentTemplatePopup.aspx");
-			picker = _web.Post("CommonDialogs/SelectIncidentTemplatePopup.aspx", picker, null, null, new NameValueCollection {
-				{ Field(picker, "TemplateListBox"), template.ToString() }, { Field(picker, "OkButton"), "OK" } });
+			picker = _web.Post("CommonDialogs/SelectIncidentTemplatePopup.aspx", picker, null, null, WebSession.Fields(picker, "TemplateListBox", template.ToString(), "OkButton", "OK"));
 			string url = Regex.Match(picker, "window.open\\('\\.\\./([^']*)'").Groups[1].Value;
 			Assert.Equal("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=0&IncidentTemplateID=" + template + "&UserID=0", url);
 			string page = _web.Get(url);
 			NameValueCollection form = WebSession.Form(page);
 			Assert.Equal(new string[] { name + " title", "Toner is empty", "3", "2", "1", category.ToString() }, new string[] {
-				form[Field(page, "TitleTextBox")], form[Field(page, "DescriptionTextArea")], form[Field(page, "GroupDropdownList")],
-				form[Field(page, "StatusDropDownList")], form[Field(page, "PriorityDropdownList")], form[Field(page, "IncidentCategoryDropdownList")] });
+				form[WebSession.Name(page, "TitleTextBox")], form[WebSession.Name(page, "DescriptionTextArea")], form[WebSession.Name(page, "GroupDropdownList")],
+				form[WebSession.Name(page, "StatusDropDownList")], form[WebSession.Name(page, "PriorityDropdownList")], form[WebSession.Name(page, "IncidentCategoryDropdownList")] });
 
 			long incident = Save(url, page, null);
 			DataRow row = WebSession.Query("SELECT * FROM Incident WHERE IncidentID = @ID", "@ID", incident).Rows[0];
@@ -184,11 +176,11 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string name = Unique("article");
 			string page = _web.Get(NewIncident);
-			long incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name }, { Field(page, "DescriptionTextArea"), "Paper jam" } });
+			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name, "DescriptionTextArea", "Paper jam"));
 			string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
 			page = _web.Get(url);
 			// the toolbar's third button: save, close and send to the knowledge base
-			page = _web.Post(url, page, "GPE$GT$MT", "2", new NameValueCollection { { Field(page, "ResolutionTextArea"), "Opened the tray" } });
+			page = _web.Post(url, page, "GPE$GT$MT", "2", WebSession.Fields(page, "ResolutionTextArea", "Opened the tray"));
 			Assert.Contains("window.close()", page);
 			DataRow article = WebSession.Query("SELECT * FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", name).Rows[0];
 			Assert.Contains("<b>Description - Administrator", (string)article["Body"]);
@@ -201,20 +193,19 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string name = Unique("workorder");
 			string page = _web.Get(NewIncident);
-			long incident = Save(NewIncident, page, new NameValueCollection { { Field(page, "TitleTextBox"), name } });
+			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name));
 			WebSession.Query("INSERT INTO WorkOrderTemplate (WorkOrderTemplateName, WorkOrderTitle, WorkOrderStatusID, PriorityID, AssigeeGroupID, Description) " +
 				"VALUES (@Name, @Title, 2, 4, 3, 'Order new toner')", "@Name", name, "@Title", name + " title");
 			long template = Convert.ToInt64(WebSession.Scalar("SELECT WorkOrderTemplateID FROM WorkOrderTemplate WHERE WorkOrderTemplateName = @Name", "@Name", name));
 
 			string picker = _web.Get("CommonDialogs/SelectWorkOrderTemplatePopup.aspx");
-			picker = _web.Post("CommonDialogs/SelectWorkOrderTemplatePopup.aspx", picker, null, null, new NameValueCollection {
-				{ Field(picker, "TemplateListBox"), template.ToString() }, { Field(picker, "OkButton"), "OK" } });
+			picker = _web.Post("CommonDialogs/SelectWorkOrderTemplatePopup.aspx", picker, null, null, WebSession.Fields(picker, "TemplateListBox", template.ToString(), "OkButton", "OK"));
 			string url = Regex.Match(picker, "window.open\\('\\.\\./([^']*)'").Groups[1].Value;
 			page = _web.Get(url);
-			Assert.Equal("Order new toner", WebSession.Form(page)[Field(page, "ResolutionTextArea")]);
-			page = Pick(url, page, "RelatedToIncidentFindSingleEntity", incident);
-			Assert.Equal(incident.ToString(), WebSession.Form(page)[Field(page, "RelatedToIncidentIDTextBox")]);
-			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection { { Field(page, "NoteTextBox"), "Ask purchasing" } });
+			Assert.Equal("Order new toner", WebSession.Form(page)[WebSession.Name(page, "ResolutionTextArea")]);
+			page = _web.Pick(url, page, "RelatedToIncidentFindSingleEntity", null, incident);
+			Assert.Equal(incident.ToString(), WebSession.Form(page)[WebSession.Name(page, "RelatedToIncidentIDTextBox")]);
+			page = _web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "NoteTextBox", "Ask purchasing"));
 			long workOrder = Convert.ToInt64(Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>").Groups[1].Value);
 			DataRow row = WebSession.Query("SELECT * FROM WorkOrder WHERE WorkOrderID = @ID", "@ID", workOrder).Rows[0];
 			Assert.Equal(new object[] { name + " title", 2L, 4L, 3L, incident, "Order new toner" },
@@ -223,14 +214,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// edited: completed; each save is a history entry, which opens in its own window
 			url = "IncidentManagementDesktop/WorkOrderEdit.aspx?PrimaryKey=" + workOrder;
 			page = _web.Get(url);
-			page = _web.Post(url, page, "GPE$GT$MT", "0", new NameValueCollection {
-				{ Field(page, "StatusDropDownList"), "3" }, { Field(page, "ResolutionTextArea"), "Toner replaced" } });
+			page = _web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "StatusDropDownList", "3", "ResolutionTextArea", "Toner replaced"));
 			DataTable history = WebSession.Query("SELECT * FROM WorkOrderHistory WHERE WorkOrderID = @ID ORDER BY WorkOrderHistoryID", "@ID", workOrder);
 			Assert.Equal(new object[] { 2L, "Ask purchasing", 3L, "Toner replaced" },
 				new object[] { history.Rows[0]["WorkOrderStatusID"], history.Rows[0]["Note"], history.Rows[1]["WorkOrderStatusID"], history.Rows[1]["Description"] });
 			Assert.Contains("WorkOrderHistoryEdit.aspx?PrimaryKey=" + history.Rows[0]["WorkOrderHistoryID"], page);
 			page = _web.Get("IncidentManagementDesktop/WorkOrderHistoryEdit.aspx?PrimaryKey=" + history.Rows[0]["WorkOrderHistoryID"]);
-			Assert.Equal("Order new toner", WebSession.Form(page)[Field(page, "ResolutionTextArea")]);
+			Assert.Equal("Order new toner", WebSession.Form(page)[WebSession.Name(page, "ResolutionTextArea")]);
 		}
 
 		[Fact]
@@ -238,7 +228,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string description = Unique("untitled");
 			string page = _web.Get(NewIncident);
-			page = _web.Post(NewIncident, page, "GPE$GT$MT", "0", new NameValueCollection { { Field(page, "DescriptionTextArea"), description } });
+			page = _web.Post(NewIncident, page, "GPE$GT$MT", "0", WebSession.Fields(page, "DescriptionTextArea", description));
 			string message = HttpUtility.UrlDecode(Popup(page, "MessagePopup.aspx"));
 			Assert.Contains("Text=Please enter the title of the incident.<br>&Title=Validation Errors", message);
 			Assert.Null(WebSession.Scalar("SELECT IncidentHistoryID FROM IncidentHistory WHERE Description = @Text", "@Text", description));
@@ -247,11 +237,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private static string Unique(string prefix)
 		{
 			return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10);
-		}
-
-		private static string Field(string page, string id)
-		{
-			return WebSession.Name(page, id);
 		}
 
 		private static long Insert(string table, string column, string value)
@@ -283,16 +268,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Match popup = Regex.Match(script, "showModalDialog\\('([^']*" + (tag.Success ? "" : Regex.Escape(field)) + "[^']*)'");
 			Assert.True(popup.Success, "no popup " + field);
 			return popup.Groups[1].Value;
-		}
-
-		// chooses an entity in the finder of a FindSingleEntity control; the held-back click of its button then posts the page
-		private string Pick(string url, string page, string finder, long id)
-		{
-			string button = Field(page, finder + "$FindImageButton");
-			string popup = Popup(page, button).TrimStart('/');
-			string list = _web.Get(popup);
-			_web.Post(popup, list, null, null, new NameValueCollection { { Field(list, "EntityListBox"), id.ToString() }, { Field(list, "OkButton"), "OK" } });
-			return _web.Post(url, page, null, null, new NameValueCollection { { button + ".x", "5" }, { button + ".y", "5" } });
 		}
 
 		// the toolbar's Save; the saved incident's number is in the window title

@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
-using Renridor.ServiceDesk.Tests.Business;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Web
@@ -26,7 +22,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// an administrator of this test's own, with the password "oldpassword"; a user of another kind has no
 			// licence to log in with the new password
 			WebSession.Query("INSERT INTO Users (FirstName, LastName, Email, Password, UserName, LanguageID, ReceiveEmails, Active) VALUES (@First, @Last, @Email, @Password, @UserName, 40, 1, 1)",
-				"@First", "Forgetful", "@Last", "Administrator", "@Email", email, "@Password", Sha1("oldpassword"), "@UserName", userName);
+				"@First", "Forgetful", "@Last", "Administrator", "@Email", email, "@Password", WebSession.Sha1("oldpassword"), "@UserName", userName);
 			long userID = Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @UserName", "@UserName", userName));
 			WebSession.Query("INSERT INTO User_Role (UserID, RoleID) VALUES (@UserID, 2)", "@UserID", userID);
 			object sending = WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = 15");
@@ -34,19 +30,19 @@ namespace Renridor.ServiceDesk.Tests.Web
 			try
 			{
 				// an empty field: the popup stays open with its message, and nothing is sent
-				int mails = OutgoingMails().Length;
+				int mails = WebSession.OutgoingMails().Length;
 				string popup = ForgotPassword(new WebSession(), "");
 				Assert.Contains("Enter your e-mail address. A new password will be sent to it.", popup);
 				Assert.DoesNotContain("window.close();", popup);
 
 				// an e-mail no user has: the popup closes, nothing is sent and no password changes
 				Assert.Contains("window.close();", ForgotPassword(new WebSession(), "nobody" + tag + "@example.org"));
-				Assert.Equal(mails, OutgoingMails().Length);
-				Assert.Equal(Sha1("oldpassword"), WebSession.Scalar("SELECT Password FROM Users WHERE UserID = @UserID", "@UserID", userID));
+				Assert.Equal(mails, WebSession.OutgoingMails().Length);
+				Assert.Equal(WebSession.Sha1("oldpassword"), WebSession.Scalar("SELECT Password FROM Users WHERE UserID = @UserID", "@UserID", userID));
 
 				// the user's e-mail: a mail with the new password, which logs in; the old one is refused
 				Assert.Contains("window.close();", ForgotPassword(new WebSession(), email));
-				string mail = Assert.Single(OutgoingMails(), delegate (string text) { return text.Contains("X-RcptTo: " + email); });
+				string mail = Assert.Single(WebSession.OutgoingMails(), delegate (string text) { return text.Contains("X-RcptTo: " + email); });
 				Match password = Regex.Match(mail, "Your new password is: (\\S+)");
 				Assert.True(password.Success, mail);
 				using (HttpWebResponse response = new WebSession().LogIn(userName, password.Groups[1].Value))
@@ -116,53 +112,16 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string login = web.Get("LogIn.aspx");
 			string path = HttpUtility.HtmlDecode(Regex.Match(login, "showModalDialog\\(&#39;(CommonDialogs/ForgotYourPasswordPopup\\.aspx[^']*?)&#39;").Groups[1].Value);
-			NameValueCollection changes = new NameValueCollection();
-			changes["EmailTextbox"] = email;
-			changes["OkButton"] = "OK";
-			string answer = web.Post(path, web.Get(path), null, null, changes);
-			changes = new NameValueCollection();
-			changes["ForgottenPasswordButton"] = "Forgot your password?";
-			web.Post("LogIn.aspx", login, null, null, changes);
+			string popup = web.Get(path);
+			string answer = web.Post(path, popup, null, null, WebSession.Fields(popup, "EmailTextbox", email, "OkButton", "OK"));
+			web.Post("LogIn.aspx", login, null, null, WebSession.Fields(login, "ForgottenPasswordButton", "Forgot your password?"));
 			return answer;
 		}
 
 		static NameValueCollection RegisterFields(string page, string userName, string lastName)
 		{
-			NameValueCollection changes = new NameValueCollection();
-			changes[WebSession.Name(page, "UserNameTextBox")] = userName;
-			changes[WebSession.Name(page, "PasswordTextBox")] = "secret1";
-			changes[WebSession.Name(page, "FirstNameTextBox")] = "Rita";
-			changes[WebSession.Name(page, "LastNameTextBox")] = lastName;
-			changes[WebSession.Name(page, "EmailTextBox")] = userName + "@example.org";
-			changes[WebSession.Name(page, "BusinessUnitTextBox")] = "Unit of " + userName;
-			return changes;
-		}
-
-		static string Sha1(string text)
-		{
-			return System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(text, "sha1");
-		}
-
-		/// <summary>
-		/// The mails the SMTP server of scripts/mailserver has been given (the files of its Maildir folder, as text).
-		/// </summary>
-		static string[] OutgoingMails()
-		{
-			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" outgoing");
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			string folder;
-			using (Process script = Process.Start(start))
-			{
-				folder = script.StandardOutput.ReadToEnd().Trim();
-				script.WaitForExit();
-			}
-			List<string> mails = new List<string>();
-			foreach (string file in Directory.GetFiles(Path.Combine(folder, "new")))
-			{
-				mails.Add(File.ReadAllText(file));
-			}
-			return mails.ToArray();
+			return WebSession.Fields(page, "UserNameTextBox", userName, "PasswordTextBox", "secret1", "FirstNameTextBox", "Rita", "LastNameTextBox", lastName,
+				"EmailTextBox", userName + "@example.org", "BusinessUnitTextBox", "Unit of " + userName);
 		}
 	}
 }

@@ -59,22 +59,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "IncidentManagementDesktop/MyIncidentsFrame.aspx";
 			string page = web.Get(path);
-			string tree = Regex.Match(page, "__doPostBack\\(&#39;([^&]*GeneralTreeViewBaseControl)&#39;").Groups[1].Value;
-			page = web.Post(path, page, tree, "0.0", null);
+			page = web.Post(path, page, HelpDeskDesktopTests.Tree(page), "0.0", null);
 			string popup = Regex.Match(WebUtility.HtmlDecode(page), "/(Printing/PrintPreviewPopup\\.aspx\\?PrimaryKeyArray=[0-9,]+&PrintType=4)'").Groups[1].Value;
 			string list = Frames(popup, "ViewIncidentListFrame");
 			Assert.Contains(">" + data.Tag + " incident 0<", list);
 			Assert.Contains(">" + data.Tag + " incident 2<", list);
 			Assert.DoesNotContain(">" + data.Tag + " incident 1<", list);
-			System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
-			foreach (Match row in Regex.Matches(list, "IncidentEdit\\.aspx\\?PrimaryKey=(\\d+)"))
-			{
-				if (!rows.Contains(row.Groups[1].Value))
-				{
-					rows.Add(row.Groups[1].Value);
-				}
-			}
-			Assert.Equal(Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Incident WHERE AssigneeID = 2 AND IncidentStatusID = 1")), rows.Count);
+			Assert.Equal(Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Incident WHERE AssigneeID = 2 AND IncidentStatusID = 1")), WebSession.Listed(list, "IncidentEdit.aspx").Count);
 		}
 
 		// The export button of a list (the user editor's groups) opens the format picker under the list's name; the

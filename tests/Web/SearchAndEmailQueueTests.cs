@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using Renridor.ServiceDesk.BusinessEntities;
-using Renridor.ServiceDesk.BusinessProcesses;
-using Renridor.ServiceDesk.Tests.Business;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Web
@@ -70,7 +65,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("value=\"" + subject + "\"", page);
 			Assert.Contains("See the attached log.", page);
 
-			page = Pick(popup, page, "ServiceUserFindSingleEntity", 2);
+			page = _web.Pick(popup, page, "ServiceUserFindSingleEntity", null, 2);
 			_web.Post(popup, page, null, null, WebSession.Fields(page, "CreateButton", "Create incident"));
 
 			Assert.Equal("See the attached log.", ((string)WebSession.Scalar("SELECT Description FROM Incident WHERE Title = @Title", "@Title", subject)).Trim());
@@ -158,18 +153,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 			return _web.Post(Search, page, null, null, changes);
 		}
 
-		// The incidents the search grid lists, in the grid's order.
+		// The incidents the search grid lists, in the order of their keys.
 		private static long[] Listed(string page)
 		{
-			List<long> keys = new List<long>();
-			foreach (Match match in Regex.Matches(page, "IncidentEdit\\.aspx\\?PrimaryKey=(\\d+)&amp;"))
-			{
-				long key = long.Parse(match.Groups[1].Value);
-				if (!keys.Contains(key))
-				{
-					keys.Add(key);
-				}
-			}
+			List<long> keys = WebSession.Listed(page, "IncidentEdit.aspx");
 			keys.Sort();
 			return keys.ToArray();
 		}
@@ -186,21 +173,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// The row of the e-mail list that shows an e-mail; null when it lists none.
-		private static string Row(string page, long email)
+		internal static string Row(string page, long email)
 		{
 			Match row = Regex.Match(page, "<tr[^>]*>((?:(?!</tr>).)*fDisplaySelectedEmail\\(" + email + "\\)(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline);
 			return row.Success ? row.Value : null;
-		}
-
-		// Chooses an entity in the finder of a FindSingleEntity control; the held-back click of its button then posts the page.
-		private string Pick(string url, string page, string finder, long id)
-		{
-			string button = WebSession.Name(page, finder + "$FindImageButton");
-			Match tag = Regex.Match(page, "<input[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
-			string popup = Regex.Match(WebSession.Attribute(tag.Value, "onclick"), "showModalDialog\\('/?([^']*)'").Groups[1].Value;
-			string list = _web.Get(popup);
-			_web.Post(popup, list, null, null, new NameValueCollection { { WebSession.Name(list, "EntityListBox"), id.ToString() }, { WebSession.Name(list, "OkButton"), "OK" } });
-			return _web.Post(url, page, null, null, new NameValueCollection { { button + ".x", "5" }, { button + ".y", "5" } });
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.Data.SqlClient;
@@ -8,6 +9,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.Security;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Xunit;
@@ -304,6 +306,29 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// Chooses the entity id in the find popup of the FindSingleEntity control finder (after a search for find, where
+		/// given), OK; then the held-back click of the control's button posts back the opener, which takes the choice. The
+		/// opener's page is returned.
+		/// </summary>
+		public string Pick(string path, string page, string finder, string find, long id)
+		{
+			string button = Name(page, finder + "$FindImageButton");
+			Match tag = Regex.Match(page, "<input[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
+			Match popup = Regex.Match(Attribute(tag.Value, "onclick") ?? "", "showModalDialog\\('/?([^']*)'");
+			Assert.True(popup.Success, "no find popup for " + finder);
+			string list = Get(popup.Groups[1].Value);
+			if (find != null)
+			{
+				list = Post(popup.Groups[1].Value, list, null, null, Fields(list, "FindTextBox", find, "GoButton", "Go"));
+			}
+			Post(popup.Groups[1].Value, list, null, null, Fields(list, "EntityListBox", id.ToString(), "OkButton", "OK"));
+			NameValueCollection click = new NameValueCollection();
+			click[button + ".x"] = "5";
+			click[button + ".y"] = "5";
+			return Post(path, page, null, null, click);
+		}
+
+		/// <summary>
 		/// A grid's Add button as a browser runs it: the find popup it opens (the group filter set, the text found,
 		/// each where given), the rows whose first text column is one of names ticked, Add, OK; then the click that
 		/// opened the popup posts back the opener, which takes the chosen rows. The opener's page is returned.
@@ -366,6 +391,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// The mails the SMTP server of scripts/mailserver has been given, as text.
+		/// </summary>
+		public static string[] OutgoingMails()
+		{
+			return Array.ConvertAll(Directory.GetFiles(Path.Combine(MailServer("outgoing"), "new")), File.ReadAllText);
+		}
+
+		/// <summary>
 		/// Delivers a message from sender into the POP mailbox of scripts/mailserver; rest is what follows its Subject
 		/// line (further headers, an empty line, the body).
 		/// </summary>
@@ -411,6 +444,31 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// The keys of the rows a list links to target with (target?PrimaryKey=N), each once, in the list's order.
+		/// </summary>
+		public static List<long> Listed(string page, string target)
+		{
+			List<long> keys = new List<long>();
+			foreach (Match match in Regex.Matches(page, Regex.Escape(target) + "\\?PrimaryKey=(\\d+)"))
+			{
+				long key = long.Parse(match.Groups[1].Value);
+				if (!keys.Contains(key))
+				{
+					keys.Add(key);
+				}
+			}
+			return keys;
+		}
+
+		/// <summary>
+		/// A password as the site stores it.
+		/// </summary>
+		public static string Sha1(string password)
+		{
+			return FormsAuthentication.HashPasswordForStoringInConfigFile(password, "sha1");
+		}
+
+		/// <summary>
 		/// The connection string of the site's database as sa.
 		/// </summary>
 		public static string ConnectionString
@@ -438,6 +496,20 @@ namespace Renridor.ServiceDesk.Tests.Web
 				new SqlDataAdapter(command).Fill(table);
 				return table;
 			}
+		}
+
+		/// <summary>
+		/// The rows of a query on the site's database as text, "a:b,c:d" (a null as nothing); parameters as Query.
+		/// </summary>
+		public static string Rows(string sql, params object[] parameters)
+		{
+			DataTable table = Query(sql, parameters);
+			string[] rows = new string[table.Rows.Count];
+			for (int i = 0; i < rows.Length; i++)
+			{
+				rows[i] = string.Join(":", Array.ConvertAll(table.Rows[i].ItemArray, delegate (object value) { return Convert.ToString(value); }));
+			}
+			return string.Join(",", rows);
 		}
 
 		/// <summary>
