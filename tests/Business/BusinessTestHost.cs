@@ -28,7 +28,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 	public class BusinessDomain : IDisposable
 	{
 		public const string Database = "RenridorBusinessTest";
-		readonly AppDomain domain;
+		protected readonly AppDomain domain;
 		readonly string configuration;
 
 		public BusinessDomain() : this(Database)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -16,13 +15,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 {
 	/// <summary>
 	/// Incidents, work orders, groups, lookups and users in the site's database, made through the business
-	/// layer (002) in a domain whose configuration names that database as the web application's web.config
-	/// does. Every name begins with Tag. Three incidents of the user ServiceUser, each an index of the arrays
-	/// of values: 0 and 2 assigned to the administrator, 1 to ServiceUser; work order 0 (under incident 0)
-	/// assigned to the administrator, 1 to ServiceUser; an inactive user; a user of the administrators
-	/// (Administrator, who may log in: password secret1).
+	/// layer (002) in the domain of WebBusinessDomain. Every name begins with Tag. Three incidents of the user
+	/// ServiceUser, each an index of the arrays of values: 0 and 2 assigned to the administrator, 1 to ServiceUser;
+	/// work order 0 (under incident 0) assigned to the administrator, 1 to ServiceUser; an inactive user; a user of
+	/// the administrators (Administrator, who may log in: password secret1).
 	/// </summary>
-	public class HelpDeskDesktopData
+	public class HelpDeskDesktopData : WebBusinessDomain
 	{
 		public readonly string Tag = BusinessTestHost.Unique("desk");
 		public readonly long[] Incidents, WorkOrders;
@@ -35,43 +33,22 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 		public HelpDeskDesktopData()
 		{
-			string configuration = Path.Combine(Path.GetTempPath(), Tag + ".config");
-			File.WriteAllText(configuration, "<?xml version=\"1.0\"?>\n<configuration>\n  <appSettings>\n    <add key=\"connectionString\" value=\""
-				+ WebSession.ConnectionString + "\" />\n  </appSettings>\n</configuration>\n");
-			AppDomainSetup setup = new AppDomainSetup();
-			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
-			setup.ConfigurationFile = configuration;
-			AppDomain domain = AppDomain.CreateDomain(Tag, null, setup);
-			try
-			{
-				domain.SetData("tag", Tag);
-				domain.DoCallBack(Make);
-				Incidents = (long[])domain.GetData("incidents");
-				WorkOrders = (long[])domain.GetData("workOrders");
-				Groups = (long[])domain.GetData("groups");
-				Categories = (long[])domain.GetData("categories");
-				Origins = (long[])domain.GetData("origins");
-				Closures = (long[])domain.GetData("closures");
-				Services = (long[])domain.GetData("services");
-				ServiceUser = (long)domain.GetData("serviceUser");
-				InactiveUser = (long)domain.GetData("inactiveUser");
-				Administrator = (long)domain.GetData("administrator");
-			}
-			finally
-			{
-				AppDomain.Unload(domain);
-				File.Delete(configuration);
-			}
+			domain.SetData("tag", Tag);
+			Run(Make);
+			Incidents = (long[])domain.GetData("incidents");
+			WorkOrders = (long[])domain.GetData("workOrders");
+			Groups = (long[])domain.GetData("groups");
+			Categories = (long[])domain.GetData("categories");
+			Origins = (long[])domain.GetData("origins");
+			Closures = (long[])domain.GetData("closures");
+			Services = (long[])domain.GetData("services");
+			ServiceUser = (long)domain.GetData("serviceUser");
+			InactiveUser = (long)domain.GetData("inactiveUser");
+			Administrator = (long)domain.GetData("administrator");
 		}
 
 		static void Make()
 		{
-			// Outside a web host the first use of System.Web gives System.Web's configuration the domain's place:
-			// its appSettings get the domain's settings (as in the business tests' domain).
-			NameValueCollection settings = new NameValueCollection(ConfigurationSettings.AppSettings);
-			new HttpRuntime();
-			ConfigurationSettings.AppSettings.Add(settings);
-
 			string tag = (string)AppDomain.CurrentDomain.GetData("tag");
 			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
 			long serviceUser = BusinessTestHost.NewUser(service, tag + "user", "secret1", tag + "user@example.org");
