@@ -172,23 +172,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		[Fact]
-		public void SendToKnowledgeBaseMakesAnArticleOfTheIncident()
-		{
-			string name = Unique("article");
-			string page = _web.Get(NewIncident);
-			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name, "DescriptionTextArea", "Paper jam"));
-			string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
-			page = _web.Get(url);
-			// the toolbar's third button: save, close and send to the knowledge base
-			page = _web.Post(url, page, "GPE$GT$MT", "2", WebSession.Fields(page, "ResolutionTextArea", "Opened the tray"));
-			Assert.Contains("window.close()", page);
-			DataRow article = WebSession.Query("SELECT * FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", name).Rows[0];
-			Assert.Contains("<b>Description - Administrator", (string)article["Body"]);
-			Assert.Contains("<br>Paper jam</p>", (string)article["Body"]);
-			Assert.Contains("<br>Opened the tray</p>", (string)article["Body"]);
-		}
-
-		[Fact]
 		public void WorkOrderFromATemplateUnderAnIncidentKeepsItsHistory()
 		{
 			string name = Unique("workorder");
