@@ -211,24 +211,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private void SaveProperties(bool publicKnowledgeBase, bool allowIndexing, string searchDisplay)
 		{
 			string page = _web.Get(KnowledgeBaseProperties);
-			NameValueCollection form = WebSession.Form(page);
-			form.Remove(WebSession.Name(page, "PublicKnowledgeBaseCheckBox"));
-			form.Remove(WebSession.Name(page, "AllowIndexingCheckBox"));
-			if (publicKnowledgeBase)
-			{
-				form[WebSession.Name(page, "PublicKnowledgeBaseCheckBox")] = "on";
-			}
-			if (allowIndexing)
-			{
-				form[WebSession.Name(page, "AllowIndexingCheckBox")] = "on";
-			}
-			form[WebSession.Name(page, "SearchDisplayModeRadioButtonList")] = searchDisplay;
-			form["__EVENTTARGET"] = "GPE$GT$MT";
-			form["__EVENTARGUMENT"] = "0";
-			using (HttpWebResponse response = _web.Send(KnowledgeBaseProperties, "Mozilla/5.0", form))
-			{
-				Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-			}
+			_web.Post(KnowledgeBaseProperties, page, "GPE$GT$MT", "0", WebSession.Fields(page, "PublicKnowledgeBaseCheckBox", publicKnowledgeBase ? "on" : null,
+				"AllowIndexingCheckBox", allowIndexing ? "on" : null, "SearchDisplayModeRadioButtonList", searchDisplay));
 		}
 
 		/// <summary>

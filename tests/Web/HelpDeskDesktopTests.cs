@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -267,10 +266,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			const string path = "IncidentManagementDesktop/UsersFrame.aspx";
 			string page = web.Get(path);
 			Assert.NotEmpty(WebSession.Listed(page, "UsersPreviewFrame.aspx"));
-			NameValueCollection find = new NameValueCollection();
-			find[WebSession.Name(page, "FindTextBox")] = data.Tag;
-			find[WebSession.Name(page, "GoButton")] = "Go";
-			List<long> found = WebSession.Listed(web.Post(path, page, null, null, find), "UsersPreviewFrame.aspx");
+			List<long> found = WebSession.Listed(web.Post(path, page, null, null, WebSession.Fields(page, "FindTextBox", data.Tag, "GoButton", "Go")), "UsersPreviewFrame.aspx");
 			found.Sort();
 			Assert.Equal(new long[] { data.ServiceUser, data.InactiveUser, data.Administrator }, found.ToArray());
 
@@ -325,9 +321,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.NotEqual("", path);
 			string page = own.Get(path);
 			Assert.True(SendMails(page));
-			NameValueCollection noMails = new NameValueCollection();
-			noMails.Add(WebSession.Name(page, "SendMailsCheckBox"), null);
-			own.Post(path, page, "GPE$GT$MT", "0", noMails);
+			own.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "SendMailsCheckBox", null));
 
 			Assert.False((bool)WebSession.Scalar("SELECT ReceiveEmails FROM Users WHERE UserID = @id", "@id", data.Administrator));
 			Assert.False(SendMails(own.Get("IncidentManagementDesktop/UsersPreviewFrame.aspx?PrimaryKey=" + data.Administrator)));

@@ -94,12 +94,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void AdministratorLogsInThroughTheSecondLogInPage()
 		{
-			WebSession web = new WebSession();
-			NameValueCollection form = WebSession.Form(web.Get("ntlm.aspx"));
-			form["UserNameTextBox"] = "administrator";
-			form["PasswordTextBox"] = "admin";
-			form["LogInButton"] = "Log In";
-			using (HttpWebResponse response = web.Send("ntlm.aspx", "Mozilla/5.0", form))
+			using (HttpWebResponse response = new WebSession().LogIn("ntlm.aspx", "administrator", "admin"))
 			{
 				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
 				Assert.EndsWith("default.aspx", response.Headers["Location"]);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.Data;
 using System.Net;
 using System.Text;
@@ -114,10 +113,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			{
 				return picker;
 			}
-			NameValueCollection choice = new NameValueCollection();
-			choice[WebSession.Name(picker, "DropDownListFormats")] = format;
-			choice[WebSession.Name(picker, "ButtonOk")] = "OK";
-			Assert.Contains("window.close();", web.Post(export.Groups[1].Value, picker, null, null, choice));
+			Assert.Contains("window.close();", web.Post(export.Groups[1].Value, picker, null, null, WebSession.Fields(picker, "DropDownListFormats", format, "ButtonOk", "OK")));
 
 			page = web.Post(path, page, export.Groups[2].Value, export.Groups[3].Value, null);
 			string download = WebUtility.HtmlDecode(Regex.Match(page, "<iframe id=\"DownloadFrame\" src=\"\\.\\./([^\"]*)\"").Groups[1].Value);

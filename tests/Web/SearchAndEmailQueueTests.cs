@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -148,9 +147,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		// Sets field to value and presses the search popup's Find button.
 		private string Find(string page, string field, string value)
 		{
-			NameValueCollection changes = WebSession.Fields(page, field, value);
-			changes[WebSession.Name(page, "FindButton")] = "Go";
-			return _web.Post(Search, page, null, null, changes);
+			return _web.Post(Search, page, null, null, WebSession.Fields(page, field, value, "FindButton", "Go"));
 		}
 
 		// The incidents the search grid lists, in the order of their keys.

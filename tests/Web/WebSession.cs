@@ -119,11 +119,19 @@ namespace Renridor.ServiceDesk.Tests.Web
 		/// </summary>
 		public HttpWebResponse LogIn(string userName, string password)
 		{
-			NameValueCollection form = Form(Get("LogIn.aspx"));
+			return LogIn("LogIn.aspx", userName, password);
+		}
+
+		/// <summary>
+		/// Posts the log-in form of the log-in page at path (LogIn.aspx, ntlm.aspx) with its hidden fields.
+		/// </summary>
+		public HttpWebResponse LogIn(string path, string userName, string password)
+		{
+			NameValueCollection form = Form(Get(path));
 			form["UserNameTextBox"] = userName;
 			form["PasswordTextBox"] = password;
 			form["LogInButton"] = "Log In";
-			return Send("LogIn.aspx", "Mozilla/5.0", form);
+			return Send(path, "Mozilla/5.0", form);
 		}
 
 		/// <summary>
