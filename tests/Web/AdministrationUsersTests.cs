@@ -44,10 +44,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("value=\"Webber\"", _web.Get("AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + id));
 
 			// as an administrator the user may log in; the users tab's last log-ins list it
-			using (HttpWebResponse response = new WebSession().LogIn(name, "secret1"))
-			{
-				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-			}
+			WebSession.LoggedIn(name, "secret1");
 			string frame = _web.Get("ServiceDeskDesktop/UserFrame.aspx");
 			Assert.Contains(">" + name + "<", frame.Substring(frame.IndexOf("UserLoginLog_DesktopDataGridBase")));
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using Renridor.ServiceDesk.BusinessEntities;
@@ -311,11 +310,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void UserProfileSavesAChangedPreferenceThatTheNextPageShows()
 		{
-			WebSession own = new WebSession();
-			using (HttpWebResponse response = own.LogIn(data.Tag + "admin", "secret1"))
-			{
-				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-			}
+			WebSession own = WebSession.LoggedIn(data.Tag + "admin", "secret1");
 			string profile = HttpUtility.HtmlDecode(own.Get("IncidentManagementDesktop/UserProfileFrame.aspx"));
 			string path = Regex.Match(profile, "window\\.open\\('/(AdministrationDesktop/UserEdit\\.aspx\\?PrimaryKey=" + data.Administrator + "&[^']*)'").Groups[1].Value;
 			Assert.NotEqual("", path);

@@ -45,10 +45,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string mail = Assert.Single(WebSession.OutgoingMails(), delegate (string text) { return text.Contains("X-RcptTo: " + email); });
 				Match password = Regex.Match(mail, "Your new password is: (\\S+)");
 				Assert.True(password.Success, mail);
-				using (HttpWebResponse response = new WebSession().LogIn(userName, password.Groups[1].Value))
-				{
-					Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-				}
+				WebSession.LoggedIn(userName, password.Groups[1].Value);
 				using (HttpWebResponse response = new WebSession().LogIn(userName, "oldpassword"))
 				{
 					Assert.Contains("The user name or password is not correct.", WebSession.Text(response));

@@ -139,8 +139,16 @@ namespace Renridor.ServiceDesk.Tests.Web
 		/// </summary>
 		public static WebSession Administrator()
 		{
+			return LoggedIn("administrator", "admin");
+		}
+
+		/// <summary>
+		/// A session logged in as the user; fails unless the log-in page lets the user in.
+		/// </summary>
+		public static WebSession LoggedIn(string userName, string password)
+		{
 			WebSession session = new WebSession();
-			using (HttpWebResponse response = session.LogIn("administrator", "admin"))
+			using (HttpWebResponse response = session.LogIn(userName, password))
 			{
 				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
 			}
