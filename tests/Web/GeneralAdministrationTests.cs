@@ -32,14 +32,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string changed = (int.Parse(former) + 1).ToString();
 			try
 			{
-				Click(properties, page, "Save", WebSession.Fields(page, rows, changed));
+				_web.Click(properties, page, "Save", WebSession.Fields(page, rows, changed));
 				Assert.Equal(changed, Option(1));
 				Assert.Equal(changed, WebSession.Form(_web.Get(properties))[rows]);
 			}
 			finally
 			{
 				page = _web.Get(properties);
-				Click(properties, page, "Save", WebSession.Fields(page, rows, former));
+				_web.Click(properties, page, "Save", WebSession.Fields(page, rows, former));
 			}
 		}
 
@@ -150,13 +150,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string former = WebSession.Form(page)[defaultLanguage];
 				try
 				{
-					Click(languages, page, "Save", WebSession.Fields(page, defaultLanguage, language.ToString()));
+					_web.Click(languages, page, "Save", WebSession.Fields(page, defaultLanguage, language.ToString()));
 					Assert.Contains(text, new WebSession().Get("LogIn.aspx"));
 				}
 				finally
 				{
 					page = _web.Get(languages);
-					Click(languages, page, "Save", WebSession.Fields(page, defaultLanguage, former));
+					_web.Click(languages, page, "Save", WebSession.Fields(page, defaultLanguage, former));
 				}
 				Assert.Contains("E-mail:", new WebSession().Get("LogIn.aspx"));
 			}
@@ -175,18 +175,18 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string active = "SELECT Active FROM Languages WHERE LanguageName = @Name";
 
 			string page = Filter(languages, "Enabled languages");
-			page = Click(languages, page, "Disable", WebSession.Fields(page, RowBox(page, name), "on"));
+			page = _web.Click(languages, page, "Disable", WebSession.Fields(page, RowBox(page, name), "on"));
 			Assert.False(Convert.ToBoolean(WebSession.Scalar(active, "@Name", name)));
 			Assert.DoesNotContain(">" + name + "<", page);
 
 			page = Filter(languages, "Disabled languages");
-			page = Click(languages, page, "Enable", WebSession.Fields(page, RowBox(page, name), "on"));
+			page = _web.Click(languages, page, "Enable", WebSession.Fields(page, RowBox(page, name), "on"));
 			Assert.True(Convert.ToBoolean(WebSession.Scalar(active, "@Name", name)));
 
 			// removing asks first
 			page = Filter(languages, "Enabled languages");
 			_web.Confirm(page, "PopupConfirmation_MT");
-			page = Click(languages, page, "Remove Selected", WebSession.Fields(page, RowBox(page, name), "on"));
+			page = _web.Click(languages, page, "Remove Selected", WebSession.Fields(page, RowBox(page, name), "on"));
 			Assert.Null(WebSession.Scalar(active, "@Name", name));
 			Assert.DoesNotContain(">" + name + "<", page);
 		}
@@ -218,7 +218,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.Equal("", WebSession.Form(page)["LicenceKeyText"]);
 				Assert.Matches(new Regex("MembersDataGridBase.*>Administrator</span>", RegexOptions.Singleline), page);
 
-				string answer = HttpUtility.UrlDecode(Click(licensing, page, "Save", WebSession.Fields(page, "LicenceKeyText", "RENRIDOR-MADE-UP-KEY-0001")));
+				string answer = HttpUtility.UrlDecode(_web.Click(licensing, page, "Save", WebSession.Fields(page, "LicenceKeyText", "RENRIDOR-MADE-UP-KEY-0001")));
 				Assert.Contains("The license key is not valid.", answer);
 				Assert.Equal("", WebSession.Scalar("SELECT LicenseKey FROM License"));
 			}
@@ -242,7 +242,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				former.Add(name);
 				former.Add(form[name]);
 			}
-			Click(EmailSettings, page, "Save", changes);
+			_web.Click(EmailSettings, page, "Save", changes);
 			return former.ToArray();
 		}
 
@@ -275,7 +275,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			{
 				Assert.Contains("window.close();", WebSession.Text(response));
 			}
-			return Click(path, page, "Import", null);
+			return _web.Click(path, page, "Import", null);
 		}
 
 		// The language tab at path showing the languages of the filter item with text.
@@ -284,14 +284,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string page = _web.Get(path);
 			string filter = WebSession.Name(page, "LanguageFilterDropdownList");
 			return _web.Post(path, page, filter, "", WebSession.Fields(page, filter, Regex.Match(page, "<option[^>]*value=\"(\\d)\">" + text + "<").Groups[1].Value));
-		}
-
-		// Clicks the toolbar button with text on page: the toolbar's postback with the button's index.
-		string Click(string path, string page, string text, NameValueCollection changes)
-		{
-			Match button = Regex.Match(page, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;(\\d+)&#39;\\);\"><img[^>]*>&nbsp;" + Regex.Escape(text) + "&nbsp;");
-			Assert.True(button.Success, "no button " + text);
-			return _web.Post(path, page, button.Groups[1].Value, button.Groups[2].Value, changes);
 		}
 
 		// The address that page (got from path) opens in a window or dialog, whose path holds name.

@@ -104,8 +104,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			const string path = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=0&IncidentTemplateID=1&UserID=0";
 			string title = "Scanner offline " + _stamp;
 			string page = _web.Get(path);
-			string button = Regex.Match(page, "__doPostBack\\(&#39;GPE\\$GT\\$MT&#39;,&#39;(\\d+)&#39;\\);\"><img [^>]*>&nbsp;Send to Knowledge Base").Groups[1].Value;
-			_web.Post(path, page, "GPE$GT$MT", button, WebSession.Fields(page, "TitleTextBox", title, "DescriptionTextArea", "No light\r\non the front"));
+			_web.Click(path, page, "Send to Knowledge Base", WebSession.Fields(page, "TitleTextBox", title, "DescriptionTextArea", "No light\r\non the front"));
 			DataTable article = WebSession.Query("SELECT KnowledgeBaseItemID, Body FROM KnowledgeBaseItem WHERE Title = @Title", "@Title", title);
 			Assert.Equal(1, article.Rows.Count);
 			long id = Convert.ToInt64(article.Rows[0]["KnowledgeBaseItemID"]);

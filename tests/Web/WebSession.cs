@@ -256,6 +256,17 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// Clicks the toolbar button that shows text on page (got from path): the toolbar's postback with the button's
+		/// index and the changes, as Post.
+		/// </summary>
+		public string Click(string path, string page, string text, NameValueCollection changes)
+		{
+			Match button = Regex.Match(page, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;(\\d+)&#39;\\);\"><img[^>]*>&nbsp;" + Regex.Escape(text) + "&nbsp;");
+			Assert.True(button.Success, "no button " + text);
+			return Post(path, page, button.Groups[1].Value, button.Groups[2].Value, changes);
+		}
+
+		/// <summary>
 		/// PostBack that fails unless the answer is 200 and returns the page.
 		/// </summary>
 		public string Post(string path, string page, string eventTarget, string eventArgument, NameValueCollection changes)
