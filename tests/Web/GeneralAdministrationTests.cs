@@ -49,12 +49,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// an unknown sender's mail makes him a user (mode 2), and he is mailed his new account
 			string sender = "i25" + Guid.NewGuid().ToString("N").Substring(0, 10);
 			string[] former = SaveEmailSettings(Mailbox("EmailAutomationModeRadioButtonList", "2",
-				"OutgoingEmailServerTextbox", "127.0.0.1", "OutgoingEmailServerPortNumberTextbox", Port("RENRIDOR_SMTP_PORT", "10025"),
+				"OutgoingEmailServerTextbox", "127.0.0.1", "OutgoingEmailServerPortNumberTextbox", WebSession.Setting("RENRIDOR_SMTP_PORT", "10025"),
 				"EnableSendingEmailsCheckBox", "on"));
 			try
 			{
 				Assert.Equal("127.0.0.1", Option(9));
-				Assert.Equal(Port("RENRIDOR_SMTP_PORT", "10025"), Option(10));
+				Assert.Equal(WebSession.Setting("RENRIDOR_SMTP_PORT", "10025"), Option(10));
 				string page = _web.Get(EmailSettings);
 				Assert.Equal("127.0.0.1", WebSession.Form(page)[WebSession.Name(page, "OutgoingEmailServerTextbox")]);
 
@@ -94,7 +94,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string page = _web.Get(settings);
 			foreach (string server in new string[] { "POP3", "IMAP" })
 			{
-				string port = "POP3" == server ? Port("RENRIDOR_POP3_PORT", "10110") : Port("RENRIDOR_IMAP_PORT", "10143");
+				string port = "POP3" == server ? WebSession.Setting("RENRIDOR_POP3_PORT", "10110") : WebSession.Setting("RENRIDOR_IMAP_PORT", "10143");
 				string button = "POP3" == server ? "TestPOPButton" : "TestIMAPButton";
 				foreach (string password in new string[] { "secret", "wrong" })
 				{
@@ -250,7 +250,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		static string[] Mailbox(params string[] fields)
 		{
 			List<string> all = new List<string>(fields);
-			all.AddRange(new string[] { "POP3ServerTextbox", "127.0.0.1", "POP3PortTextbox", Port("RENRIDOR_POP3_PORT", "10110"),
+			all.AddRange(new string[] { "POP3ServerTextbox", "127.0.0.1", "POP3PortTextbox", WebSession.Setting("RENRIDOR_POP3_PORT", "10110"),
 				"POP3UsernameTextbox", "helpdesk", "POP3PasswordINPUT", "secret", "POPEnableCheckBox", "on" });
 			return all.ToArray();
 		}
@@ -305,11 +305,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		static string Option(long id)
 		{
 			return (string)WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = @ID", "@ID", id);
-		}
-
-		static string Port(string setting, string port)
-		{
-			return WebSession.Setting(setting, port);
 		}
 	}
 }
