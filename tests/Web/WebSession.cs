@@ -43,7 +43,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				StringBuilder text = new StringBuilder();
 				foreach (string key in form)
 				{
-					foreach (string value in form.GetValues(key) ?? new string[0])
+					foreach (string value in form.GetValues(key))
 					{
 						text.Append(text.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(key)).Append('=').Append(HttpUtility.UrlEncode(value));
 					}
