@@ -47,7 +47,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		public void SMTPSettingsPointedAtTheMailServerAreStoredAndCarryTheNotificationMails()
 		{
 			// an unknown sender's mail makes him a user (mode 2), and he is mailed his new account
-			string sender = "i25" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string sender = BusinessTestHost.Unique("i25");
 			string[] former = SaveEmailSettings(Mailbox("EmailAutomationModeRadioButtonList", "2",
 				"OutgoingEmailServerTextbox", "127.0.0.1", "OutgoingEmailServerPortNumberTextbox", WebSession.Setting("RENRIDOR_SMTP_PORT", "10025"),
 				"EnableSendingEmailsCheckBox", "on"));
@@ -73,7 +73,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void RunNowQueuesThePOPMailboxsMessages()
 		{
-			string subject = "i25 run now " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string subject = BusinessTestHost.Unique("i25 run now ");
 			string[] former = SaveEmailSettings(Mailbox("EmailAutomationModeRadioButtonList", "0"));
 			try
 			{
@@ -109,7 +109,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void LanguageExportedImportedUnderAnotherNameAndEditedShowsItsTextOnAPage()
 		{
-			string name = "AAAA " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string name = BusinessTestHost.Unique("AAAA ");
 			string languages = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=1");
 
 			// export English: its file holds every label
@@ -169,7 +169,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void LanguageIsDisabledEnabledAndDeleted()
 		{
-			string name = "AAAA " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string name = BusinessTestHost.Unique("AAAA ");
 			string languages = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=1");
 			Import(languages, name, File.ReadAllBytes(Path.Combine(BusinessDomain.Checkout, "013_RenridorServiceDeskSimpleWebInte/src/english.xml")));
 			string active = "SELECT Active FROM Languages WHERE LanguageName = @Name";

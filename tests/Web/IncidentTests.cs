@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
+using Renridor.ServiceDesk.Tests.Business;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Web
@@ -24,7 +25,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void IncidentIsCreatedReassignedNotedAndClosedInItsEditor()
 		{
-			string name = Unique("incident");
+			string name = BusinessTestHost.Unique("incident");
 			long category = Insert("IncidentCategory", "IncidentCategoryName", name);
 			long origin = Insert("IncidentOrigin", "IncidentOriginName", name);
 			long closure = Insert("ClosureClassification", "ClosureClassificationName", name);
@@ -76,7 +77,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void CreationAndReassignmentMailTheUsersOfTheNotificationRules()
 		{
-			string name = Unique("mail");
+			string name = BusinessTestHost.Unique("mail");
 			long requester = NewUser(name + "-requester", 5);
 			long group = Insert("Groups", "GroupName", name);
 			NewUser(name + "-technician", group);
@@ -116,7 +117,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void AttachmentUploadedToAnIncidentIsListedAndDownloadsUnchanged()
 		{
-			string name = Unique("attachment");
+			string name = BusinessTestHost.Unique("attachment");
 			byte[] content = new byte[5000];
 			new Random().NextBytes(content);
 			string page = _web.Get(NewIncident);
@@ -148,7 +149,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void IncidentFromATemplateCarriesTheTemplatesValues()
 		{
-			string name = Unique("template");
+			string name = BusinessTestHost.Unique("template");
 			long category = Insert("IncidentCategory", "IncidentCategoryName", name);
 			WebSession.Query("INSERT INTO IncidentTemplate (IncidentTemplateName, Title, Description, GroupID, IncidentStatusID, PriorityID, IncidentCategoryID, ServiceID) " +
 				"VALUES (@Name, @Title, 'Toner is empty', 3, 2, 1, @Category, 1)", "@Name", name, "@Title", name + " title", "@Category", category);
@@ -174,7 +175,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void WorkOrderFromATemplateUnderAnIncidentKeepsItsHistory()
 		{
-			string name = Unique("workorder");
+			string name = BusinessTestHost.Unique("workorder");
 			string page = _web.Get(NewIncident);
 			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name));
 			WebSession.Query("INSERT INTO WorkOrderTemplate (WorkOrderTemplateName, WorkOrderTitle, WorkOrderStatusID, PriorityID, AssigeeGroupID, Description) " +
@@ -209,17 +210,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void IncidentWithoutTitleShowsTheValidationMessageAndIsNotSaved()
 		{
-			string description = Unique("untitled");
+			string description = BusinessTestHost.Unique("untitled");
 			string page = _web.Get(NewIncident);
 			page = _web.Post(NewIncident, page, "GPE$GT$MT", "0", WebSession.Fields(page, "DescriptionTextArea", description));
 			string message = HttpUtility.UrlDecode(Popup(page, "MessagePopup.aspx"));
 			Assert.Contains("Text=Please enter the title of the incident.<br>&Title=Validation Errors", message);
 			Assert.Null(WebSession.Scalar("SELECT IncidentHistoryID FROM IncidentHistory WHERE Description = @Text", "@Text", description));
-		}
-
-		private static string Unique(string prefix)
-		{
-			return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10);
 		}
 
 		private static long Insert(string table, string column, string value)

@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
+using Renridor.ServiceDesk.Tests.Business;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Web
@@ -16,7 +17,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void ForgottenPasswordMailsANewPasswordThatLogsIn()
 		{
-			string tag = Guid.NewGuid().ToString("N").Substring(0, 10);
+			string tag = BusinessTestHost.Unique("");
 			string userName = "forgot" + tag;
 			string email = userName + "@example.org";
 			// an administrator of this test's own, with the password "oldpassword"; a user of another kind has no
@@ -63,7 +64,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			WebSession web = new WebSession();
 			string path = HttpUtility.HtmlDecode(Regex.Match(web.Get("LogIn.aspx"), "window\\.open\\(&#39;(Register\\.aspx[^&]*)&#39;").Groups[1].Value);
 			Assert.Equal("Register.aspx?PrimaryKey=0", path);
-			string userName = "registered" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string userName = BusinessTestHost.Unique("registered");
 
 			// a required field left empty: the page's message, and no user
 			string page = web.Get(path);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using Renridor.ServiceDesk.Tests.Business;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Web
@@ -18,7 +19,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private const long New = 1, InProgress = 2;
 
 		private readonly WebSession _web = WebSession.Administrator();
-		private readonly string _tag = "s" + Guid.NewGuid().ToString("N").Substring(0, 10);
+		private readonly string _tag = BusinessTestHost.Unique("s");
 
 		// Words of the subject, then a status, then a date range narrow the list to exactly the incidents that match.
 		[Fact]
