@@ -114,7 +114,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			try
 			{
 				SaveProperties(true, false, "Display search results in main frame");
-				Assert.Equal("True,False,1", string.Join(",", Values("SELECT OptionValue FROM Options WHERE OptionID IN (29, 30, 31) ORDER BY OptionID")));
+				Assert.Equal("True,False,1", WebSession.Rows("SELECT OptionValue FROM Options WHERE OptionID IN (29, 30, 31) ORDER BY OptionID"));
 
 				page = _web.Get(KnowledgeBaseProperties);
 				Assert.Matches("name=\"[^\"]*PublicKnowledgeBaseCheckBox\" checked=\"checked\"", page);
@@ -211,24 +211,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private void SaveProperties(bool publicKnowledgeBase, bool allowIndexing, string searchDisplay)
 		{
 			string page = _web.Get(KnowledgeBaseProperties);
-			NameValueCollection form = WebSession.Form(page);
-			form.Remove(WebSession.Name(page, "PublicKnowledgeBaseCheckBox"));
-			form.Remove(WebSession.Name(page, "AllowIndexingCheckBox"));
-			if (publicKnowledgeBase)
-			{
-				form[WebSession.Name(page, "PublicKnowledgeBaseCheckBox")] = "on";
-			}
-			if (allowIndexing)
-			{
-				form[WebSession.Name(page, "AllowIndexingCheckBox")] = "on";
-			}
-			form[WebSession.Name(page, "SearchDisplayModeRadioButtonList")] = searchDisplay;
-			form["__EVENTTARGET"] = "GPE$GT$MT";
-			form["__EVENTARGUMENT"] = "0";
-			using (HttpWebResponse response = _web.Send(KnowledgeBaseProperties, "Mozilla/5.0", form))
-			{
-				Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-			}
+			_web.Post(KnowledgeBaseProperties, page, "GPE$GT$MT", "0", WebSession.Fields(page, "PublicKnowledgeBaseCheckBox", publicKnowledgeBase ? "on" : null,
+				"AllowIndexingCheckBox", allowIndexing ? "on" : null, "SearchDisplayModeRadioButtonList", searchDisplay));
 		}
 
 		/// <summary>
@@ -251,17 +235,6 @@ namespace Renridor.ServiceDesk.Tests.Web
 		private static string Select(string page, string id)
 		{
 			return Regex.Match(page, "<select name=\"[^\"]*" + id + "\".*?</select>", RegexOptions.Singleline).Value;
-		}
-
-		private static string[] Values(string sql)
-		{
-			DataTable table = WebSession.Query(sql);
-			string[] values = new string[table.Rows.Count];
-			for (int i = 0; i < values.Length; i++)
-			{
-				values[i] = table.Rows[i][0].ToString();
-			}
-			return values;
 		}
 	}
 }

@@ -1,11 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using Renridor.ServiceDesk.BusinessEntities;
@@ -17,13 +13,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 {
 	/// <summary>
 	/// Incidents, work orders, groups, lookups and users in the site's database, made through the business
-	/// layer (002) in a domain whose configuration names that database as the web application's web.config
-	/// does. Every name begins with Tag. Three incidents of the user ServiceUser, each an index of the arrays
-	/// of values: 0 and 2 assigned to the administrator, 1 to ServiceUser; work order 0 (under incident 0)
-	/// assigned to the administrator, 1 to ServiceUser; an inactive user; a user of the administrators
-	/// (Administrator, who may log in: password secret1).
+	/// layer (002) in the domain of WebBusinessDomain. Every name begins with Tag. Three incidents of the user
+	/// ServiceUser, each an index of the arrays of values: 0 and 2 assigned to the administrator, 1 to ServiceUser;
+	/// work order 0 (under incident 0) assigned to the administrator, 1 to ServiceUser; an inactive user; a user of
+	/// the administrators (Administrator, who may log in: password secret1).
 	/// </summary>
-	public class HelpDeskDesktopData
+	public class HelpDeskDesktopData : WebBusinessDomain
 	{
 		public readonly string Tag = BusinessTestHost.Unique("desk");
 		public readonly long[] Incidents, WorkOrders;
@@ -36,43 +31,22 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 		public HelpDeskDesktopData()
 		{
-			string configuration = Path.Combine(Path.GetTempPath(), Tag + ".config");
-			File.WriteAllText(configuration, "<?xml version=\"1.0\"?>\n<configuration>\n  <appSettings>\n    <add key=\"connectionString\" value=\""
-				+ WebSession.ConnectionString + "\" />\n  </appSettings>\n</configuration>\n");
-			AppDomainSetup setup = new AppDomainSetup();
-			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
-			setup.ConfigurationFile = configuration;
-			AppDomain domain = AppDomain.CreateDomain(Tag, null, setup);
-			try
-			{
-				domain.SetData("tag", Tag);
-				domain.DoCallBack(Make);
-				Incidents = (long[])domain.GetData("incidents");
-				WorkOrders = (long[])domain.GetData("workOrders");
-				Groups = (long[])domain.GetData("groups");
-				Categories = (long[])domain.GetData("categories");
-				Origins = (long[])domain.GetData("origins");
-				Closures = (long[])domain.GetData("closures");
-				Services = (long[])domain.GetData("services");
-				ServiceUser = (long)domain.GetData("serviceUser");
-				InactiveUser = (long)domain.GetData("inactiveUser");
-				Administrator = (long)domain.GetData("administrator");
-			}
-			finally
-			{
-				AppDomain.Unload(domain);
-				File.Delete(configuration);
-			}
+			domain.SetData("tag", Tag);
+			Run(Make);
+			Incidents = (long[])domain.GetData("incidents");
+			WorkOrders = (long[])domain.GetData("workOrders");
+			Groups = (long[])domain.GetData("groups");
+			Categories = (long[])domain.GetData("categories");
+			Origins = (long[])domain.GetData("origins");
+			Closures = (long[])domain.GetData("closures");
+			Services = (long[])domain.GetData("services");
+			ServiceUser = (long)domain.GetData("serviceUser");
+			InactiveUser = (long)domain.GetData("inactiveUser");
+			Administrator = (long)domain.GetData("administrator");
 		}
 
 		static void Make()
 		{
-			// Outside a web host the first use of System.Web gives System.Web's configuration the domain's place:
-			// its appSettings get the domain's settings (as in the business tests' domain).
-			NameValueCollection settings = new NameValueCollection(ConfigurationSettings.AppSettings);
-			new HttpRuntime();
-			ConfigurationSettings.AppSettings.Add(settings);
-
 			string tag = (string)AppDomain.CurrentDomain.GetData("tag");
 			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
 			long serviceUser = BusinessTestHost.NewUser(service, tag + "user", "secret1", tag + "user@example.org");
@@ -213,7 +187,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.Equal(count, Count(page, node));
 
 				string list = web.Post(path, page, Tree(page), node, null);
-				List<long> listed = Listed(list, "IncidentPreviewFrame.aspx");
+				List<long> listed = WebSession.Listed(list, "IncidentPreviewFrame.aspx");
 				foreach (long incident in listed)
 				{
 					Assert.Equal(value, Convert.ToInt64(WebSession.Scalar("SELECT " + column + " FROM Incident WHERE IncidentID = @id", "@id", incident)));
@@ -249,7 +223,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				string node = "0." + WebSession.Scalar("SELECT COUNT(*) FROM IncidentStatus WHERE IncidentStatusID < @status", "@status", status);
 				int count = Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Incident WHERE AssigneeID = 2 AND IncidentStatusID = @status", "@status", status));
 				Assert.Equal(count, Count(page, node));
-				List<long> listed = Listed(web.Post(path, page, Tree(page), node, null), "IncidentPreviewFrame.aspx");
+				List<long> listed = WebSession.Listed(web.Post(path, page, Tree(page), node, null), "IncidentPreviewFrame.aspx");
 				foreach (long incident in listed)
 				{
 					Assert.Equal(2L, Convert.ToInt64(WebSession.Scalar("SELECT AssigneeID FROM Incident WHERE IncidentID = @id", "@id", incident)));
@@ -260,7 +234,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				}
 			}
 
-			List<long> mine = Listed(web.Get("IncidentManagementDesktop/MyWorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
+			List<long> mine = WebSession.Listed(web.Get("IncidentManagementDesktop/MyWorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
 			Assert.Contains(data.WorkOrders[0], mine);
 			Assert.DoesNotContain(data.WorkOrders[1], mine);
 			foreach (long workOrder in mine)
@@ -274,7 +248,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void WorkOrdersTabListsTheWorkOrdersAndThePreviewShowsTheChosenOne()
 		{
-			List<long> listed = Listed(web.Get("IncidentManagementDesktop/WorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
+			List<long> listed = WebSession.Listed(web.Get("IncidentManagementDesktop/WorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
 			Assert.Contains(data.WorkOrders[0], listed);
 			Assert.Contains(data.WorkOrders[1], listed);
 
@@ -290,11 +264,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "IncidentManagementDesktop/UsersFrame.aspx";
 			string page = web.Get(path);
-			Assert.NotEmpty(Listed(page, "UsersPreviewFrame.aspx"));
-			NameValueCollection find = new NameValueCollection();
-			find[WebSession.Name(page, "FindTextBox")] = data.Tag;
-			find[WebSession.Name(page, "GoButton")] = "Go";
-			List<long> found = Listed(web.Post(path, page, null, null, find), "UsersPreviewFrame.aspx");
+			Assert.NotEmpty(WebSession.Listed(page, "UsersPreviewFrame.aspx"));
+			List<long> found = WebSession.Listed(web.Post(path, page, null, null, WebSession.Fields(page, "FindTextBox", data.Tag, "GoButton", "Go")), "UsersPreviewFrame.aspx");
 			found.Sort();
 			Assert.Equal(new long[] { data.ServiceUser, data.InactiveUser, data.Administrator }, found.ToArray());
 
@@ -324,10 +295,10 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 			long email = Convert.ToInt64(WebSession.Scalar("SELECT EmailID FROM Email WHERE Title = @subject", "@subject", subject));
 			string list = web.Get("IncidentManagementDesktop/EmailFrame.aspx");
-			Match row = Regex.Match(list, "<tr[^>]*>((?:(?!</tr>).)*fDisplaySelectedEmail\\(" + email + "\\)(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline);
-			Assert.True(row.Success, "no row of e-mail " + email);
-			Assert.Contains(sender, row.Value);
-			Assert.Contains(subject, row.Value);
+			string row = SearchAndEmailQueueTests.Row(list, email);
+			Assert.True(row != null, "no row of e-mail " + email);
+			Assert.Contains(sender, row);
+			Assert.Contains(subject, row);
 
 			string preview = web.Get("IncidentManagementDesktop/EmailPreviewFrame.aspx?PrimaryKey=" + email);
 			Assert.Contains(subject, preview);
@@ -339,19 +310,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void UserProfileSavesAChangedPreferenceThatTheNextPageShows()
 		{
-			WebSession own = new WebSession();
-			using (HttpWebResponse response = own.LogIn(data.Tag + "admin", "secret1"))
-			{
-				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-			}
+			WebSession own = WebSession.LoggedIn(data.Tag + "admin", "secret1");
 			string profile = HttpUtility.HtmlDecode(own.Get("IncidentManagementDesktop/UserProfileFrame.aspx"));
 			string path = Regex.Match(profile, "window\\.open\\('/(AdministrationDesktop/UserEdit\\.aspx\\?PrimaryKey=" + data.Administrator + "&[^']*)'").Groups[1].Value;
 			Assert.NotEqual("", path);
 			string page = own.Get(path);
 			Assert.True(SendMails(page));
-			NameValueCollection noMails = new NameValueCollection();
-			noMails.Add(WebSession.Name(page, "SendMailsCheckBox"), null);
-			own.Post(path, page, "GPE$GT$MT", "0", noMails);
+			own.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "SendMailsCheckBox", null));
 
 			Assert.False((bool)WebSession.Scalar("SELECT ReceiveEmails FROM Users WHERE UserID = @id", "@id", data.Administrator));
 			Assert.False(SendMails(own.Get("IncidentManagementDesktop/UsersPreviewFrame.aspx?PrimaryKey=" + data.Administrator)));
@@ -406,24 +371,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// The event target of the page's tree.
-		static string Tree(string page)
+		internal static string Tree(string page)
 		{
 			return Regex.Match(page, "__doPostBack\\(&#39;([^&]*GeneralTreeViewBaseControl)&#39;").Groups[1].Value;
-		}
-
-		// The keys of the rows a grid lists, as its rows load them into the preview frame.
-		static List<long> Listed(string page, string previewFrame)
-		{
-			List<long> keys = new List<long>();
-			foreach (Match match in Regex.Matches(page, Regex.Escape(previewFrame) + "\\?PrimaryKey=(\\d+)"))
-			{
-				long key = long.Parse(match.Groups[1].Value);
-				if (!keys.Contains(key))
-				{
-					keys.Add(key);
-				}
-			}
-			return keys;
 		}
 	}
 }

@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -20,13 +17,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void ForgottenPasswordMailsANewPasswordThatLogsIn()
 		{
-			string tag = Guid.NewGuid().ToString("N").Substring(0, 10);
+			string tag = BusinessTestHost.Unique("");
 			string userName = "forgot" + tag;
 			string email = userName + "@example.org";
 			// an administrator of this test's own, with the password "oldpassword"; a user of another kind has no
 			// licence to log in with the new password
 			WebSession.Query("INSERT INTO Users (FirstName, LastName, Email, Password, UserName, LanguageID, ReceiveEmails, Active) VALUES (@First, @Last, @Email, @Password, @UserName, 40, 1, 1)",
-				"@First", "Forgetful", "@Last", "Administrator", "@Email", email, "@Password", Sha1("oldpassword"), "@UserName", userName);
+				"@First", "Forgetful", "@Last", "Administrator", "@Email", email, "@Password", WebSession.Sha1("oldpassword"), "@UserName", userName);
 			long userID = Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @UserName", "@UserName", userName));
 			WebSession.Query("INSERT INTO User_Role (UserID, RoleID) VALUES (@UserID, 2)", "@UserID", userID);
 			object sending = WebSession.Scalar("SELECT OptionValue FROM Options WHERE OptionID = 15");
@@ -34,25 +31,22 @@ namespace Renridor.ServiceDesk.Tests.Web
 			try
 			{
 				// an empty field: the popup stays open with its message, and nothing is sent
-				int mails = OutgoingMails().Length;
+				int mails = WebSession.OutgoingMails().Length;
 				string popup = ForgotPassword(new WebSession(), "");
 				Assert.Contains("Enter your e-mail address. A new password will be sent to it.", popup);
 				Assert.DoesNotContain("window.close();", popup);
 
 				// an e-mail no user has: the popup closes, nothing is sent and no password changes
 				Assert.Contains("window.close();", ForgotPassword(new WebSession(), "nobody" + tag + "@example.org"));
-				Assert.Equal(mails, OutgoingMails().Length);
-				Assert.Equal(Sha1("oldpassword"), WebSession.Scalar("SELECT Password FROM Users WHERE UserID = @UserID", "@UserID", userID));
+				Assert.Equal(mails, WebSession.OutgoingMails().Length);
+				Assert.Equal(WebSession.Sha1("oldpassword"), WebSession.Scalar("SELECT Password FROM Users WHERE UserID = @UserID", "@UserID", userID));
 
 				// the user's e-mail: a mail with the new password, which logs in; the old one is refused
 				Assert.Contains("window.close();", ForgotPassword(new WebSession(), email));
-				string mail = Assert.Single(OutgoingMails(), delegate (string text) { return text.Contains("X-RcptTo: " + email); });
+				string mail = Assert.Single(WebSession.OutgoingMails(), delegate (string text) { return text.Contains("X-RcptTo: " + email); });
 				Match password = Regex.Match(mail, "Your new password is: (\\S+)");
 				Assert.True(password.Success, mail);
-				using (HttpWebResponse response = new WebSession().LogIn(userName, password.Groups[1].Value))
-				{
-					Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-				}
+				WebSession.LoggedIn(userName, password.Groups[1].Value);
 				using (HttpWebResponse response = new WebSession().LogIn(userName, "oldpassword"))
 				{
 					Assert.Contains("The user name or password is not correct.", WebSession.Text(response));
@@ -70,7 +64,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			WebSession web = new WebSession();
 			string path = HttpUtility.HtmlDecode(Regex.Match(web.Get("LogIn.aspx"), "window\\.open\\(&#39;(Register\\.aspx[^&]*)&#39;").Groups[1].Value);
 			Assert.Equal("Register.aspx?PrimaryKey=0", path);
-			string userName = "registered" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			string userName = BusinessTestHost.Unique("registered");
 
 			// a required field left empty: the page's message, and no user
 			string page = web.Get(path);
@@ -98,12 +92,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		[Fact]
 		public void AdministratorLogsInThroughTheSecondLogInPage()
 		{
-			WebSession web = new WebSession();
-			NameValueCollection form = WebSession.Form(web.Get("ntlm.aspx"));
-			form["UserNameTextBox"] = "administrator";
-			form["PasswordTextBox"] = "admin";
-			form["LogInButton"] = "Log In";
-			using (HttpWebResponse response = web.Send("ntlm.aspx", "Mozilla/5.0", form))
+			using (HttpWebResponse response = new WebSession().LogIn("ntlm.aspx", "administrator", "admin"))
 			{
 				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
 				Assert.EndsWith("default.aspx", response.Headers["Location"]);
@@ -116,53 +105,16 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string login = web.Get("LogIn.aspx");
 			string path = HttpUtility.HtmlDecode(Regex.Match(login, "showModalDialog\\(&#39;(CommonDialogs/ForgotYourPasswordPopup\\.aspx[^']*?)&#39;").Groups[1].Value);
-			NameValueCollection changes = new NameValueCollection();
-			changes["EmailTextbox"] = email;
-			changes["OkButton"] = "OK";
-			string answer = web.Post(path, web.Get(path), null, null, changes);
-			changes = new NameValueCollection();
-			changes["ForgottenPasswordButton"] = "Forgot your password?";
-			web.Post("LogIn.aspx", login, null, null, changes);
+			string popup = web.Get(path);
+			string answer = web.Post(path, popup, null, null, WebSession.Fields(popup, "EmailTextbox", email, "OkButton", "OK"));
+			web.Post("LogIn.aspx", login, null, null, WebSession.Fields(login, "ForgottenPasswordButton", "Forgot your password?"));
 			return answer;
 		}
 
 		static NameValueCollection RegisterFields(string page, string userName, string lastName)
 		{
-			NameValueCollection changes = new NameValueCollection();
-			changes[WebSession.Name(page, "UserNameTextBox")] = userName;
-			changes[WebSession.Name(page, "PasswordTextBox")] = "secret1";
-			changes[WebSession.Name(page, "FirstNameTextBox")] = "Rita";
-			changes[WebSession.Name(page, "LastNameTextBox")] = lastName;
-			changes[WebSession.Name(page, "EmailTextBox")] = userName + "@example.org";
-			changes[WebSession.Name(page, "BusinessUnitTextBox")] = "Unit of " + userName;
-			return changes;
-		}
-
-		static string Sha1(string text)
-		{
-			return System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(text, "sha1");
-		}
-
-		/// <summary>
-		/// The mails the SMTP server of scripts/mailserver has been given (the files of its Maildir folder, as text).
-		/// </summary>
-		static string[] OutgoingMails()
-		{
-			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(BusinessDomain.Checkout, "scripts/mailserver") + "\" outgoing");
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			string folder;
-			using (Process script = Process.Start(start))
-			{
-				folder = script.StandardOutput.ReadToEnd().Trim();
-				script.WaitForExit();
-			}
-			List<string> mails = new List<string>();
-			foreach (string file in Directory.GetFiles(Path.Combine(folder, "new")))
-			{
-				mails.Add(File.ReadAllText(file));
-			}
-			return mails.ToArray();
+			return WebSession.Fields(page, "UserNameTextBox", userName, "PasswordTextBox", "secret1", "FirstNameTextBox", "Rita", "LastNameTextBox", lastName,
+				"EmailTextBox", userName + "@example.org", "BusinessUnitTextBox", "Unit of " + userName);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.Data;
 using System.Net;
 using System.Text;
@@ -59,22 +58,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			const string path = "IncidentManagementDesktop/MyIncidentsFrame.aspx";
 			string page = web.Get(path);
-			string tree = Regex.Match(page, "__doPostBack\\(&#39;([^&]*GeneralTreeViewBaseControl)&#39;").Groups[1].Value;
-			page = web.Post(path, page, tree, "0.0", null);
+			page = web.Post(path, page, HelpDeskDesktopTests.Tree(page), "0.0", null);
 			string popup = Regex.Match(WebUtility.HtmlDecode(page), "/(Printing/PrintPreviewPopup\\.aspx\\?PrimaryKeyArray=[0-9,]+&PrintType=4)'").Groups[1].Value;
 			string list = Frames(popup, "ViewIncidentListFrame");
 			Assert.Contains(">" + data.Tag + " incident 0<", list);
 			Assert.Contains(">" + data.Tag + " incident 2<", list);
 			Assert.DoesNotContain(">" + data.Tag + " incident 1<", list);
-			System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
-			foreach (Match row in Regex.Matches(list, "IncidentEdit\\.aspx\\?PrimaryKey=(\\d+)"))
-			{
-				if (!rows.Contains(row.Groups[1].Value))
-				{
-					rows.Add(row.Groups[1].Value);
-				}
-			}
-			Assert.Equal(Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Incident WHERE AssigneeID = 2 AND IncidentStatusID = 1")), rows.Count);
+			Assert.Equal(Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Incident WHERE AssigneeID = 2 AND IncidentStatusID = 1")), WebSession.Listed(list, "IncidentEdit.aspx").Count);
 		}
 
 		// The export button of a list (the user editor's groups) opens the format picker under the list's name; the
@@ -123,10 +113,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			{
 				return picker;
 			}
-			NameValueCollection choice = new NameValueCollection();
-			choice[WebSession.Name(picker, "DropDownListFormats")] = format;
-			choice[WebSession.Name(picker, "ButtonOk")] = "OK";
-			Assert.Contains("window.close();", web.Post(export.Groups[1].Value, picker, null, null, choice));
+			Assert.Contains("window.close();", web.Post(export.Groups[1].Value, picker, null, null, WebSession.Fields(picker, "DropDownListFormats", format, "ButtonOk", "OK")));
 
 			page = web.Post(path, page, export.Groups[2].Value, export.Groups[3].Value, null);
 			string download = WebUtility.HtmlDecode(Regex.Match(page, "<iframe id=\"DownloadFrame\" src=\"\\.\\./([^\"]*)\"").Groups[1].Value);

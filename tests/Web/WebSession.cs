@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.Data.SqlClient;
@@ -8,6 +9,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.Security;
 using Renridor.ServiceDesk.BusinessEntities;
 using Renridor.ServiceDesk.BusinessProcesses;
 using Xunit;
@@ -41,7 +43,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				StringBuilder text = new StringBuilder();
 				foreach (string key in form)
 				{
-					foreach (string value in form.GetValues(key) ?? new string[0])
+					foreach (string value in form.GetValues(key))
 					{
 						text.Append(text.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(key)).Append('=').Append(HttpUtility.UrlEncode(value));
 					}
@@ -117,11 +119,19 @@ namespace Renridor.ServiceDesk.Tests.Web
 		/// </summary>
 		public HttpWebResponse LogIn(string userName, string password)
 		{
-			NameValueCollection form = Form(Get("LogIn.aspx"));
+			return LogIn("LogIn.aspx", userName, password);
+		}
+
+		/// <summary>
+		/// Posts the log-in form of the log-in page at path (LogIn.aspx, ntlm.aspx) with its hidden fields.
+		/// </summary>
+		public HttpWebResponse LogIn(string path, string userName, string password)
+		{
+			NameValueCollection form = Form(Get(path));
 			form["UserNameTextBox"] = userName;
 			form["PasswordTextBox"] = password;
 			form["LogInButton"] = "Log In";
-			return Send("LogIn.aspx", "Mozilla/5.0", form);
+			return Send(path, "Mozilla/5.0", form);
 		}
 
 		/// <summary>
@@ -129,8 +139,16 @@ namespace Renridor.ServiceDesk.Tests.Web
 		/// </summary>
 		public static WebSession Administrator()
 		{
+			return LoggedIn("administrator", "admin");
+		}
+
+		/// <summary>
+		/// A session logged in as the user; fails unless the log-in page lets the user in.
+		/// </summary>
+		public static WebSession LoggedIn(string userName, string password)
+		{
 			WebSession session = new WebSession();
-			using (HttpWebResponse response = session.LogIn("administrator", "admin"))
+			using (HttpWebResponse response = session.LogIn(userName, password))
 			{
 				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
 			}
@@ -238,6 +256,17 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// Clicks the toolbar button that shows text on page (got from path): the toolbar's postback with the button's
+		/// index and the changes, as Post.
+		/// </summary>
+		public string Click(string path, string page, string text, NameValueCollection changes)
+		{
+			Match button = Regex.Match(page, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;(\\d+)&#39;\\);\"><img[^>]*>&nbsp;" + Regex.Escape(text) + "&nbsp;");
+			Assert.True(button.Success, "no button " + text);
+			return Post(path, page, button.Groups[1].Value, button.Groups[2].Value, changes);
+		}
+
+		/// <summary>
 		/// PostBack that fails unless the answer is 200 and returns the page.
 		/// </summary>
 		public string Post(string path, string page, string eventTarget, string eventArgument, NameValueCollection changes)
@@ -304,6 +333,29 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// Chooses the entity id in the find popup of the FindSingleEntity control finder (after a search for find, where
+		/// given), OK; then the held-back click of the control's button posts back the opener, which takes the choice. The
+		/// opener's page is returned.
+		/// </summary>
+		public string Pick(string path, string page, string finder, string find, long id)
+		{
+			string button = Name(page, finder + "$FindImageButton");
+			Match tag = Regex.Match(page, "<input[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
+			Match popup = Regex.Match(Attribute(tag.Value, "onclick") ?? "", "showModalDialog\\('/?([^']*)'");
+			Assert.True(popup.Success, "no find popup for " + finder);
+			string list = Get(popup.Groups[1].Value);
+			if (find != null)
+			{
+				list = Post(popup.Groups[1].Value, list, null, null, Fields(list, "FindTextBox", find, "GoButton", "Go"));
+			}
+			Post(popup.Groups[1].Value, list, null, null, Fields(list, "EntityListBox", id.ToString(), "OkButton", "OK"));
+			NameValueCollection click = new NameValueCollection();
+			click[button + ".x"] = "5";
+			click[button + ".y"] = "5";
+			return Post(path, page, null, null, click);
+		}
+
+		/// <summary>
 		/// A grid's Add button as a browser runs it: the find popup it opens (the group filter set, the text found,
 		/// each where given), the rows whose first text column is one of names ticked, Add, OK; then the click that
 		/// opened the popup posts back the opener, which takes the chosen rows. The opener's page is returned.
@@ -366,6 +418,14 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// The mails the SMTP server of scripts/mailserver has been given, as text.
+		/// </summary>
+		public static string[] OutgoingMails()
+		{
+			return Array.ConvertAll(Directory.GetFiles(Path.Combine(MailServer("outgoing"), "new")), File.ReadAllText);
+		}
+
+		/// <summary>
 		/// Delivers a message from sender into the POP mailbox of scripts/mailserver; rest is what follows its Subject
 		/// line (further headers, an empty line, the body).
 		/// </summary>
@@ -411,6 +471,31 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// The keys of the rows a list links to target with (target?PrimaryKey=N), each once, in the list's order.
+		/// </summary>
+		public static List<long> Listed(string page, string target)
+		{
+			List<long> keys = new List<long>();
+			foreach (Match match in Regex.Matches(page, Regex.Escape(target) + "\\?PrimaryKey=(\\d+)"))
+			{
+				long key = long.Parse(match.Groups[1].Value);
+				if (!keys.Contains(key))
+				{
+					keys.Add(key);
+				}
+			}
+			return keys;
+		}
+
+		/// <summary>
+		/// A password as the site stores it.
+		/// </summary>
+		public static string Sha1(string password)
+		{
+			return FormsAuthentication.HashPasswordForStoringInConfigFile(password, "sha1");
+		}
+
+		/// <summary>
 		/// The connection string of the site's database as sa.
 		/// </summary>
 		public static string ConnectionString
@@ -438,6 +523,20 @@ namespace Renridor.ServiceDesk.Tests.Web
 				new SqlDataAdapter(command).Fill(table);
 				return table;
 			}
+		}
+
+		/// <summary>
+		/// The rows of a query on the site's database as text, "a:b,c:d" (a null as nothing); parameters as Query.
+		/// </summary>
+		public static string Rows(string sql, params object[] parameters)
+		{
+			DataTable table = Query(sql, parameters);
+			string[] rows = new string[table.Rows.Count];
+			for (int i = 0; i < rows.Length; i++)
+			{
+				rows[i] = string.Join(":", Array.ConvertAll(table.Rows[i].ItemArray, delegate (object value) { return Convert.ToString(value); }));
+			}
+			return string.Join(",", rows);
 		}
 
 		/// <summary>
