@@ -76,7 +76,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// Blocking a queued message's sender lists it in the blocked senders popup, and the sender's next message is not
-		// queued; removing it from the list unblocks it.
+		// queued; removing it from the list unblocks it. A domain added there blocks every address of the domain.
 		[Fact]
 		public void SenderIsBlockedListedNotQueuedAndUnblocked()
 		{
@@ -99,6 +99,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 			list = _web.Post(popup, list, "GGT$MT", "0", WebSession.Fields(list, box, "on"));
 			Assert.DoesNotContain(sender, list);
 			Assert.Null(WebSession.Scalar("SELECT BlockedEmailID FROM BlockedEmail WHERE BlockedEmail = @Sender", "@Sender", sender));
+
+			string domain = "@" + _tag + ".example.org";
+			list = _web.Post(popup, list, null, null, WebSession.Fields(list, "SenderTextBox", domain, "AddSenderButton", "Block"));
+			Assert.Contains(">" + domain + "<", list);
+			long third = Queue("someone" + domain, _tag + " third", false);
+			Assert.Equal(3L, WebSession.Scalar("SELECT r.EmailStatusID FROM ReceivedEmail r JOIN Email e ON e.MessageID = r.MessageID WHERE e.EmailID = @ID", "@ID", third));
 		}
 
 		// Deleting a user in the user editor opens the dependency viewer: it shows the work orders the user made, then the

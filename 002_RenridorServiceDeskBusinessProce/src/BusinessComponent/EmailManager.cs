@@ -143,7 +143,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				strOriginalEmailAddress = strOriginalEmailAddress.Substring(iIndexBegin, iIndexEnd - iIndexBegin);
 			}
 
-			strOriginalEmailAddress = strOriginalEmailAddress.Trim(new char[]{'@', ' ', '<', '>', ';', '\"', '\'', '_', '.', '-'});
+			strOriginalEmailAddress = strOriginalEmailAddress.Trim(new char[]{' ', '<', '>', ';', '\"', '\'', '_', '.', '-'});
 
 			return strOriginalEmailAddress;
 		}
