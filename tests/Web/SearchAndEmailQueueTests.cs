@@ -107,8 +107,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Equal(3L, WebSession.Scalar("SELECT r.EmailStatusID FROM ReceivedEmail r JOIN Email e ON e.MessageID = r.MessageID WHERE e.EmailID = @ID", "@ID", third));
 		}
 
-		// Deleting a user in the user editor opens the dependency viewer: it shows the work orders the user made, then the
-		// incidents the user reported, was given and wrote, each deleted in turn, and at last deletes the user.
+		// Deleting a user in the user editor opens the dependency viewer: it shows the work orders the user made or that
+		// belong to the user's incidents, then the incidents the user made, reported or was given, or wrote history
+		// entries of, each deleted in turn, and at last deletes the user.
 		[Fact]
 		public void DependencyViewerShowsAUsersWorkOrdersAndIncidentsBeforeTheUserIsDeleted()
 		{
@@ -121,6 +122,11 @@ namespace Renridor.ServiceDesk.Tests.Web
 				+ " VALUES (@User, @Title, @User, 1, 2, 1, @User, 1, 1)", "@User", user, "@Title", _tag + " own printer");
 			WebSession.Query("INSERT INTO IncidentHistory (IncidentID, CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, AssigneeID)"
 				+ " SELECT IncidentID, CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, AssigneeID FROM Incident WHERE Title = @Title", "@Title", _tag + " own printer");
+			// made by the administrator: an incident the user reported, one given to the user with a work order given to the user
+			WebSession.Query("INSERT INTO Incident (CreatedBy, Title, ServiceUserID, AssigneeID, IncidentStatusID, PriorityID, GroupID, ServiceID, BusinessUnitID)"
+				+ " VALUES (2, @Reported, @User, 2, 1, 2, 1, 1, 1), (2, @Given, 2, @User, 1, 2, 1, 1, 1)", "@User", user, "@Reported", _tag + " reported", "@Given", _tag + " given");
+			WebSession.Query("INSERT INTO WorkOrder (CreatedBy, WorkOrderTitle, WorkOrderStatusID, PriorityID, AssigeeGroupID, AssigneeID, IncidentID)"
+				+ " SELECT 2, @Title, 1, 2, 1, @User, IncidentID FROM Incident WHERE Title = @Given", "@User", user, "@Title", _tag + " wiring", "@Given", _tag + " given");
 
 			// the user editor's Delete, confirmed, opens the viewer on the user
 			string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + user;
@@ -132,11 +138,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 
 			page = _web.Get(viewer);
 			Assert.Contains(">" + _tag + " cabling<", page);
+			Assert.Contains(">" + _tag + " wiring<", page);
 			page = _web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
-			Assert.Null(WebSession.Scalar("SELECT WorkOrderID FROM WorkOrder WHERE WorkOrderTitle = @Title", "@Title", _tag + " cabling"));
-			Assert.Contains(">" + _tag + " own printer<", page);
+			Assert.Null(WebSession.Scalar("SELECT WorkOrderID FROM WorkOrder WHERE WorkOrderTitle LIKE @Tag", "@Tag", _tag + "%"));
+			foreach (string incident in new string[] { "own printer", "reported", "given" })
+				Assert.Contains(">" + _tag + " " + incident + "<", page);
 			_web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
-			Assert.Null(WebSession.Scalar("SELECT IncidentID FROM Incident WHERE Title = @Title", "@Title", _tag + " own printer"));
+			Assert.Null(WebSession.Scalar("SELECT IncidentID FROM Incident WHERE Title LIKE @Tag", "@Tag", _tag + "%"));
 			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserID = @ID", "@ID", user));
 		}
 

@@ -165,13 +165,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                         {
                             // Create ENTITY of that IMPACT
                             IncidentEntity emptyImpactEntity = (IncidentEntity)entityManager.CreateEmptyEntity();
-                            emptyImpactEntity.AddIncidentRow(0, 0, "", l, 0, 0, 0, l, 0, 0, 0, 0, 0, "", "", "");
+                            emptyImpactEntity.AddIncidentRow(0, l, "", l, 0, 0, 0, l, 0, 0, 0, 0, 0, "", "", "");
 
                             IncidentEntity emptyPriorityEntity = (IncidentEntity)entityManager.CreateEmptyEntity();
                             emptyPriorityEntity.AddIncidentRow(0, 1, "", 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, "", "", "");
 
                             findEntityData = new FindEntityData(emptyImpactEntity, emptyPriorityEntity);
-                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
                             IncidentEntity incidentEntity = (IncidentEntity)entityManager.FindEntity(findEntityData);
 
                             IEntityManager workOrderManager = businessService.CreateEntityManager(EntityManagerEnum.WorkOrderEntityManager);
@@ -189,6 +189,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             if (emptyImpactWorkOrderEntity.WorkOrder.Count != 0)
                             {
                                 findEntityData = new FindEntityData(emptyImpactWorkOrderEntity, emptyPriorityWorkOrderEntity);
+                                findEntityData.FindFilter.Add(enumFindEntity.BetweenEntitiesOperator, enumLogicalOperator.Or);
                                 workOrderEntity = (WorkOrderEntity)workOrderManager.FindEntity(findEntityData);
 
                                 if (workOrderDependencyEntity == null)
@@ -235,13 +236,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                         {
                             // Create ENTITY of that IMPACT
                             IncidentEntity emptyImpactEntity = (IncidentEntity)entityManager.CreateEmptyEntity();
-                            emptyImpactEntity.AddIncidentRow(0, 0, "", l, 0, 0, 0, l, 0, 0, 0, 0, 0, "", "", "");
+                            emptyImpactEntity.AddIncidentRow(0, l, "", l, 0, 0, 0, l, 0, 0, 0, 0, 0, "", "", "");
 
                             IncidentEntity emptyPriorityEntity = (IncidentEntity)entityManager.CreateEmptyEntity();
                             emptyPriorityEntity.AddIncidentRow(0, 1, "", 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, "", "", "");
 
                             findEntityData = new FindEntityData(emptyImpactEntity, emptyPriorityEntity);
-                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
                             IncidentEntity incidentEntity = (IncidentEntity)entityManager.FindEntity(findEntityData);
 
                             if (incidentDependencyEntity == null)
@@ -260,7 +261,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             emptyPriorityHistory.AddIncidentHistoryRow(0, 0, 1, "", 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, "", "");
 
                             findEntityData = new FindEntityData(emptyImpactHistory, emptyPriorityHistory);
-                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
                             IncidentHistoryEntity incidentHistoryEntity = (IncidentHistoryEntity)historyManager.FindEntity(findEntityData);
 
                             if (incidentHistoryEntity.IncidentHistory.Count != 0)
