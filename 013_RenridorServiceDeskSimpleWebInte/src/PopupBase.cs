@@ -629,6 +629,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 			generalMenu.OnCopySettingsFromRole +=new EventHandler(GeneralMenu_OnCopySettingsFromRole);
 			generalMenu.OnCopySettingsFromSLA +=new EventHandler(GeneralMenu_OnCopySettingsFromSLA);
 			generalMenu.OnCopyUsersFromGroup +=new EventHandler(generalMenu_OnCopyUsersFromGroup);
+			generalMenu.OnForceScheduler += new System.EventHandler(GeneralMenu_OnForceScheduler);
             
 			generalToolbar.OnSave += new System.EventHandler(GeneralToolbar_OnSave);
 			generalToolbar.OnSaveAndClose += new System.EventHandler(GeneralToolbar_OnSaveAndClose);
@@ -641,6 +642,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 		}
 
 		#region events
+		// Actions > Run Scheduler Now: runs the scheduler task at once, as the scheduler tab's Run Now button does
+		private void GeneralMenu_OnForceScheduler(object sender, System.EventArgs e)
+		{
+			new Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow.SchedulerEntryPoint().ExecuteSchedulerTask();
+		}
 		private void GeneralMenu_OnCopyGroupSettingsFromUser(object sender, System.EventArgs e)
 		{
 			CopyGroupSettingsFromUserFireEvent(sender, e);

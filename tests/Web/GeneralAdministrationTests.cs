@@ -79,12 +79,17 @@ namespace Renridor.ServiceDesk.Tests.Web
 			{
 				WebSession.Deliver("someone@example.org", subject, "\nSent to the help desk.\n");
 				RunNow();
+				// the top menu's Actions > Run Scheduler Now does the same
+				WebSession.Deliver("someone@example.org", subject + " menu", "\nSent to the help desk.\n");
+				string scheduler = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=2");
+				_web.Post(scheduler, _web.Get(scheduler), "GPE$GM$MM", "ForceScheduler", null);
 			}
 			finally
 			{
 				SaveEmailSettings(former);
 			}
 			Assert.Equal(1, Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Email WHERE Title = @Title", "@Title", subject)));
+			Assert.Equal(1, Convert.ToInt32(WebSession.Scalar("SELECT COUNT(*) FROM Email WHERE Title = @Title", "@Title", subject + " menu")));
 		}
 
 		[Fact]
