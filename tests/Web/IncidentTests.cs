@@ -48,6 +48,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 			string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
 			page = _web.Get(url);
 			page = _web.Post(url, page, WebSession.Name(page, "GroupDropdownList"), "", WebSession.Fields(page, "GroupDropdownList", group.ToString()));
+			// the assignee's finder lists the group's members only
+			string finder = _web.Get(WebSession.FindPopup(page, "SupportRepresentativeFindSingleEntity"));
+			Assert.Equal(new string[] { technician.ToString() }, Regex.Matches(finder, "<option[^>]*value=\"(\\d+)\"").Cast<Match>().Select(m => m.Groups[1].Value));
 			page = _web.Pick(url, page, "SupportRepresentativeFindSingleEntity", null, technician);
 			page = _web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "StatusDropDownList", Pending.ToString(),
 				"ResolutionTextArea", "Fire brigade called", "NoteTextBox", "Keep away from the printer"));

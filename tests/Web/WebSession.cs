@@ -340,19 +340,28 @@ namespace Renridor.ServiceDesk.Tests.Web
 		public string Pick(string path, string page, string finder, string find, long id)
 		{
 			string button = Name(page, finder + "$FindImageButton");
-			Match tag = Regex.Match(page, "<input[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
-			Match popup = Regex.Match(Attribute(tag.Value, "onclick") ?? "", "showModalDialog\\('/?([^']*)'");
-			Assert.True(popup.Success, "no find popup for " + finder);
-			string list = Get(popup.Groups[1].Value);
+			string popup = FindPopup(page, finder);
+			string list = Get(popup);
 			if (find != null)
 			{
-				list = Post(popup.Groups[1].Value, list, null, null, Fields(list, "FindTextBox", find, "GoButton", "Go"));
+				list = Post(popup, list, null, null, Fields(list, "FindTextBox", find, "GoButton", "Go"));
 			}
-			Post(popup.Groups[1].Value, list, null, null, Fields(list, "EntityListBox", id.ToString(), "OkButton", "OK"));
+			Post(popup, list, null, null, Fields(list, "EntityListBox", id.ToString(), "OkButton", "OK"));
 			NameValueCollection click = new NameValueCollection();
 			click[button + ".x"] = "5";
 			click[button + ".y"] = "5";
 			return Post(path, page, null, null, click);
+		}
+
+		/// <summary>
+		/// The address of the find popup that the FindSingleEntity control finder opens.
+		/// </summary>
+		public static string FindPopup(string page, string finder)
+		{
+			Match tag = Regex.Match(page, "<input[^>]*name=\"" + Regex.Escape(Name(page, finder + "$FindImageButton")) + "\"[^>]*>");
+			Match popup = Regex.Match(Attribute(tag.Value, "onclick") ?? "", "showModalDialog\\('/?([^']*)'");
+			Assert.True(popup.Success, "no find popup for " + finder);
+			return popup.Groups[1].Value;
 		}
 
 		/// <summary>

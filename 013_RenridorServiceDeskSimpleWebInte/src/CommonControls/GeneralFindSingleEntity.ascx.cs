@@ -41,7 +41,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
 		/// <summary>
 		/// Keys of the returned data, and EntityFilterID, the query parameter that narrows the list
-		/// (the business unit of FindUserByBusinessUnit).
+		/// (the business unit of FindUserByBusinessUnit, the group of FindUser).
 		/// </summary>
 		public enum ParametersEnum
 		{
@@ -220,6 +220,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			if (DisplayTypeEnum.FindUserByBusinessUnit == DisplayType && 0 != entityFilterID)
 			{
 				findEntityData.FindFilter[enumFindEntity.BusinessUnitMembers] = entityFilterID;
+			}
+			else if (DisplayTypeEnum.FindUser == DisplayType && 0 != entityFilterID)
+			{
+				findEntityData.FindFilter[enumFindEntity.GroupMembers] = entityFilterID;
 			}
 
 			DataTable entities = NewEntitiesTable();
