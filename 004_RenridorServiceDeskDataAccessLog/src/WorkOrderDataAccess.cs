@@ -143,6 +143,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 					// Create the find criteria using the two dataset
 					FindEntityData findEntityData = new FindEntityData(findWorkOrderHistoryDataSet, workOrderHistoryEntity);
+					// in the order they were made, as the callers take them (the last entry is the latest)
+					Hashtable orderByWorkOrderHistory = new Hashtable();
+					orderByWorkOrderHistory.Add("WorkOrderHistoryID", enumOrderBy.Asc);
+					findEntityData.FindFilter.Add(enumFindEntity.OrderBy, orderByWorkOrderHistory);
 
 					// Find
 					workOrderHistoryEntity = (WorkOrderHistoryEntity)workOrderHistoryDataAccess.FindEntity(findEntityData);

@@ -208,6 +208,17 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("WorkOrderHistoryEdit.aspx?PrimaryKey=" + history.Rows[0]["WorkOrderHistoryID"], page);
 			page = _web.Get("IncidentManagementDesktop/WorkOrderHistoryEdit.aspx?PrimaryKey=" + history.Rows[0]["WorkOrderHistoryID"]);
 			Assert.Equal("Order new toner", WebSession.Form(page)[WebSession.Name(page, "ResolutionTextArea")]);
+
+			// reopened, it shows the latest resolution, in its print preview too, and a save of the priority keeps it
+			page = _web.Get(url);
+			Assert.Equal("Toner replaced", WebSession.Form(page)[WebSession.Name(page, "ResolutionTextArea")]);
+			Assert.Contains(">Toner replaced</textarea>", _web.Get("Printing/ViewWorkOrderFrame.aspx?PrimaryKey=" + workOrder));
+			_web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "PriorityDropdownList", High.ToString()));
+			Assert.Equal("Toner replaced", WebSession.Scalar("SELECT Description FROM WorkOrder WHERE WorkOrderID = @ID", "@ID", workOrder));
+			// also when the database keeps the first entry behind the others (an update moves it there)
+			WebSession.Query("UPDATE WorkOrderHistory SET Note = Note WHERE WorkOrderHistoryID = @ID", "@ID", history.Rows[0]["WorkOrderHistoryID"]);
+			page = _web.Get(url);
+			Assert.Equal("Toner replaced", WebSession.Form(page)[WebSession.Name(page, "ResolutionTextArea")]);
 		}
 
 		[Fact]
