@@ -81,8 +81,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 				RunNow();
 				// the top menu's Actions > Run Scheduler Now does the same
 				WebSession.Deliver("someone@example.org", subject + " menu", "\nSent to the help desk.\n");
-				string scheduler = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=2");
-				_web.Post(scheduler, _web.Get(scheduler), "GPE$GM$MM", "ForceScheduler", null);
+				RunNow(true);
 			}
 			finally
 			{
@@ -260,12 +259,20 @@ namespace Renridor.ServiceDesk.Tests.Web
 			return all.ToArray();
 		}
 
-		// Presses the scheduler's Run Now, on the scheduler tab of the general settings.
-		void RunNow()
+		// Presses the scheduler's Run Now, on the scheduler tab of the general settings (fromMenu: that page's top menu
+		// item Actions > Run Scheduler Now).
+		void RunNow(bool fromMenu = false)
 		{
 			string scheduler = Opened(GeneralFrame, _web.Get(GeneralFrame), "GeneralEdit.aspx?PrimaryKey=2");
 			string page = _web.Get(scheduler);
-			_web.Post(scheduler, page, null, null, WebSession.Fields(page, "ForceSchedulerButton", "Run Now"));
+			if (fromMenu)
+			{
+				_web.Post(scheduler, page, "GPE$GM$MM", "ForceScheduler", null);
+			}
+			else
+			{
+				_web.Post(scheduler, page, null, null, WebSession.Fields(page, "ForceSchedulerButton", "Run Now"));
+			}
 		}
 
 		// Imports file under name through the import popup of the language tab at path, as its toolbar button does:
