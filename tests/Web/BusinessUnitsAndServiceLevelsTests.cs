@@ -169,10 +169,21 @@ namespace Renridor.ServiceDesk.Tests.Web
 			// one is raised from Planning to Low and its next check is scheduled
 			DateTime before = DateTime.Now.AddHours(-2);
 			WebSession.Query("UPDATE IncidentHistory SET CreatedOn = @Before, ModifiedOn = @Before WHERE IncidentID = @ID", "@Before", before, "@ID", incidentID);
+			// another one waited from a minute after it was made until a minute ago, which does not count: it stays at Planning
+			string waited = "Waited " + _stamp;
+			_business.Run(new UnitIncident { Title = waited, BusinessUnitID = unitID, ServiceID = serviceID, ServiceLevelID = levelID, SLAID = slaID }.Create);
+			long waitedID = Id("SELECT IncidentID FROM Incident WHERE Title = @Name", waited);
+			WebSession.Query("UPDATE IncidentHistory SET CreatedOn = @Before, ModifiedOn = @Before WHERE IncidentID = @ID", "@Before", before, "@ID", waitedID);
+			const string entry = "INSERT INTO IncidentHistory (IncidentID, CreatedBy, Title, ServiceUserID, IncidentStatusID, PriorityID, GroupID, CreatedOn, ModifiedOn)"
+				+ " SELECT TOP 1 IncidentID, CreatedBy, Title, ServiceUserID, @Status, PriorityID, GroupID, @At, @At FROM IncidentHistory WHERE IncidentID = @ID";
+			WebSession.Query(entry, "@ID", waitedID, "@Status", (long)IncidentStatusEnum.Waiting, "@At", before.AddMinutes(1));
+			WebSession.Query(entry, "@ID", waitedID, "@Status", (long)IncidentStatusEnum.InProgress, "@At", DateTime.Now.AddMinutes(-1));
+			WebSession.Query("UPDATE Incident SET IncidentStatusID = @Status WHERE IncidentID = @ID", "@Status", (long)IncidentStatusEnum.InProgress, "@ID", waitedID);
 			level = "AdministrationDesktop/ServiceLevelEdit.aspx?PrimaryKey=" + levelID;
 			page = _web.Get(level);
 			_web.Post(level, page, "GPE$GM$MM", "Save", null);
 			Assert.Equal((long)PriorityEnum.Low, Convert.ToInt64(WebSession.Scalar("SELECT PriorityID FROM Incident WHERE IncidentID = @ID", "@ID", incidentID)));
+			Assert.Equal((long)PriorityEnum.Planning, Convert.ToInt64(WebSession.Scalar("SELECT PriorityID FROM Incident WHERE IncidentID = @ID", "@ID", waitedID)));
 			Assert.Equal(1, WebSession.Query("SELECT IncidentHistoryID FROM IncidentHistory WHERE IncidentID = @ID AND PriorityID = @Low", "@ID", incidentID, "@Low", (long)PriorityEnum.Low).Rows.Count);
 			Assert.NotNull(WebSession.Scalar("SELECT ScheduleID FROM Schedule WHERE ScheduleEntityID = @ID", "@ID", incidentID));
 

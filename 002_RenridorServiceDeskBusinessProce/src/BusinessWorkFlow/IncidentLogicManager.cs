@@ -308,6 +308,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     // counts from its ModifiedOn until the next newer entry's ModifiedOn.
                     for (int i = objIncidentHistoryEntity.IncidentHistory.Count - 1; i >= 0; i--)
                     {
+                        objIncidentStatusIDs.Clear();
                         objIncidentStatusIDs.Add(objIncidentHistoryEntity.IncidentHistory[i].IncidentStatusID);
                         IncidentStatusEntity objIncidentStatusEntity = (IncidentStatusEntity)objIncidentStatusManager.FindEntity(objIncidentStatusIDs);
 
