@@ -138,8 +138,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 			page = _web.Post(NewIncident, page, null, null, new NameValueCollection { { button, "Attach Files" } });
 			Assert.Contains("'\">" + name + ".bin</span>", page);
 
-			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", name));
-			long attachment = Convert.ToInt64(WebSession.Scalar("SELECT a.AttachmentID FROM Attachment_IncidentHistory a JOIN IncidentHistory h ON h.IncidentHistoryID = a.IncidentHistoryID WHERE h.IncidentID = @ID", "@ID", incident));
+			page = _web.Post(NewIncident, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TitleTextBox", name));
+			long incident = long.Parse(Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>").Groups[1].Value);
+			// saved again with a resolution only: the attachment stays with the first entry alone
+			_web.Post(NewIncident, page, "GPE$GT$MT", "0", WebSession.Fields(page, "ResolutionTextArea", "Opened"));
+			DataTable attached = WebSession.Query("SELECT a.AttachmentID FROM Attachment_IncidentHistory a JOIN IncidentHistory h ON h.IncidentHistoryID = a.IncidentHistoryID WHERE h.IncidentID = @ID", "@ID", incident);
+			Assert.Equal(1, attached.Rows.Count);
+			long attachment = Convert.ToInt64(attached.Rows[0]["AttachmentID"]);
 			page = _web.Get("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident);
 			Assert.Contains("HiddenDownloadFrame.aspx?FileID=" + attachment + "'\">" + name + ".bin</span>", page);
 			// the address the notification mails give for it

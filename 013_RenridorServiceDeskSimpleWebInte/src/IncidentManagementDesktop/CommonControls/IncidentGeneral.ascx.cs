@@ -1363,6 +1363,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 				// Clear the description text
 				DescriptionTextArea.Value = "";
+
+				// Clear the attachments, which the saved entry holds
+				IncidentAttachementStrip.AttachmentsArrayList.Clear();
 			}
 		}
 	}
