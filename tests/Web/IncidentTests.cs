@@ -66,6 +66,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("IncidentHistoryEdit.aspx?PrimaryKey=" + history.Rows[1]["IncidentHistoryID"], page);
 			string entry = _web.Get("IncidentManagementDesktop/IncidentHistoryEdit.aspx?PrimaryKey=" + history.Rows[1]["IncidentHistoryID"]);
 			Assert.Equal("Fire brigade called", WebSession.Form(entry)[WebSession.Name(entry, "ResolutionTextArea")]);
+			// it is a view: it offers no upload
+			Assert.DoesNotContain("UploadAttachementsButton", entry);
 
 			// closed with a closure classification
 			page = _web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "StatusDropDownList", Closed.ToString(), "ClosureClassificationDropdownlist", closure.ToString()));

@@ -101,6 +101,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
         protected override void OnPreRender(EventArgs e) {
             UpdateAttachementList();
+            UploadAttachementsButton.Visible = EnableAttachmentUpload;
             UploadAttachementsButton.Attributes.Add("onclick", UploadFilePopup.BuildShowPopup(ParameteresEnum.UploadAttachements.ToString(),((PageBase)this.Page).UniquePageSessionId,this.AttachmentsArrayList));
             base.OnPreRender (e);
         }
