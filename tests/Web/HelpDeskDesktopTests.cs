@@ -212,7 +212,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// My incidents: the status nodes count the incidents assigned to the administrator, a node lists those of its
-		// status; my work orders list those assigned to the administrator.
+		// status; my work orders list those assigned to the administrator, also when searched.
 		[Fact]
 		public void MyIncidentsAndMyWorkOrdersListOnlyThoseAssignedToTheLoggedUser()
 		{
@@ -234,13 +234,19 @@ namespace Renridor.ServiceDesk.Tests.Web
 				}
 			}
 
-			List<long> mine = WebSession.Listed(web.Get("IncidentManagementDesktop/MyWorkOrdersFrame.aspx"), "WorkOrderPreviewFrame.aspx");
+			const string myWorkOrders = "IncidentManagementDesktop/MyWorkOrdersFrame.aspx";
+			page = web.Get(myWorkOrders);
+			List<long> mine = WebSession.Listed(page, "WorkOrderPreviewFrame.aspx");
 			Assert.Contains(data.WorkOrders[0], mine);
 			Assert.DoesNotContain(data.WorkOrders[1], mine);
 			foreach (long workOrder in mine)
 			{
 				Assert.Equal(2L, Convert.ToInt64(WebSession.Scalar("SELECT AssigneeID FROM WorkOrder WHERE WorkOrderID = @id", "@id", workOrder)));
 			}
+			// a search there keeps to them
+			mine = WebSession.Listed(web.Post(myWorkOrders, page, null, null, WebSession.Fields(page, "FindTextBox", data.Tag, "GoButton", "Go")), "WorkOrderPreviewFrame.aspx");
+			Assert.Contains(data.WorkOrders[0], mine);
+			Assert.DoesNotContain(data.WorkOrders[1], mine);
 		}
 
 		// The work orders tab lists the work orders of the last day, whoever they are assigned to; the preview of a

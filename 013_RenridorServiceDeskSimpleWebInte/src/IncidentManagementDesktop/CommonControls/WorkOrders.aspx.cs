@@ -224,8 +224,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
                 0, 0, 0, "", "", DateTime.MinValue, DateTime.MinValue);    // last modified
 
 			BusinessEntities.FindEntityData findEntityData = new BusinessEntities.FindEntityData(workOrderEntity, workOrderEntityMask);
-			// Adds the title as a search field, combined with OR.
-			findEntityData.FindFilter.Add( BusinessEntities.enumFindEntity.InnerEntityOperator, BusinessEntities.enumLogicalOperator.Or );
+			// Adds the title as a search field, combined with AND with the assigned filter's field.
+			findEntityData.FindFilter.Add( BusinessEntities.enumFindEntity.InnerEntityOperator, BusinessEntities.enumLogicalOperator.And );
 
             DGDG.FilterFindEntityData = findEntityData;
 
