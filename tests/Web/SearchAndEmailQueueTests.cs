@@ -52,7 +52,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// A queued message of an unregistered sender, published for a chosen user, becomes an incident with its subject,
-		// body and attachment, and leaves the queue.
+		// body and attachment, and leaves the queue, which the popup refreshes.
 		[Fact]
 		public void QueuedMessageIsPublishedAsAnIncident()
 		{
@@ -66,7 +66,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("See the attached log.", page);
 
 			page = _web.Pick(popup, page, "ServiceUserFindSingleEntity", null, 2);
-			_web.Post(popup, page, null, null, WebSession.Fields(page, "CreateButton", "Create incident"));
+			page = _web.Post(popup, page, null, null, WebSession.Fields(page, "CreateButton", "Create incident"));
+			// the popup's own script closes it and refreshes the queue
+			Assert.Matches("window\\.close\\(\\);[^<]*PSD_GlobalRefresh", page);
 
 			Assert.Equal("See the attached log.", ((string)WebSession.Scalar("SELECT Description FROM Incident WHERE Title = @Title", "@Title", subject)).Trim());
 			Assert.Equal(2L, WebSession.Scalar("SELECT ServiceUserID FROM Incident WHERE Title = @Title", "@Title", subject));

@@ -168,7 +168,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 			{
 				JavascriptHelper.BuildScriptingBlock(IncidentEdit.BuildShowPopupScript((long)incidentKeys[0], 0, 0));
 			}
-			JavascriptHelper.CloseBrowserWindow();
+			// closed in the page's own script, with the refresh of the queue that opened it
+			ClientScriptingManager.AddGlobalScriptCode(JavascriptHelper.BuildCloseBrowserWindowScript());
 		}
 	}
 }
