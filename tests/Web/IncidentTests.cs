@@ -141,7 +141,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains("'\">" + name + ".bin</span>", page);
 
 			page = _web.Post(NewIncident, page, "GPE$GT$MT", "0", WebSession.Fields(page, "TitleTextBox", name));
-			long incident = long.Parse(Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>").Groups[1].Value);
+			long incident = Saved(page);
 			// saved again with a resolution only: the attachment stays with the first entry alone
 			_web.Post(NewIncident, page, "GPE$GT$MT", "0", WebSession.Fields(page, "ResolutionTextArea", "Opened"));
 			DataTable attached = WebSession.Query("SELECT a.AttachmentID FROM Attachment_IncidentHistory a JOIN IncidentHistory h ON h.IncidentHistoryID = a.IncidentHistoryID WHERE h.IncidentID = @ID", "@ID", incident);
@@ -200,7 +200,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			page = _web.Pick(url, page, "RelatedToIncidentFindSingleEntity", null, incident);
 			Assert.Equal(incident.ToString(), WebSession.Form(page)[WebSession.Name(page, "RelatedToIncidentIDTextBox")]);
 			page = _web.Post(url, page, "GPE$GT$MT", "0", WebSession.Fields(page, "NoteTextBox", "Ask purchasing"));
-			long workOrder = Convert.ToInt64(Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>").Groups[1].Value);
+			long workOrder = Saved(page);
 			DataRow row = WebSession.Query("SELECT * FROM WorkOrder WHERE WorkOrderID = @ID", "@ID", workOrder).Rows[0];
 			Assert.Equal(new object[] { name + " title", 2L, 4L, 3L, incident, "Order new toner" },
 				new object[] { row["WorkOrderTitle"], row["WorkOrderStatusID"], row["PriorityID"], row["AssigeeGroupID"], row["IncidentID"], row["Description"] });
@@ -273,7 +273,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 		// the toolbar's Save; the saved incident's number is in the window title
 		private long Save(string url, string page, NameValueCollection changes)
 		{
-			page = _web.Post(url, page, "GPE$GT$MT", "0", changes);
+			return Saved(_web.Post(url, page, "GPE$GT$MT", "0", changes));
+		}
+
+		// the number of the incident or work order that a saved page shows in its window title
+		private static long Saved(string page)
+		{
 			Match id = Regex.Match(page, "<title[^>]*>ID: (\\d+)</title>");
 			Assert.True(id.Success, page);
 			return long.Parse(id.Groups[1].Value);
