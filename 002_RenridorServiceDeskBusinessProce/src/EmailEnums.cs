@@ -28,7 +28,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 	public enum EmailStatusEnum
 	{
 		Normal = 1,
-		IncidentCreated = 2,
-		Blocked = 3
+		IncidentCreated = 4,
+		Blocked = 2
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using Renridor.ServiceDesk.BusinessProcesses;
 using Renridor.ServiceDesk.Tests.Business;
 using Xunit;
 
@@ -78,7 +79,8 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// Blocking a queued message's sender lists it in the blocked senders popup, and the sender's next message is not
-		// queued; removing it from the list unblocks it. A domain added there blocks every address of the domain.
+		// queued but listed in the queue's Blocked view; removing it from the list unblocks it. A domain added there blocks
+		// every address of the domain.
 		[Fact]
 		public void SenderIsBlockedListedNotQueuedAndUnblocked()
 		{
@@ -94,8 +96,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Contains(">" + sender + "<", list);
 
 			long second = Queue(sender, _tag + " second", false);
-			Assert.Equal(3L, WebSession.Scalar("SELECT r.EmailStatusID FROM ReceivedEmail r JOIN Email e ON e.MessageID = r.MessageID WHERE e.EmailID = @ID", "@ID", second));
-			Assert.Null(Row(_web.Get(Emails), second));
+			Assert.Equal((long)EmailStatusEnum.Blocked, WebSession.Scalar("SELECT r.EmailStatusID FROM ReceivedEmail r JOIN Email e ON e.MessageID = r.MessageID WHERE e.EmailID = @ID", "@ID", second));
+			page = _web.Get(Emails);
+			Assert.Null(Row(page, second));
+			// the View list's Blocked shows it
+			page = _web.Post(Emails, page, WebSession.Name(page, "ViewFilterDropDownList"), "", WebSession.Fields(page, "ViewFilterDropDownList", ((long)EmailStatusEnum.Blocked).ToString()));
+			Assert.NotNull(Row(page, second));
 
 			box = Regex.Match(list, "name=\"([^\"]*SelectCheckBox)\"[^>]*></td><td>" + Regex.Escape(sender) + "<").Groups[1].Value;
 			list = _web.Post(popup, list, "GGT$MT", "0", WebSession.Fields(list, box, "on"));
@@ -106,7 +112,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 			list = _web.Post(popup, list, null, null, WebSession.Fields(list, "SenderTextBox", domain, "AddSenderButton", "Block"));
 			Assert.Contains(">" + domain + "<", list);
 			long third = Queue("someone" + domain, _tag + " third", false);
-			Assert.Equal(3L, WebSession.Scalar("SELECT r.EmailStatusID FROM ReceivedEmail r JOIN Email e ON e.MessageID = r.MessageID WHERE e.EmailID = @ID", "@ID", third));
+			Assert.Equal((long)EmailStatusEnum.Blocked, WebSession.Scalar("SELECT r.EmailStatusID FROM ReceivedEmail r JOIN Email e ON e.MessageID = r.MessageID WHERE e.EmailID = @ID", "@ID", third));
 		}
 
 		// Deleting a user in the user editor opens the dependency viewer: it shows the work orders the user made or that

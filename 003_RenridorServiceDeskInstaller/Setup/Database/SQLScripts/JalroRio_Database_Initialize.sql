@@ -290,8 +290,8 @@ GO
 
 SET IDENTITY_INSERT EmailStatus ON;
 INSERT INTO EmailStatus (EmailStatusID, EmailStatusName) VALUES (1, N'Normal');
-INSERT INTO EmailStatus (EmailStatusID, EmailStatusName) VALUES (2, N'Incident Created');
-INSERT INTO EmailStatus (EmailStatusID, EmailStatusName) VALUES (3, N'Blocked');
+INSERT INTO EmailStatus (EmailStatusID, EmailStatusName) VALUES (2, N'Blocked');
+INSERT INTO EmailStatus (EmailStatusID, EmailStatusName) VALUES (4, N'Incident Created');
 SET IDENTITY_INSERT EmailStatus OFF;
 GO
 
