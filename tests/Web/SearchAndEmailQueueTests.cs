@@ -116,8 +116,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		// Deleting a user in the user editor opens the dependency viewer: it shows the work orders the user made or that
-		// belong to the user's incidents, then the incidents the user made, reported or was given, or wrote history
-		// entries of, each deleted in turn, and at last deletes the user.
+		// belong to the user's incidents, each opening its editor, then the incidents the user made, reported or was given,
+		// or wrote history entries of, then the templates naming the user as default assignee, each deleted in turn, and at
+		// last deletes the user.
 		[Fact]
 		public void DependencyViewerShowsAUsersWorkOrdersAndIncidentsBeforeTheUserIsDeleted()
 		{
@@ -135,6 +136,9 @@ namespace Renridor.ServiceDesk.Tests.Web
 				+ " VALUES (2, @Reported, @User, 2, 1, 2, 1, 1, 1), (2, @Given, 2, @User, 1, 2, 1, 1, 1)", "@User", user, "@Reported", _tag + " reported", "@Given", _tag + " given");
 			WebSession.Query("INSERT INTO WorkOrder (CreatedBy, WorkOrderTitle, WorkOrderStatusID, PriorityID, AssigeeGroupID, AssigneeID, IncidentID)"
 				+ " SELECT 2, @Title, 1, 2, 1, @User, IncidentID FROM Incident WHERE Title = @Given", "@User", user, "@Title", _tag + " wiring", "@Given", _tag + " given");
+			long wiring = Convert.ToInt64(WebSession.Scalar("SELECT WorkOrderID FROM WorkOrder WHERE WorkOrderTitle = @Title", "@Title", _tag + " wiring"));
+			WebSession.Query("INSERT INTO IncidentTemplate (IncidentTemplateName, GroupID, AssigneeID, IncidentStatusID, PriorityID, ServiceID) VALUES (@Name, 1, @User, 1, 2, 1)",
+				"@User", user, "@Name", _tag + " default");
 
 			// the user editor's Delete, confirmed, opens the viewer on the user
 			string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + user;
@@ -147,12 +151,16 @@ namespace Renridor.ServiceDesk.Tests.Web
 			page = _web.Get(viewer);
 			Assert.Contains(">" + _tag + " cabling<", page);
 			Assert.Contains(">" + _tag + " wiring<", page);
+			Assert.Contains(wiring, WebSession.Listed(page, "IncidentManagementDesktop/WorkOrderEdit.aspx"));
 			page = _web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
 			Assert.Null(WebSession.Scalar("SELECT WorkOrderID FROM WorkOrder WHERE WorkOrderTitle LIKE @Tag", "@Tag", _tag + "%"));
 			foreach (string incident in new string[] { "own printer", "reported", "given" })
 				Assert.Contains(">" + _tag + " " + incident + "<", page);
-			_web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
+			page = _web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
 			Assert.Null(WebSession.Scalar("SELECT IncidentID FROM Incident WHERE Title LIKE @Tag", "@Tag", _tag + "%"));
+			Assert.Contains(">" + _tag + " default<", page);
+			_web.Post(viewer, page, null, null, WebSession.Fields(page, "DeleteButton", "Delete"));
+			Assert.Null(WebSession.Scalar("SELECT IncidentTemplateID FROM IncidentTemplate WHERE IncidentTemplateName = @Name", "@Name", _tag + " default"));
 			Assert.Null(WebSession.Scalar("SELECT UserID FROM Users WHERE UserID = @ID", "@ID", user));
 		}
 

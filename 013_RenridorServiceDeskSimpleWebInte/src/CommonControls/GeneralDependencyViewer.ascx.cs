@@ -323,7 +323,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                             emptyIncidentTemplatePriorityEntity.AddIncidentTemplateRow(0, "", "", "", 0, 1, "", 0, 1, 0, 0, 0, 0, 0, 0, 0);
 
                             findEntityData = new FindEntityData(emptyIncidentTemplateImpactEntity, emptyIncidentTemplatePriorityEntity);
-                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.And);
+                            findEntityData.FindFilter.Add(enumFindEntity.InnerEntityOperator, enumLogicalOperator.Or);
                             IncidentTemplateEntity incidentTemplateEntity = (IncidentTemplateEntity)entityManager.FindEntity(findEntityData);
 
                             if (incidentTemplateDependencyEntity == null)
@@ -455,7 +455,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
             }
             else if (CurrentDisplayEnum.WorkOrder == CurrentDisplayType)
             {
-                IncidentDataGrid.SetupStandardDataGrid( "../IncidentManagementDesktop/WorkOrderEdit.aspx",
+                WorkOrderDataGrid.SetupStandardDataGrid( "../IncidentManagementDesktop/WorkOrderEdit.aspx",
                                                         "",
                                                         null,
                                                         e);
