@@ -159,9 +159,12 @@ namespace Renridor.ServiceDesk.Tests.Web
 		public void ImportFromAnAccessXmlFileMakesItsUsersAndAFileInAnotherFormatNobody()
 		{
 			string xml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<dataroot xmlns:od=\"urn:schemas-microsoft-com:officedata\">\n" +
-				"<Users><USERNAME>xena" + _stamp + "</USERNAME><FIRSTNAME>Xena</FIRSTNAME><LASTNAME>Xml</LASTNAME></Users>\n</dataroot>";
+				"<Users><USERNAME>xena" + _stamp + "</USERNAME><FIRSTNAME>Xena</FIRSTNAME><LASTNAME>Xml</LASTNAME></Users>\n" +
+				"<Users><USERNAME>yann" + _stamp + "</USERNAME><TITLE/><LASTNAME>Yml</LASTNAME></Users>\n</dataroot>";
 			Assert.Contains("The users were imported.", ImportFile("users.xml", xml));
 			Assert.Equal("Xml", WebSession.Scalar("SELECT LastName FROM Users WHERE UserName = @Name", "@Name", "xena" + _stamp));
+			// an empty element, as an export writes an empty field, keeps the columns after it
+			Assert.Equal("Yml", WebSession.Scalar("SELECT LastName FROM Users WHERE UserName = @Name", "@Name", "yann" + _stamp));
 
 			long users = Convert.ToInt64(WebSession.Scalar("SELECT COUNT(*) FROM Users WHERE UserName LIKE @Name", "@Name", "%" + _stamp));
 			Assert.Contains("The users could not be imported.", ImportFile("more.xml", "USERNAME;FIRSTNAME\r\nzed" + _stamp + ";Zed"));

@@ -286,9 +286,12 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 			if (null != strTo)
 			{
-				// Moves onto the element's text node; an empty element yields the next node's
-				// value instead.
-				xmlTextReader.Read();
+				// Moves onto the element's text node; an empty element has no text node and
+				// keeps its own empty value.
+				if (false == xmlTextReader.IsEmptyElement)
+				{
+					xmlTextReader.Read();
+				}
 
 				string		strData = xmlTextReader.Value.Trim();
 
