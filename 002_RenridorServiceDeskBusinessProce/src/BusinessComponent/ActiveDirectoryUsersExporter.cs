@@ -30,9 +30,8 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 			_databaseTranslationTable = new DatabaseTranslationTable(strTranslationScript);
 
-			// The entry is disposed when the constructor ends, though the searcher still uses it
-			// as its search root.
-			using (DirectoryEntry directoryEntry = new DirectoryEntry(strPath, strUsername, strPassword))
+			// The entry is kept as the searcher's search root and released in Dispose.
+			DirectoryEntry directoryEntry = new DirectoryEntry(strPath, strUsername, strPassword);
 			{
 				_directorySearcher.SearchRoot = directoryEntry;
 				_directorySearcher.Filter = strFilter;
@@ -133,6 +132,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		/// </summary>
 		public void Dispose()
 		{
+			if (null != _directorySearcher.SearchRoot)
+			{
+				_directorySearcher.SearchRoot.Dispose();
+			}
 			_directorySearcher.Dispose();
 		}
 
@@ -156,7 +159,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 						//
 						// Prefix the value with the first domain component of the entry's path.
 						//
-						string		strDomain = directoryEntry.Path.Substring(directoryEntry.Path.IndexOf("DC"));
+						string		strDomain = directoryEntry.Path.Substring(directoryEntry.Path.IndexOf("DC=", StringComparison.OrdinalIgnoreCase));
 
 						strDomain = strDomain.Replace("DC=", "").Replace("dc=", "");
 
