@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Text;
 using System.Web;
 using System.Web.Security;
@@ -303,11 +304,27 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			// Send The FindEntityData Object
 			UserEntity objUserRetEntity = (UserEntity)objUserDataAccess.FindEntity(new FindEntityData(objUserEntity, objUserEntity1));
 
+			// The search also finds emails that contain the supplied one; only the first user that has
+			// the supplied email as one of its addresses (separated by ';') is read again, with its own
+			// groups and roles.
+			ArrayList objUserIDs = new ArrayList();
+			foreach (UserDataSet.UsersRow objUserRow in objUserRetEntity.Users.Rows)
+			{
+				foreach (string strUserEmail in objUserRow.Email.Split(';'))
+				{
+					if (0 == objUserIDs.Count && string.Equals(strUserEmail.Trim(), strEmail.Trim(), StringComparison.OrdinalIgnoreCase))
+					{
+						objUserIDs.Add(objUserRow.UserID);
+					}
+				}
+			}
+			objUserRetEntity = (UserEntity)objUserDataAccess.FindEntity(objUserIDs);
+
 			//Found user - check the email and reset the password
 			if (objUserRetEntity.Users.Rows.Count > 0)
 			{     
-				// make sure the stored email contains the supplied email
-				if (objUserRetEntity.Users[0].Email.IndexOf(strEmail.Trim()) != -1)
+				// make sure the user is the one whose email matches the supplied email
+				if (objUserIDs.Contains(objUserRetEntity.Users[0].UserID))
 				{
 
 					//Check for the SelfHelpAlllowed option is still set at True or False
