@@ -179,7 +179,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				string strKey = entityType.ToString();
 				IEnumerator enumeratorEntityID = objArrayEntityID.GetEnumerator();
 				while (enumeratorEntityID.MoveNext())
-					strKey = strKey + enumeratorEntityID.Current.ToString();
+					strKey = strKey + " " + enumeratorEntityID.Current.ToString();
 
 				return strKey;
 			}
