@@ -166,7 +166,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 		}
 
 		// Incident mode registering unknown senders, IMAP: each message becomes an incident of its
-		// sender, registered as a user. A run may take one message per folder: it runs twice.
+		// sender, registered as a user. One run takes every new message of the folder.
 		[Fact]
 		public void SchedulerRunMakesIncidentsOfTheIMAPMailboxsMessages()
 		{
@@ -178,7 +178,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 			string tag = BusinessTestHost.Unique("imap");
 			FillMailbox(tag, "Bob Sender <" + tag + "@example.org>", false);
 
-			RunScheduler(2, new string[] { "IMAPEnable", "true", "IMAPServerAlias", "127.0.0.1",
+			RunScheduler(1, new string[] { "IMAPEnable", "true", "IMAPServerAlias", "127.0.0.1",
 				"IMAPServerPort", Port("RENRIDOR_IMAP_PORT", 10143).ToString(),
 				"IMAPServerUsername", "helpdesk", "IMAPServerPassword", "secret",
 				"EmailAutomationMode", ((int)EmailAutomationModeEnum.IncidentLogUser).ToString() });

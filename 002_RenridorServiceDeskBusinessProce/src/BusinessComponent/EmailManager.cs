@@ -304,6 +304,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			}
 			catch(Exception)
 			{
+				strBody = strMessage;
 			}
 
 			strBody = CleanEmailText(strBody);
@@ -1105,7 +1106,6 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                                     emailData.UniqueID = strMessageUniqueID;
                                     emailData.Date = DateTime.Now;
                                     arrEmails.Add(emailData);
-                                    break;
                                 }
                             }
                         }
