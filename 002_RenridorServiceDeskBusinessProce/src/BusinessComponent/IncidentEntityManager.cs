@@ -95,11 +95,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         {
             bool bContinueProcessing = true;
             objEntity = UpdateIncidentHistory(objEntity,ref bContinueProcessing);
-            // When the incident table has rows, this result replaces the history flag, so a
-            // missing history no longer blocks saving once the dependencies pass.
+            // When the incident table has rows, this result is combined with the history flag, so a
+            // missing history still blocks saving even when the dependencies pass.
             if (objEntity.GetTable().Rows.Count != 0)
             {
-                 bContinueProcessing = CheckRequiredDependencies(objEntity);
+                 bContinueProcessing &= CheckRequiredDependencies(objEntity);
             }
             if (bContinueProcessing)
             {
@@ -116,7 +116,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
             objEntity = UpdateIncidentHistory(objEntity,ref bContinueProcessing);
             if (objEntity.GetTable().Rows.Count != 0)
             {
-                bContinueProcessing = CheckRequiredDependencies(objEntity);
+                bContinueProcessing &= CheckRequiredDependencies(objEntity);
             }
             if (bContinueProcessing)
             {
