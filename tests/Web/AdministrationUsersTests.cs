@@ -147,12 +147,13 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string text = "USERNAME;FIRSTNAME;LASTNAME;EMAIL;PASSWORD\r\n" +
 				"ann" + _stamp + ";Ann;Text;ann" + _stamp + "@renridor.test;secret1\r\n" +
-				"ben" + _stamp + ";Ben;Text;ben" + _stamp + "@renridor.test;secret2";
+				"ben" + _stamp + ";Bén;Text;ben" + _stamp + "@renridor.test;secret2";
 			Assert.Contains("The users were imported.", ImportFile("users.txt", text));
-			DataTable users = WebSession.Query("SELECT UserName, Password FROM Users WHERE UserName IN (@Ann, @Ben) ORDER BY UserName",
+			DataTable users = WebSession.Query("SELECT UserName, Password, FirstName FROM Users WHERE UserName IN (@Ann, @Ben) ORDER BY UserName",
 				"@Ann", "ann" + _stamp, "@Ben", "ben" + _stamp);
 			Assert.Equal(2, users.Rows.Count);
 			Assert.Equal(WebSession.Sha1("secret2"), users.Rows[1]["Password"]);
+			Assert.Equal("Bén", users.Rows[1]["FirstName"]);
 		}
 
 		[Fact]

@@ -73,23 +73,31 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				// Now open the text file and start translating it to the database.
 				int iNumberOfBytesRead = 0;
 
-				// The file is read in 1024-byte chunks and each byte is cast to a char, so
-				// multi-byte characters are not decoded.
+				// The file is read in 1024-byte chunks and decoded as UTF-8, the encoding
+				// ExportInto writes.
 				byte[] prmByteArray = new byte[1024];
+				char[] prmCharArray = new char[Encoding.UTF8.GetMaxCharCount(prmByteArray.Length)];
+				Decoder decoder = Encoding.UTF8.GetDecoder();
+				bool bEndOfData = false;
 
-				while (0 != (iNumberOfBytesRead = _stream.Read(prmByteArray, 0, prmByteArray.Length)))
+				while (!bEndOfData)
 				{
+					iNumberOfBytesRead = _stream.Read(prmByteArray, 0, prmByteArray.Length);
+					bEndOfData = (0 == iNumberOfBytesRead);
+					int iNumberOfCharsRead = decoder.GetChars(prmByteArray, 0, iNumberOfBytesRead, prmCharArray, 0);
+
 					int	iStartIndex = 0;
 
-					// iStartIndex tracks the byte within the chunk and rises with iIndex.
-					for (int iIndex = 0; iIndex <= iNumberOfBytesRead; iIndex++)
+					// iStartIndex tracks the character within the chunk and rises with iIndex;
+					// one extra pass at the end of the data completes the last line.
+					for (int iIndex = 0; iIndex < iNumberOfCharsRead || (bEndOfData && 0 == iIndex); iIndex++)
 					{
-						if (iIndex == prmByteArray.Length)
+						if (iIndex == prmCharArray.Length)
 						{
 							break;	
 						}
 
-						char ch = (char)prmByteArray[iStartIndex];
+						char ch = bEndOfData ? '\0' : prmCharArray[iStartIndex];
 
 						// Tab always separates columns as well as the chosen delimiter.
 						if ('\t' == ch || chColumnDelimiter == ch)
@@ -111,7 +119,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 						}
 						else if	(	(('\n' == ch ||
 									  '\r' == ch) && 0 != iColumnIndex) ||
-									iIndex == _stream.Length)
+									(bEndOfData && (0 != iColumnIndex || 0 != columnDataStringBuilder.Length)))
 						{
 							if (bColumnNamesRow)
 							{
