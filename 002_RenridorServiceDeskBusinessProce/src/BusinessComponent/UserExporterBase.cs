@@ -144,9 +144,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 		protected UserDataSet.UsersRow CreateNewRow(UserEntity userEntity)
 		{
 			UserDataSet.UsersRow res = userEntity.Users.NewUsersRow();
-			// New rows start active with the hash of a default password and a default email, to be
+			// New rows start active with the hash of a random password and a default email, to be
 			// overwritten by imported columns.
-			res.Password = Authentication.CreatePasswordHash("password");
+			res.Password = Authentication.CreatePasswordHash(Guid.NewGuid().ToString("N"));
 			res.Email = "email@server.com";
 			res.Active = true;
 
