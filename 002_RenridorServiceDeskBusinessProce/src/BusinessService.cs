@@ -98,8 +98,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 		/// </summary>
 		/// <remarks>
 		/// This use of this method is for properly managing the single shared instance of a BusinessService.  Once
-		/// this kind of service is "Gotten" once, it is the same instance every other time.  The service is now a shared 
-		/// global between everyone who asks for it, so you need to be careful with use of global state.
+		/// this kind of service is "Gotten" once, it is the same instance every other time with the same provider.
+		/// Without a provider the service is a shared global between everyone who asks for it, so you need to be
+		/// careful with use of global state.
 		/// </remarks>
 		/// <param name="objPersistenceProvider">The persistence provider to use</param>
 		/// <returns>A semi-singleton BusinessService</returns>
@@ -109,7 +110,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 			// If there is no persistence provider, simulate a singleton by
 			// using a null context.
 			//
-			if (objPersistenceProvider == null || _objBusinessService != null)
+			if (objPersistenceProvider == null)
 			{
 				if (_objBusinessService == null)
 				{
