@@ -247,10 +247,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses
 
                 if (null == info || !info.Enabled)
                 {
-                    // A language that the user chose but that is unknown or disabled yields 0.
-                    // Unlike the other paths, this is not replaced with a default id, so callers
-                    // must handle 0.
-                    lLanguageID = 0;
+                    // A language that the user chose but that is unknown or disabled falls back
+                    // to the user's default language.
+                    lLanguageID = GetUserDefaultLanguage(userEntity);
                 }
             }
 
