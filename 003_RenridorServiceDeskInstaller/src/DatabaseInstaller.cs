@@ -67,7 +67,7 @@ namespace Renridor.ServiceDesk.Installer
 			this.IsUninstall = false;
 			base.Install(stateSaver);
 
-			// Any failure is only logged here, so it never reaches the transacted parent and never
+			// Any failure is logged here and then passed on to the transacted parent, which
 			// triggers a rollback.
 			try
 			{
@@ -84,6 +84,7 @@ namespace Renridor.ServiceDesk.Installer
 					Context.LogMessage(ex.InnerException.Message);
 					Context.LogMessage(ex.InnerException.StackTrace);
 				}
+				throw;
 			}
 		}
 

@@ -61,6 +61,15 @@ namespace Renridor.ServiceDesk.Tests.SetupTests
 		}
 
 		[Fact]
+		public void FailedDatabaseStepRollsBack()
+		{
+			Install("/UseExistingDatabase");
+
+			Assert.Null(Instances().GetInstallation(_name));
+			Assert.False(Directory.Exists(Path.Combine(_folder, _name)));
+		}
+
+		[Fact]
 		public void UpgradeRunsTheUpdateScripts()
 		{
 			Install();
