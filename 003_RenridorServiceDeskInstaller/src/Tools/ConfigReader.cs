@@ -121,18 +121,28 @@ namespace Renridor.ServiceDesk.Installer.Tools
 				}
 
 				// Getting Database Name
-				start = _connString.IndexOf("database=") + "database=".Length;
+				string dbKey = "database=";
+				int keyIndex = _connString.IndexOf(dbKey, StringComparison.OrdinalIgnoreCase);
+				if(keyIndex < 0)
+				{
+					dbKey = "initial catalog=";
+					keyIndex = _connString.IndexOf(dbKey, StringComparison.OrdinalIgnoreCase);
+				}
+				if(keyIndex < 0)
+					return;
+				start = keyIndex + dbKey.Length;
 				try
 				{
-					// With no ';' after the name, end is -1, Substring throws on the negative
-					// length, and _dbName keeps its previous value while _connString is still set.
+					// With no ';' after the name, the name runs to the end of the string.
 					end = _connString.IndexOf(";", start);
+					if(end < 0)
+						end = _connString.Length;
 					length = end-start;
 					_dbName = _connString.Substring(start, length);
 				}
 				catch
 				{
-					// If it does not end with ";"
+					// If the name cannot be read
 					return;
 				}
 
