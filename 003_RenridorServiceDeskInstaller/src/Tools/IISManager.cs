@@ -92,7 +92,7 @@ namespace Renridor.ServiceDesk.Installer.Tools
 					// ServerBindings has the form "ip:port:host"; trimming the trailing ':' turns
 					// ":80:" into ":80". A site with several bindings contributes only its first
 					// value.
-					_websitePortList.Add(website.Properties["ServerBindings"].Value.ToString().TrimEnd(charactersToRemove));
+					_websitePortList.Add(website.Properties["ServerBindings"][0].ToString().TrimEnd(charactersToRemove));
 				}
 			}
 		}
