@@ -156,7 +156,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 													"ExpiryDate", "AuthorID", "AuthorName", "AssignedGroupID", 
 													"AssignedGroupName", "Active" };
             string[] realColumnNames = new string[] { "Announcement.AnnouncementID", "Announcement.Title", "Announcement.Body", "Announcement.InputDate",
-													"Announcement.ExpiryDate", "Announcement.AuthorID", "Users.AuthorName", "Groups.GroupID", 
+													"Announcement.ExpiryDate", "Announcement.AuthorID", "(Users.FirstName + ' ' + Users.LastName)", "Groups.GroupID", 
 													"Groups.GroupName", "Announcement.Active" };
             SqlDbType[] columnSqlDbType = new SqlDbType[] {SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NText, SqlDbType.DateTime, 
 											   SqlDbType.DateTime, SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.BigInt, 
