@@ -419,6 +419,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				 "SLAName", 
 				 "Note", 
 				 "Body", 
+				 "Description", 
+				 "Resolution", 
 				 "CreatedOn", 
 				 "ModifiedOn"
 				};
@@ -426,7 +428,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 			string[] strFullQualifiedCoulmnsName ={"IncidentHistoryID",
 				 "IncidentHistory.IncidentID", 
 				 "IncidentHistory.CreatedBy", 
-				 "CreatedByName", 
+				 "Users.FirstName + ' ' + Users.LastName", 
 				 "IncidentHistory.Title", 
 				 "ServiceUser.UserID", 
 				 "ServiceUser.FirstName", 
@@ -437,7 +439,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				 "Groups.GroupID", 
 				 "Groups.GroupName", 
 				 "Assignee.UserID", 
-				 "Assignee.FirstName + ' ' + Assignee.LastName AS Assignee", 
+				 "Assignee.FirstName + ' ' + Assignee.LastName", 
 				 "ClosureClassification.ClosureClassificationID", 
 				 "ClosureClassification.ClosureClassificationName", 
 				 "ServiceLevel.ServiceLevelID", 
@@ -453,7 +455,9 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				 "SLA.SLAID", 
 				 "SLA.SLAName", 
 				 "Note", 
-				 "Body", 
+				 "IncidentHistory.Description", 
+				 "IncidentHistory.Description", 
+				 "IncidentHistory.Resolution", 
 				 "IncidentHistory.CreatedOn", 
 				 "IncidentHistory.ModifiedOn"
 			};
@@ -472,8 +476,6 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 												SqlDbType.BigInt,
 												SqlDbType.NVarChar,
 												SqlDbType.BigInt,
-												SqlDbType.Money,
-												SqlDbType.BigInt,
 												SqlDbType.NVarChar,
 												SqlDbType.BigInt,
 												SqlDbType.NVarChar,
@@ -487,7 +489,11 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 												SqlDbType.NVarChar,
 												SqlDbType.BigInt,
 												SqlDbType.NVarChar,
+												SqlDbType.BigInt,
 												SqlDbType.NVarChar,
+												SqlDbType.NVarChar,
+												SqlDbType.NText,
+												SqlDbType.NText,
 												SqlDbType.NText,
 												SqlDbType.DateTime,
 												SqlDbType.DateTime
