@@ -377,7 +377,16 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                DataAccessUtility.GenerateWhereClause("KnowledgeBaseItemID", enumWhereClauseConnectionKeyword.WHERE, entityIDs);
             try
             {
+                KnowledgeBaseItemEntity deletedEntity = (KnowledgeBaseItemEntity)FindEntity(entityIDs);
                 DataAccessUtility.ExecuteSqlUpdateCommnad(deleteSql);
+                //update childrenCount
+                foreach (KnowledgeBaseItemDataSet.KnowledgeBaseItemRow row in deletedEntity.KnowledgeBaseItem.Rows)
+                {
+                    if (0 != row.ParentKnowledgeBaseItemID)
+                    {
+                        UpdateChildrenCount(row.ParentKnowledgeBaseItemID, false);
+                    }
+                }
             }//end of try
             catch (Exception e)
             {
