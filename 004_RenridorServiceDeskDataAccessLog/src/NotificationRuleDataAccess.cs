@@ -171,9 +171,9 @@ namespace Renridor.ServiceDesk.DataAccessLogic
         public override IEntity FindEntity(FindEntityData objFindEntityData)
         {
 
-            // AND follows the existing WHERE; the field names are passed unqualified, so whether
-            // they resolve against the two joined tables depends on how GenerateWhereClause writes
-            // them.
+            // AND follows the existing WHERE; the first list holds the entity's field names, the second
+            // the columns written: NotificationID is qualified because both joined tables carry it, and
+            // the other field names, each found in one table only, are passed unqualified.
             string _sqlQueryWhere = DataAccessUtility.GenerateWhereClause(
                                                     enumWhereClauseConnectionKeyword.AND
                                                     , new string[]
@@ -181,6 +181,13 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                                                         "NotificationRuleID"
                                                         , "NotificationRuleName"
                                                         , "NotificationID"
+                                                        , "NotificationTitle"
+                                                    }
+                                                    , new string[]
+                                                    {
+                                                        "NotificationRuleID"
+                                                        , "NotificationRuleName"
+                                                        , "Notification.NotificationID"
                                                         , "NotificationTitle"
                                                     }
                                                     , new SqlDbType[]
