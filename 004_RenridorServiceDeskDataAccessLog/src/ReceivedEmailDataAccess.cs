@@ -62,10 +62,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                                                     "CreatedOn", "ModifiedOn" };
 
         private string[] realColumnNames = new string[] { "ReceivedEmailID", 
-                                                    "ReceivedEmail.MessageID", "Title",
+                                                    "ReceivedEmail.MessageID", "Email.Title",
                                                     "EmailStatus.EmailStatusID", "EmailStatusName",
-                                                    "IncidentID", "Incident.Title", 
-                                                    "ReceivedEmail.UserID", "ServiceUserName",
+                                                    "ReceivedEmail.IncidentID", "Incident.Title", 
+                                                    "ReceivedEmail.ServiceUserID", "ServiceUserName",
                                                     "CreatedOn", "ModifiedOn" };
 
         private SqlDbType[] columnSqlDbType = new SqlDbType[] { SqlDbType.BigInt,
