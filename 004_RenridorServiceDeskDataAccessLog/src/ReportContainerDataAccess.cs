@@ -47,12 +47,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                                                                         (SELECT 0 One UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4 UNION ALL SELECT 5 UNION ALL SELECT 6 UNION ALL SELECT 7 UNION ALL SELECT 8 UNION ALL SELECT 9) AS Ones
                                                                         CROSS JOIN (SELECT 0 Ten UNION ALL SELECT 10 UNION ALL SELECT 20 UNION ALL SELECT 30) AS Tens) Sequnce
                                                                          WHERE DATEADD(dd, DateAddValue, @StartDate) < @EndDate) AS SequenceTable LEFT OUTER JOIN IncidentHistory
-                                                                         ON YEAR(SequenceTable.DateValue) >= YEAR(IncidentHistory.ModifiedOn)
-                                                                            AND MONTH(SequenceTable.DateValue) >= MONTH(IncidentHistory.ModifiedOn)
-                                                                            AND DAY(SequenceTable.DateValue) >= DAY(IncidentHistory.ModifiedOn)
+                                                                         ON DATEDIFF(dd, IncidentHistory.ModifiedOn, SequenceTable.DateValue) >= 0
                                                                             AND SequenceTable.DateValue < GETDATE()
                                                                             AND (IncidentHistory.IncidentHistoryID IN (SELECT MAX(IncidentHistoryID) 
-                                                                                                                            FROM IncidentHistory WHERE ModifiedOn <= @EndDate GROUP BY IncidentID))) AS ReportView
+                                                                                                                            FROM IncidentHistory WHERE DATEDIFF(dd, ModifiedOn, SequenceTable.DateValue) >= 0 GROUP BY IncidentID))) AS ReportView
                                                                          GROUP BY DateValue ORDER BY DateValue";
 
         /// <summary>
@@ -354,7 +352,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
         /// <summary>
         /// Every query must return the id or placeholder in column 0 (convertible to Int64), a
         /// label or date in column 1 and a number in column 2; the label format depends on the
-        /// period set by the last SetReportPeriod call.
+        /// period FindEntity set for this call (None unless it called SetReportPeriod).
         /// </summary>
         private IEntity EntityDataMapping(DataSet objDataSet, ReportContainerEnum ReportContainerType)
         {
@@ -382,9 +380,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
                     totalValue += value;
 
-                    // For ByWeek and ByMonth, column 1 must hold a date; the non-time reports are
-                    // only reached through the else branch when the period field is still ByYear
-                    // or was left by an earlier call on this instance.
+                    // For ByWeek and ByMonth, column 1 must hold a date; the non-time reports
+                    // reach the else branch because FindEntity resets the period field to None.
                     if (_reportPeriodTypeEnum == ReportPeriodsEnum.Week)
                     {
                         dtValue = Convert.ToDateTime(datarow[1]);
@@ -517,6 +514,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                 DateTime endDate = (DateTime)objFindEntityData.FindFilter[enumFindEntity.ReportContainerEndDate];
                 ReportContainerEnum reportContainerType = (ReportContainerEnum)objFindEntityData.FindFilter[enumFindEntity.ReportContainerType];
                 string sqlCommand = "";
+                _reportPeriodTypeEnum = ReportPeriodsEnum.None;
 
                 switch (reportContainerType)
                 {

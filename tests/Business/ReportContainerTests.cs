@@ -61,6 +61,26 @@ namespace Renridor.ServiceDesk.Tests.Business
 		}
 
 		[Fact]
+		public void OpenIncidentsOverTimeCountAnIncidentOnEachDayUntilItIsClosed()
+		{
+			business.Run(OpenIncidentsOverTimeCountAnIncidentOnEachDayUntilItIsClosedIn);
+		}
+
+		static void OpenIncidentsOverTimeCountAnIncidentOnEachDayUntilItIsClosedIn()
+		{
+			Seed();
+			// the first incident opened in the month before, the second on Monday and closed on Tuesday
+			string history = "INSERT INTO IncidentHistory (IncidentID, CreatedBy, ServiceUserID, IncidentStatusID, PriorityID, GroupID, ModifiedOn) VALUES (@p0, 2, @p1, @p2, 3, @p3, @p4)";
+			Insert(history, incidents[0], serviceUser, 1, supportGroup, new DateTime(2004, 2, 27, 9, 0, 0));
+			Insert(history, incidents[1], serviceUser, 1, supportGroup, Monday.AddHours(9).AddMinutes(40));
+			Insert(history, incidents[1], serviceUser, 6, supportGroup, Monday.AddDays(1).AddHours(10));
+			Dictionary<string, long> open = Rows(ReportContainerEnum.NumberOfIncidentsInOpenStateOverTime, Monday, Sunday);
+			Assert.Equal(2, open["Monday"]);
+			Assert.Equal(1, open["Tuesday"]);
+			Assert.Equal(1, open["Sunday"]);
+		}
+
+		[Fact]
 		public void EntityReportsCountTheIncidentsOfEachGroupServiceClosureClassAndPersonInTheRange()
 		{
 			business.Run(EntityReportsCountTheIncidentsOfEachGroupServiceClosureClassAndPersonInTheRangeIn);
