@@ -282,6 +282,14 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 					ReportDataTable.ArrayColumnNames[(int)ReportDataTable.enumColumns.ReportFile],
 					ReportDataTable.ArrayColumnNames[(int)ReportDataTable.enumColumns.ReportOrder],
 				},
+				new string[] // Array of fully qualified names (colimn name should be in format table_wanted.column_name) 
+				{ 
+					ReportDataTable.DataTableName + "." + ReportDataTable.ArrayColumnNames[(int)ReportDataTable.enumColumns.ReportID],
+					ReportDataTable.DataTableName + "." + ReportDataTable.ArrayColumnNames[(int)ReportDataTable.enumColumns.ReportName],
+					ReportDataTable.DataTableName + "." + ReportDataTable.ArrayColumnNames[(int)ReportDataTable.enumColumns.ReportGroupID],
+					ReportDataTable.ArrayColumnNames[(int)ReportDataTable.enumColumns.ReportFile],
+					ReportDataTable.ArrayColumnNames[(int)ReportDataTable.enumColumns.ReportOrder]
+				},
 				new SqlDbType[]
 				{
 					SqlDbType.BigInt,
