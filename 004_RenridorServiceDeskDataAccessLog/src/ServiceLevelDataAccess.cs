@@ -296,12 +296,21 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 			#region Columns
 			// Column names, types and their order must match the fields of the entity passed in
-			// objFindEntityData and its mask.
+			// objFindEntityData and its mask; _RealColumn qualifies the escalation type id, which
+			// both joined tables have.
 			String[] _ValidatorColumn = new String[] {
 				"ServiceLevelID",
 				"ServiceLevelName",
 				"ServiceLevelDefault",
 				"ServiceLevelTypeOfEscalationID",
+				"ServiceLevelTypeOfEscalationName",
+				"Description"};
+
+			String[] _RealColumn = new String[] {
+				"ServiceLevelID",
+				"ServiceLevelName",
+				"ServiceLevelDefault",
+				"ServiceLevel.ServiceLevelTypeOfEscalationID",
 				"ServiceLevelTypeOfEscalationName",
 				"Description"};
 
@@ -318,7 +327,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 			// The clause is built outside the try, so errors raised here are not rethrown through
 			// the catch.
-			_whereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.AND, _ValidatorColumn, _ValidatorType, objFindEntityData);
+			_whereClause = DataAccessUtility.GenerateWhereClause(enumWhereClauseConnectionKeyword.AND, _ValidatorColumn, _RealColumn, _ValidatorType, objFindEntityData);
 			try
 			{	
 				String _SqlFind = _SqlSelect + _whereClause;
