@@ -342,7 +342,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
             {
                 string[] objArrayString1 = {"UserID", "FirstName", "LastName", "Description", "TelephoneNumber", "Office", "Email", "WebPage", "Street", "POBox", "City", "StateProvince", "ZIPPostalCode", "CountryRegionID",
 											   "CountryRegionName", "TelephoneHome", "TelephonePage", "TelephoneMobile", "TelephoneFax", "Notes", "TelephoneIPPhone", "Title", "Department", "Password", "UserName", "GUID", "ReceiveEmails"};
-                string[] objArrayString2 = {"UserID", "FirstName", "LastName", "Description", "TelephoneNumber", "Office", "Email", "WebPage", "Street", "POBox", "City", "StateProvince", "ZIPPostalCode", "CountryRegionID",
+                string[] objArrayString2 = {"UserID", "FirstName", "LastName", "Description", "TelephoneNumber", "Office", "Email", "WebPage", "Street", "POBox", "City", "StateProvince", "ZIPPostalCode", "Users.CountryRegionID",
 											   "CountryRegionName", "TelephoneHome", "TelephonePage", "TelephoneMobile", "TelephoneFax", "Notes", "TelephoneIPPhone", "Title", "Department", "Password", "UserName", "GUID", "ReceiveEmails"};
                 SqlDbType[] arraySqlDbType = {	SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar,	SqlDbType.NVarChar, SqlDbType.NVarChar,
 												SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar,	SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar,
@@ -553,7 +553,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                             objUserBusinessUnitDataAccess.CreateEntity(objUserBusinessUnit);
                         }
                     }
-                    iCount++;
+                    iCount = arrayID.Count;
                 }
             }
             catch (Exception objException)
@@ -666,10 +666,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
             string[] objArrayString2 = { "UserID", "FirstName", "LastName", "Description", "TelephoneNumber", "Office", "Email", "WebPage", "Street", "POBox", "City", "StateProvince", "ZIPPostalCode", "CountryRegionID",
 										   "CountryRegionName", "TelephoneHome", "TelephonePage", "TelephoneMobile", "TelephoneFax", "Notes", "TelephoneIPPhone", "Title", "Department", "Password", "UserName", "GUID"	,
 										   "Languages.LanguageID", "Languages.LanguageName","Name", "ReceiveEmails", "Users.Active"};
-            SqlDbType[] arraySqlDbType = {	SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar,
-											SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.BigInt,
+            SqlDbType[] arraySqlDbType = {	SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar,
+											SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar,
 											SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar,
-											SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.Bit,
+											SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.Bit,
 											SqlDbType.Bit};
 
             return sSQLQuery + DataAccessUtility.GenerateWhereClause((enumWhereClauseConnectionKeyword) iWhereKeyword, objArrayString1, objArrayString2, arraySqlDbType, objFindEntityData);
