@@ -128,7 +128,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 				new string[] {"UserPreferenceID", "UserID", "Name",
 								"UserPreferenceTypeID", "UserPreferenceName", "UserPreferenceValue",
 								"CreatedOn", "UpdatedOn"},
-				new string[] {"UserPreference.UserPreferenceID", "Users.UserID", "Name", 
+				new string[] {"UserPreference.UserPreferenceID", "Users.UserID", "(Users.FirstName + ' ' + Users.LastName)", 
 								 "UserPreferenceType.UserPreferenceTypeID", 
 								 "UserPreferenceType.UserPreferenceTypeName", 
 								 "UserPreference.UserPreferenceValue", "UserPreference.CreatedOn",
