@@ -81,8 +81,8 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
 
         /// <summary>
-        /// AssigneName has no table prefix because it is an alias computed in the select list, not
-        /// a stored column.
+        /// AssigneName is not a stored column but the select list's alias, which a WHERE clause
+        /// cannot use, so the expression it is computed from stands in its place.
         /// </summary>
         private String[] realColumnNames = new String[] { "WorkOrderTemplate.WorkOrderTemplateID",
                                                  "WorkOrderTemplate.WorkOrderTemplateName",
@@ -94,7 +94,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                                                  "WorkOrderTemplate.AssigeeGroupID", 
                                                  "Groups.GroupName",
                                                  "WorkOrderTemplate.AssigneeID",
-                                                 "AssigneName",
+                                                 "(Assignee.FirstName + ' ' + Assignee.LastName)",
                                                  "WorkOrderTemplate.CreatedOn", 
                                                  "WorkOrderTemplate.Description"
                                                    };
