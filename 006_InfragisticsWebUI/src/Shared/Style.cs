@@ -138,10 +138,10 @@ namespace Infragistics.WebUI.Shared
 			if (this.ColorStart == System.Drawing.Color.Empty || this.ColorEnd == System.Drawing.Color.Empty)
 				return string.Empty;
 
-			// Alpha is capped at 0x100 but not below zero; tohex keeps only six hex digits, e.g.
-			// 255 gives "0000FF", and the leading zeros are trimmed, giving "FF".
-			string alphaHexStart = tohex( Math.Min( this.AlphaStart, 0x100 ) ),
-				alphaHexEnd = tohex( Math.Min( this.AlphaEnd, 0x100 ) );
+			// Alpha is capped at 0xFF but not below zero; tohex keeps only six hex digits, e.g.
+			// 255 gives "0000FF", and only the last two digits are kept, giving "FF".
+			string alphaHexStart = tohex( Math.Min( this.AlphaStart, 0xFF ) ),
+				alphaHexEnd = tohex( Math.Min( this.AlphaEnd, 0xFF ) );
 
 			// ToArgb includes the colour's alpha byte, but tohex keeps only the low 24 bits, so
 			// the separate Alpha values supply the transparency.
@@ -151,8 +151,8 @@ namespace Infragistics.WebUI.Shared
 			// The filter's GradientType is 1 for LeftToRight and 0 for every other type.
 			return string.Format( formatString, 
 				this.Type == GradientType.LeftToRight ? "1" : "0", 
-				"#" + alphaHexStart.TrimStart('0') + colorStart, 
-				"#" + alphaHexEnd.TrimStart('0') + colorEnd 
+				"#" + alphaHexStart.Substring(4) + colorStart, 
+				"#" + alphaHexEnd.Substring(4) + colorEnd 
 				);
 		}
 
