@@ -167,11 +167,9 @@ namespace Infragistics.WebUI.WebControls.Buttons
 			{
 				val = val.Trim();
 				int n = val.Length - 1;
-				while ( --n > 0 )
-				{
-					if ( val[n] == ',' || val[n] == ' ' )
-						val = val.Substring( 0, n );
-				}
+				while ( n >= 0 && ( val[n] == ',' || val[n] == ' ' ) )
+					n--;
+				val = val.Substring( 0, n + 1 );
 			}
 			ViewState[ id ] = val;
 		}
