@@ -613,6 +613,7 @@ namespace Infragistics.UltraChart.Render.ActiveImage {
                     }
                 }
                 pvc.Code+=CodeTrail;
+                retStr+="\n"+pvc.ToString()+"\n";
                 // The map's mousemove goes to the dispatcher with only the event and element, not
                 // the per-area arguments.
                 setAttribute( "onmousemove",SConst.getFuncCall(pvc.Name,"event, this"));
