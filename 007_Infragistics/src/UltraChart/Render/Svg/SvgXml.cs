@@ -34,10 +34,10 @@ namespace Infragistics.UltraChart.Render.Svg
 						// check to see element exists
 						foreach (XmlElement node in focusedElement.ChildNodes)
 						{
-							// Prefix match: a segment "Grid" also matches an existing child whose
-							// ID is "GridLines", so the first such child in document order wins.
+							// Exact match: a segment "Grid" matches only a child whose ID is
+							// "Grid", never one whose ID is "GridLines".
 							// Only the first match is followed.
-							if (node.GetAttribute("ID").IndexOf(astrIndex[i]) == 0)
+							if (node.GetAttribute("ID") == astrIndex[i])
 							{
 								elementExists = true;
 								focusedElement = node;
