@@ -306,7 +306,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
                 base.ShouldSerialize() || 
                 this.ShouldSerializeLongDescUrl() || 
                 ShouldSerializeDescriptionLinkUrl()	||
-                ShouldSerializeScrollImageAltFormatString()
+                ShouldSerializeScrollImageAltFormatString() ||
+                ShouldSerializeAltFormatString()
                 );
         }
 
