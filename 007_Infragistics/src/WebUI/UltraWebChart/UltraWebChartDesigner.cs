@@ -282,7 +282,7 @@ namespace Infragistics.WebUI.UltraWebChart
 
             if (ce.Member.DisplayName.Equals("ChartImagesPath"))
             {
-                // OldValue may be null on first assignment, and ToString on it would throw below.
+                // OldValue may be null on first assignment, so it is converted without calling ToString on it.
                 if (ce.NewValue != null && !ce.NewValue.ToString().Equals(ce.OldValue))
                 {
                     // The path cache is marked stale, but GetPresentPath never clears this flag,
@@ -290,7 +290,7 @@ namespace Infragistics.WebUI.UltraWebChart
                     dirtyPath = true;
                     string desPath = getActiveDocumentPath(chart);
                     string strConfirm = SR.GetString("SR_2038");
-                    strConfirm = strConfirm.Replace("{$old}", ce.OldValue.ToString());
+                    strConfirm = strConfirm.Replace("{$old}", Convert.ToString(ce.OldValue));
                     strConfirm = strConfirm.Replace("{$new}", ce.NewValue.ToString());
                     DialogResult dr = MessageBox.Show(strConfirm, SR.GetString("SR_2039"), MessageBoxButtons.YesNo);
                     // The new folder is resolved relative to the active document's folder, using
@@ -314,7 +314,7 @@ namespace Infragistics.WebUI.UltraWebChart
                                             {
                                                 // Declining reverts the property. That itself raises
                                                 // another change event for ChartImagesPath.
-                                                chart.ChartImagesPath = ce.OldValue.ToString();
+                                                chart.ChartImagesPath = ce.OldValue == null ? null : ce.OldValue.ToString();
                                                 break;
                                             }
                                     }
@@ -324,7 +324,7 @@ namespace Infragistics.WebUI.UltraWebChart
 
                         case DialogResult.No:
                             {
-                                chart.ChartImagesPath = ce.OldValue.ToString();
+                                chart.ChartImagesPath = ce.OldValue == null ? null : ce.OldValue.ToString();
                                 break;
                             }
                     }
