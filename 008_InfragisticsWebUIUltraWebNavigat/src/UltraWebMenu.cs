@@ -2232,17 +2232,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			string pathname = "";
 
-			// The relative filename is resolved against the application's physical path by
-			// changing the process-wide current directory. That directory is shared by every
-			// request on the process, which is why it is restored afterwards.
+			// The relative filename is resolved against the application's physical path without
+			// changing the process-wide current directory, which is shared by every request on
+			// the process.
 			string pathToApp = Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string curentDir	= Directory.GetCurrentDirectory();
 
-			// set Directory to that of application, 
-			// this is used internally for reading and writing xml documents
-			Directory.SetCurrentDirectory(pathToApp);
-
-			pathname += filename;
+			pathname = Path.Combine(pathToApp, filename);
 			int nNodeCount = -1;
 
 			try
@@ -2259,19 +2254,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				// Lets not handle this exception at design time... We really don't care for the Designer
 				if ( Page.Site == null || !Page.Site.DesignMode )
 				{
-					// Outside the designer, read errors are rethrown. The current directory is not
-					// restored on this path because the restore comes after the catch.
+					// Outside the designer, read errors are rethrown.
 					throw ex;
 				}
 			}
 
 			// Returns -1 when the read failed in the designer, otherwise the level-1 node count
 			// that XmlRead reports.
-			if ( curentDir.Length > 0 )
-			{
-				// restore Directory to initial directory
-				Directory.SetCurrentDirectory (curentDir );
-			}
 			return nNodeCount;
 		}// end ReadXmlFile
 
@@ -2435,9 +2424,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		private NavRendererBase getRenderer()
 		{			
-			// With no Site, which is the normal case at run time, this branch always picks the
-			// DHTML renderer and the browser checks below are never reached.
-			if ( this.Site == null || (this.Site != null && this.Site.DesignMode) )
+			// In the designer the DHTML renderer is always used; at run time the browser checks
+			// below decide.
+			if ( this.Site != null && this.Site.DesignMode )
 			{
 				renderer = new RenderDhtmlMenu(rp);
 				return renderer;
