@@ -1250,7 +1250,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		private NavRendererBase getRenderer()
 		{
 			// detect for the design time functionlaity here goes
-			if (this.Site == null || (this.Site != null && this.Site.DesignMode ))
+			if (this.Site != null && this.Site.DesignMode)
 			{
 				renderer = new RenderDhtmlTree(rp);
 				return renderer;
@@ -1304,7 +1304,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							renderer = new RenderDownLevelTree(rp);
 						} // next, Classic Tree
-						else if (this.WebTreeTarget == Infragistics.WebUI.UltraWebNavigator.WebTreeTarget.ClassicTree)
+						else
 						{
 							renderer = new RenderDownLevelClassicTree( rp ); 
 						}
@@ -1325,7 +1325,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							renderer = new RenderDownLevelTree(rp);
 						} // next, Classic Tree
-						else if (this.WebTreeTarget == Infragistics.WebUI.UltraWebNavigator.WebTreeTarget.ClassicTree)
+						else
 						{
 							renderer = new RenderDownLevelClassicTree( rp ); 
 						}
@@ -1338,7 +1338,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						renderer = new RenderDownLevelTree(rp);
 					} // next, Classic Tree
-					else if (this.WebTreeTarget == Infragistics.WebUI.UltraWebNavigator.WebTreeTarget.ClassicTree)
+					else
 					{
 						renderer = new RenderDownLevelClassicTree( rp ); 
 					}
@@ -1650,14 +1650,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public void ReadXmlFile(string filename, bool bReadData, bool bReadStyles)
 		{
 			string pathName = "";
-			string curDir = "";
 
 			string rootDir = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
 
-			curDir = System.IO.Directory.GetCurrentDirectory();
-			System.IO.Directory.SetCurrentDirectory(rootDir);
-
-			pathName += filename;
+			pathName = System.IO.Path.Combine(rootDir, filename);
 			try
 			{
 				XmlTextReader xmlReader = new XmlTextReader(pathName);
@@ -1668,11 +1664,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				if (this.Page.Site == null || this.Page.Site.DesignMode == false)
 					throw new Exception(e.Message);
-			}
-
-			if (curDir.Length > 0)
-			{
-				System.IO.Directory.SetCurrentDirectory(curDir);
 			}
 		}
 
@@ -2246,6 +2237,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			if (this.bDeferPostDataProcessing)
 			{
+				this.bDeferPostDataProcessing = false;
 				this.RaisePostDataChangedEvent();
 			}
 		}
