@@ -32,6 +32,7 @@ namespace Renridor.ServiceDesk.InstallationManager
 		private System.Windows.Forms.Button buttonBack;
 		private System.Windows.Forms.Button buttonNext;
 		private bool _activetedOnSegmentRun = false;
+		private bool _installActionFailed = false;
 
 
 
@@ -231,6 +232,7 @@ namespace Renridor.ServiceDesk.InstallationManager
 			// Buttons must stay disabled while ProgresReported calls DoEvents, or a second click
 			// could start another run.
 			SetInterfaceBusy();
+			this._installActionFailed = false;
 
 			try
 			{
@@ -244,12 +246,13 @@ namespace Renridor.ServiceDesk.InstallationManager
 				{
 					this.UninstallInstance();
 				}
-				base.GoNext();
+				if(!this._installActionFailed)
+					base.GoNext();
 			}
 			finally
 			{
-				// Runs even when UninstallInstance throws, so the buttons come back but GoNext is
-				// skipped.
+				// Runs after a failed install or uninstall too, which has gone to the finish form
+				// instead of GoNext.
 				SetInterfaceReady();
 			}
 
@@ -309,6 +312,7 @@ namespace Renridor.ServiceDesk.InstallationManager
 			    InstallationManager.ActiveInstallationSuccesFlag=false;
                 
 				//go to "finish" form - to avoid going to next form from .NET components !
+				this._installActionFailed = true;
 				this.GoFinish();
 			}
 		}
@@ -331,8 +335,16 @@ namespace Renridor.ServiceDesk.InstallationManager
 			polInst.AfterRollback +=new InstallEventHandler(this.UnsuccesfullInstallActionFinished);
 			
 			
-			// Not wrapped in a catch, so a failure propagates to buttonNext_Click.
-			polInst.Uninstall(null);
+			// A failure clears the flag and goes to the finish form, as for the install.
+			try{
+				polInst.Uninstall(null);
+			}
+			catch{
+				MessageBox.Show(this, string.Format("Uninstallation procedure failed! Check the installation log for details:\n\n'{0}'.", installLogPath), "Renridor Help Desk", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				InstallationManager.ActiveInstallationSuccesFlag=false;
+				this._installActionFailed = true;
+				this.GoFinish();
+			}
 			
 		}
 		#endregion
