@@ -150,9 +150,17 @@ namespace nsoftware.core {
 			}
 	
 			if (mode != avs) {
-				ak(0);
-				ag(serverPort);
-				base.c(true);
+				try {
+					ak(0);
+					ag(serverPort);
+					base.c(true);
+				}
+				catch {
+					lock (((ipw61ez)this).ah) {
+						transferMode = avs;
+					}
+					throw;
+				}
 			}
 	
 			ipw61ac output = null;
