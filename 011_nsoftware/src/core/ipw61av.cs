@@ -98,6 +98,10 @@ namespace nsoftware.core
           while(result == null)
           {
             received = socket.Receive(buffer);
+            if(received == 0)
+            {
+              throw new IOException("Connection closed before a result line was received.");
+            }
             // Splitting on '\r' and '\n' separately leaves empty strings between them; these match
             // no prefix and are ignored.
             lines = Encoding.ASCII.GetString(buffer, 0, received).Split("\r\n".ToCharArray());
