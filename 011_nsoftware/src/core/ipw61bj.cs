@@ -408,7 +408,7 @@ namespace nsoftware.core
             {
                 this.r();
             }
-            base.n(vdel);
+            base.d(vdel);
         }
         
         /// <summary>
