@@ -154,7 +154,7 @@ namespace nsoftware.core
 				// boundary found
 				result = -2;
 			}
-			else if (position == searchLimit)
+			else if (position >= searchLimit)
 			{
 				// we need to rebuffer some data to look for the boundary.
 				Rebuffer();
