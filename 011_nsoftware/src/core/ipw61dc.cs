@@ -35,7 +35,7 @@ namespace nsoftware.core
 				}
 				target[offset++] = (byte) value;
 			}
-			int result = read;
+			int result = (read == 0 && count > 0) ? -1 : read;
 			return result;
 		}
 
