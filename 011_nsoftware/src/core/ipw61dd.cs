@@ -152,14 +152,14 @@ namespace nsoftware.core {
 						start = pos;
 					}
 					if (hadHeader) {
-						// The host name runs up to and includes the next space. The captured host
-						// therefore keeps that trailing space.
+						// The host name runs up to the next space. That space is consumed but is
+						// not part of the captured host.
 						while (pos < messageBytes.Length && messageBytes[pos++] != 32) {
 						}
 						// If no space follows, the host is treated as missing and hadHeader is
 						// reported as false.
 						if (hadHeader = (pos < messageBytes.Length)) {
-							hostName = new nsoftware.core.j2cs.ipw61aa(messageBytes, start, pos - start);
+							hostName = new nsoftware.core.j2cs.ipw61aa(messageBytes, start, pos - start - 1);
 						}
 						if (messageBytes[pos] == 32) {
 							pos++;
