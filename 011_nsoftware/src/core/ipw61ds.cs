@@ -72,8 +72,8 @@ namespace nsoftware.core
 
 		internal void d(int value)
 		{
-			// Sizes below 8 are raised to 8.
-			packetSize = value < 8 ? 8 : value;
+			// Sizes below 16 are raised to 16 so the sequence number and timestamp fit.
+			packetSize = value < 16 ? 16 : value;
 		}
 
 		internal void c(int value)
@@ -169,7 +169,7 @@ namespace nsoftware.core
 					byte[] bytes = BitConverter.GetBytes(sequenceNumber);
 					// Payload layout: bytes 0-3 hold the sequence number, bytes 4-11 the 8-byte
 					// timestamp; the filler loop leaves packetSize - 4 bytes, so packetSize must
-					// be at least 12 for both to fit.
+					// be at least 16 for both to fit.
 					Array.Copy(bytes, 0, payload, 0, bytes.Length);
 					bytes = BitConverter.GetBytes(requestTime);
 					Array.Copy(bytes, 0, payload, 4, bytes.Length);
