@@ -164,12 +164,14 @@ namespace nsoftware.core {
 	
 		/// <summary>
 		/// This method scans one received chunk. The parse state persists across calls, so a
-		/// command split between chunks still completes. Collected data, however, only covers bytes
-		/// of the current chunk.
+		/// command split between chunks still completes. Collected plain data only covers bytes of
+		/// the current chunk, while a partial suboption payload is carried into the next chunk.
 		/// </summary>
 		public override void t (byte[] data, bool flag) {
 			dataLength = dataStart = 0;
-			pending = null;
+			if (state != stateSubnegotiation && state != stateSubnegotiationCommand) {
+				pending = null;
+			}
 	
 			buffer = data;
 			for (int i = 0; i < data.Length; i++) {
@@ -309,7 +311,12 @@ namespace nsoftware.core {
 	
 			// Plain bytes that were not followed by any command are delivered at the end of the
 			// chunk.
-			a();
+			if (state == stateSubnegotiation || state == stateSubnegotiationCommand) {
+				a(0);
+			}
+			else {
+				a();
+			}
 		}
 	
 		public virtual void c (int command) {
