@@ -805,6 +805,7 @@ namespace nsoftware.core
       else
       {
         // Short Definite Form
+        indefinite = false;
         valueLength = lengthByte;
       }
     }
@@ -960,12 +961,12 @@ namespace nsoftware.core
     /// <param name="type">The tag type to use in encoding.</param>
     internal void a(Boolean flag, Int32 type)
     {
-      b(flag ? 0xFF : 0, type);
+      b(flag ? -1 : 0, type);
     }
 
     internal void a(Boolean flag)
     {
-      b(flag ? 0xFF : 0, 1);
+      b(flag ? -1 : 0, 1);
     }
 
     internal void c(Int32 value, Int32 type)
