@@ -32,6 +32,7 @@ namespace nsoftware.core {
     private bool resolveNames;
     private AsyncCallback resolveCallback;
     private IAsyncResult[] resolveResults = new IAsyncResult[MaxRequests];
+    private int pendingLookups;
     private ArrayList hostNames;
     private ipw61b5 events;
     private long startTick;
@@ -59,13 +60,17 @@ namespace nsoftware.core {
     /// Clears every slot so a new run never shows values from the previous one.
     /// </summary>
     private void Reset() {
-      this.count = 0;
-      for(int i = 0; i < MaxRequests; i++) {
-        this.times[i] = 0;
-        this.sources[i] = "";
-        this.statuses[i] = 0;
+      lock(((ipw61ez) this).ah) {
+        this.count = 0;
+        for(int i = 0; i < MaxRequests; i++) {
+          this.times[i] = 0;
+          this.sources[i] = "";
+          this.statuses[i] = 0;
+          this.resolveResults[i] = null;
+        }
+        this.hostNames.Clear();
+        this.pendingLookups = 0;
       }
-      this.hostNames.Clear();
     }
 
     /// <summary>
@@ -161,7 +166,7 @@ namespace nsoftware.core {
         }
         try {
           this.count = 0;
-          while(this.count < this.maxCount) {
+          while(this.count < this.maxCount && this.count < MaxRequests) {
             if(!(base.z())) {
               break;
             }
@@ -205,9 +210,10 @@ namespace nsoftware.core {
           try {
             if(this.resolveNames) {
               lock(((ipw61ez) this).ah) {
-                // When names are being resolved, the run waits until every sent request has a
-                // host-name entry before it leaves the busy state.
-                while(this.hostNames.Count < this.count && base.z()) {
+                // When names are being resolved, the run waits until every started lookup has
+                // finished before it leaves the busy state (also after the destination's reply
+                // closed the socket), unless it was interrupted.
+                while(this.pendingLookups > 0 && base.e != 0L) {
                   this.c0();
                 }
               }
@@ -238,7 +244,10 @@ namespace nsoftware.core {
       // when no lookup is started.
       this.hostNames.Add("");
       if(this.resolveNames && source != string.Empty) {
-        this.resolveResults[index - 1] = Dns.BeginResolve(source, this.resolveCallback, (Object) index);
+        lock(((ipw61ez) this).ah) {
+          this.pendingLookups++;
+          this.resolveResults[index - 1] = Dns.BeginResolve(source, this.resolveCallback, (Object) index);
+        }
       }
       this.b(index, source, time);
     }
@@ -246,8 +255,13 @@ namespace nsoftware.core {
     private void OnResolved(IAsyncResult iar) {
       // AsyncState holds the 1-based index, so subtracting 1 gives the slot.
       int i = (int)iar.AsyncState - 1;
-      // A lookup is only used if it is still the one stored for that slot.
-      if (this.resolveResults[i] == iar) {
+      // A lookup is only used if it is still the one stored for that slot, or it finished
+      // within the call that started it.
+      string name;
+      lock(((ipw61ez) this).ah) {
+        if (i >= this.hostNames.Count || !(iar.CompletedSynchronously || this.resolveResults[i] == iar)) {
+          return;
+        }
         try {
           IPHostEntry resultDns = Dns.EndResolve(iar);
           this.hostNames[i] = resultDns.HostName;
@@ -255,8 +269,11 @@ namespace nsoftware.core {
         catch (System.Exception e) {
           this.hostNames[i] = "Address could not be resolved. " + e.Message;
         }
-        this.a(i + 1, 0, (string)this.hostNames[i]);
+        name = (string)this.hostNames[i];
+        this.pendingLookups--;
+        nsoftware.core.j2cs.ipw61q.a(((ipw61ez) this).ah);
       }
+      this.a(i + 1, 0, name);
     }
 
     public override void a(int type, int code, byte[] data, bool flag, string source) {
