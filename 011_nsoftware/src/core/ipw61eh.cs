@@ -298,7 +298,8 @@ namespace nsoftware.core
         {
           if (buffer[offset++] != expected[index++])
           {
-            break;
+            error = new Exception("Sent data does not match recorded data [Send].");
+            throw error;
           }
         }
 			}
