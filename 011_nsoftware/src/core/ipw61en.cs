@@ -69,7 +69,7 @@ namespace nsoftware.core
                 {
                     try
                     {
-                        this.gc.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Socket, System.Net.Sockets.SocketOptionName.MulticastLoopback, value);
+                        this.gc.SetSocketOption(System.Net.Sockets.SocketOptionLevel.IP, System.Net.Sockets.SocketOptionName.MulticastLoopback, value);
                     }
                     catch (System.Exception e)
                     {
