@@ -31,12 +31,18 @@ namespace nsoftware.core {
 	public override int Read(byte[] buffer, int index, int count) {
 	  // Reads never cross the wrap point in one call, so a caller may need a second Read to get
 	  // wrapped data.
-	  int length = writePos > readPos?writePos - readPos:data.Length - readPos;
+	  int length = writePos >= readPos?writePos - readPos:data.Length - readPos;
 	  if(length > count) {
 		length = count;
 	  }
 	  Array.Copy(data, readPos, buffer, index, length);
 	  readPos += length;
+	  if(readPos == data.Length) {
+		readPos = 0;
+		if(writePos == data.Length) {
+		  writePos = 0;
+		}
+	  }
 	  int result = length;
 	  return result;
 	}
