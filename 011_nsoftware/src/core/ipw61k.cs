@@ -820,7 +820,7 @@ namespace nsoftware.core {
 						}
 						// Re-entrant calls are ignored unless the running action uses a data
 						// connection: list, download, upload or logon.
-						if (currentAction != 2 && currentAction != 5 && currentAction != 4 && currentAction != 8 && currentAction != 9) {
+						if (currentAction != 2 && currentAction != 5 && currentAction != 4 && currentAction != 8 && currentAction != 9 && currentAction != 12 && currentAction != 13) {
 							return;
 						}
 					}
