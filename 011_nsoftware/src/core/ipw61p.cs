@@ -204,6 +204,7 @@ internal class ipw61p : ipw61ao
 				ReadName(packet, offset, questionName);
 				// An error reply still reports the queried name, taken from the first question,
 				// with the DNS response code as the status.
+				isLast = true;
 				a(requestId, questionName.b(), nsoftware.core.j2cs.ipw61aa.a(""), 0, 0, responseCode, statusText, isLast);
 			}
 			else {
@@ -211,6 +212,8 @@ internal class ipw61p : ipw61ao
 				answerCount = ipw61em.e(packet, 6, 2);
 				if (answerCount == 0) {
 					statusText = nsoftware.core.j2cs.ipw61aa.a("No mail servers were found.");
+					ReadName(packet, offset, questionName);
+					isLast = true;
 					// Status 100 marks a successful reply that holds no answers.
 					a(requestId, questionName.b(), nsoftware.core.j2cs.ipw61aa.a(""), 0, 0, 100, statusText, isLast);
 				}
@@ -251,6 +254,7 @@ internal class ipw61p : ipw61ao
 								bestPreference = preference;
 								bestServer = serverName.b();
 							}
+							isLast = answerIndex == answerCount - 1;
 							a(requestId, questionName.b(), serverName.b(), preference, timeToLive, responseCode, nsoftware.core.j2cs.ipw61aa.a("OK"), isLast);
 						}
 						offset += dataLength;
