@@ -12,8 +12,8 @@ internal class FileInput:StreamAdapter {
 	{
 		try
 		{
-			// Opened read-write by default, so a read-only file raises the access error above.
-			stream = new System.IO.FileStream(ipw61aa.a(file.i()), FileMode.Open);
+			// Opened for reading only, so a read-only file can be read.
+			stream = new System.IO.FileStream(ipw61aa.a(file.i()), FileMode.Open, FileAccess.Read);
 		}
 		catch (UnauthorizedAccessException fnfe)
 		{
@@ -25,7 +25,7 @@ internal class FileInput:StreamAdapter {
 	{
 		try
 		{
-			stream = new System.IO.FileStream(name, FileMode.Open);
+			stream = new System.IO.FileStream(name, FileMode.Open, FileAccess.Read);
 		}
 		catch (UnauthorizedAccessException fnfe)
 		{
