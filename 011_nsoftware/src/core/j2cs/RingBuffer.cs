@@ -136,8 +136,8 @@ internal class RingBuffer : ByteBuffer {
 		}
 		else if (this.head == this.count)
 		{
-			// This case also covers a full buffer, where capacity is returned, not 0.
-			return this.capacity;
+			// Full: the positions are equal but the buffer is not empty, so no space is free.
+			return 0;
 		}
 		else if (this.head < this.count)
 		{
