@@ -89,6 +89,7 @@ namespace JaltaZo
 
 		public void ValidationEventHandlerFunction(object sender, ValidationEventArgs e)
 		{
+			_GeneratedErrors.Add(e);
 			if (_ErrorEventFunction != null)
 			{
 				_ErrorEventFunction(e);
