@@ -261,13 +261,15 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         private void AddButton_Click(object sender, System.EventArgs e)
         {
             ArrayList selectedSLAs = (ArrayList)ViewState[ViewStateEnum.SelectedSLAs.ToString()];
-            // The ticked identifiers are appended without a duplicate check. The same id is added
-            // twice only if it still appears in the available grid, which the filtering step
-            // prevents after every redisplay.
+            // The ticked identifiers are appended only when not already in the selected list, so
+            // an id still shown in the available grid, such as after Go, is stored once.
             ArrayList updateSelectedItems = AvailableDataGrid.UpdateSelectedItems();
             foreach(long id in updateSelectedItems)
             {
-                selectedSLAs.Add(id);
+                if(!selectedSLAs.Contains(id))
+                {
+                    selectedSLAs.Add(id);
+                }
             }
             // Ticks are cleared so the moved rows are not treated as selected again on the next
             // postback.
