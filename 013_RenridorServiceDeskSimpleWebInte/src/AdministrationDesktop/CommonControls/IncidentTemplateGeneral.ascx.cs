@@ -653,6 +653,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				keys.Add(page.PrimaryKey);
 
 				IncidentTemplateEntity entity=(IncidentTemplateEntity)entityManager.FindEntity(keys);
+				IncidentAttachementStrip.AttachmentsArrayList.Clear();
 				Display(entity);
 				
 				// The reloaded entity replaces the one SaveData built, so later steps work on the
@@ -887,7 +888,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 				}
 			else
 			{
-						BusinessUnitDropdownList.SelectedValue="0";
+						if(null!=BusinessUnitDropdownList.Items.FindByValue("0"))
+						{
+							BusinessUnitDropdownList.SelectedValue="0";
+						}
 						ServiceUserFindSingleEntity.EntityFilterID=0;
 			}
 			}
