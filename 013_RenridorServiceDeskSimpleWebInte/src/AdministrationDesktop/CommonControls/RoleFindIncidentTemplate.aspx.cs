@@ -353,10 +353,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			//Back to first page
 			AvailableDataGrid.CurrentPageIndex = 0;
 			
-			// This binds the raw search result and resets the available grid to its first page.
-			// Any later Display call rebuilds it from the same filter text.
-			AvailableDataGrid.DataSource = Find();
-			AvailableDataGrid.DataBind();
+			// Display rebuilds the available grid from the filter text, leaves out the selected
+			// templates and keeps the last sort.
+			Display(null,null,null,null);
 		}
 		#endregion
 
