@@ -373,8 +373,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// The page index is reset before binding so a smaller result set is not shown at an
 			// out-of-range page.
 			AvailableDataGrid.CurrentPageIndex=0;
-			AvailableDataGrid.DataSource=Find();
-			AvailableDataGrid.DataBind();
+			Display(null, null, null, null);
 		}
 
 
