@@ -279,7 +279,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
                 rbaData.Append(item.ItemID.ToString());
                 //add the name
                 rbaData.Append(",");
-                rbaData.Append(item.ItemName);               
+                rbaData.Append(item.ItemName.Replace(ItemSeparator, ';'));               
 
                 //check if the role grants permissions for the item
                 PermissionDataSet.PermissionRow rolePermission = null;
