@@ -307,8 +307,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			// The search result may have fewer pages than the grid's current page, so paging
 			// restarts at 0.
 			AvailableDataGrid.CurrentPageIndex = 0;
-			AvailableDataGrid.DataSource = Find();
-			AvailableDataGrid.DataBind();
+			Display(null, null, null, null);
 		}
 
 		private void AvailableDataGrid_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
