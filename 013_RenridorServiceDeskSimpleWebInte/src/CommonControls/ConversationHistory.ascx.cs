@@ -55,7 +55,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls {
 					if(String.Empty != tmpStr1) {
 						newItem.Text += "<b>" + GetLanguageLabel(LanguageLabelEnum.ConversatioHistoryPromptText) + ":</b><br>";
 						if(isTmpStr1Html) {
-							newItem.Text+=tmpStr1;
+							newItem.Text+=HttpUtility.HtmlEncode(tmpStr1).Replace("\r\n","<br>");
 						}
 						else {
 							newItem.Text+=HttpUtility.HtmlEncode(tmpStr1).Replace("\r\n","<br>");
@@ -67,7 +67,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls {
 						}
 						newItem.Text += "<b>" + GetLanguageLabel(LanguageLabelEnum.ConversatioHistoryResolutionText) + ":</b><br>";
 						if(isTmpStr2Html) {
-							newItem.Text+=tmpStr2;
+							newItem.Text+=HttpUtility.HtmlEncode(tmpStr2).Replace("\r\n","<br>");
 						}
 						else {
 							newItem.Text+=HttpUtility.HtmlEncode(tmpStr2).Replace("\r\n","<br>");
@@ -79,7 +79,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls {
 					if(String.Empty != tmpStr2) {
 						newItem.Text += "<b>" + GetLanguageLabel(LanguageLabelEnum.ConversatioHistoryResolutionText) + ":</b><br>";
 							if(isTmpStr2Html) {
-								newItem.Text+=tmpStr2;
+								newItem.Text+=HttpUtility.HtmlEncode(tmpStr2).Replace("\r\n","<br>");
 							}
 							else {
 								newItem.Text+=HttpUtility.HtmlEncode(tmpStr2).Replace("\r\n","<br>");
