@@ -401,6 +401,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
         /// </summary>
         protected override void OnPreRender(EventArgs e)
         {
+            base.OnPreRender(e);
             AddPaddingItems();
         }
 
