@@ -513,9 +513,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			{
 				FindTextBox.Text = this.FindTextBox.Text.Trim();
 				FindTextBoxEventArgs findTextBoxEvent = new FindTextBoxEventArgs(FindTextBox.Text.ToString());
-				// No null check here, unlike page changes: a non-empty search with no subscriber
-				// throws.
-				FireFindTextBoxEvent(sender, findTextBoxEvent);
+				// Raised only when a subscriber exists, as for page changes.
+				if(FireFindTextBoxEvent != null)
+					FireFindTextBoxEvent(sender, findTextBoxEvent);
 				this.Display(null, null);
 			}
 			else
