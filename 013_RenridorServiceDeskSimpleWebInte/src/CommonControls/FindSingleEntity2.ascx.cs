@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 			StringBuilder sbCode = new StringBuilder();
 			// The emitted call passes the span element, then its client ID, then the read-only
 			// flag as a script literal.
-			sbCode.Append("CFindSingleEntityClient(document.GetElementById('");
+			sbCode.Append("CFindSingleEntityClient(document.getElementById('");
 			sbCode.Append(ContentSPAN.ClientID);
 			sbCode.Append("'), '");
 			sbCode.Append(ContentSPAN.ClientID);
