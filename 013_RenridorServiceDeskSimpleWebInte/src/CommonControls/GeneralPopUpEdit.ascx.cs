@@ -114,7 +114,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
 				//Update SB
 				SB.TitleText = GetLanguageLabel(LanguageLabelEnum.StatusBarTitleText);
-				SB.ContentText = GetLanguageLabel(StatusBarContentTextExisting) + strInEntityName;
+				SB.ContentText = GetLanguageLabel(StatusBarContentTextExisting) + System.Web.HttpUtility.HtmlEncode(strInEntityName);
 			}
 		}
 		public void UpdateHeaderAndStatusBar(PopUpHeaderStatusBar popUpHeaderStatusBar)
