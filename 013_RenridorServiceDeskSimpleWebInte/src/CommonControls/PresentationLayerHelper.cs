@@ -44,6 +44,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                 System.Web.UI.WebControls.ListItem firstBlankItem = new System.Web.UI.WebControls.ListItem("", "0");
                 dropDownList.Items.Insert(0, firstBlankItem);
             }
+
+            System.Web.UI.WebControls.ListItem selectedItem = dropDownList.Items.FindByValue(selectedValue);
+            if (null != selectedItem)
+            {
+                dropDownList.ClearSelection();
+                selectedItem.Selected = true;
+            }
         }
     }
 }
