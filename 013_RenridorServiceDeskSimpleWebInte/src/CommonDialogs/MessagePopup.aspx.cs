@@ -74,7 +74,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 			{
 				message.Append( MessagePopup.ParametersEnum.Text.ToString() );
 				message.Append( "=" );
-				message.Append( HttpContext.Current.Server.UrlEncode( text ) );
+				message.Append( HttpContext.Current.Server.UrlEncode( text ).Replace( "'", "%27" ) );
 				message.Append( "&" );
 			}
 			else
@@ -84,7 +84,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 
 			message.Append( MessagePopup.ParametersEnum.Title.ToString() );
 			message.Append( "=" );
-			message.Append( HttpContext.Current.Server.UrlEncode( title ) );
+			message.Append( HttpContext.Current.Server.UrlEncode( title ).Replace( "'", "%27" ) );
 			message.Append( "&" );
 			message.Append( MessagePopup.ParametersEnum.PopupType.ToString() );
 			message.Append( "=" );
