@@ -37,6 +37,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 		private enum ViewStateEnum
 		{
 			UploadedFiles = 0,
+			InitialFiles = 1,
 		}
 
 		public UploadFilePopup()
@@ -109,6 +110,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 				}
 
 				ViewState[ViewStateEnum.UploadedFiles.ToString()] = uploadedFilesArrayList;
+				ViewState[ViewStateEnum.InitialFiles.ToString()] = new ArrayList(uploadedFilesArrayList);
 
 				Display(null, null);
 			}
@@ -196,7 +198,14 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonDialogs
 			IBusinessService businessService = BusinessFactory.CreateService();
 			IEntityManager attachmentEntityManager = businessService.CreateEntityManager(EntityManagerEnum.AttachmentEntityManager);
 
-			attachmentEntityManager.DeleteEntity(uploadedFilesArrayList);
+			ArrayList sessionFilesArrayList = new ArrayList(uploadedFilesArrayList);
+
+			foreach(long attachmentID in (ArrayList)ViewState[ViewStateEnum.InitialFiles.ToString()])
+			{
+				sessionFilesArrayList.Remove(attachmentID);
+			}
+
+			attachmentEntityManager.DeleteEntity(sessionFilesArrayList);
 
 			JavascriptHelper.CloseBrowserWindow();
 		}
