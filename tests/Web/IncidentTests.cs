@@ -183,6 +183,19 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		[Fact]
+		public void ReopenedIncidentShowsAndKeepsItsBusinessUnit()
+		{
+			string page = _web.Get(NewIncident);
+			long incident = Save(NewIncident, page, WebSession.Fields(page, "TitleTextBox", BusinessTestHost.Unique("unit")));
+			WebSession.Query("UPDATE Incident SET BusinessUnitID = 1 WHERE IncidentID = @ID", "@ID", incident);
+			string url = "IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + incident;
+			page = _web.Get(url);
+			Assert.Equal("1", WebSession.Form(page)[WebSession.Name(page, "BusinessUnitDropdownList")]);
+			Save(url, page, null);
+			Assert.Equal(1L, Convert.ToInt64(WebSession.Scalar("SELECT BusinessUnitID FROM Incident WHERE IncidentID = @ID", "@ID", incident)));
+		}
+
+		[Fact]
 		public void WorkOrderFromATemplateUnderAnIncidentKeepsItsHistory()
 		{
 			string name = BusinessTestHost.Unique("workorder");

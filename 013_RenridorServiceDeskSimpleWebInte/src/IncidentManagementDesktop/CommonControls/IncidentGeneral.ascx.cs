@@ -851,6 +851,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 				{}
 			}
 
+			if(0 != entity.Incident[0].BusinessUnitID)
+			{
+				SetBusinessUnitDropdownList(entity.Incident[0].BusinessUnitID);
+			}
+
 			// The SLA and service level are worked out from the selected service and business
 			// unit, so both lists must already hold the incident's values.
 			FillServiceLevelAgreementFields( HelperForGetIDFormDropDownList(ServiceDropdownList), HelperForGetIDFormDropDownList(BusinessUnitDropdownList));
