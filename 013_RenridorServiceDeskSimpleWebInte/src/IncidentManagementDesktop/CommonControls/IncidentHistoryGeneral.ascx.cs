@@ -273,7 +273,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
 				// Overide the read control of Service
 				DropDownListHelper(ServiceDropdownList, EntityManagerEnum.ServiceEntityManager, findEntityData, 
-					"ServiceID", "ServiceName", false);
+					"ServiceID", "ServiceName", true);
 
 				//***********************
 				//* BusinessUnit		*
