@@ -67,10 +67,16 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
     /// <summary>
     /// The list is filled newest-first by walking the history rows backwards. Rows with an empty
-    /// note are skipped. The list and its label become visible only if at least one note exists.
+    /// note are skipped. The list and its label become visible only if at least one note exists,
+    /// and without read permission on incidents nothing is listed.
     /// </summary>
     private void Display( IEntity entity )
     {
+      if ( !new Permissions( BusinessFactory.CreateService().GetIdentificationManager().LoggedUser ).Get( ItemsEnum.Incident ).Read )
+      {
+        return;
+      }
+
       IncidentEntity incidentEntity = entity as IncidentEntity;
 
       IEntityManager em = BusinessFactory.CreateService().CreateEntityManager( EntityManagerEnum.IncidentHistoryEntityManager );
