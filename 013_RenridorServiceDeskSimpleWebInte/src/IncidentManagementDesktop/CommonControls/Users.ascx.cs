@@ -326,9 +326,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 					Image ImageUser = new Image ();
 					ImageUser.ImageUrl = "../Images/userg.gif";
 
-					// Cells[1] is the first-name cell because of the placeholder column at index
-					// 0.
-					e.Item.Cells[1].Controls.Add (ImageUser);
+					// Cells[0] is the placeholder column, so the bound first-name text in
+					// Cells[1] stays visible.
+					e.Item.Cells[0].Controls.Add (ImageUser);
 				}
 			}
 		}
