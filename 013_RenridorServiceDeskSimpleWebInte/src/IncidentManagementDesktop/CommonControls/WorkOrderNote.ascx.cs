@@ -19,8 +19,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		protected System.Web.UI.WebControls.TextBox NoteTextBox;
 		protected RichItemList NoteRichItemList;
 		/// <summary>
-		/// Without note read permission the controls are hidden, but Display still runs and can
-		/// make the history list and its label visible again.
+		/// Without note read permission the controls are hidden, and Display lists no notes.
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -53,6 +52,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 		/// </summary>
 		private void Display(IEntity entity)
 		{
+			if(!new Permissions(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser).Get(ItemsEnum.WorkOrder_NotesTab_Note).Read)
+				return;
 			WorkOrderEntity workOrderEntity = entity as WorkOrderEntity;
 			IEntityManager  entityManager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.WorkOrderHistoryEntityManager);
 			ArrayList alFindEntityData = workOrderEntity.GetChildEntity(ChildEntityEnum.WorkOrderEntity_WorkOrderHistoryEntity_WorkOrderHistory);
