@@ -112,7 +112,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 			sbParameter.Append(prefix);
 			sbParameter.Append(ParametersEnum.CompletionScript.ToString());
 			sbParameter.Append("=");
-			sbParameter.Append(HttpContext.Current.Server.UrlEncode(script));
+			string strKey = Guid.NewGuid().ToString("N");
+			HttpContext.Current.Session[ParametersEnum.CompletionScript.ToString() + strKey] = script;
+			sbParameter.Append(strKey);
 			return sbParameter.ToString(); 
 		}
 		/// <summary>
@@ -201,7 +203,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 		}
 		public static string BuildRefreshParentScript(GeneralGridToolbar generalGridToolbar)
 		{
-			string strRefreshUniqueID = HttpContext.Current.Server.UrlEncode(generalGridToolbar.MT.UniqueID);
+			string strRefreshUniqueID = HttpUtility.JavaScriptStringEncode(generalGridToolbar.MT.UniqueID);
 			int iRefreshTarget = 0;
 			foreach(Microsoft.Web.UI.WebControls.ToolbarButton btn in generalGridToolbar.MT.Items)
 			{
@@ -221,6 +223,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 			{
 				SaveCompleted(lEntityID);
 			}
+		}
+		private string GetCompletionScript()
+		{
+			string strKey = Request.QueryString[ParametersEnum.CompletionScript.ToString()];
+			if(strKey == null || String.Empty == strKey || HttpContext.Current.Session == null)
+				return null;
+			return HttpContext.Current.Session[ParametersEnum.CompletionScript.ToString() + strKey] as string;
 		}
 		#endregion
 
@@ -329,11 +338,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 							RefreshParent();
                          
 							//add complete script if there was one passed to the page
-							string strScript = Request.QueryString[ParametersEnum.CompletionScript.ToString()];
+							string strScript = GetCompletionScript();
 							if(strScript != null && String.Empty != strScript)
 							{
-								string strDecodedScript = HttpContext.Current.Server.UrlDecode(strScript);
-								ClientScriptingManager.AddGlobalScriptCode(strDecodedScript);
+								ClientScriptingManager.AddGlobalScriptCode(strScript);
 							}
 						}
 					}
@@ -356,11 +364,10 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 						RefreshParent();
 
 						//add complete script if there was one passed to the page
-						string strScript = Request.QueryString[ParametersEnum.CompletionScript.ToString()];
+						string strScript = GetCompletionScript();
 						if(strScript != null && String.Empty != strScript)
 						{
-							string strDecodedScript = HttpContext.Current.Server.UrlDecode(strScript);
-							ClientScriptingManager.AddGlobalScriptCode(strDecodedScript);
+							ClientScriptingManager.AddGlobalScriptCode(strScript);
 						}
 					}
 				}
