@@ -76,7 +76,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 		}
 		private void ChangeCalendarSelection()
 		{
-			ReportCalendar.VisibleDate=Convert.ToDateTime(Convert.ToString(MonthDropDownList.SelectedIndex+1)+"/"+ Convert.ToString(YearDropDownList.SelectedIndex+2001));;
+			ReportCalendar.VisibleDate=new DateTime(YearDropDownList.SelectedIndex+2001, MonthDropDownList.SelectedIndex+1, 1);
 		}
 		protected void ReportCalendar_SelectionChanged(object sender, System.EventArgs e)
 		{
