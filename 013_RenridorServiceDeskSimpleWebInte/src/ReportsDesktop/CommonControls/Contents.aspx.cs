@@ -102,8 +102,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					long foundReportID = 1;
 					// This finds the current week when no report is asked for. DayOfWeek counts
 					// Sunday as 0 and Monday as 1, so on a Wednesday (3) the start offset is -3 +
-					// 1 = -2, which lands on Monday, and the end offset is 7 - 3 + 1 = 5, which
-					// lands on the following Monday at 00:00.
+					// 1 = -2, which lands on Monday, and the end offset is 7 - 3 = 4, which
+					// lands on the following Sunday at 00:00.
 					DateTime tempDate = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day,0,0,0);
 					int addDaysNumber = 0;
 
@@ -111,13 +111,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 					{
 						addDaysNumber = -1 * (int)tempDate.DayOfWeek + 1; 
 						startDate = tempDate.AddDays(addDaysNumber);
-						addDaysNumber = (7 - (int)tempDate.DayOfWeek) + 1; 
+						addDaysNumber = (7 - (int)tempDate.DayOfWeek); 
 						endDate = tempDate.AddDays(addDaysNumber);
 					}
 					else
 					{
 						// On a Sunday the week runs from the Monday six days earlier up to this
-						// Sunday at 00:00, so the end date falls one day earlier than on the other
+						// Sunday at 00:00, the same Sunday end as on the other
 						// six days.
 						addDaysNumber = -6; 
 						startDate = tempDate.AddDays(addDaysNumber);
@@ -351,8 +351,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop.CommonControls
 		{
 
 			// Days counts only whole days. A span under one day or over seven days is "all", so
-			// the chart may switch to item labels. The default Wednesday week (Monday to next
-			// Monday) spans exactly 7 days and is not "all".
+			// the chart may switch to item labels. The default Wednesday week (Monday to
+			// Sunday) spans 6 days and is not "all".
 			TimeSpan spanDates = endDate - startDate;
 			bool all = false;
 			if (spanDates.Days < 1)
