@@ -243,20 +243,27 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.ReportsDesktop
 			nodeNew = ParentNodes.Add(reportPresentationItem.ShortReportName);
 			nodeNew.DataKey = (long)reportPresentationItem.ReportContainerType;
 
-			ReportPresentationItemArrayList.Add(reportPresentationItem);
+			lock(ReportPresentationItemArrayList.SyncRoot)
+			{
+				if(FindReport((long)reportPresentationItem.ReportContainerType) == null)
+					ReportPresentationItemArrayList.Add(reportPresentationItem);
+			}
 		}
 
 		public static ReportPresentationItem FindReport(long lReportID)
 		{
-			IEnumerator myEnumerator = ReportPresentationItemArrayList.GetEnumerator();
-
-			while (myEnumerator.MoveNext())
+			lock(ReportPresentationItemArrayList.SyncRoot)
 			{
-				if((int)((ReportPresentationItem)myEnumerator.Current).ReportContainerType == lReportID)
-					return ((ReportPresentationItem)myEnumerator.Current);
-			}
+				IEnumerator myEnumerator = ReportPresentationItemArrayList.GetEnumerator();
+
+				while (myEnumerator.MoveNext())
+				{
+					if((int)((ReportPresentationItem)myEnumerator.Current).ReportContainerType == lReportID)
+						return ((ReportPresentationItem)myEnumerator.Current);
+				}
 			
-			return null;
+				return null;
+			}
 		}
 
         private void TreeFrame_Init(object sender, System.EventArgs e)
