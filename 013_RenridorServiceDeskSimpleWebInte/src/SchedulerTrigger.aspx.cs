@@ -16,7 +16,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
     private void Page_Load(object sender, System.EventArgs e)
     {
       // Simple check
-      if("Renridor Help Desk Scheduler Service" == Request.UserAgent)
+      if("Renridor Help Desk Scheduler Service" == Request.UserAgent
+        && (IPAddress.IsLoopback(IPAddress.Parse(Request.UserHostAddress))
+          || Request.UserHostAddress == Request.ServerVariables["LOCAL_ADDR"]))
       {
         try
         {
