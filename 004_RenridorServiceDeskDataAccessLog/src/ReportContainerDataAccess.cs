@@ -68,7 +68,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                                                                          ON SequenceTable.DateValue >= IncidentHistory.ModifiedOn
                                                                             AND SequenceTable.DateValue <= GETDATE()
                                                                             AND (IncidentHistory.IncidentHistoryID IN (SELECT MAX(IncidentHistoryID) 
-                                                                                                                            FROM IncidentHistory WHERE ModifiedOn <= @EndDate GROUP BY IncidentID))) AS ReportView
+                                                                                                                            FROM IncidentHistory WHERE ModifiedOn <= SequenceTable.DateValue GROUP BY IncidentID))) AS ReportView
                                                                         GROUP BY DateValue ORDER BY DateValue";
 
         private const string _SqlServicesByNumberOfRegisteredIncidents = @"SELECT ServiceID, ServiceName, 
