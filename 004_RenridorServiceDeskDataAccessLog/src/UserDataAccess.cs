@@ -663,7 +663,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
             string[] objArrayString1 = { "UserID", "FirstName", "LastName", "Description", "TelephoneNumber", "Office", "Email", "WebPage", "Street", "POBox", "City", "StateProvince", "ZIPPostalCode", "CountryRegionID","CountryRegionName", "TelephoneHome",
 										   "TelephonePage", "TelephoneMobile", "TelephoneFax", "Notes", "TelephoneIPPhone", "Title", "Department", "Password", "UserName", "GUID", "LanguageID", "LanguageName","Name", "ReceiveEmails", "Active"};
-            string[] objArrayString2 = { "UserID", "FirstName", "LastName", "Description", "TelephoneNumber", "Office", "Email", "WebPage", "Street", "POBox", "City", "StateProvince", "ZIPPostalCode", "CountryRegionID",
+            string[] objArrayString2 = { "UserID", "FirstName", "LastName", "Description", "TelephoneNumber", "Office", "Email", "WebPage", "Street", "POBox", "City", "StateProvince", "ZIPPostalCode", "Users.CountryRegionID",
 										   "CountryRegionName", "TelephoneHome", "TelephonePage", "TelephoneMobile", "TelephoneFax", "Notes", "TelephoneIPPhone", "Title", "Department", "Password", "UserName", "GUID"	,
 										   "Languages.LanguageID", "Languages.LanguageName","Name", "ReceiveEmails", "Users.Active"};
             SqlDbType[] arraySqlDbType = {	SqlDbType.BigInt, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar, SqlDbType.NVarChar,
