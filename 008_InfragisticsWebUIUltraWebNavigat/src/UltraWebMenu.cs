@@ -2294,17 +2294,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			this.Items.Clear();
 
 			string pathToApp = Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string curentDir	= Directory.GetCurrentDirectory();
 
-			// set Directory to that of application, 
-			// this is used internally for reading and writing xml documents
-			Directory.SetCurrentDirectory(pathToApp);
-			
 			XmlRead xmlr = new XmlRead();
-			xmlr.TransformXmlDocIn(xslFile, dataUrl, rp.projectProps,rp);
-			
-			// restore Directory to initial directory
-			Directory.SetCurrentDirectory (curentDir );
+			xmlr.TransformXmlDocIn(Path.Combine(pathToApp, xslFile), Path.Combine(pathToApp, dataUrl), rp.projectProps,rp);
 		}//end TransformXmlFileIn
 
 		#endregion TransformXmlFileIn
