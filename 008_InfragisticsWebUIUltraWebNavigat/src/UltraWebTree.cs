@@ -1705,13 +1705,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			this.Nodes.Clear();
 			string rootDir = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string curDir = System.IO.Directory.GetCurrentDirectory();
-			System.IO.Directory.SetCurrentDirectory(rootDir);
 
 			XmlRead xmlRead1 = new XmlRead();
-			xmlRead1.TransformXmlDocIn(xslFile, dataUrl, rp.projectProps, rp);
-
-			System.IO.Directory.SetCurrentDirectory(curDir);
+			xmlRead1.TransformXmlDocIn(System.IO.Path.Combine(rootDir, xslFile), System.IO.Path.Combine(rootDir, dataUrl), rp.projectProps, rp);
 		}
 
 		/// <summary>
