@@ -368,11 +368,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 
 		private void GoButton_Click(object sender, EventArgs e)
 		{
-			// Binds raw search results straight to the grid, so rows that are already selected are
-			// not filtered out here until the next Display.
+			// Display runs the search and leaves out the rows that are already selected.
 			AvailableDataGrid.CurrentPageIndex = 0;
-			AvailableDataGrid.DataSource = Find();
-			AvailableDataGrid.DataBind();
+			Display(null,null,null,null);
 		}
 
 		private void AvailableDataGrid_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
