@@ -348,11 +348,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		private void GoButton_Click(object sender, System.EventArgs e)
 		{
 			// Resets to page 0 so a shorter result set is not shown at a page index past its end.
-			// This binds the search result directly without the selected rows removed; a later
-			// Display removes them.
+			// Display runs the search with the selected rows removed.
 			AvailableDataGrid.CurrentPageIndex = 0;
-			AvailableDataGrid.DataSource = Find();
-			AvailableDataGrid.DataBind();
+			Display(null, null, null, null);
 		}
 
 		private void AvailableDataGrid_ItemDataBound(object sender, DataGridItemEventArgs e)
