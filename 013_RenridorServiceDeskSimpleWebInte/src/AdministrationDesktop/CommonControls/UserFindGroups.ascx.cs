@@ -369,12 +369,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		/// </summary>
 		private void GoButton_Click(object sender, System.EventArgs e)
 		{
-			// A new search starts at page 0. It binds the raw result directly, so selected groups
-			// are not filtered out until the next Display.
+			// A new search starts at page 0. Display runs it with the selected groups filtered
+			// out.
 			AvailableDataGrid.CurrentPageIndex = 0;
 
-			AvailableDataGrid.DataSource = Find();
-			AvailableDataGrid.DataBind();
+			Display(null, null, null, null);
 		}
 		/// <summary>
 		/// AvailableDataGrid_ItemDataBound.
