@@ -363,15 +363,13 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
         }
 
         /// <summary>
-        /// Binds the search result directly. Unlike Display, this path does not drop users that are
-        /// already chosen.
+        /// Runs the search through Display, which drops users that are already chosen.
         /// </summary>
         private void GoButton_Click(object sender, System.EventArgs e)
         {
             // Force navigation to the first page
             this.AvailableDataGrid.CurrentPageIndex = 0;
-            this.AvailableDataGrid.DataSource = Find();
-            this.AvailableDataGrid.DataBind();
+            this.Display(null, null, null, null);
         }
 
         private IEntity Find()
