@@ -316,11 +316,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		/// </summary>
 		private void GoButton_Click(object sender, System.EventArgs e)
 		{
-			// The search result is bound directly, so templates already picked are not filtered
-			// out of this view until the next Display call.
+			// Display runs the search and filters out the templates already picked.
 			AvailableDataGrid.CurrentPageIndex = 0;
-			AvailableDataGrid.DataSource = Find();
-			AvailableDataGrid.DataBind();
+			Display(null, null, null, null);
 		}
 
 		/// <summary>
