@@ -396,14 +396,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		}
 
 		/// <summary>
-		/// This binds the raw search result, so users already selected are not filtered out until
-		/// the next Display.
+		/// Display runs the search and filters out the users already selected.
 		/// </summary>
 		private void GoButton_Click(object sender, System.EventArgs e)
 		{
 			this.AvailableDataGrid.CurrentPageIndex	= 0;
-			AvailableDataGrid.DataSource	= Find();
-			AvailableDataGrid.DataBind();
+			Display( null, null, null, null );
 		}
 
 		private IEntity Find()
