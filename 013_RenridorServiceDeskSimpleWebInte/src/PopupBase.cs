@@ -224,7 +224,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 				SaveCompleted(lEntityID);
 			}
 		}
-		private string GetCompletionScript()
+		public string GetCompletionScript()
 		{
 			string strKey = Request.QueryString[ParametersEnum.CompletionScript.ToString()];
 			if(strKey == null || String.Empty == strKey || HttpContext.Current.Session == null)

@@ -81,8 +81,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
             stringBuilder.Append(ParametersEnum.EntityType.ToString() + "=" + (int) entityType);
             stringBuilder.Append(PopupBase.BuildArrayParameter("&", "PrimaryKeyArray", entityArrayList));
-            stringBuilder.Append("&" + ParametersEnum.CompletionScript.ToString() + "=" +
-                                 HttpContext.Current.Server.UrlEncode(strCompletionScript));
+            stringBuilder.Append(PopupBase.BuildCompletionScriptParameter("&", strCompletionScript));
             stringBuilder.Append("\", '', 'toolbar = 0, status = 0, resizable = 1', 1);\n");
 
             stringBuilder.Append("</script>\n");
@@ -578,9 +577,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
                     }
 
                     StringBuilder buffer = new StringBuilder();
-                    string strCompletionScript = Request.QueryString[ParametersEnum.CompletionScript.ToString()];
-                    if (strCompletionScript != string.Empty)
-                        buffer.Append(HttpContext.Current.Server.UrlDecode(strCompletionScript));
+                    string strCompletionScript = popupBase.GetCompletionScript();
+                    if (strCompletionScript != null)
+                        buffer.Append(strCompletionScript);
 
                     buffer.Append(JavascriptHelper.BuildCloseBrowserWindowScript());
 
