@@ -147,21 +147,25 @@ namespace Renridor.ServiceDesk.Tests.Web
 		{
 			string text = "USERNAME;FIRSTNAME;LASTNAME;EMAIL;PASSWORD\r\n" +
 				"ann" + _stamp + ";Ann;Text;ann" + _stamp + "@renridor.test;secret1\r\n" +
-				"ben" + _stamp + ";Ben;Text;ben" + _stamp + "@renridor.test;secret2";
+				"ben" + _stamp + ";Bén;Text;ben" + _stamp + "@renridor.test;secret2";
 			Assert.Contains("The users were imported.", ImportFile("users.txt", text));
-			DataTable users = WebSession.Query("SELECT UserName, Password FROM Users WHERE UserName IN (@Ann, @Ben) ORDER BY UserName",
+			DataTable users = WebSession.Query("SELECT UserName, Password, FirstName FROM Users WHERE UserName IN (@Ann, @Ben) ORDER BY UserName",
 				"@Ann", "ann" + _stamp, "@Ben", "ben" + _stamp);
 			Assert.Equal(2, users.Rows.Count);
 			Assert.Equal(WebSession.Sha1("secret2"), users.Rows[1]["Password"]);
+			Assert.Equal("Bén", users.Rows[1]["FirstName"]);
 		}
 
 		[Fact]
 		public void ImportFromAnAccessXmlFileMakesItsUsersAndAFileInAnotherFormatNobody()
 		{
 			string xml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<dataroot xmlns:od=\"urn:schemas-microsoft-com:officedata\">\n" +
-				"<Users><USERNAME>xena" + _stamp + "</USERNAME><FIRSTNAME>Xena</FIRSTNAME><LASTNAME>Xml</LASTNAME></Users>\n</dataroot>";
+				"<Users><USERNAME>xena" + _stamp + "</USERNAME><FIRSTNAME>Xena</FIRSTNAME><LASTNAME>Xml</LASTNAME></Users>\n" +
+				"<Users><USERNAME>yann" + _stamp + "</USERNAME><TITLE/><LASTNAME>Yml</LASTNAME></Users>\n</dataroot>";
 			Assert.Contains("The users were imported.", ImportFile("users.xml", xml));
 			Assert.Equal("Xml", WebSession.Scalar("SELECT LastName FROM Users WHERE UserName = @Name", "@Name", "xena" + _stamp));
+			// an empty element, as an export writes an empty field, keeps the columns after it
+			Assert.Equal("Yml", WebSession.Scalar("SELECT LastName FROM Users WHERE UserName = @Name", "@Name", "yann" + _stamp));
 
 			long users = Convert.ToInt64(WebSession.Scalar("SELECT COUNT(*) FROM Users WHERE UserName LIKE @Name", "@Name", "%" + _stamp));
 			Assert.Contains("The users could not be imported.", ImportFile("more.xml", "USERNAME;FIRSTNAME\r\nzed" + _stamp + ";Zed"));
