@@ -380,7 +380,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 
                     totalValue += value;
 
-                    // For ByWeek and ByMonth, column 1 must hold a date; the non-time reports
+                    // For Week and Month, column 1 must hold a date; the non-time reports
                     // reach the else branch because FindEntity resets the period field to None.
                     if (_reportPeriodTypeEnum == ReportPeriodsEnum.Week)
                     {
@@ -399,7 +399,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     {
                         dtValue = Convert.ToDateTime(datarow[1]);
 
-                        // In the ByDay case the label is the time of day, e.g. "13:00:00" for the
+                        // In the Day case the label is the time of day, e.g. "13:00:00" for the
                         // hourly slot.
                         objReportContainerEntity.AddReportContainerRow
                         (Convert.ToInt64(datarow[0]), dtValue.TimeOfDay.ToString(), value, 0);
@@ -475,12 +475,12 @@ namespace Renridor.ServiceDesk.DataAccessLogic
             timeFringe = endDate - startDate;
 
             // The +1 counts both ends of the range, so a start and end on the same date gives 1
-            // and selects ByDay, and a seven-day week (e.g. Monday to Sunday, 6 days apart) gives
+            // and selects Day, and a seven-day week (e.g. Monday to Sunday, 6 days apart) gives
             // 7.
             int daysDifference = timeFringe.Days + 1;
 
             // Only spans of exactly 1, 7 and 28 to 31 days have their own period; every other
-            // length falls back to ByWeek, which labels rows by weekday name even when the span is
+            // length falls back to Week, which labels rows by weekday name even when the span is
             // longer than a week.
             switch (daysDifference)
             {
@@ -521,7 +521,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     case ReportContainerEnum.RegisteredIncidentsOverTime:
                         {
                             // The over-time reports pick an hourly query for a one-day range and a
-                            // daily query for week and month ranges; ByYear never results from
+                            // daily query for week and month ranges; None never results from
                             // SetReportPeriod, so those branches always assign a command.
                             SetReportPeriod(startDate, endDate);
 
