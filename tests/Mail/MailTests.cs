@@ -96,7 +96,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 	}
 
 	/// <summary>
-	/// E-mail to incident (J13) and the POP3/IMAP test buttons, through 002's EmailManager against the
+	/// E-mail to incident and the POP3/IMAP test buttons, through 002's EmailManager against the
 	/// private dovecot of scripts/mailserver (mailbox helpdesk/secret on RENRIDOR_POP3_PORT and
 	/// RENRIDOR_IMAP_PORT).
 	/// </summary>

@@ -138,7 +138,7 @@ namespace Renridor.ServiceDesk.Tests.Web
 	}
 
 	/// <summary>
-	/// The help-desk desktop (J3, J6, J7) over HTTP as the administrator reaches it: the left menu's tabs, their
+	/// The help-desk desktop over HTTP as the administrator reaches it: the left menu's tabs, their
 	/// trees and grids, the preview frames, the user profile, the users and the incoming e-mail lists.
 	/// </summary>
 	public class HelpDeskDesktopTests : IClassFixture<HelpDeskDesktopData>

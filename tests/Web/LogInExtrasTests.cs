@@ -9,7 +9,7 @@ using Xunit;
 namespace Renridor.ServiceDesk.Tests.Web
 {
 	/// <summary>
-	/// The log-in page's extras over HTTP (J1, J2): the forgotten password popup (a new password mailed through the
+	/// The log-in page's extras over HTTP: the forgotten password popup (a new password mailed through the
 	/// SMTP server of scripts/mailserver), self-registration (Register.aspx) and the second log-in page, ntlm.aspx.
 	/// </summary>
 	public class LogInExtrasTests

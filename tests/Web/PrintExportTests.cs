@@ -8,7 +8,7 @@ using Xunit;
 namespace Renridor.ServiceDesk.Tests.Web
 {
 	/// <summary>
-	/// Print preview and export (J11) over HTTP as the administrator reaches them: the print buttons of the forms'
+	/// Print preview and export over HTTP as the administrator reaches them: the print buttons of the forms'
 	/// and grids' toolbars open the print popup, whose frames show the print toolbar and the record or list; the
 	/// export buttons open the format picker, and the postback that follows downloads the list through the download
 	/// frame, rendered by the report server stand-in (scripts/reportserver) from the export reports the setup
