@@ -126,7 +126,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 				IBusinessService boBusinessService = BusinessFactory.CreateService();
 				try 
 				{
-					boBusinessService.GetIdentificationManager().LogIn( "", "system", "system", false );
+					boBusinessService.GetIdentificationManager().LogIn( "", "system", System.Configuration.ConfigurationSettings.AppSettings["SystemUserPassword"], false );
 					string strUserName = string.Empty;
 					bool bEmailFound = ForgotYourPasswordPopup.GetUserName( ref strUserName, "", Page );
 					if( bEmailFound )

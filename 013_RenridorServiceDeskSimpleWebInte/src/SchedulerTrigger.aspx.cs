@@ -22,7 +22,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
       {
         try
         {
-          BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", "system", false);
+          BusinessProcesses.BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", System.Configuration.ConfigurationSettings.AppSettings["SystemUserPassword"], false);
           BusinessProcesses.BusinessFactory.CreateService().GetScheduler().ExecuteSchedulerTask();
         }
         catch(Exception exc)

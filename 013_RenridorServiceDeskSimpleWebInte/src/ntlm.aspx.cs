@@ -120,7 +120,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
         try
         {
           #region Login into database as system user
-          BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", "system", false);
+          BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", System.Configuration.ConfigurationSettings.AppSettings["SystemUserPassword"], false);
           #endregion
 
           string domainName = string.Empty;

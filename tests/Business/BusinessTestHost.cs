@@ -22,8 +22,8 @@ namespace Renridor.ServiceDesk.Tests.Business
 	/// <summary>
 	/// A database made by the setup scripts (scripts/database must have started the SQL Server
 	/// stand-in), and an application domain whose configuration file names it under the
-	/// connectionString key, as the web application's web.config does: the business layer runs
-	/// in that domain.
+	/// connectionString key (and the system account's password under SystemUserPassword), as the web
+	/// application's web.config does: the business layer runs in that domain.
 	/// </summary>
 	public class BusinessDomain : IDisposable
 	{
@@ -41,7 +41,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 		{
 			configuration = Path.Combine(Path.GetTempPath(), database + ".config");
 			File.WriteAllText(configuration, "<?xml version=\"1.0\"?>\n<configuration>\n  <appSettings>\n    <add key=\"connectionString\" value=\""
-				+ SetupDatabase.ConnectionString(database) + "\" />\n  </appSettings>\n</configuration>\n");
+				+ SetupDatabase.ConnectionString(database) + "\" />\n    <add key=\"SystemUserPassword\" value=\"system\" />\n  </appSettings>\n</configuration>\n");
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
 			setup.ConfigurationFile = configuration;

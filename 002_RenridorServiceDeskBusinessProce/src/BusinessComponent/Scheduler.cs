@@ -159,7 +159,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			{
 				// Runs under the "system" account, which CanLogIn always accepts regardless of
 				// licence seats.
-				BusinessService.Get().GetIdentificationManager().LogIn("", "system", "system", false);
+				BusinessService.Get().GetIdentificationManager().LogIn("", "system", System.Configuration.ConfigurationSettings.AppSettings["SystemUserPassword"], false);
 			}
 			IEntityManager optionsEntityManager = InternalFactory.CreateEntityManager(EntityManagerEnum.OptionsEntityManager);
 			OptionsEntity[] optionsEntity	= new OptionsEntity[2];

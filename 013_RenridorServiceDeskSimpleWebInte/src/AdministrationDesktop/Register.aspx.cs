@@ -44,7 +44,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
     override protected void OnInit(System.EventArgs e)
     {
       // Login with system privilages then clear session data
-      BusinessProcesses.BusinessComponent.LogInResult result = BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", "system", false);
+      BusinessProcesses.BusinessComponent.LogInResult result = BusinessFactory.CreateService().GetIdentificationManager().LogIn(string.Empty, "system", System.Configuration.ConfigurationSettings.AppSettings["SystemUserPassword"], false);
       if(result != BusinessProcesses.BusinessComponent.LogInResult.Success)
         throw new Exception("User 'system' was deleted or password was modified. This user can only be edited directly through the database interface. System user password hash is <SYSTEM_PASSWORD_HASH>.");
 
