@@ -13,8 +13,8 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 	/// The socket components of the vendored nsoftware part, each against a peer on this machine:
 	/// Ipport, Telnet and Whois against an Ipdaemon, Rshell against the rsh server of
 	/// scripts/rshserver (RENRIDOR_RSH_PORT), Ipinfo against the system's resolver and services
-	/// file, Ipmonitor on the loopback interface. The components run outside a web request: their
-	/// licence providers admit that.
+	/// file, Ipmonitor on the loopback interface, Udpport's local address. The components run
+	/// outside a web request: their licence providers admit that.
 	/// </summary>
 	public class SocketComponentTests
 	{
@@ -174,6 +174,18 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			Assert.Equal("1:0", completed[0]);
 			Assert.NotEqual("3:0", completed[2]);
 			Assert.Equal(3, info.RequestId);
+		}
+
+		[Fact]
+		public void UdpportSetsALocalHostThatCannotBeResolvedWithoutWaitingForever()
+		{
+			Udpport udp = new Udpport();
+			Thread set = new Thread(delegate() {
+				try { udp.LocalHost = "no-such-host.invalid"; } catch (BribeNexUdpportException) { }
+			});
+			set.IsBackground = true;
+			set.Start();
+			Assert.True(set.Join(Wait), "LocalHost still waits for an address");
 		}
 
 		[Fact]

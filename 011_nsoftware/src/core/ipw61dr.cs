@@ -486,7 +486,7 @@ internal class ipw61dr : ipw61b7
          { }
          ap();
          Dns.BeginResolve(localHost, localHostCallback, resolveRequest);
-         while (gd == null) {
+         while (gd == null && fp == null) {
             am(100);
          }
       }
