@@ -239,7 +239,7 @@ namespace nsoftware.core
              bv();
           }
 
-          int replyCount = CICMPDLL.IcmpSendEcho(icmpHandle, (int)gf.Address, data, data.Length, ref options, replyBuffer, replyBuffer.Length, cy() * 1000);
+          int replyCount = CICMPDLL.IcmpSendEcho(icmpHandle, (int)gf.Address, data, length, ref options, replyBuffer, replyBuffer.Length, cy() * 1000);
 
           if (replyCount == 0)
           {
