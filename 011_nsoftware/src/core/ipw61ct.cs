@@ -8,7 +8,7 @@ namespace nsoftware.core {
 	internal class ipw61ct : global::nsoftware.core.j2cs.ipw61ac {
 		private static byte Dot = 46;
 
-		private byte[] pending;
+		private byte[] pending = new byte[0];
 
 		private int pendingOffset;
 
@@ -51,13 +51,13 @@ namespace nsoftware.core {
 			{
 				if(pending[pendingOffset] == Dot && afterLineFeed)
 				{
-					buffer[written++] = Dot;
+					buffer[offset + written++] = Dot;
 					afterLineFeed = false;
 				}
 				else
 				{
 					afterLineFeed = pending[pendingOffset] == LineFeed;
-					buffer[written++] = pending[pendingOffset++];
+					buffer[offset + written++] = pending[pendingOffset++];
 				}
 			}
 			pendingCount = end - pendingOffset;
