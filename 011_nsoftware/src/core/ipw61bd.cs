@@ -87,6 +87,15 @@ namespace nsoftware.core {
 			case OP_FIRE_DID_PRESENCE:
 				owner.b(info);
 				break;
+			case OP_FIRE_DID_CONNECT:
+				owner.a(type);
+				break;
+			case OP_FIRE_DID_RECEIVE_MESSAGE:
+				owner.a(body, from, to, type, encrypted);
+				break;
+			case OP_FIRE_ERROR:
+				owner.a(info, sender, param);
+				break;
 			}
 			operation = 0;
 		}

@@ -89,12 +89,26 @@ namespace nsoftware.core
 		}
 
 		// Events that the holder of an engine's pending event (ipw61bd) fires: an error of the IQ
-		// of an id, and of a presence. No engine here raises or handles them.
+		// of an id, and of a presence, a connection made (of a type), a message received (body,
+		// from, to, type, whether encrypted) and an error (with its sender and parameter). No
+		// engine here raises or handles them.
 		public virtual void a(j2cs.ipw61aa id, ipw61cs error)
 		{
 		}
 
 		public virtual void b(ipw61cs error)
+		{
+		}
+
+		public virtual void a(j2cs.ipw61aa type)
+		{
+		}
+
+		public virtual void a(byte[] body, j2cs.ipw61aa from, j2cs.ipw61aa to, j2cs.ipw61aa type, bool[] encrypted)
+		{
+		}
+
+		public virtual void a(ipw61cs error, object sender, object param)
 		{
 		}
 
