@@ -14,7 +14,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                             "SELECT @ERR=@@ERROR;";
 
             sqlSelect = "SELECT AttachmentID FROM Attachment_Email WHERE EmailID=@EmailID";
-            sqlDelete = "DELETE FROM Attachment_Email WHERE AttachmentID IN (@AttachmentIDArrayList)";
+            sqlDelete = "DELETE FROM Attachment_Email WHERE AttachmentID=@AttachmentID AND EmailID=@EmailID";
 
             parameterEntityID = "@EmailID";
 

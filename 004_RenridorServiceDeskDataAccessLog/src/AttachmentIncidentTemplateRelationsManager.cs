@@ -14,7 +14,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                             "SELECT @ERR=@@ERROR;";
 
             sqlSelect = "SELECT AttachmentID FROM Attachment_IncidentTemplate WHERE IncidentTemplateID=@IncidentTemplateID";
-            sqlDelete = "DELETE FROM Attachment_IncidentTemplate WHERE AttachmentID IN (@AttachmentIDArrayList)";
+            sqlDelete = "DELETE FROM Attachment_IncidentTemplate WHERE AttachmentID=@AttachmentID AND IncidentTemplateID=@IncidentTemplateID";
 
             parameterEntityID = "@IncidentTemplateID";
 

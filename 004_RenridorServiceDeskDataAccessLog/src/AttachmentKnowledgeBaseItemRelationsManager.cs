@@ -14,7 +14,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                             "SELECT @ERR=@@ERROR;";
 
             sqlSelect = "SELECT AttachmentID FROM Attachment_KnowledgeBaseItem WHERE KnowledgeBaseItemID=@KnowledgeBaseItemID";
-            sqlDelete = "DELETE FROM Attachment_KnowledgeBaseItem WHERE AttachmentID IN (@AttachmentIDArrayList)";
+            sqlDelete = "DELETE FROM Attachment_KnowledgeBaseItem WHERE AttachmentID=@AttachmentID AND KnowledgeBaseItemID=@KnowledgeBaseItemID";
 
             parameterEntityID = "@KnowledgeBaseItemID";
 

@@ -17,7 +17,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
 							"SELECT @ERR=@@ERROR;";
 
 			sqlSelect = "SELECT ImageID FROM Image_KnowledgeBaseItem WHERE KnowledgeBaseItemID=@KnowledgeBaseItemID";
-			sqlDelete = "DELETE FROM Image_KnowledgeBaseItem WHERE ImageID IN (@ImageIDArrayList)";
+			sqlDelete = "DELETE FROM Image_KnowledgeBaseItem WHERE ImageID=@ImageID AND KnowledgeBaseItemID=@KnowledgeBaseItemID";
 
 			parameterEntityID = "@KnowledgeBaseItemID";
 			parameterAttachmentID = "@ImageID";

@@ -99,10 +99,10 @@ namespace Renridor.ServiceDesk.DataAccessLogic
         {
             try
             {
-                // one id a time: a list of ids in one parameter is a single string, not an IN list
-                foreach (object attachmentID in AttachmentEntityIDArrayList)
+                // one id a time, with the entity's id: other entities' links to the same attachment stay
+                foreach (long attachmentID in AttachmentEntityIDArrayList)
                 {
-                    DataAccessUtility.ExecuteSqlUpdateCommand(sqlDelete, SetSqlParameters(sqlDelete, attachmentID));
+                    DataAccessUtility.ExecuteSqlUpdateCommand(sqlDelete, SetSqlParameters(sqlDelete, EntityID, attachmentID));
                 }
             }
             catch (Exception e)

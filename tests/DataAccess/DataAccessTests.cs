@@ -186,6 +186,44 @@ namespace Renridor.ServiceDesk.Tests.DataAccess
 			throw new Exception("no node " + entityID + " in the tree");
 		}
 
+		// An attachment linked to two incident templates (the second's settings copied from the first)
+		// stays on the first when the second drops it.
+		[Fact]
+		public void TemplateDropsOnlyItsOwnLinkToASharedAttachment()
+		{
+			database.Run(TemplateDropsOnlyItsOwnLinkToASharedAttachmentBody);
+		}
+
+		static void TemplateDropsOnlyItsOwnLinkToASharedAttachmentBody()
+		{
+			AttachmentEntity attachment = new AttachmentEntity();
+			attachment.AddAttachmentRow("steps.txt", new byte[] { 1, 2, 3 });
+			long attachmentID = (long)new AttachmentDataAccess().CreateEntity(attachment)[0];
+			IncidentTemplateDataAccess templates = new IncidentTemplateDataAccess();
+			long first = CreateTemplate(templates, "Printer jam", attachmentID);
+			long second = CreateTemplate(templates, "Printer jam, copy", attachmentID);
+
+			IncidentTemplateEntity copy = (IncidentTemplateEntity)templates.FindEntity(IDs(second));
+			Attachments(copy).Clear();
+			templates.UpdateEntity(copy);
+
+			Assert.Equal(0, Attachments((IncidentTemplateEntity)templates.FindEntity(IDs(second))).Count);
+			Assert.Equal(IDs(attachmentID), Attachments((IncidentTemplateEntity)templates.FindEntity(IDs(first))));
+		}
+
+		static long CreateTemplate(IncidentTemplateDataAccess templates, string name, long attachmentID)
+		{
+			IncidentTemplateEntity template = new IncidentTemplateEntity();
+			template.AddIncidentTemplateRow(0, name, "The printer on floor 2 jams.", "", 3, 2, "Printer jam", (long)IncidentStatusEnum.Waiting, 0, 0, 0, 0, 4, 0, 1, 0);
+			Attachments(template).Add(attachmentID);
+			return (long)templates.CreateEntity(template)[0];
+		}
+
+		static ArrayList Attachments(IncidentTemplateEntity template)
+		{
+			return template.GetChildEntity(ChildEntityEnum.IncidentTemplateEntity_AttachmentEntity_Attachment);
+		}
+
 		// A user is saved with its groups and roles (link tables), and an update replaces them.
 		[Fact]
 		public void UserKeepsItsGroupsAndRoles()
