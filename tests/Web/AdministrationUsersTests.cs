@@ -236,6 +236,26 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		/// <summary>
+		/// A session of a new user (name as user name, password secret1) whose own role reads the items (ids of
+		/// 002's ItemsEnum) and nothing else; the items hold the administration desktop (4), for the site's licence
+		/// lets only such users log in.
+		/// </summary>
+		internal static WebSession Reading(string name, params long[] items)
+		{
+			WebSession.Query("INSERT INTO Role (RoleName) VALUES (@Name)", "@Name", name);
+			long role = Convert.ToInt64(WebSession.Scalar("SELECT RoleID FROM Role WHERE RoleName = @Name", "@Name", name));
+			foreach (long item in items)
+			{
+				WebSession.Query("INSERT INTO Permission (RoleID, ItemID, PermissionRead) VALUES (@Role, @Item, @Read)", "@Role", role, "@Item", item, "@Read", true);
+			}
+			WebSession.Query("INSERT INTO Users (UserName, FirstName, LastName, Password, LanguageID) VALUES (@Name, @Name, 'Test', @Password, 40)",
+				"@Name", name, "@Password", WebSession.Sha1("secret1"));
+			long user = Convert.ToInt64(WebSession.Scalar("SELECT UserID FROM Users WHERE UserName = @Name", "@Name", name));
+			WebSession.Query("INSERT INTO User_Role (UserID, RoleID) VALUES (@User, @Role)", "@User", user, "@Role", role);
+			return WebSession.LoggedIn(name, "secret1");
+		}
+
+		/// <summary>
 		/// The role permission grid's field as its script posts it: 1 or 0 for each right, read granted on item.
 		/// </summary>
 		private static string Grant(string page, long item)

@@ -78,6 +78,25 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Null(Row(_web.Get(Emails), email));
 		}
 
+		// The queue's preview and publish popup, as its list, are for users who may read the incident management desktop:
+		// a user who reads the administration desktop alone is sent to the unauthorized page.
+		[Fact]
+		public void QueuedMessageIsNotShownToAUserWhoMayNotReadTheQueue()
+		{
+			string subject = _tag + " toner";
+			long email = Queue(_tag + "@example.org", subject, false);
+			WebSession other = AdministrationUsersTests.Reading("queue" + _tag, 4);
+			foreach (string path in new string[] { "IncidentManagementDesktop/EmailPreviewFrame.aspx?PrimaryKey=", "IncidentManagementDesktop/PublishEmailAsIncidentPopup.aspx?EmailID=" })
+			{
+				Assert.Contains(subject, _web.Get(path + email));
+				using (HttpWebResponse response = other.Send(path + email, "Mozilla/5.0", null))
+				{
+					Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+					Assert.Contains("CommonDialogs/UnauthorizedRequest.aspx", response.Headers["Location"]);
+				}
+			}
+		}
+
 		// Blocking a queued message's sender lists it in the blocked senders popup, and the sender's next message is not
 		// queued but listed in the queue's Blocked view; removing it from the list unblocks it. A domain added there blocks
 		// every address of the domain.

@@ -73,7 +73,18 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		/// </summary>
 		private void InitializeComponent()
 		{	
+			this.Init += new EventHandler(EmailPreviewFrame_Init);
 			this.Load += new System.EventHandler(this.Page_Load);
+		}
+
+		private void EmailPreviewFrame_Init(object sender, EventArgs e)
+		{
+			PermissionsEntry PE = Permissions.Get(ItemsEnum.IncidentManagementDesktop);
+
+			if(!PE.Read)
+			{
+				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
+			}
 		}
 
 		private bool IsHTML( string str )

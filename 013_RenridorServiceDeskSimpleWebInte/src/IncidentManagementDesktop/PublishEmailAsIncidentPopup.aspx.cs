@@ -88,6 +88,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.Init += new System.EventHandler(this.PublishEmailAsIncidentPopup_Init);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
@@ -135,6 +136,16 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		private void CreateAndOpenButton_Click(object sender, System.EventArgs e)
 		{
 			CreateIncidentFromEmail(true);
+		}
+
+		private void PublishEmailAsIncidentPopup_Init(object sender, System.EventArgs e)
+		{
+			PermissionsEntry PE = Permissions.Get(ItemsEnum.IncidentManagementDesktop);
+
+			if(!PE.Read)
+			{
+				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
+			}
 		}
 		
 	}
