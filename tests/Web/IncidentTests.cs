@@ -241,6 +241,22 @@ namespace Renridor.ServiceDesk.Tests.Web
 			Assert.Equal("Toner replaced", WebSession.Form(page)[WebSession.Name(page, "ResolutionTextArea")]);
 		}
 
+		// The work-order editor is for users who may read work orders: one who reads the administration desktop, users
+		// and technicians (items 4, 6 and 12) but not work orders is sent to the unauthorized page.
+		[Fact]
+		public void WorkOrderEditorRefusesAUserWhoMayNotReadWorkOrders()
+		{
+			string name = BusinessTestHost.Unique("workorder");
+			WebSession.Query("INSERT INTO WorkOrder (CreatedBy, WorkOrderTitle, WorkOrderStatusID, PriorityID, AssigeeGroupID) VALUES (2, @Title, 1, 2, 1)", "@Title", name);
+			string url = "IncidentManagementDesktop/WorkOrderEdit.aspx?PrimaryKey=" + WebSession.Scalar("SELECT WorkOrderID FROM WorkOrder WHERE WorkOrderTitle = @Title", "@Title", name);
+			Assert.Contains(name, _web.Get(url));
+			using (HttpWebResponse response = AdministrationUsersTests.Reading(name, 4, 6, 12).Send(url, "Mozilla/5.0", null))
+			{
+				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+				Assert.Contains("CommonDialogs/UnauthorizedRequest.aspx", response.Headers["Location"]);
+			}
+		}
+
 		[Fact]
 		public void IncidentWithoutTitleShowsTheValidationMessageAndIsNotSaved()
 		{

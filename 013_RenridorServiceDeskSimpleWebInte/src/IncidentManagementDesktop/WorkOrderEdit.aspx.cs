@@ -172,10 +172,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop
 		private void WorkOrderEdit_Init(object sender, System.EventArgs e)
 		{
 			PermissionsEntry workorder  = Permissions.Get(ItemsEnum.WorkOrder);
-			PermissionsEntry viewAgents = Permissions.Get(ItemsEnum.AssigneePerson);
-			PermissionsEntry viewUsers  = Permissions.Get(ItemsEnum.User);
 			
-			if (! workorder.Read && ! viewAgents.Read && ! viewUsers.Read)
+			if (! workorder.Read)
 			{
 				// Then redirect to an unauthorized message
 				Response.Redirect("../CommonDialogs/UnauthorizedRequest.aspx");
