@@ -37,7 +37,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		#endregion
 
         /// <summary>
-        /// Access to this frame depends on read rights for Users, not on an SLA-specific right.
+        /// Access to this frame depends on read rights for service level management (LightAdministrationDesktop_SLM).
         /// </summary>
         private void SLMFrame_Init(object sender, System.EventArgs e)
         {
