@@ -1,4 +1,5 @@
 using System.Configuration.Install;
+using System.Windows.Forms;
 
 using Renridor.ServiceDesk.Installer;
 using static Renridor.ServiceDesk.Installer.Constants;
@@ -40,9 +41,14 @@ namespace Renridor.ServiceDesk.InstallationManager
 		#region Installer
 		public override void Install(System.Collections.IDictionary stateSaver)
 		{
-			// Constructing a manager loads helpdeskconfig.xml into the static Config; the instance
-			// is not used otherwise.
+			// Constructing a manager loads helpdeskconfig.xml into the static Config; a successful
+			// run of its installation procedure records the installation there.
 			InstallationManager manager = new InstallationManager(false);
+			manager.EndInstallationRun += new InstallationManagerEventHandler(EndInstallationRun);
+
+			// The screens are shown modelessly, so a message loop runs until the manager ends its run.
+			manager.Install();
+			Application.Run();
 
 			// test configuration
 			if(InstallationManager.Config.Installations == null || InstallationManager.Config.Installations.Length == 0)
@@ -53,6 +59,11 @@ namespace Renridor.ServiceDesk.InstallationManager
 				// installation was recorded in the configuration.
 				throw new InstallException("Installation procedure failed! Check the installation log for details:\n\n'" + logPath + "'.");
 			}
+		}
+
+		private void EndInstallationRun(object sender, InstallationManagerEventArgs args)
+		{
+			Application.ExitThread();
 		}
 		#endregion
 
