@@ -227,21 +227,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 		static void IncidentPastItsServiceLevelThresholdIsRaisedAPriorityAndItsNextCheckScheduledIn()
 		{
 			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
-			// A service level worked around the clock that raises a Low incident after ten working
-			// hours and a Planning one at once (the thresholds add up in priority order).
-			IEntityManager levels = service.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
-			ServiceLevelEntity level = (ServiceLevelEntity)levels.CreateEmptyEntity();
-			level.AddServiceLevelRow(0, BusinessTestHost.Unique("Around the clock "), false, 1, "", "");
-			WorkingHourEntity hours = (WorkingHourEntity)level.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
-			for (byte day = 1; day <= 7; day++)
-			{
-				hours.AddWorkingHourRow(0, 0, day, new DateTime(1900, 1, 1, 0, 0, 0), new DateTime(1900, 1, 1, 23, 59, 0), true);
-			}
-			ServiceLevelPriorityEscalationTimeEntity times = (ServiceLevelPriorityEscalationTimeEntity)level.GetFullChildEntity(
-				ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
-			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Low, "", (long)UsersToNotifyEnum.IncidentOwner, "", 10, 0);
-			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Planning, "", (long)UsersToNotifyEnum.IncidentOwner, "", 0, 0);
-			long levelID = (long)levels.CreateEntity(level)[0];
+			long levelID = AroundTheClockLevel(service);
 
 			long incidentID = CreateIncident(service, 2, "Slow printer", levelID, PriorityEnum.Planning, DateTime.Now);
 
@@ -259,6 +245,56 @@ namespace Renridor.ServiceDesk.Tests.Business
 			ScheduleEntity check = (ScheduleEntity)schedules.FindEntity(new FindEntityData(key, mask));
 			Assert.Equal(1, check.Schedule.Count);
 			Assert.InRange((check.Schedule[0].ScheduledOn - DateTime.Now).TotalMinutes, 10 * 60 - 5, 10 * 60 + 5);
+		}
+
+		[Fact]
+		public void IncidentsSavedTogetherAreEachEscalatedUnderTheirOwnID()
+		{
+			business.Run(IncidentsSavedTogetherAreEachEscalatedUnderTheirOwnIDIn);
+		}
+
+		static void IncidentsSavedTogetherAreEachEscalatedUnderTheirOwnIDIn()
+		{
+			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
+			// The default service level has no escalation times: its incident is left as it is.
+			long quietID = CreateIncident(service, 2, "Quiet printer", (long)ServiceLevelEntityEnum.DefaultServiceLevel, PriorityEnum.Medium, DateTime.Now);
+			long levelID = AroundTheClockLevel(service);
+			long slowID = CreateIncident(service, 2, "Slow printer", levelID, PriorityEnum.Planning, DateTime.Now);
+
+			// Both saved in one go, the second set back to Planning, which its service level raises again.
+			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
+			IncidentEntity both = (IncidentEntity)manager.FindEntity(new ArrayList(new object[] { quietID }));
+			both.Incident.ImportRow(((IncidentEntity)manager.FindEntity(new ArrayList(new object[] { slowID }))).Incident[0]);
+			both.Incident[1].PriorityID = (long)PriorityEnum.Planning;
+			// the level that an SLA of its service and business unit would give it
+			both.Incident[1].ServiceLevelID = levelID;
+			((IncidentHistoryEntity)both.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory)).AddIncidentHistoryRow(2, "", "", "");
+			manager.UpdateEntity(both);
+
+			IncidentEntity quiet = (IncidentEntity)manager.FindEntity(new ArrayList(new object[] { quietID }));
+			Assert.Equal("Quiet printer", quiet.Incident[0].Title);
+			Assert.Equal((long)PriorityEnum.Medium, quiet.Incident[0].PriorityID);
+			IncidentEntity slow = (IncidentEntity)manager.FindEntity(new ArrayList(new object[] { slowID }));
+			Assert.Equal((long)PriorityEnum.Low, slow.Incident[0].PriorityID);
+		}
+
+		// A service level worked around the clock that raises a Low incident after ten working
+		// hours and a Planning one at once (the thresholds add up in priority order).
+		static long AroundTheClockLevel(IBusinessService service)
+		{
+			IEntityManager levels = service.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
+			ServiceLevelEntity level = (ServiceLevelEntity)levels.CreateEmptyEntity();
+			level.AddServiceLevelRow(0, BusinessTestHost.Unique("Around the clock "), false, 1, "", "");
+			WorkingHourEntity hours = (WorkingHourEntity)level.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
+			for (byte day = 1; day <= 7; day++)
+			{
+				hours.AddWorkingHourRow(0, 0, day, new DateTime(1900, 1, 1, 0, 0, 0), new DateTime(1900, 1, 1, 23, 59, 0), true);
+			}
+			ServiceLevelPriorityEscalationTimeEntity times = (ServiceLevelPriorityEscalationTimeEntity)level.GetFullChildEntity(
+				ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
+			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Low, "", (long)UsersToNotifyEnum.IncidentOwner, "", 10, 0);
+			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Planning, "", (long)UsersToNotifyEnum.IncidentOwner, "", 0, 0);
+			return (long)levels.CreateEntity(level)[0];
 		}
 
 		static void AddIncidentRow(IncidentEntity incident, long serviceUserID, string title, long serviceLevelID, PriorityEnum priority, DateTime loggedOn)

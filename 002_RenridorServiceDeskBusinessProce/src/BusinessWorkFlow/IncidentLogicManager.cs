@@ -219,7 +219,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     // When every escalation time of the service level is zero, no escalation or
                     // follow-up check is scheduled for this incident.
                     if (!nonZeroServiceLevelPriorityEscalationTimeExists)
+                    {
+                        counter++;
                         continue;
+                    }
 
                     IEntityManager objWorkingHourManager = InternalFactory.CreateEntityManager(EntityManagerEnum.WorkingHourEntityManager);
                     WorkingHourEntity objPrimaryWorkingHourEntity = (WorkingHourEntity)objWorkingHourManager.CreateEmptyEntity();
@@ -234,7 +237,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessWorkFlow
                     // With no working-hour rows there is no countable time, so the incident is
                     // skipped.
                     if (objWorkingHourEntity.WorkingHour.Count == 0)
+                    {
+                        counter++;
                         continue;
+                    }
 
                     ArrayList slWeeklyStartTimeHour = new ArrayList();
                     ArrayList slWeeklyEndTimeHour = new ArrayList();
