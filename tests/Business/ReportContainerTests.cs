@@ -260,7 +260,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 			seeded = true;
 		}
 
-		static long Insert(string sql, params object[] values)
+		internal static long Insert(string sql, params object[] values)
 		{
 			using (SqlConnection connection = new SqlConnection(SetupDatabase.ConnectionString(BusinessDomain.Database)))
 			{
