@@ -864,7 +864,11 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
                 HttpContext context = HttpContext.Current;
                 if (null != context)
                 {
-                    Uri uri = context.Request.Url;
+                    // The host is the server's address that the request came in on, not the
+                    // request's Host header, which the client chooses.
+                    UriBuilder local = new UriBuilder(context.Request.Url);
+                    local.Host = context.Request.ServerVariables["LOCAL_ADDR"];
+                    Uri uri = local.Uri;
                     int index = uri.AbsoluteUri.LastIndexOf('/');
                     string baseUrl = uri.AbsoluteUri.Substring(0, index);
 
