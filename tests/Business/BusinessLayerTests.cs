@@ -73,6 +73,48 @@ namespace Renridor.ServiceDesk.Tests.Business
 		}
 
 		[Fact]
+		public void DelegatedAdministratorCannotGiveAdministratorRights()
+		{
+			business.Run(DelegatedAdministratorCannotGiveAdministratorRightsIn);
+		}
+
+		static void DelegatedAdministratorCannotGiveAdministratorRightsIn()
+		{
+			// A role that opens the reports desktop, not the administrator desktop, makes its users
+			// delegated administrators.
+			long roleID = ReportContainerTests.Insert("INSERT INTO Role (RoleName) VALUES (@p0)", BusinessTestHost.Unique("Delegated "));
+			ReportContainerTests.Insert("INSERT INTO Permission (RoleID, ItemID, PermissionRead) VALUES (@p0, @p1, 1)", roleID, (long)ItemsEnum.ReportsDesktop);
+			string userName = BusinessTestHost.Unique("delegated");
+			Assert.Single(NewUser(BusinessTestHost.LoggedInAdministrator().CreateEntityManager(EntityManagerEnum.UserEntityManager), userName, roleID));
+
+			// Logged in without sessions, as the scheduler is: no licence count is kept then.
+			BusinessFactory.PersistenceProvider = null;
+			IIdentificationManager identification = BusinessFactory.CreateService().GetIdentificationManager();
+			Assert.Equal(LogInResult.Success, identification.LogIn("", userName, "secret1", false));
+			try
+			{
+				Assert.Equal(UserEntityEnum.Support, new Permissions(identification.LoggedUser).GetUserType());
+				IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
+				Assert.Single(NewUser(manager, BusinessTestHost.Unique("helper"), (long)RoleEntityEnum.ServiceUser));
+				Assert.Empty(NewUser(manager, BusinessTestHost.Unique("boss"), (long)RoleEntityEnum.Administrator));
+			}
+			finally
+			{
+				identification.LogOut();
+			}
+		}
+
+		static ArrayList NewUser(IEntityManager manager, string userName, long roleID)
+		{
+			UserEntity user = (UserEntity)manager.CreateEmptyEntity();
+			user.AddUsersRow(0, "Test", userName, "", "", "", userName + "@example.org", "", "", "", "", "", "", 0, "", "", "", "", "", "", "", "", "",
+				"secret1", userName, "", 0, "", "", true, true);
+			user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add(roleID);
+			user.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add((long)GroupEntityEnum.ServiceUsers);
+			return manager.CreateEntity(user);
+		}
+
+		[Fact]
 		public void IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotification()
 		{
 			business.Run(IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotificationIn);
@@ -227,21 +269,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 		static void IncidentPastItsServiceLevelThresholdIsRaisedAPriorityAndItsNextCheckScheduledIn()
 		{
 			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
-			// A service level worked around the clock that raises a Low incident after ten working
-			// hours and a Planning one at once (the thresholds add up in priority order).
-			IEntityManager levels = service.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
-			ServiceLevelEntity level = (ServiceLevelEntity)levels.CreateEmptyEntity();
-			level.AddServiceLevelRow(0, BusinessTestHost.Unique("Around the clock "), false, 1, "", "");
-			WorkingHourEntity hours = (WorkingHourEntity)level.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
-			for (byte day = 1; day <= 7; day++)
-			{
-				hours.AddWorkingHourRow(0, 0, day, new DateTime(1900, 1, 1, 0, 0, 0), new DateTime(1900, 1, 1, 23, 59, 0), true);
-			}
-			ServiceLevelPriorityEscalationTimeEntity times = (ServiceLevelPriorityEscalationTimeEntity)level.GetFullChildEntity(
-				ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
-			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Low, "", (long)UsersToNotifyEnum.IncidentOwner, "", 10, 0);
-			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Planning, "", (long)UsersToNotifyEnum.IncidentOwner, "", 0, 0);
-			long levelID = (long)levels.CreateEntity(level)[0];
+			long levelID = AroundTheClockLevel(service);
 
 			long incidentID = CreateIncident(service, 2, "Slow printer", levelID, PriorityEnum.Planning, DateTime.Now);
 
@@ -259,6 +287,56 @@ namespace Renridor.ServiceDesk.Tests.Business
 			ScheduleEntity check = (ScheduleEntity)schedules.FindEntity(new FindEntityData(key, mask));
 			Assert.Equal(1, check.Schedule.Count);
 			Assert.InRange((check.Schedule[0].ScheduledOn - DateTime.Now).TotalMinutes, 10 * 60 - 5, 10 * 60 + 5);
+		}
+
+		[Fact]
+		public void IncidentsSavedTogetherAreEachEscalatedUnderTheirOwnID()
+		{
+			business.Run(IncidentsSavedTogetherAreEachEscalatedUnderTheirOwnIDIn);
+		}
+
+		static void IncidentsSavedTogetherAreEachEscalatedUnderTheirOwnIDIn()
+		{
+			IBusinessService service = BusinessTestHost.LoggedInAdministrator();
+			// The default service level has no escalation times: its incident is left as it is.
+			long quietID = CreateIncident(service, 2, "Quiet printer", (long)ServiceLevelEntityEnum.DefaultServiceLevel, PriorityEnum.Medium, DateTime.Now);
+			long levelID = AroundTheClockLevel(service);
+			long slowID = CreateIncident(service, 2, "Slow printer", levelID, PriorityEnum.Planning, DateTime.Now);
+
+			// Both saved in one go, the second set back to Planning, which its service level raises again.
+			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.IncidentEntityManager);
+			IncidentEntity both = (IncidentEntity)manager.FindEntity(new ArrayList(new object[] { quietID }));
+			both.Incident.ImportRow(((IncidentEntity)manager.FindEntity(new ArrayList(new object[] { slowID }))).Incident[0]);
+			both.Incident[1].PriorityID = (long)PriorityEnum.Planning;
+			// the level that an SLA of its service and business unit would give it
+			both.Incident[1].ServiceLevelID = levelID;
+			((IncidentHistoryEntity)both.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory)).AddIncidentHistoryRow(2, "", "", "");
+			manager.UpdateEntity(both);
+
+			IncidentEntity quiet = (IncidentEntity)manager.FindEntity(new ArrayList(new object[] { quietID }));
+			Assert.Equal("Quiet printer", quiet.Incident[0].Title);
+			Assert.Equal((long)PriorityEnum.Medium, quiet.Incident[0].PriorityID);
+			IncidentEntity slow = (IncidentEntity)manager.FindEntity(new ArrayList(new object[] { slowID }));
+			Assert.Equal((long)PriorityEnum.Low, slow.Incident[0].PriorityID);
+		}
+
+		// A service level worked around the clock that raises a Low incident after ten working
+		// hours and a Planning one at once (the thresholds add up in priority order).
+		static long AroundTheClockLevel(IBusinessService service)
+		{
+			IEntityManager levels = service.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
+			ServiceLevelEntity level = (ServiceLevelEntity)levels.CreateEmptyEntity();
+			level.AddServiceLevelRow(0, BusinessTestHost.Unique("Around the clock "), false, 1, "", "");
+			WorkingHourEntity hours = (WorkingHourEntity)level.GetFullChildEntity(ChildEntityEnum.ServiceLevelEntity_WorkingHourEntity_WorkingHour);
+			for (byte day = 1; day <= 7; day++)
+			{
+				hours.AddWorkingHourRow(0, 0, day, new DateTime(1900, 1, 1, 0, 0, 0), new DateTime(1900, 1, 1, 23, 59, 0), true);
+			}
+			ServiceLevelPriorityEscalationTimeEntity times = (ServiceLevelPriorityEscalationTimeEntity)level.GetFullChildEntity(
+				ChildEntityEnum.ServiceLevelEntity_ServiceLevelPriorityEscalationTimeEntity_PriorityEscalationTime);
+			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Low, "", (long)UsersToNotifyEnum.IncidentOwner, "", 10, 0);
+			times.AddServiceLevel_PriorityEscalationTimeRow(0, 0, "", (long)PriorityEnum.Planning, "", (long)UsersToNotifyEnum.IncidentOwner, "", 0, 0);
+			return (long)levels.CreateEntity(level)[0];
 		}
 
 		static void AddIncidentRow(IncidentEntity incident, long serviceUserID, string title, long serviceLevelID, PriorityEnum priority, DateTime loggedOn)
