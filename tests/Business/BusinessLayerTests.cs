@@ -85,7 +85,7 @@ namespace Renridor.ServiceDesk.Tests.Business
 			long roleID = ReportContainerTests.Insert("INSERT INTO Role (RoleName) VALUES (@p0)", BusinessTestHost.Unique("Delegated "));
 			ReportContainerTests.Insert("INSERT INTO Permission (RoleID, ItemID, PermissionRead) VALUES (@p0, @p1, 1)", roleID, (long)ItemsEnum.ReportsDesktop);
 			string userName = BusinessTestHost.Unique("delegated");
-			Assert.Single(NewUser(BusinessTestHost.LoggedInAdministrator().CreateEntityManager(EntityManagerEnum.UserEntityManager), userName, roleID));
+			Assert.Single(BusinessTestHost.CreateUser(BusinessTestHost.LoggedInAdministrator().CreateEntityManager(EntityManagerEnum.UserEntityManager), userName, "secret1", userName + "@example.org", roleID));
 
 			// Logged in without sessions, as the scheduler is: no licence count is kept then.
 			BusinessFactory.PersistenceProvider = null;
@@ -95,23 +95,15 @@ namespace Renridor.ServiceDesk.Tests.Business
 			{
 				Assert.Equal(UserEntityEnum.Support, new Permissions(identification.LoggedUser).GetUserType());
 				IEntityManager manager = BusinessFactory.CreateService().CreateEntityManager(EntityManagerEnum.UserEntityManager);
-				Assert.Single(NewUser(manager, BusinessTestHost.Unique("helper"), (long)RoleEntityEnum.ServiceUser));
-				Assert.Empty(NewUser(manager, BusinessTestHost.Unique("boss"), (long)RoleEntityEnum.Administrator));
+				string helper = BusinessTestHost.Unique("helper");
+				Assert.Single(BusinessTestHost.CreateUser(manager, helper, "secret1", helper + "@example.org", (long)RoleEntityEnum.ServiceUser));
+				string boss = BusinessTestHost.Unique("boss");
+				Assert.Empty(BusinessTestHost.CreateUser(manager, boss, "secret1", boss + "@example.org", (long)RoleEntityEnum.Administrator));
 			}
 			finally
 			{
 				identification.LogOut();
 			}
-		}
-
-		static ArrayList NewUser(IEntityManager manager, string userName, long roleID)
-		{
-			UserEntity user = (UserEntity)manager.CreateEmptyEntity();
-			user.AddUsersRow(0, "Test", userName, "", "", "", userName + "@example.org", "", "", "", "", "", "", 0, "", "", "", "", "", "", "", "", "",
-				"secret1", userName, "", 0, "", "", true, true);
-			user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add(roleID);
-			user.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add((long)GroupEntityEnum.ServiceUsers);
-			return manager.CreateEntity(user);
 		}
 
 		[Fact]

@@ -161,14 +161,20 @@ namespace Renridor.ServiceDesk.Tests.Business
 		public static long NewUser(IBusinessService service, string userName, string password, string email)
 		{
 			IEntityManager manager = service.CreateEntityManager(EntityManagerEnum.UserEntityManager);
+			ArrayList ids = CreateUser(manager, userName, password, email, (long)RoleEntityEnum.ServiceUser);
+			Assert.True(1 == ids.Count, manager.GetLastError().ToString());
+			return (long)ids[0];
+		}
+
+		// A user of the role in the group Service Users, as the manager saves it: the new key, or none when refused.
+		public static ArrayList CreateUser(IEntityManager manager, string userName, string password, string email, long roleID)
+		{
 			UserEntity user = (UserEntity)manager.CreateEmptyEntity();
 			user.AddUsersRow(0, "Test", userName, "", "", "", email, "", "", "", "", "", "", 0, "", "", "", "", "", "", "", "", "",
 				password, userName, "", 0, "", "", true, true);
-			user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add((long)RoleEntityEnum.ServiceUser);
+			user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add(roleID);
 			user.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add((long)GroupEntityEnum.ServiceUsers);
-			ArrayList ids = manager.CreateEntity(user);
-			Assert.True(1 == ids.Count, manager.GetLastError().ToString());
-			return (long)ids[0];
+			return manager.CreateEntity(user);
 		}
 	}
 
