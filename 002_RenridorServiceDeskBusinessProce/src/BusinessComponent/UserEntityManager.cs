@@ -177,15 +177,17 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         #region Validation
 
         /// <summary>
-        /// Needs a logged-in user to pick the message language. The name check lets an existing
-        /// user keep its own name and rejects a name held by any other row. For example, if user 7
-        /// is renamed to the name of user 3, an error is added.
+        /// Messages are in the logged-in user's language, or in the default language when nobody is
+        /// logged in. The name check lets an existing user keep its own name and rejects a name held
+        /// by any other row. For example, if user 7 is renamed to the name of user 3, an error is
+        /// added.
         /// </summary>
         public override ValidationInfo Validate(IEntity entity)
         {
             ILanguageManager languageManager = BusinessFactory.CreateService().GetLanguageManager();
-            LanguageReader reader = languageManager.ReadLanguage(
-                languageManager.GetUserLanguage(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser.Users[0].LanguageID));
+            UserEntity loggedUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
+            LanguageReader reader = languageManager.ReadLanguage(null == loggedUser ? languageManager.DefaultLanguage :
+                languageManager.GetUserLanguage(loggedUser.Users[0].LanguageID));
             ValidationInfo validationInfo = new ValidationInfo();
             UserEntity userEntity = (UserEntity)entity;
             validationInfo = userEntity.Validate();
@@ -234,8 +236,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
         private bool CheckRequiredDependencies(IEntity entity)
         {
             ILanguageManager languageManager = BusinessFactory.CreateService().GetLanguageManager();
-            LanguageReader reader = languageManager.ReadLanguage(
-                languageManager.GetUserLanguage(BusinessFactory.CreateService().GetIdentificationManager().LoggedUser.Users[0].LanguageID));
+            // With nobody logged in the messages are in the default language.
+            UserEntity loggedUser = BusinessFactory.CreateService().GetIdentificationManager().LoggedUser;
+            LanguageReader reader = languageManager.ReadLanguage(null == loggedUser ? languageManager.DefaultLanguage :
+                languageManager.GetUserLanguage(loggedUser.Users[0].LanguageID));
             // Validation
             UserEntity thisUserEntity = entity as UserEntity;
 
