@@ -107,6 +107,18 @@ namespace Renridor.ServiceDesk.Tests.Business
 		}
 
 		[Fact]
+		public void UserIsSavedWhileNobodyIsLoggedIn()
+		{
+			business.Run(UserIsSavedWhileNobodyIsLoggedInIn);
+		}
+
+		static void UserIsSavedWhileNobodyIsLoggedInIn()
+		{
+			string userName = BusinessTestHost.Unique("nobody");
+			BusinessTestHost.NewUser(BusinessTestHost.NewSession(), userName, "secret1", userName + "@example.org");
+		}
+
+		[Fact]
 		public void IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotification()
 		{
 			business.Run(IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotificationIn);
