@@ -17,7 +17,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 	public class EmailSubjectLineDecoder
 	{
 		/// <summary>
-		/// Extracts all segments between encoding markers.
+		/// Splits the input into its encoded words, markers kept, and the ordinary text between them.
 		/// </summary>
 		/// <param name="header">The input string.</param>
 		/// <returns>An array of formatted segments.</returns>
@@ -26,12 +26,12 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 			ArrayList segmentsList = new ArrayList();
 			int start = 0;
 			int end = 0;
+			int text = 0;
 
 			// As long as we can find an opening bracket keep working.
 			while( -1 != ( start = header.IndexOf( "=?", start ) ) )
 			{
-				// The start is moved past "=?" so that each segment holds only
-				// charset?encoding?data.
+				// The start is moved past "=?", to the charset.
 				start += 2;
 				// Skip the charset and the encoding, the encoded data may start with '='.
 				int dataStart = header.IndexOf( '?', start );
@@ -41,15 +41,16 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				// If an ending could not be found exit with what we have.
 				if( -1 == dataStart || -1 == ( end = header.IndexOf( "?=", dataStart + 1 ) ) ) break;
 
-				// Add the segment.
-				segmentsList.Add( header.Substring( start, end - start ) );
+				// Add the text before the segment (not the mere space between two encoded words), then the segment.
+				if( 0 != header.Substring( text, start - 2 - text ).Trim().Length ) segmentsList.Add( header.Substring( text, start - 2 - text ) );
+				segmentsList.Add( header.Substring( start - 2, end - start + 4 ) );
 
 				// Step up & try to find the next segment.
-				start = end + 2;
+				text = start = end + 2;
 			}
 
-			// Text outside the markers, such as spaces between encoded words, is not kept in the
-			// result.
+			// The text after the last segment, even an encoded word left open, is kept as it is.
+			if( text < header.Length ) segmentsList.Add( header.Substring( text ) );
 			return (string[])( segmentsList.ToArray( typeof( string ) ) );
 		}
 
@@ -120,7 +121,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				string[] segments = ExtractSegments( source );
 				foreach( string segment in segments )
 				{
-					formatted += DecodeSegment( segment );
+					formatted += segment.StartsWith( "=?" ) && segment.EndsWith( "?=" ) ? DecodeSegment( segment.Substring( 2, segment.Length - 4 ) ) : segment;
 				}
 			}
 			catch
