@@ -157,7 +157,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 			Assert.Equal(4, Count("SELECT COUNT(*) FROM Email WHERE Title LIKE @tag", tag + "%"));
 			Assert.Equal("Plain text body.", Text("SELECT Body FROM Email WHERE Title = @tag", tag + " plain").Trim());
 			Assert.Equal("Café au lait = 2 euros", Text("SELECT Body FROM Email WHERE Title = @tag", tag + " quoted").Trim());
-			Assert.Equal("Grüße aus München", Text("SELECT Body FROM Email WHERE Title = @tag", tag + " Größe").Trim());
+			Assert.Equal("Grüße aus München", Text("SELECT Body FROM Email WHERE Title = @tag", tag + " Größe report").Trim());
 			Assert.Equal("See the attached log.", Text("SELECT Body FROM Email WHERE Title = @tag", tag + " attached").Trim());
 			Assert.Equal("error.log", Text("SELECT a.AttachmentName FROM Attachment a JOIN Attachment_Email l ON l.AttachmentID = a.AttachmentID"
 				+ " JOIN Email e ON e.EmailID = l.EmailID WHERE e.Title = @tag", tag + " attached"));
@@ -185,7 +185,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 
 			// The sender's address, like the subjects, begins with the tag.
 			Assert.Equal(2, Count("SELECT COUNT(*) FROM Incident i JOIN Users u ON u.UserID = i.ServiceUserID WHERE i.Title LIKE @tag AND u.Email LIKE @tag", tag + "%"));
-			Assert.Equal("Grüße aus München", Text("SELECT Description FROM Incident WHERE Title = @tag", tag + " Größe").Trim());
+			Assert.Equal("Grüße aus München", Text("SELECT Description FROM Incident WHERE Title = @tag", tag + " Größe report").Trim());
 			Assert.Equal("See the attached log.", Text("SELECT Description FROM Incident WHERE Title = @tag", tag + " attached").Trim());
 			Assert.Equal("error.log", Text("SELECT a.AttachmentName FROM Attachment a JOIN Attachment_IncidentHistory l ON l.AttachmentID = a.AttachmentID"
 				+ " JOIN IncidentHistory h ON h.IncidentHistoryID = l.IncidentHistoryID WHERE h.Title = @tag", tag + " attached"));
@@ -229,7 +229,8 @@ namespace Renridor.ServiceDesk.Tests.Mail
 		}
 
 		// Empties the mailbox and delivers the test messages: a multipart one with an attachment,
-		// a base64 one with an encoded UTF-8 subject and, when all, a plain and a quoted-printable one.
+		// a base64 one whose subject is an encoded UTF-8 word followed by a plain word and, when all,
+		// a plain and a quoted-printable one.
 		static void FillMailbox(string tag, string from, bool all)
 		{
 			string maildir = (string)AppDomain.CurrentDomain.GetData("maildir");
@@ -245,7 +246,7 @@ namespace Renridor.ServiceDesk.Tests.Mail
 				+ "--b1\nContent-Type: text/plain; charset=us-ascii\n\nSee the attached log.\n"
 				+ "--b1\nContent-Type: application/octet-stream; name=\"error.log\"\nContent-Disposition: attachment; filename=\"error.log\"\n"
 				+ "Content-Transfer-Encoding: base64\n\n" + Convert.ToBase64String(Encoding.ASCII.GetBytes("line 1\nline 2\n")) + "\n--b1--\n");
-			Deliver(maildir, tag, 2, head + "Subject: =?UTF-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes(tag + " Größe")) + "?=\nMIME-Version: 1.0\n"
+			Deliver(maildir, tag, 2, head + "Subject: =?UTF-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes(tag + " Größe")) + "?= report\nMIME-Version: 1.0\n"
 				+ "Content-Type: text/plain; charset=utf-8\nContent-Transfer-Encoding: base64\n\n" + Convert.ToBase64String(Encoding.UTF8.GetBytes("Grüße aus München")) + "\n");
 			if (all)
 			{
