@@ -68,6 +68,10 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 				// The first row of the text file holds the column names.
 				bool		bColumnNamesRow = true;
 
+				// Inside a quoted value, and right after the quote that closed one.
+				bool		bInQuotes = false;
+				bool		bQuoteEnded = false;
+
 				StringBuilder	columnDataStringBuilder = new StringBuilder();
 
 				// Now open the text file and start translating it to the database.
@@ -99,8 +103,19 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 						char ch = bEndOfData ? '\0' : prmCharArray[iStartIndex];
 
-						// Tab always separates columns as well as the chosen delimiter.
-						if ('\t' == ch || chColumnDelimiter == ch)
+						// A quote at the start of a value opens it and the next one closes it; a quote
+						// right after the closing one is a quote of the value, which ExportInto doubles.
+						if ('"' == ch && (bInQuotes || bQuoteEnded || 0 == columnDataStringBuilder.Length))
+						{
+							if (bQuoteEnded)
+							{
+								columnDataStringBuilder.Append(ch);
+							}
+							bQuoteEnded = bInQuotes;
+							bInQuotes = !bInQuotes;
+						}
+						// Outside quotes, tab always separates columns as well as the chosen delimiter.
+						else if (!bInQuotes && ('\t' == ch || chColumnDelimiter == ch))
 						{
 							if (bColumnNamesRow)
 							{
@@ -118,7 +133,7 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							iColumnIndex++;
 						}
 						else if	(	(('\n' == ch ||
-									  '\r' == ch) && 0 != iColumnIndex) ||
+									  '\r' == ch) && 0 != iColumnIndex && !bInQuotes) ||
 									(bEndOfData && (0 != iColumnIndex || 0 != columnDataStringBuilder.Length)))
 						{
 							if (bColumnNamesRow)
@@ -166,13 +181,15 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 							iColumnIndex = 0;
 							columnDataStringBuilder.Remove(0, columnDataStringBuilder.Length);
 						}
-						else if	(	'"'	!= ch &&
+						else if	(	bInQuotes ||
+									('"'	!= ch &&
 									'\n' != ch &&
-									'\r' != ch)
+									'\r' != ch))
 						{
 							columnDataStringBuilder.Append(ch);
 						}
-									
+
+						bQuoteEnded = bQuoteEnded && '"' == ch;
 						iStartIndex++;
 					}
 				}
@@ -332,9 +349,9 @@ namespace Renridor.ServiceDesk.BusinessProcesses.BusinessComponent
 
 		private void OutputEntry(StreamWriter streamWriter, string strText)
 		{
-			// Values are wrapped in quotes and any quote inside is written as is; the importer
-			// strips all quotes on reading.
-			streamWriter.Write("\"" + strText + "\"");
+			// Values are wrapped in quotes and a quote inside is written doubled, so the importer
+			// reads tabs, line ends and quotes of a value back as they were.
+			streamWriter.Write("\"" + strText.Replace("\"", "\"\"") + "\"");
 		}
 
 
