@@ -119,6 +119,44 @@ namespace Renridor.ServiceDesk.Tests.Business
 		}
 
 		[Fact]
+		public void UsersExportedToATextFileAreImportedAgainWithTheirNotes()
+		{
+			business.Run(UsersExportedToATextFileAreImportedAgainWithTheirNotesIn);
+		}
+
+		static void UsersExportedToATextFileAreImportedAgainWithTheirNotesIn()
+		{
+			IEntityManager manager = BusinessTestHost.LoggedInAdministrator().CreateEntityManager(EntityManagerEnum.UserEntityManager);
+			long groupID = ReportContainerTests.Insert("INSERT INTO Groups (GroupName) VALUES (@p0)", BusinessTestHost.Unique("Export "));
+			string userName = BusinessTestHost.Unique("export");
+			const string notes = "Call \"Ann\"\tafter 5\nor 6";
+			UserEntity user = (UserEntity)manager.CreateEmptyEntity();
+			user.AddUsersRow(0, "Test", userName, "", "", "", userName + "@example.org", "", "", "", "", "", "", 0, "", "", "", "", "", notes, "", "", "",
+				"secret1", userName, "", 0, "", "", false, true);
+			user.GetChildEntity(ChildEntityEnum.UserEntity_RoleEntity_Member).Add((long)RoleEntityEnum.ServiceUser);
+			user.GetChildEntity(ChildEntityEnum.UserEntity_GroupEntity_Member).Add(groupID);
+			Assert.Single(manager.CreateEntity(user));
+
+			const string translation = "<translation><translate from=\"UserName\" to=\"UserName\"/><translate from=\"Notes\" to=\"Notes\"/></translation>";
+			MemoryStream file = new MemoryStream();
+			new TextFileUsersExporter(file, translation).ExportInto(groupID);
+			// Imported again under another name, as another help desk takes it.
+			byte[] copy = Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(file.ToArray()).Replace(userName, "copy" + userName));
+			using (TextFileUsersExporter importer = new TextFileUsersExporter(new MemoryStream(copy), translation))
+			{
+				importer.ImportInto("\t", groupID, (long)RoleEntityEnum.ServiceUser);
+				Assert.Empty(importer.GetLastError().Messages);
+			}
+			UserEntity key = (UserEntity)manager.CreateEmptyEntity();
+			key.AddUsersRow("copy" + userName, "", false);
+			UserEntity mask = (UserEntity)manager.CreateEmptyEntity();
+			mask.AddUsersRow("true", "", false);
+			UserEntity imported = (UserEntity)manager.FindEntity(new FindEntityData(key, mask));
+			Assert.Equal(1, imported.Users.Count);
+			Assert.Equal(notes, imported.Users[0].Notes);
+		}
+
+		[Fact]
 		public void IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotification()
 		{
 			business.Run(IncidentCreatedThroughItsManagerGetsItsHistoryAndItsNotificationIn);
