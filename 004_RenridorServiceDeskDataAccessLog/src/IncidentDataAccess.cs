@@ -514,7 +514,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     if (createEntityResult.Count > 0)
                     {
                         //full fill the child entity id (IncidentHistory)
-                        Int64 auxIncidentID = Convert.ToInt64(createEntityResult[0]);
+                        Int64 auxIncidentID = Convert.ToInt64(createEntityResult[createEntityResult.Count - 1]);
                         #region UpdateIncidentHistory
                         ArrayList incidentIDArrayList = new ArrayList();
                         incidentIDArrayList.Add(auxIncidentID);
@@ -594,6 +594,7 @@ namespace Renridor.ServiceDesk.DataAccessLogic
                     DataAccessUtility.ExecuteSqlUpdateCommand(_SqlUpdate,
                         GetParameters(incidentRow, _SqlUpdate));
                     #region UpdateIncidentHistory
+                    incidentIDArrayList.Clear();
                     incidentIDArrayList.Add(incidentRow.IncidentID);
                     oldIncidentEntity = (IncidentEntity)(FindEntity(incidentIDArrayList));
                     IncidentHistoryEntity incidentHistoryEnt =
