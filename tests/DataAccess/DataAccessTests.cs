@@ -145,6 +145,63 @@ namespace Renridor.ServiceDesk.Tests.DataAccess
 			Assert.Equal("Administrators", row.GroupName);
 		}
 
+		// Incidents created together each get the history entry under their own ID.
+		[Fact]
+		public void IncidentsCreatedTogetherEachGetTheirHistory()
+		{
+			database.Run(IncidentsCreatedTogetherEachGetTheirHistoryBody);
+		}
+
+		static void IncidentsCreatedTogetherEachGetTheirHistoryBody()
+		{
+			IncidentEntity incident = new IncidentEntity();
+			incident.AddIncidentRow(0, 2, "Printer jam", 2, (long)IncidentStatusEnum.New, 4, 3, 2, 0, 0, 0, 0, 1, "The printer on floor 2 jams.", "", "");
+			incident.AddIncidentRow(0, 2, "Scanner jam", 2, (long)IncidentStatusEnum.New, 4, 3, 2, 0, 0, 0, 0, 1, "The scanner on floor 2 jams.", "", "");
+			AddHistory(incident, "Reported");
+			ArrayList ids = new IncidentDataAccess().CreateEntity(incident);
+
+			Assert.Equal(1, Histories((long)ids[0]));
+			Assert.Equal(1, Histories((long)ids[1]));
+		}
+
+		// Incidents updated together, without their work-order lists (as the escalation saves them), each get
+		// the history entry under their own ID and keep their own work orders.
+		[Fact]
+		public void IncidentsUpdatedTogetherEachKeepTheirHistoryAndWorkOrders()
+		{
+			database.Run(IncidentsUpdatedTogetherEachKeepTheirHistoryAndWorkOrdersBody);
+		}
+
+		static void IncidentsUpdatedTogetherEachKeepTheirHistoryAndWorkOrdersBody()
+		{
+			IncidentDataAccess incidents = new IncidentDataAccess();
+			long first = CreateIncident((long)IncidentStatusEnum.New, "Printer jam");
+			long second = CreateIncident((long)IncidentStatusEnum.New, "Scanner jam");
+			WorkOrderEntity workOrder = new WorkOrderEntity();
+			workOrder.AddWorkOrderRow(0, 2, "Replace the toner", 1, 2, DateTime.Now, 1, 0, first, "", "", DateTime.Now, DateTime.Now);
+			long workOrderID = (long)new WorkOrderDataAccess().CreateEntity(workOrder)[0];
+
+			IncidentEntity found = (IncidentEntity)incidents.FindEntity(IDs(first, second));
+			found.GetChildEntity(ChildEntityEnum.IncidentEntity_WorkOrderEntity_WorkOrder).Clear();
+			AddHistory(found, "Looked at");
+			incidents.UpdateEntity(found);
+
+			Assert.Equal(1, Histories(first));
+			Assert.Equal(1, Histories(second));
+			Assert.Equal(first, ((WorkOrderEntity)new WorkOrderDataAccess().FindEntity(IDs(workOrderID))).WorkOrder[0].IncidentID);
+		}
+
+		static void AddHistory(IncidentEntity incident, string description)
+		{
+			((IncidentHistoryEntity)incident.GetFullChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory))
+				.AddIncidentHistoryRow(0, 0, 2, "Printer jam", 2, (long)IncidentStatusEnum.New, 4, 3, 2, 0, 0, 0, 0, 0, 1, 0, description, "");
+		}
+
+		static int Histories(long incidentID)
+		{
+			return ((IncidentEntity)new IncidentDataAccess().FindEntity(IDs(incidentID))).GetChildEntity(ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory).Count;
+		}
+
 		// The trees of incidents by status and by group count each status's and group's incidents;
 		// the group tree hides the groups of all users and of the system.
 		[Fact]
