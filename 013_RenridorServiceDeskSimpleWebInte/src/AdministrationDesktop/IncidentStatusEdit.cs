@@ -38,7 +38,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop
 		/// </summary>
 		protected override void OnInit(EventArgs e)
 		{		
-			InitializeEditPopupPageBase(GPE, EntityManagerEnum.GroupEntityManager);
+			InitializeEditPopupPageBase(GPE, EntityManagerEnum.IncidentOriginEntityManager);
 			InitializeGeneralEdit();
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
