@@ -140,11 +140,11 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			UserEntityEnum userEntityEnumLogedUser = permissions.GetUserType();
 			if (UserEntityEnum.Administrator == userEntityEnumLogedUser)
 			{
-				this.ActiveCheckbox.Enabled = false;
+				this.ActiveCheckbox.Enabled = true;
 			}
 			else if (UserEntityEnum.Support == userEntityEnumLogedUser)
 			{
-				if (UserEntityEnum.Administrator != userEntityEnumUserFound)
+				if (UserEntityEnum.Administrator == userEntityEnumUserFound)
 				{
 					this.ActiveCheckbox.Enabled = false;
 				}
