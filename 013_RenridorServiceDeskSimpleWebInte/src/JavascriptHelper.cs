@@ -32,8 +32,6 @@ namespace Renridor.ServiceDesk.SimpleWebInterface
 
 		public static void ShowPopup( string strDestinationUrl )
 		{
-			JavascriptHelper.BuildScriptingBlock( JavascriptHelper.BuildCloseBrowserWindowScript() );
-
 			StringBuilder javascript = new StringBuilder();
 			javascript.Append( JavascriptHelper.BuildShowPopupScript( strDestinationUrl ) );
 			javascript.Append( "window.location = '" );
