@@ -209,12 +209,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			ArrayList SelectedItems = MembersDataGridBase.UpdateSelectedItems();
 			foreach(long ID in SelectedItems)
 			{
-				// An item whose ID equals 2 is never removed from the list, even when it is
-				// selected.
-				if(2 != ID )
-				{
-					memberIDs.Remove(ID);
-				}
+				memberIDs.Remove(ID);
 			}
 
 			// Selection is cleared before the rebind, so removed rows do not stay marked.

@@ -235,7 +235,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			ArrayList memberIDs = ((ArrayList)ViewState[ViewStateEnum.AssociatedBusinessUnits.ToString()]);
 
 			ArrayList SelectedItems = MembersDataGridBase.UpdateSelectedItems();
-			// Every selected ID is removed. Unlike the SLA list, no ID is exempt.
+			// Every selected ID is removed.
 			foreach(long ID in SelectedItems)
 			{
 				memberIDs.Remove(ID);
