@@ -597,8 +597,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.CommonControls
 
                 this.NextButton_Click(null, null);
             }
-
-            if (CurrentDisplayEnum.WorkOrder == CurrentDisplayType)
+            else if (CurrentDisplayEnum.WorkOrder == CurrentDisplayType)
             {  
                 WorkOrderDataGrid.DeleteSelectedItems(Renridor.ServiceDesk.BusinessEntities.EntityManagerEnum.WorkOrderEntityManager, null);
 
