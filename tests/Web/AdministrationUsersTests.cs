@@ -78,6 +78,16 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		[Fact]
+		public void AdministratorUnticksActiveAndTheUserIsSavedInactive()
+		{
+			long id = CreateUser("ivy" + _stamp);
+			string path = "AdministrationDesktop/UserEdit.aspx?PrimaryKey=" + id;
+			string page = _web.Get(path);
+			_web.Post(path, page, "GPE$GT$MT", "0", WebSession.Fields(page, "ActiveCheckbox", null));
+			Assert.False(Convert.ToBoolean(WebSession.Scalar("SELECT Active FROM Users WHERE UserID = @ID", "@ID", id)));
+		}
+
+		[Fact]
 		public void GroupWithMembersIsStoredAndShownAgain()
 		{
 			string name = "Group " + _stamp;
