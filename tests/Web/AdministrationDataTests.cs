@@ -71,6 +71,26 @@ namespace Renridor.ServiceDesk.Tests.Web
 		}
 
 		[Fact]
+		public void OriginDeletedInTheIncidentStatusPopupIsKeptWithTheRefusal()
+		{
+			// an origin past the keys 1 to 3, for which the popup's menu offers no Delete
+			string name = "Status " + _stamp;
+			long id;
+			do
+			{
+				WebSession.Query("INSERT INTO IncidentOrigin (IncidentOriginName) VALUES (@Name)", "@Name", name);
+				id = Convert.ToInt64(WebSession.Scalar("SELECT MAX(IncidentOriginID) FROM IncidentOrigin WHERE IncidentOriginName = @Name", "@Name", name));
+			}
+			while (id <= 3);
+			string path = "AdministrationDesktop/IncidentStatusEdit.aspx?PrimaryKey=" + id;
+			string page = _web.Get(path);
+			_web.Confirm(page, "PopupConfirmation_MM");
+			page = _web.Post(path, page, "GPE$GM$MM", "Delete", null);
+			Assert.Contains("Origins cannot", HttpUtility.UrlDecode(page));
+			Assert.NotNull(WebSession.Scalar("SELECT IncidentOriginID FROM IncidentOrigin WHERE IncidentOriginID = @ID", "@ID", id));
+		}
+
+		[Fact]
 		public void TemplatesAreStoredAndThePickersOfferThem()
 		{
 			Assert.Contains("../AdministrationDesktop/IncidentTemplateEdit.aspx?PrimaryKey=0", _web.Get("ServiceDeskDesktop/TemplateFrame.aspx"));
@@ -181,6 +201,16 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Assert.Contains("The report definition is not valid", HttpUtility.HtmlDecode(WebSession.Text(response)));
 			}
 			Assert.False(((ArrayList)new ReportPublisher(ReportServer).GetReportsFromReportServerPath(SummaryReports)).Contains("Notes" + _stamp));
+		}
+
+		[Fact]
+		public void ReportChosenInTheReportListOpensItsPopupAndKeepsTheList()
+		{
+			const string path = "AdministrationDesktop/ReportPopUp.aspx";
+			string page = _web.Get(path);
+			page = _web.Post(path, page, Regex.Match(page, "__doPostBack\\(&#39;([^&]*dataGridReports\\$ctl02[^&]*)&#39;").Groups[1].Value, "", null);
+			Assert.Contains("window.open('ReportPopUp.aspx'", page);
+			Assert.DoesNotContain("window.close();", page);
 		}
 
 		[Fact]
