@@ -324,28 +324,19 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 		#region Export
 
 		/// <summary>
-		/// Looks up by the popup's primary key and returns the report as bytes in the requested
-		/// format.
+		/// Builds the service level report for the popup's primary key and returns it as bytes in
+		/// the requested format.
 		/// </summary>
 		private byte[] Export(string format)
 		{
 			PopupBase popupBase = (PopupBase)Page;
 
 			IBusinessService service = BusinessFactory.CreateService();
-			IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
+			IEntityManager entityManager = service.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
 			ArrayList arrayList = new ArrayList();
 			arrayList.Add(popupBase.PrimaryKey);
-			IEntity entity = (IEntity)entityManager.FindEntity(arrayList);
 
-			GroupEntity groupEntity = (GroupEntity)entityManager.CreateEmptyEntity();
-			// The mask row uses ID 1 and the text of false.
-			groupEntity.AddGroupsRow((long)1, false.ToString());
-
-			FindEntityData findEntityData = new FindEntityData();
-			findEntityData.Entity = entity;
-			findEntityData.EntityMask = groupEntity;
-
-			byte[] binary = entityManager.ExportEntity(findEntityData, ExportReportEnum.AdministrationDesktop_ServiceLevels, format);
+			byte[] binary = entityManager.ExportEntity(arrayList, ExportReportEnum.AdministrationDesktop_ServiceLevels, format);
 			return binary;
 		}
 		private void ContinueExportProcess()
@@ -353,7 +344,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
 			PopupDataReader dataReader = new PopupDataReader(((PageBase)Page).UniquePageSessionId);
 			// Exports only when the export popup has left its choice in session under this key.
 			// Otherwise nothing is sent.
-			if(dataReader.LoadDataFromSession(ExportPopupNamesEnum.AdministrationDesktop_GroupEdit.ToString()))
+			if(dataReader.LoadDataFromSession(ExportPopupNamesEnum.AdministrationDesktop_SLAEdit.ToString()))
 			{
 				string format = (string)dataReader.Data[ModalPopup.PopupDataEnum.ExportFormat.ToString()];
 				byte[] binary = Export(format);

@@ -375,21 +375,12 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             PopupBase popupBase = (PopupBase)Page;
 
             IBusinessService businessService = BusinessFactory.CreateService();
-            IEntityManager securityGroupEntityManager = businessService.CreateEntityManager(EntityManagerEnum.GroupEntityManager);
+            IEntityManager serviceLevelEntityManager = businessService.CreateEntityManager(EntityManagerEnum.ServiceLevelEntityManager);
 
             ArrayList serviceLevelArrayList = new ArrayList();
             serviceLevelArrayList.Add(popupBase.PrimaryKey);
 
-            IEntity serviceLevelEntity = securityGroupEntityManager.FindEntity(serviceLevelArrayList);
-            GroupEntity groupEntity = (GroupEntity)securityGroupEntityManager.CreateEmptyEntity();
-            // A single group row serves as the mask passed along with the entity to the export.
-            groupEntity.AddGroupsRow(1, false.ToString());
-
-            FindEntityData findEntityData = new FindEntityData();
-            findEntityData.Entity = serviceLevelEntity;
-            findEntityData.EntityMask = groupEntity;
-
-            byte[] byteBuffer = securityGroupEntityManager.ExportEntity(findEntityData, ExportReportEnum.AdministrationDesktop_ServiceLevels, format);
+            byte[] byteBuffer = serviceLevelEntityManager.ExportEntity(serviceLevelArrayList, ExportReportEnum.AdministrationDesktop_ServiceLevels, format);
 
             return byteBuffer;
         }
@@ -398,7 +389,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.AdministrationDesktop.CommonCo
             // The export format is read from the session data stored for this page instance; if
             // none is stored, nothing is exported.
             PopupDataReader popupDataReader = new PopupDataReader(((PageBase)Page).UniquePageSessionId);
-            if (popupDataReader.LoadDataFromSession(ExportPopupNamesEnum.AdministrationDesktop_GroupEdit.ToString()))
+            if (popupDataReader.LoadDataFromSession(ExportPopupNamesEnum.AdministrationDesktop_SLAEdit.ToString()))
             {
                 string format = (String)popupDataReader.Data[ModalPopup.PopupDataEnum.ExportFormat.ToString()];
 
