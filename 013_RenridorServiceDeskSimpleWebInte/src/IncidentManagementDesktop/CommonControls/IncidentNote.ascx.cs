@@ -208,7 +208,8 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
     #region Export
 
     /// <summary>
-    /// Builds the export from a group looked up by the page's primary key, not from the incident.
+    /// Builds the export from the history, with its notes, of the incident looked up by the page's
+    /// primary key.
     /// </summary>
     private byte[] Export( string format )
     {
@@ -216,7 +217,7 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
       IBusinessService bs = BusinessFactory.CreateService();
 
-      IEntityManager em = bs.CreateEntityManager( EntityManagerEnum.GroupEntityManager );
+      IEntityManager em = bs.CreateEntityManager( EntityManagerEnum.IncidentEntityManager );
 
       ArrayList primaryKeys = new ArrayList();
 
@@ -224,17 +225,9 @@ namespace Renridor.ServiceDesk.SimpleWebInterface.IncidentManagementDesktop.Comm
 
       IEntity entity = em.FindEntity( primaryKeys );
 
-      GroupEntity groupMask = (GroupEntity)em.CreateEmptyEntity();
+      IEntityManager historyManager = bs.CreateEntityManager( EntityManagerEnum.IncidentHistoryEntityManager );
 
-      // The mask holds a single group row with the values 1 and "False".
-      groupMask.AddGroupsRow( 1, false.ToString() );
-
-      FindEntityData findEntity = new FindEntityData();
-
-      findEntity.Entity = entity;
-      findEntity.EntityMask = groupMask;
-
-      byte[] outputContent = em.ExportEntity( findEntity, ExportReportEnum.IncidentManagementDesktop_IncidentDetails_IncidentHistory, format );
+      byte[] outputContent = historyManager.ExportEntity( entity.GetChildEntity( ChildEntityEnum.IncidentEntity_IncidentHistoryEntity_IncidentHistory ), ExportReportEnum.IncidentManagementDesktop_IncidentDetails_IncidentHistory, format );
 
       return outputContent;
     }
