@@ -100,6 +100,21 @@ namespace Renridor.ServiceDesk.Tests.Web
 				Exported("AdministrationDesktop/GroupEdit.aspx?PrimaryKey=" + data.Groups[0], "AdministrationDesktop_GroupEdit", "CSV"));
 		}
 
+		// The export button of the service level editor downloads that service level (its operation time tab makes
+		// the file), and the incident editor's the incident's history with its notes (its notes tab makes it).
+		[Fact]
+		public void ExportOfTheServiceLevelAndIncidentEditorsDownloadsTheirOwnRecord()
+		{
+			string level = Exported("AdministrationDesktop/ServiceLevelEdit.aspx?PrimaryKey=1", "AdministrationDesktop_SLAEdit", "CSV");
+			Assert.StartsWith("ServiceLevelID,ServiceLevelName,", level);
+			Assert.Contains("\r\n1," + WebSession.Scalar("SELECT ServiceLevelName FROM ServiceLevel WHERE ServiceLevelID = 1") + ",", level);
+
+			string history = Exported("IncidentManagementDesktop/IncidentEdit.aspx?PrimaryKey=" + data.Incidents[0], "AdministrationDesktop_GroupEdit", "CSV");
+			Assert.StartsWith("IncidentHistoryID,IncidentID,", history);
+			Assert.Contains("," + data.Incidents[0] + ",", history);
+			Assert.Contains("Description of " + data.Tag + " incident 0", history);
+		}
+
 		// The file the export button of popupName on the page at path downloads in the format (a web archive's page
 		// decoded), or, with no format, the format picker it opens.
 		string Exported(string path, string popupName, string format)
