@@ -95,12 +95,12 @@ internal class XmppClient : ipw61cc {
 
     public int GetUserInfoCount() { int count = userInfoFields.Length; return count; }
     public void SetUserInfoCount(int count) {
-        if (count < userInfoFields.Length) { return; }
+        if (count < 0) { return; }
         nsoftware.core.j2cs.ipw61aa[] oldFields = userInfoFields;
-        userInfoFields = new nsoftware.core.j2cs.ipw61aa[oldFields.Length + 1];
+        userInfoFields = new nsoftware.core.j2cs.ipw61aa[count];
         nsoftware.core.j2cs.ipw61aa[] oldValues = userInfoValues;
-        userInfoValues = new nsoftware.core.j2cs.ipw61aa[oldValues.Length + 1];
-        for (int i = 0; i < oldFields.Length; i++) { userInfoFields[i] = oldFields[i]; userInfoValues[i] = oldValues[i]; }
+        userInfoValues = new nsoftware.core.j2cs.ipw61aa[count];
+        for (int i = 0; i < oldFields.Length && i < count; i++) { userInfoFields[i] = oldFields[i]; userInfoValues[i] = oldValues[i]; }
     }
     private void CheckUserInfoIndex(int index) { if (index > userInfoFields.Length) { throw new ipw61af(607); } }
     public nsoftware.core.j2cs.ipw61aa GetUserInfoField(int index) {
