@@ -367,7 +367,7 @@ internal class XmppClient : ipw61cc {
                 reply.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<digest>"), ComputeDigest()), nsoftware.core.j2cs.ipw61aa.a("</digest>"))));
             } else if (IsElement(nsoftware.core.j2cs.ipw61aa.a("password")) && authMechanism == AuthPlaintext) {
                 if (!digestOffered) {
-                    reply.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<password>"), GetPassword()), nsoftware.core.j2cs.ipw61aa.a("</password>"))));
+                    reply.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<password>"), EscapeXml(GetPassword())), nsoftware.core.j2cs.ipw61aa.a("</password>"))));
                 }
             } else if (xmlDoc.v().d() > 0) {
                 nsoftware.core.j2cs.ipw61aa name = xmlDoc.al();
@@ -542,7 +542,7 @@ internal class XmppClient : ipw61cc {
         base.h(base.ag.l(data));
     }
     private void SendPresence() {
-        Send(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<presence><show>"), PresenceShowValues[presence]), nsoftware.core.j2cs.ipw61aa.a("</show>")), nsoftware.core.j2cs.ipw61aa.a("<status>")), status), nsoftware.core.j2cs.ipw61aa.a("</status>")), nsoftware.core.j2cs.ipw61aa.a("</presence>")));
+        Send(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<presence><show>"), PresenceShowValues[presence]), nsoftware.core.j2cs.ipw61aa.a("</show>")), nsoftware.core.j2cs.ipw61aa.a("<status>")), EscapeXml(status)), nsoftware.core.j2cs.ipw61aa.a("</status>")), nsoftware.core.j2cs.ipw61aa.a("</presence>")));
     }
     private void ThrowServerError() {
         int code = 600;
