@@ -261,7 +261,7 @@ internal class ipw61dn : ipw61p {
       case AnswerSection: arrayIndex = index-1;                 break; // one-base array
       case AuthoritySection: arrayIndex = recordCounts[AnswerSection] + index-1;		    break;
       case AdditionalSection: arrayIndex = recordCounts[AnswerSection] + recordCounts[AuthoritySection] + index-1;  break;
-      default:   arrayIndex = index;                   break; // just pass it along.
+      default:   arrayIndex = index-1;                 break; // all sections, one-base array
     }
     return arrayIndex;
   }
@@ -275,7 +275,7 @@ internal class ipw61dn : ipw61p {
   }
 
   public int m() {
-    int count = recordCounts[recordSource];
+    int count = recordSource == AllSections ? recordCounts[AnswerSection] + recordCounts[AuthoritySection] + recordCounts[AdditionalSection] : recordCounts[recordSource];
     return count;
   }
 
