@@ -162,7 +162,7 @@ internal class ipw61dn : ipw61p {
   public void b(j2cs.ipw61aa name) {
     j2cs.ipw61aa message;
     ipw61ap packet;
-    byte pos, labelStart;
+    int pos, labelStart;
     byte[] nameBytes;
     j2cs.ipw61aa timeoutMessage;
 
