@@ -378,7 +378,7 @@ internal class ipw61dr : ipw61b7
       lock(base.ah) {
          if (gc != null) {
             try {
-               gc.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.DontRoute, (Object) value);
+               gc.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontRoute, value ? 1 : 0);
             } catch (Exception e) {
                throw new ipw61dq(700, j2cs.ipw61aa.a("Could not set DontRoute [" + e.ToString() + "]."));
             }
@@ -391,7 +391,7 @@ internal class ipw61dr : ipw61b7
    {
       if (gc != null) {
          try {
-            dontRoute = (bool) gc.GetSocketOption(SocketOptionLevel.IP, SocketOptionName.DontRoute);
+            dontRoute = (int) gc.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontRoute) != 0;
          }
          catch (Exception ) { }
       }
