@@ -362,8 +362,12 @@ namespace nsoftware.core {
 					this.Execute(20);
 					return int.Parse(base.l.a(4));
 				}
-				catch (System.Exception) {
-					return 0;
+				catch (ipw61cs) {
+					throw;
+				}
+				catch (System.Exception error) {
+					// A reply that is no int (a file of 2 GB or more) is an error 700, as in Execute.
+					throw new ipw61ca(700, nsoftware.core.j2cs.ipw61aa.a(error.Message));
 				}
 			}
 		}
