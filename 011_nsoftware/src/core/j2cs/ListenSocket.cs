@@ -10,15 +10,15 @@ using System.Net.Sockets;
 internal class ListenSocket
 {
 	/// <summary>
-	/// AddressFamily.Unspecified is passed as given here.
+	/// Made for the address family of the address it is bound to.
 	/// </summary>
-	private System.Net.Sockets.Socket ss = new Socket(AddressFamily.Unspecified,
-		SocketType.Stream, ProtocolType.Tcp);
+	private System.Net.Sockets.Socket ss;
 	
 	private int mTimeout = 0;
 	
 	internal ListenSocket(int port, int queueSize, IPAddress addr)
 	{
+		ss = new Socket(addr.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 		ss.Bind(new IPEndPoint(addr, port));
 		// The backlog is fixed at 5; queueSize is ignored.
 		ss.Listen(5);
@@ -53,9 +53,9 @@ internal class ListenSocket
 	internal System.Net.Sockets.Socket Accept()
 	{
 		System.Net.Sockets.Socket result;
-		// The timeout is in milliseconds and Poll takes microseconds. A timeout of 0 polls without
-		// waiting, so Accept throws unless a connection is already pending.
-		if (ss.Poll(mTimeout*1000,SelectMode.SelectRead))
+		// The timeout is in milliseconds and Poll takes microseconds. A timeout of 0 waits until a
+		// connection comes (Poll waits without limit for -1).
+		if (ss.Poll(mTimeout == 0 ? -1 : mTimeout*1000,SelectMode.SelectRead))
 		{
 			result = ss.Accept();
 		}
