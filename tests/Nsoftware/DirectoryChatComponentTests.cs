@@ -251,6 +251,7 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			bob.OnMessageIn += delegate(object sender, XmppMessageInEventArgs e) { received.Add(e.From + "@" + e.Domain + ": " + e.MessageText); };
 			Xmpp alice = Chat("alice", "secret");
 			Assert.True(alice.Connected);
+			alice.Status = "Out & back <soon>";
 			alice.MessageText = text;
 			alice.SendMessage("bob");
 			DateTime end = DateTime.Now.AddMilliseconds(Wait);
@@ -274,6 +275,18 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			Assert.Throws<BribeNexXmppException>(delegate { xmpp.Connect("alice", "wrong"); });
 			Assert.Equal(new object[] { 600 }, errors.ToArray());
 			xmpp.Disconnect();
+		}
+
+		[Fact]
+		public void XmppSetsTheNumberOfRegistrationFields()
+		{
+			Xmpp xmpp = InLocalRequest(delegate { return new Xmpp(); });
+			xmpp.SetUserInfoField("name", "Alice Archer");
+			xmpp.UserInfoCount = 3;
+			xmpp.UserInfoFields[3] = "email";
+			Assert.Equal(new string[] { "name", "", "email" }, new string[] { xmpp.UserInfoFields[1], xmpp.UserInfoFields[2], xmpp.UserInfoFields[3] });
+			xmpp.UserInfoCount = 0;
+			Assert.Equal(0, xmpp.UserInfoCount);
 		}
 
 		[Fact]

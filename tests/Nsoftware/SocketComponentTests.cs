@@ -5,16 +5,18 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using nsoftware.BribeNex;
+using Dns = nsoftware.BribeNex.Dns;
 using Xunit;
 
 namespace Renridor.ServiceDesk.Tests.Nsoftware
 {
 	/// <summary>
 	/// The socket components of the vendored nsoftware part, each against a peer on this machine:
-	/// Ipport, Telnet and Whois against an Ipdaemon, Rshell against the rsh server of
-	/// scripts/rshserver (RENRIDOR_RSH_PORT), Ipinfo against the system's resolver and services
-	/// file, Ipmonitor on the loopback interface, Udpport's local address. The components run
-	/// outside a web request: their licence providers admit that.
+	/// Ipport, Telnet, Whois and Ftp against an Ipdaemon, Dns against a DNS server of the test,
+	/// Rshell against the rsh server of scripts/rshserver (RENRIDOR_RSH_PORT), Ipinfo against the
+	/// system's resolver and services file, Ipmonitor on the loopback interface, Udpport's local
+	/// address and options. The components run outside a web request: their licence providers
+	/// admit that.
 	/// </summary>
 	public class SocketComponentTests
 	{
@@ -186,6 +188,117 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 			set.IsBackground = true;
 			set.Start();
 			Assert.True(set.Join(Wait), "LocalHost still waits for an address");
+		}
+
+		[Fact]
+		public void UdpportSetsDontRouteOnAnActiveSocket()
+		{
+			Udpport udp = new Udpport();
+			udp.LocalHost = "127.0.0.1";
+			udp.Active = true;
+			try {
+				udp.DontRoute = true;
+				Assert.True(udp.DontRoute);
+			} finally {
+				udp.Active = false;
+			}
+		}
+
+		// A DNS server on 127.0.0.1 that answers each query with one record in each section: the
+		// answer A 10.0.0.1, the authority NS (the queried name) and the additional A 10.0.0.2.
+		static UdpClient DnsServer()
+		{
+			UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+			Thread answer = new Thread(delegate() {
+				try {
+					while (true) {
+						IPEndPoint from = null;
+						byte[] query = server.Receive(ref from);
+						ArrayList reply = new ArrayList(new byte[] { query[0], query[1], 0x81, 0x80, 0, 1, 0, 1, 0, 1, 0, 1 });
+						for (int i = 12; i < query.Length; i++)
+							reply.Add(query[i]);
+						reply.AddRange(new byte[] { 0xC0, 12, 0, 1, 0, 1, 0, 0, 0, 60, 0, 4, 10, 0, 0, 1 });
+						reply.AddRange(new byte[] { 0xC0, 12, 0, 2, 0, 1, 0, 0, 0, 60, 0, 2, 0xC0, 12 });
+						reply.AddRange(new byte[] { 0xC0, 12, 0, 1, 0, 1, 0, 0, 0, 60, 0, 4, 10, 0, 0, 2 });
+						server.Send((byte[])reply.ToArray(typeof(byte)), reply.Count, from);
+					}
+				} catch (SocketException) {
+				} catch (ObjectDisposedException) {
+				}
+			});
+			answer.IsBackground = true;
+			answer.Start();
+			return server;
+		}
+
+		static Dns Resolver(UdpClient server)
+		{
+			Dns dns = new Dns();
+			dns.DNSServer = "127.0.0.1";
+			dns.DNSPort = ((IPEndPoint)server.Client.LocalEndPoint).Port;
+			dns.Timeout = 5;
+			return dns;
+		}
+
+		[Fact]
+		public void DnsListsTheRecordsOfAllSections()
+		{
+			using (UdpClient server = DnsServer()) {
+				Dns dns = Resolver(server);
+				dns.Query("host.renridor.test");
+				dns.RecordSource = (DnsRecordSources)3;
+				string[] records = new string[dns.RecordCount];
+				for (int i = 0; i < records.Length; i++)
+					records[i] = dns.RecordTypeName[i + 1] + " " + dns.RecordFieldValue[i + 1];
+				Assert.Equal(new string[] { "A 10.0.0.1", "NS host.renridor.test", "A 10.0.0.2" }, records);
+			}
+		}
+
+		[Fact]
+		public void DnsQueriesANameOf256BytesOrMore()
+		{
+			using (UdpClient server = DnsServer()) {
+				Dns dns = Resolver(server);
+				string label = new string('a', 60);
+				dns.Query(String.Join(".", new string[] { label, label, label, label, label }));
+				Assert.Equal(1, dns.RecordCount);
+			}
+		}
+
+		[Fact]
+		public void FtpReportsAFileSizeItCannotReadAsAnError()
+		{
+			Ipdaemon daemon = Daemon(0, delegate(string line) {
+				if (line.StartsWith("USER "))
+					return "331 Password required";
+				if (line == "SIZE small.txt")
+					return "213 1234";
+				if (line == "SIZE big.iso")
+					return "213 3000000000";
+				if (line.StartsWith("SIZE "))
+					return "550 No such file";
+				return "200 OK";
+			}, false);
+			daemon.OnConnected += delegate(object sender, IpdaemonConnectedEventArgs e) { daemon.SendLine(e.ConnectionId, "220 Ready"); };
+			try {
+				Ftp ftp = new Ftp();
+				ftp.RemoteHost = "127.0.0.1";
+				ftp.RemotePort = daemon.LocalPort;
+				ftp.User = "helpdesk";
+				ftp.Password = "secret";
+				ftp.Timeout = 10;
+				ftp.Logon();
+				ftp.RemoteFile = "small.txt";
+				Assert.Equal(1234, ftp.FileSize);
+				// Neither a size past an int nor a refused SIZE reads as a size of 0.
+				ftp.RemoteFile = "big.iso";
+				Assert.ThrowsAny<Exception>(delegate { ftp.FileSize.ToString(); });
+				ftp.RemoteFile = "missing.txt";
+				Assert.ThrowsAny<Exception>(delegate { ftp.FileSize.ToString(); });
+				ftp.Logoff();
+			} finally {
+				daemon.Shutdown();
+			}
 		}
 
 		[Fact]
