@@ -292,9 +292,9 @@ namespace Renridor.ServiceDesk.Tests.Nsoftware
 				Assert.Equal(1234, ftp.FileSize);
 				// Neither a size past an int nor a refused SIZE reads as a size of 0.
 				ftp.RemoteFile = "big.iso";
-				Assert.ThrowsAny<Exception>(delegate { ftp.FileSize.ToString(); });
+				Assert.Throws<BribeNexFtpException>(delegate { ftp.FileSize.ToString(); });
 				ftp.RemoteFile = "missing.txt";
-				Assert.ThrowsAny<Exception>(delegate { ftp.FileSize.ToString(); });
+				Assert.Throws<BribeNexFtpException>(delegate { ftp.FileSize.ToString(); });
 				ftp.Logoff();
 			} finally {
 				daemon.Shutdown();

@@ -377,7 +377,11 @@ namespace nsoftware.BribeNex {
     [Browsable(false)]
     public int FileSize {
       get {
-        return obj.ai();
+        try {
+          return obj.ai();
+        } catch (core.ipw61cs ex) {
+          throw new BribeNexFtpException(ex);
+        }
       }
     }
 
