@@ -95,12 +95,12 @@ internal class XmppClient : ipw61cc {
 
     public int GetUserInfoCount() { int count = userInfoFields.Length; return count; }
     public void SetUserInfoCount(int count) {
-        if (count < userInfoFields.Length) { return; }
+        if (count < 0) { return; }
         nsoftware.core.j2cs.ipw61aa[] oldFields = userInfoFields;
-        userInfoFields = new nsoftware.core.j2cs.ipw61aa[oldFields.Length + 1];
+        userInfoFields = new nsoftware.core.j2cs.ipw61aa[count];
         nsoftware.core.j2cs.ipw61aa[] oldValues = userInfoValues;
-        userInfoValues = new nsoftware.core.j2cs.ipw61aa[oldValues.Length + 1];
-        for (int i = 0; i < oldFields.Length; i++) { userInfoFields[i] = oldFields[i]; userInfoValues[i] = oldValues[i]; }
+        userInfoValues = new nsoftware.core.j2cs.ipw61aa[count];
+        for (int i = 0; i < oldFields.Length && i < count; i++) { userInfoFields[i] = oldFields[i]; userInfoValues[i] = oldValues[i]; }
     }
     private void CheckUserInfoIndex(int index) { if (index > userInfoFields.Length) { throw new ipw61af(607); } }
     public nsoftware.core.j2cs.ipw61aa GetUserInfoField(int index) {
@@ -367,7 +367,7 @@ internal class XmppClient : ipw61cc {
                 reply.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<digest>"), ComputeDigest()), nsoftware.core.j2cs.ipw61aa.a("</digest>"))));
             } else if (IsElement(nsoftware.core.j2cs.ipw61aa.a("password")) && authMechanism == AuthPlaintext) {
                 if (!digestOffered) {
-                    reply.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<password>"), GetPassword()), nsoftware.core.j2cs.ipw61aa.a("</password>"))));
+                    reply.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<password>"), EscapeXml(GetPassword())), nsoftware.core.j2cs.ipw61aa.a("</password>"))));
                 }
             } else if (xmlDoc.v().d() > 0) {
                 nsoftware.core.j2cs.ipw61aa name = xmlDoc.al();
@@ -542,7 +542,7 @@ internal class XmppClient : ipw61cc {
         base.h(base.ag.l(data));
     }
     private void SendPresence() {
-        Send(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<presence><show>"), PresenceShowValues[presence]), nsoftware.core.j2cs.ipw61aa.a("</show>")), nsoftware.core.j2cs.ipw61aa.a("<status>")), status), nsoftware.core.j2cs.ipw61aa.a("</status>")), nsoftware.core.j2cs.ipw61aa.a("</presence>")));
+        Send(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a(nsoftware.core.j2cs.ipw61aa.a("<presence><show>"), PresenceShowValues[presence]), nsoftware.core.j2cs.ipw61aa.a("</show>")), nsoftware.core.j2cs.ipw61aa.a("<status>")), EscapeXml(status)), nsoftware.core.j2cs.ipw61aa.a("</status>")), nsoftware.core.j2cs.ipw61aa.a("</presence>")));
     }
     private void ThrowServerError() {
         int code = 600;
