@@ -305,7 +305,7 @@ namespace nsoftware.core {
 			}
 			try
 			{
-				localFile.c(data);
+				localFile.b(data, 0, data.Length < bytesRemaining ? data.Length : bytesRemaining);
 			}
 			catch(System.IO.IOException)
 			{
